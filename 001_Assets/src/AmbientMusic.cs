@@ -1,0 +1,161 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
+using UnityEngine.Serialization;
+using Object = System.Object;
+
+public class AmbientMusic : MonoBehaviour
+{
+    [SerializeField] private AudioMixer mixer;
+    
+    [SerializeField] private float quietVolume, maxPitch;
+    
+    [SerializeField] private AudioSource quiet, rush, golden, tap;
+
+    [SerializeField]
+    AudioClip rushMusic, goldenAmbient, tapMusic;
+
+    [SerializeField] private AudioClip[] locationsMusic;
+    
+    private bool isHold;
+    private bool isSpeed = false;
+    private bool isGoldenAmbient = false, isTap = false;
+
+    private float pitchLevel = 1f;
+
+    private float rushVolume, goldenVolume, tapVolume, commonVolume, targetVolume;
+
+    private int backgroundsCount;
+
+    public AudioMixerGroup group;
+    
+    
+    void Awake()
+    {
+        
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+        if (targetVolume > commonVolume)
+        {
+            
+            // Fade speed is half of rushVolume per real second, so it ignores timeScale. The clamp
+            // stops the fade exactly at targetVolume instead of overshooting it.
+            commonVolume += rushVolume * 0.5f * Time.unscaledDeltaTime;
+            commonVolume = Mathf.Clamp(commonVolume, 0f, targetVolume);
+        }
+        else if (targetVolume < commonVolume)
+        {
+            // Mirror of the fade-in. Clamping to [targetVolume, 1] stops the fade exactly at the
+            // target.
+            commonVolume -= rushVolume * 0.5f * Time.unscaledDeltaTime;
+            commonVolume = Mathf.Clamp(commonVolume, targetVolume, 1f);
+        }
+        
+        // Maps the fade level to decibels: each halving of commonVolume lowers the level by 6 dB,
+        // from a base of -20 dB. Example: 0.5 gives -20 + (-1 × 6) = -26 dB. At 0 the log is
+        // negative infinity, so the value handed to the mixer is not finite.
+        mixer.SetFloat("Volume", -20 + Mathf.Log(commonVolume, 2) * 6);
+        
+    }
+
+    public void HoldOn()
+    {
+        isHold = true;
+        UpdateMusic();
+    }
+
+    public void HoldOff()
+    {
+        isHold = false;
+        UpdateMusic();
+    }
+
+    /// <summary>
+    /// These setters only store the flag. It takes effect at the next HoldOn or HoldOff, which call
+    /// UpdateMusic.
+    /// </summary>
+    public void SpeedOn() => isSpeed = true;
+    public void SpeedOff() => isSpeed = false;
+    public void SetGoldenAmbient(bool enabled) => isGoldenAmbient = enabled;
+    public void SetTap(bool enabled) => isTap = enabled;
+
+    private void UpdateMusic()
+    {
+        // Snapshots change only in the options state, and only while Club.current is a Room or a
+        // HallwayLocation. Otherwise the call does nothing and the flags are kept for the next
+        // call.
+        if (AppState.current != AppStates.options || !(Club.current is Room || Club.current is HallwayLocation))
+            return;
+        
+        // Priority order is Hold, then Speed, then GoldenAmbient, then Tap, then Normal. Each one
+        // blends over 0.15 s.
+        if (isHold)
+            mixer.FindSnapshot("Hold").TransitionTo(0.15f);
+        else
+        {
+            if(isSpeed)
+                mixer.FindSnapshot("Speed").TransitionTo(0.15f);
+            else
+            {
+                if (isGoldenAmbient)
+                    mixer.FindSnapshot("GoldenAmbient").TransitionTo(0.15f);
+                else if (isTap)
+                    mixer.FindSnapshot("Tap").TransitionTo(0.15f);
+                else
+                    mixer.FindSnapshot("Normal").TransitionTo(0.15f);
+            }
+        }
+    }
+    
+    public void TurnDown() => targetVolume = 0f;
+
+    public void TurnUp()
+    {
+        targetVolume = 0.5f;
+    }
+
+    public void SetMusic(bool enabled)
+    {
+        gameObject.SetActive(enabled);
+    }
+
+    /// <summary>
+    /// During the tutorial location, only index 0 is handled. Index 44 in a Location stops playback
+    /// even outside the options state.
+    /// </summary>
+    public void TurnLocationMusic(int index)
+    {
+        if (Swan.swan.tutorialLocation && index != 0)
+            return;
+
+        if (index == 44 && Club.current is Location)
+        {
+            GetComponent<AudioSource>().Stop();
+            return;
+        }
+        
+        
+        if (AppState.current != AppStates.options)
+            return;
+
+        RuntimePlatform platform = Application.platform;
+
+        // Location clips are assigned and played only off Android and iOS. index must be within
+        // locationsMusic.
+        if (platform != RuntimePlatform.Android && platform != RuntimePlatform.IPhonePlayer)
+        {
+            AudioClip clip = locationsMusic[index];
+            GetComponent<AudioSource>().clip = clip;
+            GetComponent<AudioSource>().Play();
+        }
+    }
+}

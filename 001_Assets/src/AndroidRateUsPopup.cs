@@ -1,0 +1,97 @@
+using System;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AndroidRateUsPopup : MonoBehaviour {
+  [SerializeField] private Sprite rateUsSprite;
+  [SerializeField] private Sprite rateUsBlackSprite;
+  [SerializeField] private Button[] buttons;
+  [SerializeField] private Button button;
+  [SerializeField] private TextMeshProUGUI buttonText;
+  [SerializeField] private TextMeshProUGUI rateUsTitle;
+  [SerializeField] private TextMeshProUGUI rateUsDescription;
+  private Action closed;
+
+  private int lastNumber = 0;
+
+  private void Start() {
+    Localize();
+  }
+
+  public void Show(Action closed) {
+    this.closed = closed;
+    gameObject.SetActive(true);
+  }
+
+  private void OnEnable() {
+    button.interactable = false;
+  }
+
+  /// <summary>
+  /// number is the count of lit stars, 1 to 5, and buttons must hold at least that many entries.
+  /// </summary>
+  private void ClickStar(int number) {
+    if (lastNumber < number) {
+      for (int i = lastNumber; i < number; i++) {
+        int i2 = i;
+        DOVirtual.DelayedCall(0.1f, () => {
+          buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
+          Sound.Instance.AmazingClick.Play();
+        }).SetUpdate(UpdateType.Normal, true);
+      }
+    }
+    else if (lastNumber == number) {
+      // Clicking the same count again lights up to two more stars, capped at the fifth.
+      for (int i = number; i < Math.Min(lastNumber + 2, 5); i++) {
+        int i2 = i;
+        DOVirtual.DelayedCall(0.1f, () => {
+          buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
+          Sound.Instance.AmazingClick.Play();
+        }).SetUpdate(UpdateType.Normal, true);
+      }
+    }
+    else {
+      for (int i = number; i < lastNumber; i++) {
+        buttons[i].gameObject.GetComponent<Image>().sprite = rateUsSprite;
+      }
+    }
+
+    UnityEngine.Object.FindObjectOfType<Buttons>().HandleClick();
+
+    lastNumber = number;
+
+    // Three stars or more sends the player to the store review, then closes after half a second.
+    if (number >= 3) {
+      if (Settings.Instance.AndroidVersion) {
+        Export.Instance.sdk.Rate();
+      }
+      else {
+        Application.OpenURL($"https://itunes.apple.com/app/apple-store/id{Settings.AppleID}?action=write-review");
+      }
+      Sound.Instance.EpicSound.Play();
+      DOVirtual.DelayedCall(0.5f, () => Hide()).SetUpdate(UpdateType.Normal, true);
+    }
+  }
+
+  /// <summary>
+  /// The closed callback is guarded, so a failing handler is only logged and the popup stays
+  /// hidden.
+  /// </summary>
+  public void Hide() {
+    gameObject.SetActive(false);
+    try {
+      closed();
+    }
+    catch (Exception error) {
+      Debug.Log($"AndroidRateUs error - {error.ToString()}");
+    }
+  }
+
+  public void Localize() {
+    rateUsTitle?.SetText(L.Keys(L.PostTitle));
+    buttonText.SetText(L.Keys(L.Send));
+    rateUsDescription.SetText($"{L.Keys(L.Favorite).Replace('|', '\n')}");
+  }
+}

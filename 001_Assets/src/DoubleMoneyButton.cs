@@ -1,0 +1,91 @@
+using UnityEngine;
+using TMPro;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using Analytics;
+using System;
+
+/// <summary>
+/// Button that shows the double-money timer text and runs the action given to Init when clicked; it
+/// hides itself once the timer reports full progress.
+/// </summary>
+public class DoubleMoneyButton : MonoBehaviour
+{
+	[SerializeField] private TextMeshProUGUI timer;
+	private Button button;
+	private Action click;
+
+	private void Awake()
+	{
+		button = GetComponent<Button>();
+		button.onClick.AddListener(OnClick);
+	}
+	private void Start()
+	{
+		Localize();
+	}
+
+	internal void Init(Action p)
+	{
+		click = p;
+	}
+	/// <summary>
+	/// Does nothing until Init has supplied an action.
+	/// </summary>
+	private void OnClick()
+	{
+		if(click != null)
+        {
+			click();
+        }
+	}
+
+	/// <summary>
+	/// Subscribes to all three scheduler events; only OnTimeCallback is removed in OnDisable, so
+	/// the activate and end handlers stay attached and each enable adds one more.
+	/// </summary>
+	private void OnEnable()
+	{
+		ServerTimeScheduler serverTimeScheduler = EcoSingletone.serverTimeScheduler;
+		serverTimeScheduler.OnTimeCallback = (OnTime0)Delegate.Combine(serverTimeScheduler.OnTimeCallback, new OnTime0(OnTime));
+		ServerTimeScheduler serverTimeScheduler2 = EcoSingletone.serverTimeScheduler;
+		serverTimeScheduler2.OnTimerActivateDoubleMoney = (OnTime1)Delegate.Combine(serverTimeScheduler2.OnTimerActivateDoubleMoney, new OnTime1(OnTime));
+		ServerTimeScheduler serverTimeScheduler3 = EcoSingletone.serverTimeScheduler;
+		serverTimeScheduler3.OnTimerEndDoubleMoney = (OnTime1)Delegate.Combine(serverTimeScheduler3.OnTimerEndDoubleMoney, new OnTime1(OnTime));
+	}
+
+	private void OnTime(float progress, string time)
+	{
+		timer.text = time;
+		Debug.LogError("OnTime DoubleMoneyButtton: " + timer.text + " sec");
+		// Exact float comparison, so the button closes only when the scheduler passes exactly 1.
+		if (progress == 1f)
+		{
+			Localize();
+			Hide();
+		}
+	}
+
+	private void OnDisable()
+	{
+		ServerTimeScheduler serverTimeScheduler = EcoSingletone.serverTimeScheduler;
+		serverTimeScheduler.OnTimeCallback = (OnTime0)Delegate.Remove(serverTimeScheduler.OnTimeCallback, new OnTime0(OnTime));
+	}
+
+	internal void Show()
+	{
+		gameObject.SetActive(true);
+		// Localize runs 0.2 seconds after activation; Invoke needs the object active, so it comes
+		// after SetActive.
+		Invoke("Localize", 0.2f);
+	}
+
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+
+	public void Localize()
+	{
+	}
+}

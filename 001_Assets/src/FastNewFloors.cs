@@ -1,0 +1,154 @@
+using System;
+using UnityEngine;
+using TMPro;
+
+/// <summary>
+/// Keeps the quick build-floor buttons and tracks the last locked one along with its price.
+/// </summary>
+public class FastNewFloors
+{
+	private FastNewFloor[] fastNewFloors;
+
+	private int count;
+
+	private TextMeshProUGUI priceText;
+
+	private RectTransform price;
+
+	private GameObject priceGameObject;
+
+	private FastNewFloor lastLocked;
+
+	private double lastLockedPrice;
+
+	internal FastNewFloor GetByIndex(int index)
+	{
+		return fastNewFloors[index];
+	}
+
+	public GameObject[] GetVisible()
+	{
+		GameObject[] array = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			array[i] = fastNewFloors[i].visibleObject;
+		}
+		return array;
+	}
+
+	internal void UpdateItem(TypeFloor type)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			fastNewFloors[i].UpdateItem0(type);
+		}
+		UpdateLastLocked();
+	}
+
+	internal void UpdateCanBuy(int type)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			fastNewFloors[i].UpdateCanBuy0(type);
+		}
+		UpdateLastLocked();
+	}
+
+	internal void Set(int i, FastNewFloor fastNewFloor)
+	{
+		fastNewFloors[i] = fastNewFloor;
+		UpdateLastLocked();
+	}
+
+	internal void UpdateButtonsBySortedTypes(TypeFloor[] types)
+	{
+		// Number of visible buttons: one per 214 px of screen width, at most count. Screen.width /
+		// 214 is integer division.
+		int num = Mathf.RoundToInt(Screen.width / 214);
+		if (num > count)
+		{
+			num = count;
+		}
+		int num2 = 0;
+		for (int i = 0; i < count; i++)
+		{
+			// Spreads the visible buttons evenly over the sorted types. With 9 types, 4 visible
+			// and i = 2, the index is 2*8/4 = 4. num 0 on narrow screens divides by zero, and i
+			// beyond num overshoots the array.
+			TypeFloor type = types[(int)MathF.Round(i * (types.Length - 1) / num)];
+			FastNewFloor fastNewFloor = fastNewFloors[i];
+			// Type -1 marks a slot not yet assigned; later calls keep the type it already has.
+			if (fastNewFloor.type == -1)
+			{
+				fastNewFloor.type = (int)type;
+				fastNewFloor.fake = false;
+				fastNewFloor.gameObject.SetActive(value: true);
+			}
+			if (num2 < num)
+			{
+				fastNewFloor.visibleObject.SetActive(value: true);
+				num2++;
+			}
+			try
+			{
+				fastNewFloor.onCompleteMainButton.onClick.RemoveAllListeners();
+			}
+			catch
+			{
+			}
+			fastNewFloor.onCompleteMainButton.onClick.AddListener(delegate
+			{
+				// Reads fastNewFloor.type when clicked, not when the listener is added.
+				EcoSingletone.Buildings.BuildBy((TypeFloor)fastNewFloor.type, (GameObject)null, fake: false, fastNewFloor.onCompleteMainButton.GetComponent<ClickAndHold>() != null);
+			});
+			fastNewFloor.requaredMainButton.onClick.RemoveAllListeners();
+			fastNewFloor.requaredMainButton.onClick.AddListener(delegate
+			{
+				EcoSingletone.Buildings.BuildBy((TypeFloor)fastNewFloor.type, (GameObject)null, fake: false, fastNewFloor.onCompleteMainButton.GetComponent<ClickAndHold>() != null);
+			});
+		}
+	}
+
+	public void UpdateNextForUnlock(TypeFloor type)
+	{
+		// Types below 5 never show the unlock price.
+		if ((int)type < 5)
+		{
+			price.gameObject.SetActive(false);
+			return;
+		}
+		price.gameObject.SetActive(true);
+		Vector3 position = lastLocked.requaredButton.transform.gameObject.transform.position;
+		Vector3 vector = type == TypeFloor.SuperRobot ? new Vector3(90f, 0f, 0f) : new Vector3(0f, -70f, 0f);
+		priceText.text = ValueConvertation.ToString(lastLockedPrice);
+		price.position = position + vector;
+		priceGameObject.gameObject.SetActive(true);
+	}
+
+	public void HideNextForUnlock()
+	{
+		priceGameObject.gameObject.SetActive(false);
+	}
+
+	private void UpdateLastLocked()
+	{
+		// Looks from the end for the last locked button; unlocked ones passed on the way hide the
+		// price.
+		for (int num = count - 1; num >= 0; num--)
+		{
+			if (!fastNewFloors[num].unlocked)
+			{
+				lastLocked = fastNewFloors[num];
+				lastLockedPrice = EcoSingletone.Shop.FastBy((TypeFloor)lastLocked.type);
+				break;
+			}
+			price.gameObject.SetActive(false);
+		}
+	}
+
+	private Sprite GetOddFloorIcon()
+	{
+		Vector3 position = EcoSingletone.Projector.Main.nextFloor.ToPosition();
+		return Resources.Load<Sprite>("UI/Icons/TowerChanger/floor_" + ((int)position.y + 1));
+	}
+}

@@ -1,0 +1,159 @@
+using DG.Tweening;
+using System.Globalization;
+using System.Text;
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Analytics;
+using TMPro;
+using UnityEngine.Purchasing;
+/// <summary>
+/// Fast-upgrade button; the label, icon and cost are rebuilt in LateUpdate after UpdateItem marks
+/// them stale.
+/// </summary>
+public class FastUpgrade : MonoBehaviour
+{
+	[SerializeField] private Button fastUpgrade;
+	[SerializeField]
+	private TextMeshProUGUI fastUpgradeTitle;
+	[SerializeField]
+	private TextMeshProUGUI fastUpgradeProfits;
+	[SerializeField]
+	private TextMeshProUGUI fastUpgradeMoney;
+	[SerializeField]
+	private Image fastUpgradeIcon;
+	[SerializeField]
+	private TextMeshProUGUI fastUpgradeLevel;
+	[SerializeField]
+	private Sprite[] upgradeButtonSprites;
+	[SerializeField]
+	private Image profitsIcon;
+	[SerializeField]
+	private GameObject moneyIcon;
+	private Scaler[] upgradeScalers;
+	[SerializeField]
+	[ColorUsage(true, true)]
+	private Color[] colors;
+	private TextMeshProUGUI textOnButton;
+	private ClickAndHold hold;
+	private TypeFloor min;
+	private double pointsMultiplier;
+	private bool ugradeInvalidate;
+	private bool isAd;
+	private StringBuilder sb;
+	public GameObject button => fastUpgrade.gameObject;
+
+	private void Awake()
+	{
+		hold = new ClickAndHold(fastUpgrade);
+		// Click-and-hold always builds Floor2, whatever type UpdateItem set.
+		hold.OnClickCallback += Clicked;
+		upgradeScalers = base.transform.GetComponentsInChildren<Scaler>(true);
+		textOnButton = fastUpgrade.GetComponentInChildren<TextMeshProUGUI>();
+		sb = new StringBuilder("  ");
+	}
+
+	private void Start()
+	{
+		fastUpgradeTitle.text = LocalizationManager.Get("main_Fast_Upgrade_Title");
+		textOnButton.color = new Color32(254, 254, 254, byte.MaxValue);
+	}
+
+	public void Clicked()
+	{
+		EcoSingletone.Buildings.BuildBy(TypeFloor.Floor2, (GameObject)null, false, true);
+	}
+
+	public void UpdateItem(TypeFloor min, double pointsMultiplier, bool isAd)
+	{
+		this.min = min;
+		this.isAd = isAd;
+		this.pointsMultiplier = pointsMultiplier;
+		// Marks the view stale; LateUpdate redraws it.
+		ugradeInvalidate = true;
+	}
+
+	private void LateUpdate()
+	{
+		// While active, redraws only every 60th frame. An ad item that is already current is never
+		// redrawn.
+		if ((!ugradeInvalidate && isAd) || (base.gameObject.activeInHierarchy && Time.frameCount % 60 != 0))
+		{
+			return;
+		}
+		ugradeInvalidate = false;
+		// Upgrade levels are keyed by the toolchain's min floor, not the floor that was passed in.
+		TypeFloor min = EcoSingletone.Toolchains.GetByFloor(this.min).min;
+		int num = EcoSingletone.world.upgrades.Get(min);
+		ConfigUpgrade configUpgrade = EcoSingletone.world.upgrades.Get(min, num + 1);
+		string text = "";
+		string text2 = "";
+		Color color = default(Color);
+		Sprite sprite = null;
+		string asset;
+		string simpleFormat;
+		if (configUpgrade is ConfigUpgradeByMinimum)
+		{
+			double num2 = EcoSingletone.world.timing.Get(min).time / EcoSingletone.world.upgrades.speedupBy3Of5;
+			double num3 = EcoSingletone.world.timing.Get(min).time * 60.0;
+			// The time is capped at 60 times the base time; a speedup of 3 with time 10 gives
+			// min(600, 3.33) = 3.33.
+			double min2 = Math.Min(num3, num2);
+			asset = "Icons/CardsMachine/ic_machine_10";
+			sprite = Resources.Load<Sprite>(asset);
+			fastUpgrade.gameObject.GetComponent<Image>().sprite = upgradeButtonSprites[0];
+			color = colors[0];
+			fastUpgradeMoney.transform.parent.gameObject.SetActive(false);
+			// A time of zero or less shows the upgrade prompt; anything else is shown as at least
+			// 1.
+			text = ((!(min2 > 0.0)) ? (LocalizationManager.Get("AutomateUpgrade_UpgradeBuilding") + "\n" + LocalizationManager.Get("AutomateUpgrade_UpgradeBuilding2")) : LocalizationManager.GetTimeUnit(Mathf.Max((float)min2, 1f)));
+			simpleFormat = LocalizationManager.SimpleFormat(LocalizationManager.Get("Fast_Upgrade_BoostIncomeBy"), ValueConvertation.ToString(pointsMultiplier * (double)nonPermament.GetDoubleUpgradeMinRatio(min)));
+			text2 = simpleFormat;
+		}
+		else
+		{
+			double cost = EcoSingletone.Shop.GetCost(configUpgrade);
+			fastUpgradeMoney.transform.parent.gameObject.SetActive(true);
+			double remainToTime = configUpgrade.fastupChanceMultiplier / EcoSingletone.Toolchains.GetConfigToolchain(this.min).chanceMultiplier;
+			// Icon index from the two floors: for this.min 7 and min 4 it is 7%5*2 + 4%2 + 1 = 5.
+			asset = "UI/floor_" + ((int)this.min % 5 * 2 + (int)min % 2 + 1);
+			sprite = Resources.Load<Sprite>(asset);
+			fastUpgrade.gameObject.GetComponent<Image>().sprite = upgradeButtonSprites[1];
+			color = colors[1];
+			// Ratios of 0.95 or more show the drop-boost prompt instead of a time.
+			text = ((remainToTime >= 0.95) ? (LocalizationManager.Get("AutomateUpgrade_DropBoost") + "\n" + LocalizationManager.Get("AutomateUpgrade_DropBoost2")) : LocalizationManager.FormatRemainTime(remainToTime, LocalizationManager.FormatRemainTimeType.nomimal));
+			simpleFormat = LocalizationManager.SimpleFormat(LocalizationManager.Get("Fast_Upgrade_BoostDropChanceBy"), ValueConvertation.ToString(configUpgrade.fastupChanceMultiplier));
+			text2 = simpleFormat + " " + LocalizationManager.SimpleFormat(LocalizationManager.Get("Fast_Upgrade_BoostResourseBy"), ValueConvertation.ToString(configUpgrade.fastupResourseMultiplier));
+			// Max level takes priority over the free-upgrade text.
+			if (num >= Upgrades.maxUpgradeLevel(this.min))
+			{
+				text2 = LocalizationManager.Get("main_Fast_Upgrade_Max_Level");
+			}
+			else if (cost == 0.0)
+			{
+				text2 = LocalizationManager.Get("main_Fast_Upgrade_Free_Upgrade");
+			}
+			fastUpgradeMoney.text = ValueConvertation.ToString(cost);
+		}
+		fastUpgradeIcon.sprite = sprite;
+		fastUpgradeIcon.SetNativeSize();
+		fastUpgradeIcon.transform.localScale = new Vector2(0.7f, 0.7f);
+		fastUpgradeProfits.color = color;
+		fastUpgradeLevel.text = LocalizationManager.SimpleFormat(LocalizationManager.Get("main_Fast_Upgrade_Level"), num + 1);
+		fastUpgradeProfits.text = text2;
+		fastUpgradeProfits.gameObject.SetActive(text2 != "");
+		textOnButton.text = text;
+		sb.Clear();
+		// The position is built as text and parsed with the invariant culture so "." stays the
+		// decimal point; visible profits give (0.4, 0.9), hidden ones (0.45, 0).
+		sb.Append((!fastUpgradeProfits.gameObject.activeInHierarchy) ? "0.45" : "0.4");
+		sb.Append(", ");
+		sb.Append((!fastUpgradeProfits.gameObject.activeInHierarchy) ? "0" : ".9");
+		string[] array = sb.ToString().Split(',');
+		moneyIcon.transform.localPosition = new Vector2(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture));
+		foreach (Scaler scaler in upgradeScalers)
+		{
+			scaler.Rebuild();
+		}
+	}
+}

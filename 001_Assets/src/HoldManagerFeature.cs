@@ -1,0 +1,85 @@
+using System.Collections;
+
+public class HoldManagerFeature : TimeFeature
+{
+    private const float FIRST_TIME_SHOW = 10;
+    private const float ENABLED_TIME = 60;
+    private const float NEXT_TIME_SHOW = 20;
+
+    public bool isEnabled;
+
+    public bool IsOn => isEnabled;
+
+    public void ShowFirstTime()
+    {
+        RunAfterDelay(FIRST_TIME_SHOW, Show);
+    }
+
+    private void Show()
+    {
+        PromoController.Instance.ShowStickPromo("HOLD BOOST!", "Hold the ball with your finger to get more diamonds!",
+            "stick", this);
+    }
+
+    public void Enable()
+    {
+        isEnabled = true;
+
+        Cancel();
+        RunAfterDelay(ENABLED_TIME, Disable);
+
+        MoneyController.Instance.activeFeatures.Add("HOLD");
+        var bonus = MoneyController.Instance.GetBonus();
+        MoneyController.Instance.SetBonus(bonus + 1.0f);
+    }
+
+    public void OnClick()
+    {
+        if (isEnabled)
+            return;
+
+        GameRoot.Instance.StartCoroutine(Routine());
+
+        IEnumerator Routine()
+        {
+            yield return new UnityEngine.WaitForSeconds(0.3f);
+
+            PromoController.Instance.ShowRewardedCustomPromo("HOLD BOOST?", "This will increase your earnings\nby hols the fall!",
+                "Activate",
+            null,
+                Enable,
+                this);
+        }
+    }
+
+    private void Disable()
+    {
+        isEnabled = false;
+
+        RunAfterDelay(NEXT_TIME_SHOW, Show);
+
+        MoneyController.Instance.activeFeatures.Remove("HOLD");
+        var bonus = MoneyController.Instance.GetBonus();
+        MoneyController.Instance.SetBonus(bonus - 1.0f);
+    }
+
+    public override void Pause()
+    {
+        isPaused = true;
+
+        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_isPaused", isPaused ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_time", (int)time);
+    }
+
+    public override void UnPause()
+    {
+        isPaused = UnityEngine.PlayerPrefs.GetInt("holdboost_pending_isPaused", isPaused ? 1 : 0) == 1;
+        if (isPaused)
+            return;
+
+        int delay = UnityEngine.PlayerPrefs.GetInt("holdboost_pending_time", 0);
+
+        Cancel();
+        RunAfterDelay(delay, Show);
+    }
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Double kept together with a uint hash field next to the value, for tamper checks.
+/// </summary>
+public struct ManagedDouble
+{
+    private double _value;
+    private uint hash;
+    
+    private ManagedDouble(double init) : this() {}
+
+    public double value
+    {
+        get { double val = default; return val; }
+        set { }
+    }
+    
+    
+    public static double operator +(ManagedDouble a, double b) { double c = default; return c; }
+    public static double operator -(ManagedDouble a, double b) { double c = default; return c; }
+    
+    public static double operator *(ManagedDouble a, double b) { double c = default; return c; }
+    public static implicit operator double(ManagedDouble d){ double a = default; return a; }
+    /// <summary>
+    /// Implicit conversion from double, so ordinary numbers can be assigned to this type directly.
+    /// </summary>
+    public static implicit operator ManagedDouble(double b) { return default; }
+}
+
+/// <summary>
+/// Int kept together with a uint hash field, for tamper checks in the same way as ManagedDouble.
+/// </summary>
+public struct ManagedInt
+{
+    private int _value;
+    private uint hash;
+    
+    private ManagedInt(int init) : this() {}
+    
+    public int value
+    {
+        get { int val = default; return val; }
+        set { }
+    }
+    
+    public static int operator +(ManagedInt a, int b) { int c = default; return c; }
+    public static int operator -(ManagedInt a, int b) { int c = default; return c; }
+    
+    
+    public static implicit operator int(ManagedInt d){ int a = default; return a; }
+    public static implicit operator ManagedInt(int b) { return default; }
+}

@@ -1,0 +1,194 @@
+using System.Collections;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Newtonsoft.Json;
+using System;
+
+/// <summary>
+/// Slide-in popup for offline earnings. The caller decides what each ClickAction pays out through
+/// the confirmed callback, which also gets the pointer position.
+/// </summary>
+public class OfflineProgress : MonoBehaviour
+{
+    public enum ClickAction
+    {
+        AD,
+        GEMS,
+        NOTHING
+    }
+
+    [SerializeField] TextMeshProUGUI earned;
+
+    [SerializeField] TextMeshProUGUI earnedMult;
+    [SerializeField] Button collectMult;
+    [SerializeField] Button collect;
+    [SerializeField] TextMeshProUGUI collectMultText;
+    [SerializeField] Button collectGems;
+    [SerializeField] TextMeshProUGUI collectGemsText;
+    [SerializeField] TextMeshProUGUI ribbonText;
+
+    [SerializeField] TextMeshProUGUI collectText;
+
+    private System.Action<ClickAction, Vector2> confirmed;
+
+    private RectTransform rectTransform;
+
+    private System.Action closed;
+
+    private Coroutine ad;
+
+    void Awake()
+    {
+        rectTransform = GetComponent<RectTransform>();
+    }
+
+    void Start()
+    {
+        collect.onClick.AddListener(CollectClicked);
+        Localize();
+
+        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Opened");
+    }
+
+    void OnEnable()
+    {
+        // Parks the panel one panel-height up, then tweens it to y 0. Every enable animates in
+        // from the same offscreen spot.
+        transform.position = new Vector2(transform.position.x, rectTransform.GetHeight());
+        transform.DOMoveY(0, 0.3f);
+    }
+
+    public void Show(double money, double[] resources, double multiplier, System.Action<ClickAction, Vector2> confirmed, System.Action closed)
+    {
+        // Activating first runs Awake and OnEnable, so the slide-in starts before the texts are
+        // filled.
+        gameObject.SetActive(true);
+        SetMoneyAndResources(money, resources, multiplier, confirmed);
+        this.closed = closed;
+    }
+
+    public void Hide()
+    {
+        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Closed");
+        // closed fires only after the 0.3 s slide-out completes.
+        transform.DOMoveY(rectTransform.GetHeight(), 0.3f).onComplete += () =>
+        {
+            closed?.Invoke();
+        };
+    }
+
+    /// <summary>
+    /// Resources are added to the HUD here, when the popup is shown, whichever button is pressed
+    /// later. The array index is the ResearchType value. Entries at zero or below are skipped, and
+    /// a null array adds nothing.
+    /// </summary>
+    void SetMoneyAndResources(double money, double[] resources, double multiplier, System.Action<ClickAction, Vector2> confirmed)
+    {
+        this.confirmed = confirmed;
+
+        earned.text = money.NiceMoney();
+        // With money 1500 and multiplier 2, this shows the formatted money followed by " X 2".
+        earnedMult.text = money.NiceMoney() + " X " + multiplier;
+
+        if (resources != null)
+        {
+            for (int i = 0; i < resources.Length; i++)
+            {
+                if (resources[i] > 0)
+                {
+                    HUD.Instance.AddrResource((ResearchType)i, resources[i]);
+                }
+            }      
+        }
+    }
+
+    void CollectMultClicked()
+    {
+        StopCoroutine();
+        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:AD");
+        confirmed?.Invoke(ClickAction.AD, Input.mousePosition);
+        SetButtonsEnabled(false);
+        Hide();
+    }
+
+    void CollectGemsClicked()
+    {
+        StopCoroutine();
+        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Gems");
+        confirmed?.Invoke(ClickAction.GEMS, Input.mousePosition);
+        SetButtonsEnabled(false);
+        Hide();
+    }
+
+    /// <summary>
+    /// Clearing ad after stopping it makes a second call do nothing.
+    /// </summary>
+    void StopCoroutine()
+    {
+        if(ad != null)
+        {
+            StopCoroutine(ad);
+            ad = null;
+        }
+    }
+
+    void CollectClicked()
+    {
+        // The claim runs one frame after the click, and Hide runs two frames after that.
+        this.ExecuteFrames(1, () =>
+        {
+            AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Claimed");
+            confirmed?.Invoke(ClickAction.NOTHING, Input.mousePosition);
+            this.ExecuteFrames(2, () => Hide());
+            SetButtonsEnabled(false);
+        });
+    }
+
+    void SetButtonsEnabled(bool enabled)
+    {
+        collectMult.interactable = enabled;
+        collectGems.interactable = enabled;
+        collect.interactable = enabled;
+    }
+
+    IEnumerator ShowLoading()
+    {
+        float duration = 2f;
+        string loadingStr = LocalizationSystem.Instance.GetLocalizedValue("Loading");
+        // The outer loop runs once. The inner loop cycles the dots for 2 s (four 0.5 s steps),
+        // then reports the AD attempt as failed and re-enables the buttons.
+        while (true)
+        {
+            float timer = 0.0f;
+            while (timer < duration)
+            {
+                collectMultText.text = loadingStr;
+                yield return new WaitForSeconds(0.5f);
+                collectMultText.text = loadingStr + ".";
+                yield return new WaitForSeconds(0.5f);
+                collectMultText.text = loadingStr + "..";
+                yield return new WaitForSeconds(0.5f);
+                collectMultText.text = loadingStr + "...";
+                yield return new WaitForSeconds(0.5f);
+
+                timer += 2f;
+            }
+
+            AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:AD:Failed");
+
+            collectMultText.text = LocalizationSystem.Instance.GetLocalizedValue("CollectMult");
+            SetButtonsEnabled(true);
+            yield break;
+        }
+    }
+
+    public void Localize()
+    {
+        ribbonText.text = LocalizationSystem.Instance.GetLocalizedValue("New");
+        collectGemsText.text = LocalizationSystem.Instance.GetLocalizedValue("HalfMoney");
+        collectMultText.text = LocalizationSystem.Instance.GetLocalizedValue("CollectMult");
+        collectText.text = LocalizationSystem.Instance.GetLocalizedValue("Collect");
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using Il2CppDummyDll;
+
+/// <summary>
+/// Save format in which progress is split by location.
+/// </summary>
+[TokenAttribute(Token = "0x20000D1")]
+public class SettingsV2 
+{
+    // Fields
+    [FieldOffsetAttribute(Offset = "0x10")]
+    [TokenAttribute(Token = "0x4000622")]
+    public int version;
+    [FieldOffsetAttribute(Offset = "0x14")]
+    [TokenAttribute(Token = "0x4000623")]
+    public int hard;
+    [FieldOffsetAttribute(Offset = "0x18")]
+    [TokenAttribute(Token = "0x4000624")]
+    public int tutorialSteps;
+    /// <summary>
+    /// Holds booster settings at the top level, shared by all locations.
+    /// </summary>
+    [FieldOffsetAttribute(Offset = "0x20")]
+    [TokenAttribute(Token = "0x4000625")]
+    public BoosterSettings[] boosters;
+    [FieldOffsetAttribute(Offset = "0x28")]
+    [TokenAttribute(Token = "0x4000626")]
+    public LocationSettings[] locations;
+    /// <summary>
+    /// As a set, it cannot hold the same purchase twice.
+    /// </summary>
+    [FieldOffsetAttribute(Offset = "0x30")]
+    [TokenAttribute(Token = "0x4000627")]
+    public HashSet<string> purchases;
+    /// <summary>
+    /// Index of the location that was active last.
+    /// </summary>
+    [FieldOffsetAttribute(Offset = "0x38")]
+    [TokenAttribute(Token = "0x4000628")]
+    public int lastLocation;
+}

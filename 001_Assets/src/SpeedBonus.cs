@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using App.Scripts.Interfaces.View;
+using Core.Scripts.AudioSystem;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
+
+public class SpeedBonus : BaseBonus
+{
+    /// <summary>
+    /// isFree and isFaded are unused. Coins are drawn from 50 to 89 but not credited here.
+    /// </summary>
+    public IEnumerator Execute(Action confirm, bool isFree)
+    {
+        this.puffCount = UnityEngine.Random.Range(10, 30);
+        this.coinsMoney = UnityEngine.Random.Range(50, 90);
+
+        bool isFaded = false;
+        Tween goldenBackTween = LootUtils.AddLootIndicator();
+        yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(this.puffCount));
+        yield return new WaitForSeconds(1f);
+
+        goldenBackTween.Kill();
+
+        yield return this.animation.PlayWithClip(this.coinsMoney * 5);
+        yield return new WaitForSeconds(1f);
+        AudioManager.Instance.PlaySoundEffect(AudioSounds.Money, 1f);
+
+        this.effects.Mix(
+            "Effects/MoneyPouch2", 
+            PlaybackType.OneShot,
+            "Dollar - Sprite", 
+            spriteMap.Attach(new SpriteIndexes("Dollar", 4), 0x3e8, null), 
+            null, 
+            null
+        );
+        yield return new WaitForSeconds(1.5f);
+        if (confirm != null)
+        {
+            confirm.Invoke();
+        }
+
+        yield break;
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+
+public class TimeFeature
+{
+    protected float time;
+    protected Action action;
+    protected bool isPaused;
+
+    public void Update()
+    {
+        if (isPaused)
+            return;
+
+        if (time > 0)
+        {
+            time -= UnityEngine.Time.deltaTime;
+            if (time <= 0)
+            {
+                action?.Invoke();
+            }
+        }
+    }
+
+    public void RunAfterDelay(float time, Action action)
+    {
+        this.time = time;
+        this.action = action;
+    }
+
+    public virtual void Pause()
+    {
+        isPaused = true;
+    }
+
+    public virtual void UnPause()
+    {
+        isPaused = false;
+    }
+
+    public void Cancel()
+    {
+        time = 0;
+        action = null;
+    }
+}

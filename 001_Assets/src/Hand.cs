@@ -15,9 +15,9 @@ public class Hand : MonoBehaviour
 
 	public bool isFast;
 
-	private Sequence seq1;
+	private DG.Tweening.Sequence seq1;
 
-	private Sequence seq2;
+	private DG.Tweening.Sequence seq2;
 
 	private void OnEnable()
 	{

@@ -117,7 +117,7 @@ namespace Assets.App.Scripts.Model
 		public global::System.Collections.Generic.List<Assets.App.Scripts.Model.BlockInfo> bonus;
 		[Il2CppDummyDll.Token(Token = "0x4001022")]
 		[Il2CppDummyDll.FieldOffset(Offset = "0x58")]
-		public Assets.App.Scripts.Model.FloorSettings settings;
+		public global::FloorSettings settings;
 		[Il2CppDummyDll.Token(Token = "0x4001023")]
 		[Il2CppDummyDll.FieldOffset(Offset = "0x60")]
 		public int index;

@@ -1,4 +1,3 @@
-using Assets.App.Scripts.Settings.Model;
 using UnityEngine;
 
 namespace Assets.App.Scripts.Model

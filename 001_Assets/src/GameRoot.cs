@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's root: sets Instance and creates the game's objects from their prefabs.
+/// </summary>
+public class GameRoot : MonoBehaviour
+{
+    public static GameRoot Instance;
+
+    private void Awake()
+    {
+        Instance = this;
+        Create<LightController>("LightController");
+    }
+
+    private T Create<T>(string prefab) where T : Component
+    {
+        return Instantiate(Resources.Load<GameObject>("Prefabs/" + prefab), transform).GetComponent<T>();
+    }
+}

@@ -1,0 +1,139 @@
+// The player driver of the engine stand-in: runs frames, clicks buttons, presses and releases objects, taps the screen and prints
+// the active scene. The host and the tests both use it.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static class Player
+    {
+        public const float FrameTime = 1f / 30f;
+
+        public static void Frames(int count, float deltaTime = FrameTime)
+        {
+            for (int i = 0; i < count; i++)
+                Engine.Step(deltaTime);
+        }
+
+        public static void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds - 1e-4f; t += FrameTime)
+                Engine.Step(FrameTime);
+        }
+
+        /// <summary>Finds an active object by name, or by the end of its path.</summary>
+        public static GameObject Find(string name) =>
+            Engine.AllObjects().Where(g => g.activeInHierarchy).FirstOrDefault(g => g.name == name || g.transform.Path() == name || g.transform.Path().EndsWith("/" + name));
+
+        public static bool Click(string name)
+        {
+            var button = Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
+                .FirstOrDefault(b => b != null && (b.name == name || b.transform.Path() == name || b.transform.Path().EndsWith("/" + name)));
+            if (button == null || !button.interactable)
+                return false;
+            button.OnPointerClick(new PointerEventData { pointerPress = button.gameObject });
+            Frames(1);
+            return true;
+        }
+
+        public static bool Press(string name)
+        {
+            var go = Find(name);
+            if (go == null)
+                return false;
+            foreach (var h in go.GetComponents<IPointerDownHandler>())
+                h.OnPointerDown(new PointerEventData { pointerPress = go });
+            return true;
+        }
+
+        public static bool Release(string name)
+        {
+            var go = Find(name);
+            if (go == null)
+                return false;
+            foreach (var h in go.GetComponents<IPointerUpHandler>())
+                h.OnPointerUp(new PointerEventData { pointerPress = go });
+            return true;
+        }
+
+        public static bool Hold(string name, float seconds)
+        {
+            if (!Press(name))
+                return false;
+            Wait(seconds);
+            Release(name);
+            Frames(1);
+            return true;
+        }
+
+        public static void Tap(float x, float y)
+        {
+            Input.Press(x, y);
+            Frames(1);
+            Input.Release();
+            Frames(1);
+        }
+
+        /// <summary>The screen: each active object's path, with its text, its image's sprite and its button's interactable flag.</summary>
+        public static string Scene()
+        {
+            var sb = new StringBuilder();
+            foreach (var go in Engine.AllObjects().Where(g => g.activeInHierarchy))
+            {
+                sb.Append(go.transform.Path());
+                var text = go.GetComponent<TMPro.TMP_Text>();
+                if (text != null)
+                    sb.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"');
+                var label = go.GetComponent<Text>();
+                if (label != null)
+                    sb.Append(" text=\"").Append(label.text.Replace("\n", "\\n")).Append('"');
+                var image = go.GetComponent<Image>();
+                if (image != null)
+                    sb.Append(" sprite=").Append(image.sprite == null ? "none" : image.sprite.name);
+                var button = go.GetComponent<Button>();
+                if (button != null)
+                    sb.Append(button.interactable ? " [button]" : " [button, not interactable]");
+                sb.AppendLine();
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, scene.</summary>
+        public static string Run(string line)
+        {
+            var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                return "";
+            float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
+            string Name(int from, int tail) => string.Join(" ", words.Skip(from).Take(words.Length - from - tail));
+            switch (words[0])
+            {
+                case "frames":
+                    Frames((int)Number(1));
+                    return "";
+                case "wait":
+                    Wait(Number(1));
+                    return "";
+                case "click":
+                    return Click(Name(1, 0)) ? "" : "no active button " + Name(1, 0) + "\n";
+                case "press":
+                    return Press(Name(1, 0)) ? "" : "no active object " + Name(1, 0) + "\n";
+                case "release":
+                    return Release(Name(1, 0)) ? "" : "no active object " + Name(1, 0) + "\n";
+                case "hold":
+                    return Hold(Name(1, 1), Number(words.Length - 1)) ? "" : "no active object " + Name(1, 1) + "\n";
+                case "tap":
+                    Tap(Number(1), Number(2));
+                    return "";
+                case "scene":
+                    return Scene();
+                default:
+                    return "unknown command " + words[0] + "\n";
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class StartTests
+{
+    [Fact]
+    public void GameRootCreatesTheGameObjectsAndTheSceneListsThem()
+    {
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(10);
+
+        Assert.NotNull(GameRoot.Instance);
+        Assert.NotNull(Object.FindObjectOfType<LightController>());
+        Assert.Contains("GameRoot/LightController(Clone)", Player.Scene());
+    }
+}

@@ -3,25 +3,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 namespace DG.Tweening.Core
 {
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
-
-    public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
-    {
-    }
-}
-
-namespace DG.Tweening.Plugins.Options
-{
-    public struct FloatOptions
-    {
-    }
 }
 
 namespace DG.Tweening
@@ -31,16 +18,6 @@ namespace DG.Tweening
     public enum LoopType
     {
         Restart, Yoyo, Incremental
-    }
-
-    public enum RotateMode
-    {
-        Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd
-    }
-
-    public enum UpdateType
-    {
-        Normal
     }
 
     /// <summary>A tween or sequence. Times are in seconds; position is the time played so far, delay excluded, across loops.</summary>
@@ -170,15 +147,6 @@ namespace DG.Tweening
         {
             if (Free && loops >= 0 && !complete)
                 GotoTime(Full, false);
-        }
-
-        internal void DoPlay(bool? backwards = null)
-        {
-            if (!Free)
-                return;
-            this.backwards = backwards ?? this.backwards;
-            if (this.backwards ? position > 0 : !complete)
-                isPlaying = true;
         }
 
         internal virtual void DoKill()
@@ -335,12 +303,6 @@ namespace DG.Tweening
     {
         public static Sequence Sequence() => TweenManager.Add(new Sequence());
 
-        public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            Tweens.Make(new TweenerCore<float, float, FloatOptions>(), getter, setter, endValue, duration, null, Tweens.Lerp, (a, b) => a + b);
-
-        public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) =>
-            Tweens.Col(getter, setter, endValue, duration, null);
-
         static int Each(object targetOrId, Func<Tween, bool> filter, Action<Tween> action)
         {
             var found = TweenManager.Matching(targetOrId).Where(filter).ToArray();
@@ -351,21 +313,6 @@ namespace DG.Tweening
 
         /// <summary>Kills the tweens whose target or id is targetOrId (here also the tween itself when a tween is passed).</summary>
         public static int Kill(object targetOrId, bool complete = false) => Each(targetOrId, t => true, t => t.Kill(complete));
-        public static int Play(object targetOrId) => Each(targetOrId, t => !t.isPlaying, t => t.DoPlay());
-        public static int Goto(object targetOrId, float to, bool andPlay = false) => Each(targetOrId, t => true, t => t.GotoTime(to, andPlay));
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false) =>
-            TweenManager.Matching(targetOrId).Any(t => !alsoCheckIfIsPlaying || t.isPlaying);
-
-        /// <summary>The live tweens with this id, or null when there are none.</summary>
-        public static List<Tween> TweensById(object id, bool playingOnly = false) =>
-            TweenManager.tweens.Where(t => t.active && Equals(t.id, id) && (!playingOnly || t.isPlaying)).ToList() is var found && found.Count > 0 ? found : null;
-    }
-
-    public static class DOVirtual
-    {
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true) =>
-            DOTween.Sequence().AppendInterval(delay).OnStepComplete(callback).SetUpdate(UpdateType.Normal, ignoreTimeScale);
     }
 
     /// <summary>The chained settings. Each returns the tween; null and killed tweens pass through unchanged, and the settings that
@@ -379,16 +326,8 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween => Set(t, x => x.autoKill = autoKillOnCompletion);
-        public static T SetId<T>(this T t, object objectId) where T : Tween => Set(t, x => x.id = objectId, true);
-        public static T SetTarget<T>(this T t, object target) where T : Tween => Set(t, x => x.target = target, true);
         public static T SetEase<T>(this T t, Ease ease) where T : Tween => Set(t, x => x.ease = ease, true);
-        public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween => Set(t, x => x.relative = isRelative);
         public static T SetDelay<T>(this T t, float delay) where T : Tween => Set(t, x => x.delay = delay);
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => Set(t, x => x.independent = isIndependentUpdate);
-
-        public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate = false) where T : Tween =>
-            Set(t, x => x.independent = isIndependentUpdate);
 
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween => Set(t, x =>
         {
@@ -397,18 +336,11 @@ namespace DG.Tweening
         });
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onStart = action, true);
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onStepComplete = action, true);
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onComplete = action, true);
-
-        public static TweenerCore<float, float, FloatOptions> SetOptions(this TweenerCore<float, float, FloatOptions> t, bool snapping) =>
-            Set(t, x => x.snapping = snapping, true);
 
         public static Sequence Append(this Sequence s, Tween t) => s?.Add(s.duration, t, null);
         public static Sequence Join(this Sequence s, Tween t) => s?.Add(s.lastStart, t, null);
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t) => s?.Add(atPosition, t, null);
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s?.Add(s.duration, null, callback);
         public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) => s?.Add(atPosition, null, callback);
-        public static Sequence AppendInterval(this Sequence s, float interval) => Set(s, x => x.duration += interval);
     }
 
     /// <summary>The controls of a running tween. Null and killed tweens are ignored, and so are nested ones (their sequence drives them).</summary>
@@ -427,26 +359,5 @@ namespace DG.Tweening
                 x.DoComplete();
             x.DoKill();
         });
-
-        public static void Complete(this Tween t) => Do(t, x => x.DoComplete());
-        public static T Play<T>(this T t) where T : Tween => Do(t, x => x.DoPlay());
-        public static T Pause<T>(this T t) where T : Tween => Do(t, x => x.isPlaying = false);
-        public static void PlayForward(this Tween t) => Do(t, x => x.DoPlay(false));
-        public static void PlayBackwards(this Tween t) => Do(t, x => x.DoPlay(true));
-        public static bool IsComplete(this Tween t) => t != null && t.active && t.complete;
-        public static bool IsPlaying(this Tween t) => t != null && t.active && t.isPlaying;
-
-        public static float Duration(this Tween t, bool includeLoops = true) =>
-            t == null || !t.active ? 0 : !includeLoops ? t.duration : t.loops < 0 ? float.PositiveInfinity : t.duration * t.loops;
-
-        /// <summary>A yield instruction for coroutines that waits while the tween is alive and not complete.</summary>
-        public static CustomYieldInstruction WaitForCompletion(this Tween t) => new TweenWait(t);
-
-        sealed class TweenWait : CustomYieldInstruction
-        {
-            readonly Tween tween;
-            public TweenWait(Tween tween) { this.tween = tween; }
-            public override bool keepWaiting => tween != null && tween.active && !tween.complete;
-        }
     }
 }

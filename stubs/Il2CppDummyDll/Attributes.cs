@@ -16,15 +16,6 @@ namespace Il2CppDummyDll
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class AddressAttribute : Attribute
-    {
-        public string RVA;
-        public string Offset;
-        public string VA;
-        public string Slot;
-    }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class AttributeAttribute : Attribute
     {
         public string Name;

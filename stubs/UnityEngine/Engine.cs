@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop (UnityEngine): the scene's objects, the life cycle messages, coroutines, Invoke,
+// Stand-in for the Unity engine's player loop (UnityEngine): the scene's objects, the life cycle messages, coroutines,
 // Destroy, Instantiate (copying serialized fields and remapping references) and the blank placeholders that stand in for the scene's data.
 using System;
 using System.Collections;
@@ -53,8 +53,6 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled && b.started)
                     Call(b, "Update", null);
             foreach (var b in Live())
-                RunInvokes(b);
-            foreach (var b in Live())
                 foreach (var c in b.coroutines.ToArray())
                     if (!c.done && c.Ready(false))
                         c.Step();
@@ -73,26 +71,6 @@ namespace UnityEngine
                     DestroyNow(d.obj);
                 }
             Input.EndFrame();
-        }
-
-        static void RunInvokes(MonoBehaviour b)
-        {
-            foreach (var i in b.invocations.ToArray())
-                if (i.at <= Time.time && b.invocations.Contains(i))
-                {
-                    if (i.repeat > 0)
-                        i.at += i.repeat;
-                    else
-                        b.invocations.Remove(i);
-                    Call(b, i.method, null);
-                }
-        }
-
-        internal class Invocation
-        {
-            public string method;
-            public float at;
-            public float repeat;
         }
 
         internal static object Call(MonoBehaviour target, string method, object arg)
@@ -224,7 +202,6 @@ namespace UnityEngine
                 if (b is MonoBehaviour m)
                 {
                     m.StopAllCoroutines();
-                    m.CancelInvoke();
                     if (b.awoken)
                         Call(m, "OnDestroy", null);
                 }
@@ -306,8 +283,6 @@ namespace UnityEngine
                 if (c is Behaviour b && c.gameObject.activeInHierarchy)
                     EnableOne(b);
         }
-
-        internal static void Activate(Object clone) => EndBuild(false);
 
         internal static Object Clone(Object original, Transform parent, bool worldPositionStays, bool deferActivation = false)
         {

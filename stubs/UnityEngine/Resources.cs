@@ -41,24 +41,6 @@ namespace UnityEngine
             asset.name = path;
             return asset;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir))
-                return new T[0];
-            return Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal)
-                .Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), typeof(T))).OfType<T>().ToArray();
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest { asset = Load<T>(path) };
-
-        public static void UnloadUnusedAssets() { }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
     }
 
     public class TextAsset : Object
@@ -66,11 +48,7 @@ namespace UnityEngine
         readonly byte[] data;
 
         public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text)) { }
         internal TextAsset(byte[] data) { this.data = data; }
-
-        public string text => System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-        public byte[] bytes => data;
     }
 
     /// <summary>Builds a prefab template from its JSON: {"name", "active", "components": {"Type": {"field": value}}, "children": [...]}.

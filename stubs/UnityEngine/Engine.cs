@@ -52,18 +52,12 @@ namespace UnityEngine
             foreach (var b in Live())
                 if (b.isActiveAndEnabled && b.started)
                     Call(b, "Update", null);
-            foreach (var b in Live())
-                foreach (var c in b.coroutines.ToArray())
-                    if (!c.done && c.Ready(false))
-                        c.Step();
+            StepCoroutines(false);
             Updated?.Invoke();
             foreach (var b in Live())
                 if (b.isActiveAndEnabled && b.started)
                     Call(b, "LateUpdate", null);
-            foreach (var b in Live())
-                foreach (var c in b.coroutines.ToArray())
-                    if (!c.done && c.Ready(true))
-                        c.Step();
+            StepCoroutines(true);
             foreach (var d in pendingDestroy.ToArray())
                 if (d.at <= Time.time)
                 {
@@ -71,6 +65,14 @@ namespace UnityEngine
                     DestroyNow(d.obj);
                 }
             Input.EndFrame();
+        }
+
+        static void StepCoroutines(bool endOfFrame)
+        {
+            foreach (var b in Live())
+                foreach (var c in b.coroutines.ToArray())
+                    if (!c.done && c.Ready(endOfFrame))
+                        c.Step();
         }
 
         internal static object Call(MonoBehaviour target, string method, object arg)

@@ -40,23 +40,17 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool Press(string name)
-        {
-            var go = Find(name);
-            if (go == null)
-                return false;
-            foreach (var h in go.GetComponents<IPointerDownHandler>())
-                h.OnPointerDown(new PointerEventData { pointerPress = go });
-            return true;
-        }
+        public static bool Press(string name) => Send<IPointerDownHandler>(name, (h, e) => h.OnPointerDown(e));
 
-        public static bool Release(string name)
+        public static bool Release(string name) => Send<IPointerUpHandler>(name, (h, e) => h.OnPointerUp(e));
+
+        static bool Send<T>(string name, Action<T, PointerEventData> send)
         {
             var go = Find(name);
             if (go == null)
                 return false;
-            foreach (var h in go.GetComponents<IPointerUpHandler>())
-                h.OnPointerUp(new PointerEventData { pointerPress = go });
+            foreach (var h in go.GetComponents<T>())
+                send(h, new PointerEventData { pointerPress = go });
             return true;
         }
 

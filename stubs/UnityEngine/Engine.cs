@@ -286,13 +286,13 @@ namespace UnityEngine
                     EnableOne(b);
         }
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, bool deferActivation = false)
+        internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
         {
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is Component component)
             {
-                var go = (GameObject)Clone(component.gameObject, parent, worldPositionStays, deferActivation);
+                var go = (GameObject)Clone(component.gameObject, parent, worldPositionStays);
                 return go.components[component.gameObject.components.IndexOf(component)];
             }
             if (!(original is GameObject source))
@@ -313,8 +313,7 @@ namespace UnityEngine
                         f.SetValue(pair.Value, CopyValue(f.GetValue(from), map));
             if (parent != null)
                 result.transform.SetParent(parent, worldPositionStays);
-            if (!deferActivation)
-                EndBuild(false);
+            EndBuild(false);
             return result;
         }
 
@@ -327,7 +326,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name) { active = source.active, tag = source.tag, layer = source.layer };
+            var go = new GameObject(source.name) { active = source.active };
             map[source] = go;
             if (source.transform is RectTransform)
                 go.AddComponent<RectTransform>();
@@ -335,13 +334,6 @@ namespace UnityEngine
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;
             t.localScale = source.transform.localScale;
-            if (source.transform is RectTransform sr && t is RectTransform tr)
-            {
-                tr.sizeDelta = sr.sizeDelta;
-                tr.anchorMin = sr.anchorMin;
-                tr.anchorMax = sr.anchorMax;
-                tr.pivot = sr.pivot;
-            }
             map[source.transform] = t;
             foreach (var c in source.components)
             {

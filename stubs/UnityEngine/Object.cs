@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model (UnityEngine): Object, GameObject, Component, Behaviour and MonoBehaviour.
-// The life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), and coroutines run on the frame loop of Engine.
+// The life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) and coroutines run on the frame loop of Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,8 +62,6 @@ namespace UnityEngine
 
         public Transform transform => transformComponent;
         public bool activeInHierarchy => active && !destroyed && !isTemplate && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy);
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
         public void SetActive(bool value)
         {
@@ -96,9 +94,8 @@ namespace UnityEngine
             if (typeof(UnityEngine.EventSystems.UIBehaviour).IsAssignableFrom(type))
                 AddComponent(typeof(RectTransform));
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var needed in new[] { require.m_Type0, require.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null)
-                        AddComponent(needed);
+                if (GetComponent(require.m_Type0) == null)
+                    AddComponent(require.m_Type0);
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
             components.Add(component);

@@ -1,6 +1,7 @@
 // The player driver of the engine stand-in: runs frames, clicks buttons, presses and releases objects, taps the screen and prints
 // the active scene. The host and the tests both use it.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -25,14 +26,15 @@ namespace UnityEngine
                 Engine.Step(FrameTime);
         }
 
-        /// <summary>Finds an active object by name, or by the end of its path.</summary>
-        public static GameObject Find(string name) =>
-            Engine.AllObjects().Where(g => g.activeInHierarchy).FirstOrDefault(g => g.name == name || g.transform.Path() == name || g.transform.Path().EndsWith("/" + name));
+        /// <summary>The active objects named so, or whose path is or ends in the name.</summary>
+        static IEnumerable<GameObject> Named(string name) =>
+            Engine.AllObjects().Where(g => g.activeInHierarchy && (g.name == name || g.transform.Path() == name || g.transform.Path().EndsWith("/" + name)));
+
+        public static GameObject Find(string name) => Named(name).FirstOrDefault();
 
         public static bool Click(string name)
         {
-            var button = Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
-                .FirstOrDefault(b => b != null && (b.name == name || b.transform.Path() == name || b.transform.Path().EndsWith("/" + name)));
+            var button = Named(name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
             if (button == null || !button.interactable)
                 return false;
             button.OnPointerClick(new PointerEventData { pointerPress = button.gameObject });

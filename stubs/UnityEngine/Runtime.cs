@@ -236,7 +236,6 @@ namespace UnityEngine
     public class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 }

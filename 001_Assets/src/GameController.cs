@@ -1,21 +1,24 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Assets.App.Scripts.Model;
 using DG.Tweening;
 using UnityEngine;
 using Random = UnityEngine.Random;
 public class GameController : MonoBehaviour
 				{
-								SettingsV2 settings;
-								LocationSettings location;
+								public static GameController Instance;
+								internal SettingsV2 settings;
+								[SerializeField] Location location;
 								ManagedInt _hard;
-								internal ManagedInt hard { get => _hard; set { _hard = value; } }
+								internal ManagedInt hard { get => _hard; set { _hard = value; HardChanged(value); } }
 								HashSet<string> purchases;
 								public Milestones.Milestone[] milestones;
 								public Landmark[] landmarks;
 								void LoadGame(SettingsV2 loaded)
 								{
 												Debug.LogError("2. Loaded from cloud 2");
+												LoadedCloudSaving(loaded);
 								}
 
 								/// <summary>
@@ -63,12 +66,14 @@ public class GameController : MonoBehaviour
 								internal int tutorialSteps = -1;
 								void Awake()
 				{
+								Instance = this;
 								purchases = new HashSet<string>() { "p0","p4","p9","p21","p13","p47"};
+								settings = new SettingsV2 { locations = new LocationSettings[location.locations.Length], purchases = new HashSet<string>() };
 								Debug.Assert(tutorialSteps < tutorialStepsAll);
 				}
 				void Start()
 				{
-								Local.GetSettings(settings);
+								LoadedCloudSaving(Local.GetSettings(settings));
 								Cloud.Init(LoadGame);
 				}
 
@@ -85,6 +90,7 @@ public class GameController : MonoBehaviour
 				{
 								int level = settings.level;
 								LocationSettings location = new LocationSettings();
+								location.index = index;
 								int indexBackground = UnityEngine.Random.Range(0, this.location.backgrounds.Length);
 								Debug.LogError("location.texture: " + location.texture);
 								Debug.LogError("backgrounds.Length: " + this.location.backgrounds.Length);
@@ -137,7 +143,7 @@ public class GameController : MonoBehaviour
 								set.background = "B" + Random.Range(1, 5);
 
 								// Генерация точек
-								int count = UnityEngine.Random.Range(location.minMoving, location.maxMoving);
+								int count = UnityEngine.Random.Range(this.location.minMoving, this.location.maxMoving);
 								// Each movement point gets a random start in x -24..24 and y from
 								// 10 up to 24 plus the level, so higher levels spread enemies
 								// higher.
@@ -175,7 +181,7 @@ public class GameController : MonoBehaviour
 								}
 
 								// Генерация координат препятствий
-								count = UnityEngine.Random.Range(location.minObstacles, location.maxObstacles) - 1;
+								count = UnityEngine.Random.Range(this.location.minObstacles, this.location.maxObstacles) - 1;
 								location.obstacles = new ObstacleLocation[count];
 								for (int i = 0; i < count; i++)
 								{
@@ -187,59 +193,70 @@ public class GameController : MonoBehaviour
 																// its offset is a random gap plus twice the previous
 																// offset plus count, e.g. gap 3 after offset 5 with
 																// 4 blocks gives 3 + (4 + 5) * 2 = 21.
-																obstacle.offset = UnityEngine.Random.Range(location.zOffsetMin, location.zOffsetMax) + (location.obstacles[i - 1].count + location.obstacles[i - 1].offset) * 2;
+																obstacle.offset = UnityEngine.Random.Range(this.location.zOffsetMin, this.location.zOffsetMax) + (location.obstacles[i - 1].count + location.obstacles[i - 1].offset) * 2;
 																if (settings.level == level - 3) obstacle.count = BlocksManager.SurprisesCount;
-																else obstacle.count = UnityEngine.Random.Range(location.blocksMin, location.blocksMax);
+																else obstacle.count = UnityEngine.Random.Range(this.location.blocksMin, this.location.blocksMax);
 												}
 												else
 												{
-																obstacle.offset = UnityEngine.Random.Range(location.zOffsetMin, location.zOffsetMax);
+																obstacle.offset = UnityEngine.Random.Range(this.location.zOffsetMin, this.location.zOffsetMax);
 																if (settings.level == level - 3) obstacle.count = BlocksManager.SurprisesCount;
-																else obstacle.count = UnityEngine.Random.Range(location.blocksMin, location.blocksMax);
+																else obstacle.count = UnityEngine.Random.Range(this.location.blocksMin, this.location.blocksMax);
 												}
 												location.obstacles[i] = obstacle;
 								}
-								location.platformsLeft = location.locations[Int32.Parse(set.background.Remove(0, 1))].platformsLeft;
-								location.platformsRight = location.locations[Int32.Parse(set.background.Remove(0, 1))].platformsRight;
-								location.platformsCenter = location.locations[Int32.Parse(set.background.Remove(0, 1))].platformsCenter;
+								location.platformsLeft = this.location.locations[Int32.Parse(set.background.Remove(0, 1))].platformsLeft;
+								location.platformsRight = this.location.locations[Int32.Parse(set.background.Remove(0, 1))].platformsRight;
+								location.platformsCenter = this.location.locations[Int32.Parse(set.background.Remove(0, 1))].platformsCenter;
 								set.locations[index] = location;
 								return location;
 				}
 
 				public SettingsV2 GetSettings(LocationSettings settings)
 				{
-								return null;
+								this.settings.locations[settings.index] = settings;
+								return this.settings;
 				}
 
 				internal void TutorialStepDone(int step)
 				{
+								settings.tutorialSteps |= 1 << step;
+								Local.SaveSettings(this);
 				}
 
 				internal void AddAndApplyPurchase(string id)
 				{
+								settings.purchases.Add(id);
+								ApplyPurchase(id);
+								Local.SaveSettings(this);
 				}
 
 				private void ApplyPurchase(string id)
 				{
+								purchases.Add(id);
 				}
 
 				public bool IsMoonUnlocked
 				{
-								get { return false; }
+								get { return settings.locations[1] != null; }
 				}
 
 				public void EarthClicked()
 				{
-
+								ChangeLocation(0);
 				}
 				public void MoonClicked()
 				{
-
+								if (!IsMoonUnlocked && GetGlobalProgress().Item2 >= 1f)
+												UnlockMoon();
+								if (IsMoonUnlocked)
+												ChangeLocation(1);
 				}
 
 				public void UnlockMoon()
 				{
-
+								settings.locations[1] = CreateEmptyLocation(1);
+								Local.SaveSettings(this);
 				}
 				/// <summary>
 				/// Spawns 50 blocks per frame for one real-time second; the frame count k divided
@@ -269,7 +286,7 @@ public class GameController : MonoBehaviour
 								Debug.LogError("FPS " + k);
 								UnityEngine.SceneManagement.SceneManager.LoadScene("Loader");
 				}
-				public bool IsAllTutorials()=> Script.gameController.settings.IsAllTutorials();
+				public bool IsAllTutorials()=> Instance.settings.IsAllTutorials();
 
 				public void UpdateNotifications()
 				{
@@ -300,7 +317,14 @@ public class GameController : MonoBehaviour
 
 				public void LoadedCloudSaving(SettingsV2 settings) 
 				{
-					
+								this.settings = settings;
+								_hard = settings.hard;
+								foreach (string id in settings.purchases)
+												ApplyPurchase(id);
+								if (settings.locations[settings.indexLocation - 1] == null)
+												OpenLocation();
+								ChangeLocation(settings.indexLocation - 1);
+								Local.SaveSettings(this);
 				}
 
 				/// <summary>
@@ -309,9 +333,9 @@ public class GameController : MonoBehaviour
 				/// </summary>
 				public bool MinusGems(int count) 
 				{ 
-								if (Script.gemsCount < count)
+								if (hard < count)
 												return false;
-								Script.gemsCount -= count;
+								hard -= count;
 								return true;
 				}
 }

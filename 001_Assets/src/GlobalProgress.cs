@@ -55,12 +55,12 @@ public class GlobalProgress : MonoBehaviour
 	{
 		this.rectTransform = (base.transform as RectTransform);
 		this.dashes = new List<Image>();
-		this.badge.color = UIManager.badgeUnknown;
+		this.badge.color = UIController.badgeUnknown;
 	}
 
 	private void Start()
 	{
-		float worldSize = Managers.Progress.levelLoader.WorldSize;
+		float worldSize = GameController.Instance.settings.locations.Length;
 		// The bar is squeezed to 1/worldSize and the landmark stretched by worldSize, so the
 		// landmark keeps its width: worldSize 4 gives 0.25 times 4, a net scale of 1.
 		base.transform.localScale = new Vector3(1f / worldSize, 1f);
@@ -71,7 +71,7 @@ public class GlobalProgress : MonoBehaviour
 		this.button.onClick.AddListener(delegate
 		{
 			Managers.Audio.PlaySFX(SFX.Select2, false);
-			GlobalProgressInfoPopup.instance.Show();
+			UIController.Instance.ShowProgressInfo();
 		});
 	}
 
@@ -238,7 +238,7 @@ public class GlobalProgress : MonoBehaviour
 
 	internal void UpdateLandmarks(float[] heights)
 	{
-		float num = Managers.Progress.GlobalMazeProgress();
+		float num = GameController.Instance.GetGlobalProgress().Item2;
 		// This takes the first height above the current maze progress, in array order; if there is
 		// none, the landmark is hidden.
 		int num2 = Array.FindIndex<float>(heights, (float height) => height > num);

@@ -27,7 +27,7 @@ public class Landmark
     /// </summary>
     public float MilestoneHeight(Milestones.Milestone milestone)
     {
-        float h = default;
+        float h = (height - milestone.start) / (float)(milestone.end - milestone.start);
        
         return h;
     }

@@ -59,4 +59,10 @@ public class LocationSettings
     [FieldOffsetAttribute(Offset = "0x70")]
     [TokenAttribute(Token = "0x4000634")]
     public int displayedTasksCount;
+    public string texture;
+    public string platformAtlas;
+    public string platformsLeft;
+    public string platformsCenter;
+    public string platformsRight;
+    public ObstacleLocation[] obstacles;
 }

@@ -21,5 +21,24 @@ public class Milestones
         public int id;
         public int reward;
         public string name;
+
+        /// <summary>
+        /// This milestone as the table of the given level holds it; itself where the table has none.
+        /// </summary>
+        public Milestone GetMilestone(int level)
+        {
+            if (milestones == null || level >= milestones.Length)
+                return this;
+            return System.Array.Find(milestones[level], m => m.id == id) ?? this;
+        }
+
+        /// <summary>
+        /// The share of the way from start to end that the built floors have covered, 0 to 1.
+        /// </summary>
+        public float CurrentProgress()
+        {
+            int built = GameController.Instance.settings.floors.FindAll(floor => floor > 0).Count;
+            return UnityEngine.Mathf.Clamp01((built - start) / (float)(end - start));
+        }
     }
 }

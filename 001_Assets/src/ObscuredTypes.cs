@@ -8,24 +8,24 @@ public struct ManagedDouble
     private double _value;
     private uint hash;
     
-    private ManagedDouble(double init) : this() {}
+    private ManagedDouble(double init) : this() { value = init; }
 
     public double value
     {
-        get { double val = default; return val; }
-        set { }
+        get { double val = _value; return val; }
+        set { _value = value; hash = (uint)value.GetHashCode(); }
     }
     
     
-    public static double operator +(ManagedDouble a, double b) { double c = default; return c; }
-    public static double operator -(ManagedDouble a, double b) { double c = default; return c; }
+    public static double operator +(ManagedDouble a, double b) { double c = a.value + b; return c; }
+    public static double operator -(ManagedDouble a, double b) { double c = a.value - b; return c; }
     
-    public static double operator *(ManagedDouble a, double b) { double c = default; return c; }
-    public static implicit operator double(ManagedDouble d){ double a = default; return a; }
+    public static double operator *(ManagedDouble a, double b) { double c = a.value * b; return c; }
+    public static implicit operator double(ManagedDouble d){ double a = d.value; return a; }
     /// <summary>
     /// Implicit conversion from double, so ordinary numbers can be assigned to this type directly.
     /// </summary>
-    public static implicit operator ManagedDouble(double b) { return default; }
+    public static implicit operator ManagedDouble(double b) { return new ManagedDouble(b); }
 }
 
 /// <summary>
@@ -36,18 +36,18 @@ public struct ManagedInt
     private int _value;
     private uint hash;
     
-    private ManagedInt(int init) : this() {}
+    private ManagedInt(int init) : this() { value = init; }
     
     public int value
     {
-        get { int val = default; return val; }
-        set { }
+        get { int val = _value; return val; }
+        set { _value = value; hash = (uint)value.GetHashCode(); }
     }
     
-    public static int operator +(ManagedInt a, int b) { int c = default; return c; }
-    public static int operator -(ManagedInt a, int b) { int c = default; return c; }
+    public static int operator +(ManagedInt a, int b) { int c = a.value + b; return c; }
+    public static int operator -(ManagedInt a, int b) { int c = a.value - b; return c; }
     
     
-    public static implicit operator int(ManagedInt d){ int a = default; return a; }
-    public static implicit operator ManagedInt(int b) { return default; }
+    public static implicit operator int(ManagedInt d){ int a = d.value; return a; }
+    public static implicit operator ManagedInt(int b) { return new ManagedInt(b); }
 }

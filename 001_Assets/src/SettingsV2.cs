@@ -38,4 +38,28 @@ public class SettingsV2
     [FieldOffsetAttribute(Offset = "0x38")]
     [TokenAttribute(Token = "0x4000628")]
     public int lastLocation;
+    public bool quality = true;
+    /// <summary>
+    /// The current location, counted from 1.
+    /// </summary>
+    public int indexLocation = 1;
+    public int level;
+    public string[] platformSkins = new string[BlocksManager.levels.Length];
+    public int[] animateSkins = new int[BlocksManager.levels.Length];
+    public string background;
+    public Movement[] movementPoints;
+    /// <summary>
+    /// The type of each built floor; 0 stands for an empty one.
+    /// </summary>
+    public List<int> floors = new List<int>();
+
+    public int levelsCount => BlocksManager.levels.Length;
+
+    public void SetCurrentLocation(int index)
+    {
+        lastLocation = index;
+        indexLocation = index + 1;
+    }
+
+    public bool IsAllTutorials() => tutorialSteps == (1 << GameController.Instance.tutorialStepsAll) - 1;
 }

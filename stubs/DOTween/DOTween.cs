@@ -299,9 +299,17 @@ namespace DG.Tweening
             targetOrId == null ? Enumerable.Empty<Tween>() : tweens.Where(t => t.active && (ReferenceEquals(t, targetOrId) || ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId))).ToArray();
     }
 
+    public static class DOVirtual
+    {
+        public static Tween DelayedCall(float delay, TweenCallback callback) => DOTween.Sequence().InsertCallback(delay, callback);
+    }
+
     public static class DOTween
     {
         public static Sequence Sequence() => TweenManager.Add(new Sequence());
+
+        public static Tweener To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration) =>
+            Tweens.Float(getter, setter, endValue, duration, null);
 
         static int Each(object targetOrId, Func<Tween, bool> filter, Action<Tween> action)
         {
@@ -341,6 +349,8 @@ namespace DG.Tweening
         public static Sequence Append(this Sequence s, Tween t) => s?.Add(s.duration, t, null);
         public static Sequence Join(this Sequence s, Tween t) => s?.Add(s.lastStart, t, null);
         public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) => s?.Add(atPosition, null, callback);
+        public static Sequence Insert(this Sequence s, float atPosition, Tween t) => s?.Add(atPosition, t, null);
+        public static Sequence AppendInterval(this Sequence s, float interval) => s?.Add(s.duration + interval, null, null);
     }
 
     /// <summary>The controls of a running tween. Null and killed tweens are ignored, and so are nested ones (their sequence drives them).</summary>

@@ -138,6 +138,21 @@ namespace DG.Tweening
             Tweens.V3(() => target.localScale, v => target.localScale = v, endValue, duration, target);
         public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
+        public static Tweener DOFillAmount(this Image target, float endValue, float duration) =>
+            Tweens.Float(() => target.fillAmount, f => target.fillAmount = f, endValue, duration, target);
+
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
+            Tweens.V3(() => target.anchoredPosition, v => target.anchoredPosition = v, endValue, duration, target, snapping);
+
+        public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false) =>
+            Tweens.Float(() => target.anchoredPosition.x, x => target.anchoredPosition = new Vector2(x, target.anchoredPosition.y), endValue, duration, target, snapping);
+
+        public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false) =>
+            Tweens.Float(() => target.anchoredPosition.y, y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue, duration, target, snapping);
+
+        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
+            Tweens.V3(() => target.sizeDelta, v => target.sizeDelta = v, endValue, duration, target, snapping);
+
         /// <summary>Tweens only the alpha of the graphic's color.</summary>
         public static Tweener DOFade(this Graphic target, float endValue, float duration) =>
             Tweens.Float(() => target.color.a, a => target.color = new Color(target.color.r, target.color.g, target.color.b, a), endValue, duration, target);

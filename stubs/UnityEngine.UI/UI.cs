@@ -78,6 +78,7 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
+        public float fillAmount { get; set; } = 1f;
     }
 
     public class Text : MaskableGraphic

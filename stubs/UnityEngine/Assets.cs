@@ -11,7 +11,10 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Material() { }
+        public void SetColor(string name, Color value) => colors[name] = value;
+        public Color GetColor(string name) => colors.TryGetValue(name, out var value) ? value : default;
     }
 
     public class Mesh : Object

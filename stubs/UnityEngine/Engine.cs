@@ -227,7 +227,7 @@ namespace UnityEngine
         /// <summary>Gives each serialized field that the scene would fill, and that is still empty, a blank placeholder.</summary>
         internal static void FillSerializedFields(Component component)
         {
-            if (IsStub(component.GetType()))
+            if (IsStub(component.GetType()) || building > 0)
                 return;
             fillDepth++;
             try
@@ -362,6 +362,8 @@ namespace UnityEngine
                     return map.TryGetValue(o, out var mapped) ? mapped : o;
                 case string _:
                     return value;
+                case Events.UnityEventBase _:
+                    return Activator.CreateInstance(value.GetType());
                 case Array array:
                     var copy = (Array)array.Clone();
                     for (int i = 0; i < copy.Length; i++)

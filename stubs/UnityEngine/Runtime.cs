@@ -16,6 +16,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float realtimeSinceStartup => unscaledTime;
 
         internal static void Advance(float dt)
         {
@@ -49,6 +50,11 @@ namespace UnityEngine
         }
 
         public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null");
+        public static void Assert(bool condition)
+        {
+            if (!condition)
+                Write(LogType.Error, "Assertion failed");
+        }
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.ToString());
     }
@@ -58,6 +64,7 @@ namespace UnityEngine
         static System.Random random = new System.Random();
 
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 
     public static class Input

@@ -130,7 +130,11 @@ namespace UnityEngine
         internal string Path() => parentTransform == null ? gameObject.name : parentTransform.Path() + "/" + gameObject.name;
     }
 
+    /// <summary>A UI transform whose anchors meet at one point: the anchored position is the local position, the rect is the size.</summary>
     public class RectTransform : Transform
     {
+        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        public Vector2 sizeDelta { get; set; }
+        public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class CameraController
+{
+    public static Transform target;
+}

@@ -1,0 +1,6 @@
+public enum EnemySize
+{
+    Small,
+    Medium,
+    Big
+}

@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine's application services (UnityEngine): Application (frame rate, the folder that persists between
+// runs), PlayerPrefs (kept in a JSON file in that folder), SceneManager (records the scene asked for) and Renderer (a plain holder).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static int targetFrameRate { get; set; } = -1;
+
+        /// <summary>The PERSISTENT_DATA_PATH variable, else PersistentData beside the program; tests set their own.</summary>
+        public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "PersistentData");
+    }
+
+    public static class PlayerPrefs
+    {
+        static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+
+        static Dictionary<string, object> Read() =>
+            System.IO.File.Exists(File) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(System.IO.File.ReadAllText(File)) : new Dictionary<string, object>();
+
+        public static void SetInt(string key, int value)
+        {
+            var prefs = Read();
+            prefs[key] = value;
+            Directory.CreateDirectory(Application.persistentDataPath);
+            System.IO.File.WriteAllText(File, JsonConvert.SerializeObject(prefs));
+        }
+
+        public static int GetInt(string key, int defaultValue = 0) => Read().TryGetValue(key, out var value) ? Convert.ToInt32(value) : defaultValue;
+    }
+
+    public class Renderer : Component
+    {
+        Material material;
+        public Material sharedMaterial { get => material ??= new Material(); set => material = value; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static string loaded { get; private set; }
+
+        public static void LoadScene(string sceneName) => loaded = sceneName;
+    }
+}

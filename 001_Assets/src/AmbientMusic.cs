@@ -2,8 +2,6 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.SceneManagement;
-using UnityEngine.Serialization;
 using Object = System.Object;
 
 public class AmbientMusic : MonoBehaviour
@@ -34,12 +32,19 @@ public class AmbientMusic : MonoBehaviour
     
     void Awake()
     {
-        
+        rushVolume = rush.volume;
+        rush.clip = rushMusic;
+        golden.clip = goldenAmbient;
+        tap.clip = tapMusic;
     }
 
     // Start is called before the first frame update
     void Start()
     {
+        rush.Play();
+        golden.Play();
+        tap.Play();
+        TurnUp();
     }
 
     void Update()
@@ -90,12 +95,6 @@ public class AmbientMusic : MonoBehaviour
 
     private void UpdateMusic()
     {
-        // Snapshots change only in the options state, and only while Club.current is a Room or a
-        // HallwayLocation. Otherwise the call does nothing and the flags are kept for the next
-        // call.
-        if (AppState.current != AppStates.options || !(Club.current is Room || Club.current is HallwayLocation))
-            return;
-        
         // Priority order is Hold, then Speed, then GoldenAmbient, then Tap, then Normal. Each one
         // blends over 0.15 s.
         if (isHold)
@@ -129,24 +128,17 @@ public class AmbientMusic : MonoBehaviour
     }
 
     /// <summary>
-    /// During the tutorial location, only index 0 is handled. Index 44 in a Location stops playback
-    /// even outside the options state.
+    /// Index 44 stops playback.
     /// </summary>
     public void TurnLocationMusic(int index)
     {
-        if (Swan.swan.tutorialLocation && index != 0)
-            return;
-
-        if (index == 44 && Club.current is Location)
+        if (index == 44)
         {
             GetComponent<AudioSource>().Stop();
             return;
         }
         
         
-        if (AppState.current != AppStates.options)
-            return;
-
         RuntimePlatform platform = Application.platform;
 
         // Location clips are assigned and played only off Android and iOS. index must be within

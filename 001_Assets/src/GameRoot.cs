@@ -11,6 +11,8 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Create<SoundController>("SoundController");
+        Create<AmbientMusic>("AmbientMusic");
     }
 
     private T Create<T>(string prefab) where T : Component

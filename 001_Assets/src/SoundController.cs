@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.Audio;
 
 public class SoundController : MonoBehaviour
 {
@@ -65,19 +66,19 @@ public class SoundController : MonoBehaviour
 		audioSourceFromPool.clip = clip;
 		audioSourceFromPool.pitch = (float.IsNaN(pitch) ? 1f : pitch);
 		audioSourceFromPool.transform.localPosition = position;
-		audioSourceFromPool.outputAudioMixerGroup = DataController.SharedInstance.SoundMixer;
+		audioSourceFromPool.outputAudioMixerGroup = this.SoundMixer;
 		// Volume falls off as referenceDistance divided by the distance from the drone. For
 		// example, with referenceDistance 10 and a distance of 20 the factor is 0.5. Epsilon keeps
 		// the divisor above zero at the drone's own position, and the clamp holds the factor
 		// between 1e-6 and 2.5.
-		float b = Mathf.Clamp(Enums.Instance.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
+		float b = Mathf.Clamp(this.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
 		float volume2 = volume;
 		if (!isCommonVolume)
 		{
 			// The quietest of the cap, the player setting and the distance factor wins. The
 			// setting can therefore only lower the volume, and a far sound is quiet even at full
 			// setting. When isCommonVolume is set, the caller's volume is used as given.
-			volume2 = Mathf.Min(Enums.Instance.maxVolume, DataController.SharedInstance.GetSettingSoundsVolume().MyVolumeFloat, b);
+			volume2 = Mathf.Min(this.maxVolume, this.muted ? 0f : 1f, b);
 		}
 		audioSourceFromPool.volume = volume2;
 		audioSourceFromPool.Play();
@@ -95,14 +96,14 @@ public class SoundController : MonoBehaviour
 		audioSourceFromPool.clip = clip;
 		audioSourceFromPool.pitch = (float.IsNaN(pitch) ? 1f : pitch);
 		audioSourceFromPool.transform.localPosition = position;
-		audioSourceFromPool.outputAudioMixerGroup = DataController.SharedInstance.SoundMixer;
+		audioSourceFromPool.outputAudioMixerGroup = this.SoundMixer;
 		// The distance factor is the same as in PlayClip, so looped and one-shot sounds fade alike
 		// with distance.
-		float b = Mathf.Clamp(Enums.Instance.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
-		float myVolumeFloat = DataController.SharedInstance.GetSettingSoundsVolume().MyVolumeFloat;
+		float b = Mathf.Clamp(this.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
+		float myVolumeFloat = this.muted ? 0f : 1f;
 		// A common-volume loop follows the player setting alone. Otherwise the one-shot rule
 		// applies, scaled by loopVolumeCoeff.
-		audioSourceFromPool.volume = (isCommonVolume ? myVolumeFloat : (Mathf.Min(Enums.Instance.maxVolume, myVolumeFloat, b) * Enums.Instance.loopVolumeCoeff));
+		audioSourceFromPool.volume = (isCommonVolume ? myVolumeFloat : (Mathf.Min(this.maxVolume, myVolumeFloat, b) * this.loopVolumeCoeff));
 		audioSourceFromPool.Play();
 		return audioSourceFromPool;
 	}
@@ -181,7 +182,7 @@ public class SoundController : MonoBehaviour
 	{
 		// Windows line endings are normalised to '\n' before splitting, so keys and clip names
 		// carry no stray '\r'.
-		return Resources.Load<TextAsset>(path).text.Replace(Environment.NewLine, "\n").Split(new char[]
+		return Resources.Load<TextAsset>(path).text.Replace("\r\n", "\n").Split(new char[]
 		{
 			'\n'
 		});
@@ -232,7 +233,7 @@ public class SoundController : MonoBehaviour
 		this.dialogPlayer.DOKill(false);
 		this.dialogPlayer.clip = this.empty;
 		this.dialogPlayer.volume = 1f;
-		this.dialogPlayer.outputAudioMixerGroup = DataController.SharedInstance.SoundMixer;
+		this.dialogPlayer.outputAudioMixerGroup = this.SoundMixer;
 		this.dialogPlayer.clip = this.dialog;
 		this.dialogPlayer.pitch = 1f;
 		this.dialogPlayer.loop = true;
@@ -361,10 +362,10 @@ public class SoundController : MonoBehaviour
 		AudioClip clip;
 		switch (sound)
 		{
-		case Enums.DoorSound.Open:
+		case Enums.DoorSound.OPEN:
 			clip = this.doorOpen;
 			break;
-		case Enums.DoorSound.Close:
+		case Enums.DoorSound.CLOSE:
 			clip = this.doorClose;
 			break;
 		default:
@@ -472,4 +473,16 @@ public class SoundController : MonoBehaviour
 	private AudioClip tada;
 
 	private AudioSource dialogPlayer;
+
+	[SerializeField]
+	private AudioMixerGroup SoundMixer;
+
+	[SerializeField]
+	private float referenceDistance;
+
+	[SerializeField]
+	private float maxVolume;
+
+	[SerializeField]
+	private float loopVolumeCoeff;
 }

@@ -141,5 +141,8 @@ namespace DG.Tweening
         /// <summary>Tweens only the alpha of the graphic's color.</summary>
         public static Tweener DOFade(this Graphic target, float endValue, float duration) =>
             Tweens.Float(() => target.color.a, a => target.color = new Color(target.color.r, target.color.g, target.color.b, a), endValue, duration, target);
+
+        /// <summary>Kills the tweens whose target is this component; returns how many.</summary>
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
     }
 }

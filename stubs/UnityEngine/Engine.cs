@@ -227,7 +227,7 @@ namespace UnityEngine
         /// <summary>Gives each serialized field that the scene would fill, and that is still empty, a blank placeholder.</summary>
         internal static void FillSerializedFields(Component component)
         {
-            if (IsStub(component.GetType()))
+            if (IsStub(component.GetType()) || building > 0)
                 return;
             fillDepth++;
             try

@@ -74,7 +74,7 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite and its button's interactable flag.</summary>
+        /// <summary>The screen: each active object's path, with its text, its image's sprite, its button's interactable flag and its audio clip.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -93,6 +93,9 @@ namespace UnityEngine
                 var button = go.GetComponent<Button>();
                 if (button != null)
                     sb.Append(button.interactable ? " [button]" : " [button, not interactable]");
+                var audio = go.GetComponent<AudioSource>();
+                if (audio != null && audio.clip != null)
+                    sb.Append(" audio=").Append(audio.clip.name).Append(audio.isPlaying ? " [playing]" : "");
                 sb.AppendLine();
             }
             return sb.ToString();

@@ -42,6 +42,8 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
+        public void SetParent(Transform parent) => SetParent(parent, true);
+
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentTransform)

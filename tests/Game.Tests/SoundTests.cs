@@ -1,0 +1,99 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Audio;
+using Xunit;
+
+public class SoundTests
+{
+    static T Start<T>() where T : Object
+    {
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(1);
+        return Object.FindObjectOfType<T>();
+    }
+
+    static AudioSource[] Pool() => Object.FindObjectsOfType<AudioSource>().Where(s => s.name == "tmp_pool_object").ToArray();
+
+    [Fact]
+    public void ACuePlaysOneOfItsClipsAnUnknownCueNothingAndSoundOffNothing()
+    {
+        var sound = Start<SoundController>();
+        var source = Pool()[0];
+        var clips = Enumerable.Range(0, 40).Select(_ => { sound.Play("click"); return source.clip.name; }).Distinct().OrderBy(n => n).ToArray();
+        Assert.Equal(new[] { "Sounds/click_1", "Sounds/click_2" }, clips);
+        sound.Play("jump");
+        sound.Play("None");
+        sound.SetSoundsEnabled(false);
+        sound.Play("wood");
+        Assert.StartsWith("Sounds/click_", source.clip.name);
+        sound.SetSoundsEnabled(true);
+        sound.Play("wood");
+        Assert.StartsWith("Sounds/wood_", source.clip.name);
+    }
+
+    [Fact]
+    public void AFarSoundIsQuieterByTheReferenceDistanceAndANearOneIsCappedAtFullVolume()
+    {
+        var sound = Start<SoundController>();
+        sound.PlayClipForMaterial("wood", 1.2f, new Vector3(0, 0, 40));
+        Assert.Equal(0.25f, Pool()[0].volume, 4);
+        Assert.Equal(1.2f, Pool()[0].pitch);
+        sound.PlayClipForMaterial("wood", 1.2f, new Vector3(0, 3, 4));
+        Assert.Equal(1f, Pool()[0].volume);
+    }
+
+    [Fact]
+    public void LoopingDialogsHoldTheirSourcesSoTheTwentyFirstCueGrowsThePool()
+    {
+        var sound = Start<SoundController>();
+        for (int i = 0; i < 20; i++)
+            sound.PlayDialog();
+        sound.Play("click");
+        var pool = Pool();
+        Assert.Equal(21, pool.Length);
+        Assert.StartsWith("Sounds/click_", pool[20].clip.name);
+        sound.StopDialog();
+        Assert.True(pool[18].isPlaying);
+        Assert.False(pool[19].isPlaying);
+        sound.Play("wood");
+        Assert.StartsWith("Sounds/wood_", pool[19].clip.name);
+    }
+
+    static AudioMixer Mixer(AmbientMusic music) => (AudioMixer)typeof(AmbientMusic).GetField("mixer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(music);
+
+    [Fact]
+    public void AmbientMusicFadesInAndOutSwitchesSnapshotsAndPlaysTheLocationsMusic()
+    {
+        var music = Start<AmbientMusic>();
+        Player.Wait(2);
+        Assert.True(Mixer(music).GetFloat("Volume", out var volume));
+        Assert.Equal(-26f, volume, 3);
+        music.TurnDown();
+        Player.Wait(0.5f);
+        Mixer(music).GetFloat("Volume", out volume);
+        Assert.Equal(-32f, volume, 2);
+        music.HoldOn();
+        Assert.Equal("Hold", Mixer(music).snapshot.name);
+        var source = music.GetComponent<AudioSource>();
+        music.TurnLocationMusic(1);
+        Assert.Equal("Music/Moon", source.clip.name);
+        Assert.True(source.isPlaying);
+        music.TurnLocationMusic(44);
+        Assert.False(source.isPlaying);
+    }
+
+    [Fact]
+    public void SnapshotsFollowHoldThenSpeedThenGoldenThenTapThenNormal()
+    {
+        var music = Start<AmbientMusic>();
+        music.SpeedOn();
+        music.SetGoldenAmbient(true);
+        music.SetTap(true);
+        Assert.Null(Mixer(music).snapshot);
+        var seen = new[] { music.HoldOn, music.HoldOff, music.SpeedOff, music.HoldOff, () => music.SetGoldenAmbient(false), music.HoldOff, () => music.SetTap(false), music.HoldOff }
+            .Select(step => { step(); return Mixer(music).snapshot.name; }).ToArray();
+        Assert.Equal(new[] { "Hold", "Speed", "Speed", "GoldenAmbient", "GoldenAmbient", "Tap", "Tap", "Normal" }, seen);
+    }
+}

@@ -43,6 +43,7 @@ public class GameController : MonoBehaviour
 												location.fogColor = location.locations[index].ambientColor;
 												location.fog.SetActive(location.locations[index].isFog);
 												settings.SetCurrentLocation(index);
+												FindObjectOfType<AmbientMusic>().TurnLocationMusic(index);
 								}
 								public void OpenLocation()
 								{
@@ -319,6 +320,7 @@ public class GameController : MonoBehaviour
 				{
 								this.settings = settings;
 								_hard = settings.hard;
+								FindObjectOfType<SoundController>().SetSoundsEnabled(settings.soundEnabled);
 								foreach (string id in settings.purchases)
 												ApplyPurchase(id);
 								if (settings.locations[settings.indexLocation - 1] == null)

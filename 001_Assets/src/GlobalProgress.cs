@@ -70,7 +70,7 @@ public class GlobalProgress : MonoBehaviour
 		this.button = this.GetComponent<Button>();
 		this.button.onClick.AddListener(delegate
 		{
-			Managers.Audio.PlaySFX(SFX.Select2, false);
+			UnityEngine.Object.FindObjectOfType<SoundController>().Play("click");
 			UIController.Instance.ShowProgressInfo();
 		});
 	}

@@ -39,6 +39,7 @@ public class SettingsV2
     [TokenAttribute(Token = "0x4000628")]
     public int lastLocation;
     public bool quality = true;
+    public bool soundEnabled = true;
     /// <summary>
     /// The current location, counted from 1.
     /// </summary>

@@ -27,6 +27,9 @@ public class UIController : MonoBehaviour
 
     void Start()
     {
+        SoundController sound = FindObjectOfType<SoundController>();
+        earthButton.onClick.AddListener(() => sound.Play("click"));
+        moonButton.onClick.AddListener(() => sound.Play("click"));
         earthButton.onClick.AddListener(GameController.Instance.EarthClicked);
         moonButton.onClick.AddListener(GameController.Instance.MoonClicked);
     }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's application services (UnityEngine): Application (frame rate, the folder that persists between
-// runs), PlayerPrefs (kept in a JSON file in that folder), SceneManager (records the scene asked for) and Renderer (a plain holder).
+// Stand-in for the Unity engine's application services (UnityEngine): Application (the platform the program runs on, frame rate,
+// the folder that persists between runs), PlayerPrefs (kept in a JSON file in that folder), SceneManager (records the scene asked for) and Renderer (a plain holder).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,8 +7,21 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
+    public enum RuntimePlatform
+    {
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13
+    }
+
     public static class Application
     {
+        public static RuntimePlatform platform =>
+            OperatingSystem.IsAndroid() ? RuntimePlatform.Android : OperatingSystem.IsIOS() ? RuntimePlatform.IPhonePlayer
+            : OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+
         public static int targetFrameRate { get; set; } = -1;
 
         /// <summary>The PERSISTENT_DATA_PATH variable, else PersistentData beside the program; tests set their own.</summary>

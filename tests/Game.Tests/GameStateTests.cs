@@ -75,7 +75,7 @@ public class GameStateTests
 
         Player.Click("UIController(Clone)/Moon");
         Assert.False(game.IsMoonUnlocked);
-        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name.StartsWith("Sounds/click_"));
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name.StartsWith("Sounds/click_"));
         for (int i = 0; i < 50; i++)
             game.settings.floors.Add(1);
         Player.Click("UIController(Clone)/Moon");

@@ -11,6 +11,7 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Create<ResourcesController>("ResourcesController");
     }
 
     private T Create<T>(string prefab) where T : Component

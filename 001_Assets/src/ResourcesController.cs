@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Assets.App.Scripts.Model;
 using Il2CppDummyDll;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -219,21 +221,44 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F28C4", Offset = "0x7F28C4", VA = "0x7F28C4")]
 	private void Awake()
 	{
-		return;
+		ReadPalette();
+		ReadLevels();
+		ReadBlockTypes();
+		ReadTiersPreview();
+		ReadCharacters();
+		imposterHats = new Dictionary<string, Mesh>();
+		imposterSprites = new Dictionary<string, Sprite>();
+		imposterColors = new Dictionary<string, ImposterColors>();
+		foreach (ImposterBundle bundle in imposterBundles)
+		{
+			imposterHats[bundle.name] = bundle.hat;
+			imposterSprites[bundle.name] = bundle.sprite;
+			imposterColors[bundle.name] = new ImposterColors(bundle.color, bundle.glowColor);
+		}
 	}
 
 	[Token(Token = "0x6000213")]
 	[Address(RVA = "0x7F3930", Offset = "0x7F3930", VA = "0x7F3930")]
 	private void ReadTiersPreview()
 	{
-		return;
+		tiersPreview = LoadFromResources<TiersPreview>("tiers_preview");
 	}
 
 	[Token(Token = "0x6000214")]
 	[Address(RVA = "0x7F302C", Offset = "0x7F302C", VA = "0x7F302C")]
 	private void ReadBlockTypes()
 	{
-		return;
+		blocksContainer = LoadFromResources<Blocks>("blocks");
+		blocks = new Dictionary<string, MeshBlock>();
+		foreach (KeyValuePair<string, Mat> pair in blocksContainer.materials)
+		{
+			blocks[pair.Key] = new MeshBlock { type = BlockModelType.BLOCK, sound = pair.Value.sound, texture = new TextureParam { top = pair.Value.texture, side = pair.Value.texture } };
+		}
+		foreach (KeyValuePair<string, Block> pair in blocksContainer.blocks.Concat(blocksContainer.prefabs))
+		{
+			Mesh mesh = blocksContainer.prefabs.ContainsKey(pair.Key) ? LoadOneMesh(pair.Key) : null;
+			blocks[pair.Key] = new MeshBlock { type = GetCustomType(pair.Key, pair.Value.group, mesh), mesh = mesh, sound = pair.Value.sound, group = GetBlockGroup(pair.Value.group), texture = pair.Value.texture, walkthrough = pair.Value.walkthrough, chest = pair.Value.chest, symmetry = pair.Value.symmetry };
+		}
 	}
 
 	[Token(Token = "0x6000215")]
@@ -248,7 +273,27 @@ public class ResourcesController : MonoBehaviour
 	private BlockModelType GetCustomType(string name, string group, Mesh mesh)
 	{
 		BlockModelType result;
-		result = default(BlockModelType);
+		result = mesh == null ? BlockModelType.BLOCK : BlockModelType.CUSTOM;
+		if (name == BONUS_CHEST)
+		{
+			result = BlockModelType.CHEST;
+		}
+		else if (name.StartsWith("painting"))
+		{
+			result = BlockModelType.PAINTING;
+		}
+		else if (GetBlockGroup(group) == BlockGroup.DOOR)
+		{
+			result = BlockModelType.DOOR;
+		}
+		else if (GetBlockGroup(group) == BlockGroup.NPC)
+		{
+			result = BlockModelType.NPC;
+		}
+		else if (GetBlockGroup(group) == BlockGroup.TRANSLUCENT)
+		{
+			result = BlockModelType.TRANSLUCENT;
+		}
 		return result;
 	}
 
@@ -257,7 +302,10 @@ public class ResourcesController : MonoBehaviour
 	private BlockGroup GetBlockGroup(string value)
 	{
 		BlockGroup result;
-		result = default(BlockGroup);
+		if (!Enum.TryParse(value, true, out result))
+		{
+			result = BlockGroup.SOLID;
+		}
 		return result;
 	}
 
@@ -265,28 +313,43 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F4240", Offset = "0x7F4240", VA = "0x7F4240")]
 	internal string[] GetAllTiers()
 	{
-		return null;
+		return allPalettes.order;
 	}
 
 	[Token(Token = "0x6000219")]
 	[Address(RVA = "0x7F425C", Offset = "0x7F425C", VA = "0x7F425C")]
 	public string[] GetAllLayouts()
 	{
-		return null;
+		return allLayouts.order;
 	}
 
 	[Token(Token = "0x600021A")]
 	[Address(RVA = "0x7F2938", Offset = "0x7F2938", VA = "0x7F2938")]
 	private void ReadPalette()
 	{
-		return;
+		allPalettes = LoadPalettes();
+		palettes = new Dictionary<string, Palette>();
+		foreach (Tier tier in allPalettes.tiers.Values)
+		{
+			foreach (string name in tier.main.Concat(tier.bonus))
+			{
+				palettes[name] = LoadPalette(name);
+			}
+		}
 	}
 
 	[Token(Token = "0x600021B")]
 	[Address(RVA = "0x7F2BE4", Offset = "0x7F2BE4", VA = "0x7F2BE4")]
 	private void ReadLevels()
 	{
-		return;
+		allLayouts = LoadFromResources<Layouts>("layouts");
+		floors = new Dictionary<string, Floor>();
+		bonusLayouts = LoadFromResources<BonusLayouts>("bonus_floors").floors;
+		bonusFloorsLayouts = new Dictionary<string, BonusLayout>();
+		foreach (BonusLayout bonus in bonusLayouts)
+		{
+			bonusFloorsLayouts[bonus.layout] = bonus;
+		}
 	}
 
 	/// <summary>
@@ -296,13 +359,29 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F43A4", Offset = "0x7F43A4", VA = "0x7F43A4")]
 	public BonusLayout GetRandomBonusLevel(NextFloorType type)
 	{
-		return null;
+		if (type == NextFloorType.RANDOM_BONUS)
+		{
+			return bonusLayouts[UnityEngine.Random.Range(0, bonusLayouts.Length)];
+		}
+		string name = GetLayoutName(type);
+		return name != null && bonusFloorsLayouts.TryGetValue(name, out BonusLayout layout) ? layout : null;
 	}
 
 	[Token(Token = "0x600021D")]
 	[Address(RVA = "0x7F4418", Offset = "0x7F4418", VA = "0x7F4418")]
 	private string GetLayoutName(NextFloorType type)
 	{
+		if (type == NextFloorType.VIEWPOINT)
+		{
+			return VIEWPOINT;
+		}
+		foreach (OddFloor odd in oddFloors)
+		{
+			if (odd.floor == type)
+			{
+				return odd.layout;
+			}
+		}
 		return null;
 	}
 
@@ -314,7 +393,8 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F4504", Offset = "0x7F4504", VA = "0x7F4504")]
 	public string GetRandomPaletteForTier(int index)
 	{
-		return null;
+		string[] names = allPalettes.tiers[GetNameOfTier(index)].main;
+		return names[GetRandomForPalette(names, index)];
 	}
 
 	/// <summary>
@@ -326,7 +406,13 @@ public class ResourcesController : MonoBehaviour
 	private int GetRandomForPalette(string[] palettes, int tier)
 	{
 		int result;
-		result = default(int);
+		result = UnityEngine.Random.Range(0, palettes.Length);
+		if (tier == lastPaletteTier && result == lastPalette && palettes.Length > 1)
+		{
+			result = (result + 1) % palettes.Length;
+		}
+		lastPalette = result;
+		lastPaletteTier = tier;
 		return result;
 	}
 
@@ -334,7 +420,7 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F4644", Offset = "0x7F4644", VA = "0x7F4644")]
 	public string GetNameOfTier(int index)
 	{
-		return null;
+		return allPalettes.order[Math.Min(index, allPalettes.order.Length - 1)];
 	}
 
 	[Token(Token = "0x6000221")]
@@ -342,7 +428,7 @@ public class ResourcesController : MonoBehaviour
 	public int GetIndexByLayoutName(string layout)
 	{
 		int result;
-		result = default(int);
+		result = Array.FindIndex(allLayouts.order, type => allLayouts.types[type].Contains(layout));
 		return result;
 	}
 
@@ -353,35 +439,40 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F499C", Offset = "0x7F499C", VA = "0x7F499C")]
 	public string GetRandomLayoutForType(int index)
 	{
-		return null;
+		List<string> layouts = allLayouts.types[allLayouts.order[index]];
+		return layouts[UnityEngine.Random.Range(0, layouts.Count)];
 	}
 
 	[Token(Token = "0x6000223")]
 	[Address(RVA = "0x7F4A84", Offset = "0x7F4A84", VA = "0x7F4A84")]
 	public Palette GetPalette(string paletteName)
 	{
-		return null;
+		return palettes.TryGetValue(paletteName, out Palette palette) ? palette : null;
 	}
 
 	[Token(Token = "0x6000224")]
 	[Address(RVA = "0x7F3E80", Offset = "0x7F3E80", VA = "0x7F3E80")]
 	private Mesh LoadOneMesh(string name)
 	{
-		return null;
+		return Resources.Load<Mesh>("Models/" + name);
 	}
 
 	[Token(Token = "0x6000225")]
 	[Address(RVA = "0x7F4AE8", Offset = "0x7F4AE8", VA = "0x7F4AE8")]
 	public Floor LoadFloor(string name)
 	{
-		return null;
+		if (!floors.TryGetValue(name, out Floor floor))
+		{
+			floor = floors[name] = LoadFloorFromBytes(name);
+		}
+		return floor;
 	}
 
 	[Token(Token = "0x6000226")]
 	[Address(RVA = "0x7F4340", Offset = "0x7F4340", VA = "0x7F4340")]
 	private Floor LoadFloorFromBytes(string name)
 	{
-		return null;
+		return LoadFromResources<Floor>("Layouts/" + name);
 	}
 
 	/// <summary>
@@ -391,7 +482,7 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F4B4C", Offset = "0x7F4B4C", VA = "0x7F4B4C")]
 	public static Skins LoadSkins()
 	{
-		return null;
+		return LoadFromResources<Skins>("skins");
 	}
 
 	[Token(Token = "0x6000228")]
@@ -412,14 +503,14 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F42D4", Offset = "0x7F42D4", VA = "0x7F42D4")]
 	private Palette LoadPalette(string name)
 	{
-		return null;
+		return LoadFromResources<Palette>("Palettes/" + name);
 	}
 
 	[Token(Token = "0x600022B")]
 	[Address(RVA = "0x7F4278", Offset = "0x7F4278", VA = "0x7F4278")]
 	private Palettes LoadPalettes()
 	{
-		return null;
+		return LoadFromResources<Palettes>("palettes");
 	}
 
 	/// <summary>
@@ -428,7 +519,7 @@ public class ResourcesController : MonoBehaviour
 	[Token(Token = "0x600022C")]
 	private static T LoadFromResources<T>(string name)
 	{
-		return default(T);
+		return JsonConvert.DeserializeObject<T>(Resources.Load<TextAsset>(name).text);
 	}
 
 	/// <summary>
@@ -438,42 +529,58 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F4EF8", Offset = "0x7F4EF8", VA = "0x7F4EF8")]
 	public static string[] ReadFromResourcesAndSplit(string path)
 	{
-		return null;
+		return Resources.Load<TextAsset>(path).text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	[Token(Token = "0x600022E")]
 	[Address(RVA = "0x7F4FEC", Offset = "0x7F4FEC", VA = "0x7F4FEC")]
 	public string[] GetTierPreview(int tier)
 	{
-		return null;
+		return tiersPreview.preview[GetNameOfTier(tier)].main;
 	}
 
 	[Token(Token = "0x600022F")]
 	[Address(RVA = "0x7F509C", Offset = "0x7F509C", VA = "0x7F509C")]
 	public string GetTierNameByPalette(string palette)
 	{
-		return null;
+		return Array.Find(allPalettes.order, tier => allPalettes.tiers[tier].main.Contains(palette) || allPalettes.tiers[tier].bonus.Contains(palette));
 	}
 
 	[Token(Token = "0x6000230")]
 	[Address(RVA = "0x7F5304", Offset = "0x7F5304", VA = "0x7F5304")]
 	public string[] GetLoadingBlocks()
 	{
-		return null;
+		return tiersPreview.loading;
 	}
 
 	[Token(Token = "0x6000231")]
 	[Address(RVA = "0x7F3998", Offset = "0x7F3998", VA = "0x7F3998")]
 	public void ReadCharacters()
 	{
-		return;
+		List<CharacterInfo> all = new List<CharacterInfo>();
+		bonusFloorCharacters = new List<BonusFloorCharacter>();
+		tapCharacters = new List<CharacterInfo>();
+		foreach (KeyValuePair<string, CharacterData> pair in LoadFromResources<Characters>("characters").characters)
+		{
+			CharacterInfo info = new CharacterInfo { name = pair.Key, floor = pair.Value.floor, bonus = pair.Value.bonus, rank = pair.Value.rank, mesh = pair.Value.mesh };
+			all.Add(info);
+			if (pair.Value.layout != null)
+			{
+				bonusFloorCharacters.Add(new BonusFloorCharacter { info = info, layout = pair.Value.layout });
+			}
+			if (pair.Value.tap)
+			{
+				tapCharacters.Add(info);
+			}
+		}
+		characters = all.ToArray();
 	}
 
 	[Token(Token = "0x6000232")]
 	[Address(RVA = "0x7F5320", Offset = "0x7F5320", VA = "0x7F5320")]
 	public CharacterInfo[] GetAllCharacters()
 	{
-		return null;
+		return characters;
 	}
 
 	/// <summary>
@@ -595,8 +702,8 @@ public class ResourcesController : MonoBehaviour
 		[Address(RVA = "0x80C95C", Offset = "0x80C95C", VA = "0x80C95C")]
 		public ImposterColors(Color color, Color glow)
 		{
-			this.color = default(Color);
-			this.glow = default(Color);
+			this.color = color;
+			this.glow = glow;
 		}
 	}
 }

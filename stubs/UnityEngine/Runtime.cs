@@ -58,6 +58,7 @@ namespace UnityEngine
         static System.Random random = new System.Random();
 
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static int Range(int min, int max) => random.Next(min, max);
     }
 
     public static class Input

@@ -12,6 +12,7 @@ public class GameRoot : MonoBehaviour
         Instance = this;
         Create<LightController>("LightController");
         Create<ResourcesController>("ResourcesController");
+        Create<Localization>("Localization");
     }
 
     private T Create<T>(string prefab) where T : Component

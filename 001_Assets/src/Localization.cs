@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.Purchasing;
 
 public class Localization : MonoBehaviour
@@ -23,6 +25,8 @@ public class Localization : MonoBehaviour
 		ITALIAN = 7,
 		PORTUGESE = 8,
 	}
+
+	public static Localization instance;
 
 	private StringsMap map;
 
@@ -116,84 +120,112 @@ public class Localization : MonoBehaviour
 
 	private void Awake()
 	{
+		instance = this;
+		Init();
 	}
 
 	public void Init()
 	{
+		ReadLocalizations();
+		if (!isInit)
+		{
+			ReadLocalizedPrices();
+		}
+		isInit = true;
 	}
 
 	private void ReadLocalizations()
 	{
+		map = LoadFromResources<StringsMap>(GetLocalizationMap(language));
+		foreach (FieldInfo field in GetType().GetFields())
+		{
+			if (field.FieldType == typeof(string))
+			{
+				field.SetValue(this, this[field.Name.ToLower()]);
+			}
+		}
+		SetLocation(location ?? "earth");
 	}
 
 	private string GetLocalizationMap(Lang language)
 	{
-		return default(string);
+		return "Strings/" + language.ToString().ToLower();
 	}
 
 	private T LoadFromResources<T>(string name)
 	{
-		return default(T);
+		return JsonConvert.DeserializeObject<T>(Resources.Load<TextAsset>(name).text);
 	}
 
 	internal string GetTier(string name)
 	{
-		return default(string);
+		return map.tiers[location][name];
 	}
 
 	internal string GetDescription(int index)
 	{
-		return default(string);
+		return map.descriptions[index];
 	}
 
 	internal string GetLayout(string name)
 	{
-		return default(string);
+		return map.layouts[name];
 	}
 
 	public string GetTypeName(int index, bool isShort = false)
 	{
-		return default(string);
+		return (isShort ? map.types_short : map.types)[index];
 	}
 
 	public string GetTierName(int index)
 	{
-		return default(string);
+		return tiers[Math.Min(index, tiers.Length - 1)];
 	}
 
 	public string GetMilestoneName(int id)
 	{
-		return default(string);
+		return map.milestone_name[id];
 	}
 
 	public string GetMilestoneDescription(int id)
 	{
-		return default(string);
+		return map.milestone_description[id];
 	}
 
 	private void UpdateMilestonesAndLandmark()
 	{
+		if (Milestones.milestones == null)
+		{
+			return;
+		}
+		foreach (Milestones.Milestone milestone in Milestones.milestones.SelectMany(m => m))
+		{
+			milestone.name = GetMilestoneName(milestone.id);
+		}
 	}
 
 	public void SetLocation(string location)
 	{
+		this.location = location;
+		tiers = map.tiers[location].Values.ToArray();
+		UpdateMilestonesAndLandmark();
 	}
 
 	public string GetCharacterDisplayedName(string name)
 	{
-		return default(string);
+		return map.characters_name[name];
 	}
 
 	public string GetCharacterDescription(string name)
 	{
-		return default(string);
+		return map.characters_description[name];
 	}
 
 	public string this[string key]
 	{
 		get
 		{
-			return default(string);
+			return map.ui.TryGetValue(key, out string text) ? text : key;
 		}
 	}
 
@@ -201,7 +233,7 @@ public class Localization : MonoBehaviour
 	{
 		get
 		{
-			return default(Dictionary<string, string[]>);
+			return map.plurals;
 		}
 	}
 
@@ -209,12 +241,13 @@ public class Localization : MonoBehaviour
 	{
 		get
 		{
-			return default(Dictionary<string, Dictionary<string, string>>);
+			return map.cases;
 		}
 	}
 
 	private void ReadLocalizedPrices()
 	{
+		prices = new Dictionary<string, string>();
 	}
 
 	/// <summary>
@@ -222,5 +255,24 @@ public class Localization : MonoBehaviour
 	/// </summary>
 	public void OnReceivedLocalizedPrices(Product[] all)
 	{
+		foreach (Product product in all)
+		{
+			prices[product.definition.id] = product.metadata.localizedPriceString;
+		}
+	}
+
+	/// <summary>
+	/// The form of a counted word for the language in use: one and other, or one, few and many.
+	/// </summary>
+	public string GetPlural(string key, int count)
+	{
+		string[] forms = plurals[key];
+		int n = Math.Abs(count) % 100;
+		int form = count == 1 || (count == 0 && language == Lang.FRENCH) ? 0 : 1;
+		if (language == Lang.RUSSIAN || language == Lang.UKRAINIAN || language == Lang.POLISH)
+		{
+			form = n % 10 == 1 && n != 11 && (language != Lang.POLISH || count == 1) ? 0 : n % 10 >= 2 && n % 10 <= 4 && (n < 12 || n > 14) ? 1 : 2;
+		}
+		return forms[Math.Min(form, forms.Length - 1)];
 	}
 }

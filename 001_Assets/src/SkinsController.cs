@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Il2CppDummyDll;
 using UnityEngine;
 
@@ -46,28 +48,42 @@ public class SkinsController : MonoBehaviour
 	[Address(RVA = "0x802294", Offset = "0x802294", VA = "0x802294")]
 	private void Awake()
 	{
-		return;
+		layoutSkins = ResourcesController.LoadSkins();
+		LoadAllSkins();
 	}
 
 	[Token(Token = "0x6000237")]
 	[Address(RVA = "0x802310", Offset = "0x802310", VA = "0x802310")]
 	private void ClearAllSkins()
 	{
-		return;
+		skins = new Dictionary<Npc.NpcType, Dictionary<string, Material>>();
+		hatsSkins = new Dictionary<string, Material>();
+		foreach (Npc.NpcType type in Enum.GetValues(typeof(Npc.NpcType)))
+		{
+			skins[type] = new Dictionary<string, Material>();
+		}
 	}
 
 	[Token(Token = "0x6000238")]
 	[Address(RVA = "0x8022EC", Offset = "0x8022EC", VA = "0x8022EC")]
 	private void LoadAllSkins()
 	{
-		return;
+		LoadLocationSkins(location);
 	}
 
 	[Token(Token = "0x6000239")]
 	[Address(RVA = "0x802470", Offset = "0x802470", VA = "0x802470")]
 	public void LoadLocationSkins(int location)
 	{
-		return;
+		this.location = location;
+		ClearAllSkins();
+		for (int type = 0; type < layoutSkins.types.Length; type++)
+		{
+			foreach (string name in layoutSkins.types[type])
+			{
+				LoadSkin(name, location, type == (int)Npc.NpcType.IMPOSTER);
+			}
+		}
 	}
 
 	/// <summary>
@@ -77,35 +93,47 @@ public class SkinsController : MonoBehaviour
 	[Address(RVA = "0x802758", Offset = "0x802758", VA = "0x802758")]
 	private void LoadSkin(string name, int location, bool isUnlit = false)
 	{
-		return;
+		string path = "Skins/" + location + "/" + name;
+		Material material = Resources.Load<Material>(isUnlit ? path + "_unlit" : path);
+		foreach (KeyValuePair<Npc.NpcType, Dictionary<string, Material>> pair in skins)
+		{
+			if (layoutSkins.types[(int)pair.Key].Contains(name))
+			{
+				pair.Value[name] = material;
+			}
+		}
+		if (isUnlit)
+		{
+			hatsSkins[name] = Resources.Load<Material>(path + "_hat");
+		}
 	}
 
 	[Token(Token = "0x600023B")]
 	[Address(RVA = "0x80292C", Offset = "0x80292C", VA = "0x80292C")]
 	internal string[] GetForLayout(int index, string name)
 	{
-		return null;
+		return layoutSkins.layouts.TryGetValue(name, out string[] names) ? names : layoutSkins.types[index];
 	}
 
 	[Token(Token = "0x600023C")]
 	[Address(RVA = "0x802A28", Offset = "0x802A28", VA = "0x802A28")]
 	public Material GetSkin(string name, Npc.NpcType type)
 	{
-		return null;
+		return skins[type].TryGetValue(name, out Material skin) ? skin : null;
 	}
 
 	[Token(Token = "0x600023D")]
 	[Address(RVA = "0x802CA4", Offset = "0x802CA4", VA = "0x802CA4")]
 	public Material GetImposterSkin(string name)
 	{
-		return null;
+		return GetSkin(name, Npc.NpcType.IMPOSTER);
 	}
 
 	[Token(Token = "0x600023E")]
 	[Address(RVA = "0x802EF8", Offset = "0x802EF8", VA = "0x802EF8")]
 	public Material GetImposterHatSkin()
 	{
-		return null;
+		return hatsSkins.Values.ElementAt(UnityEngine.Random.Range(0, hatsSkins.Count));
 	}
 
 	/// <summary>
@@ -116,5 +144,7 @@ public class SkinsController : MonoBehaviour
 	[Address(RVA = "0x8031C0", Offset = "0x8031C0", VA = "0x8031C0")]
 	static SkinsController()
 	{
+		TV = "tv";
+		FINGERMAN = "fingerman";
 	}
 }

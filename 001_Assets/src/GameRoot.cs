@@ -11,6 +11,8 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Create<ResourcesController>("ResourcesController");
+        Create<Localization>("Localization");
         Create<SoundController>("SoundController");
         Create<AmbientMusic>("AmbientMusic");
         Create<GameController>("GameController");

@@ -49,7 +49,6 @@ namespace UnityEngine
 
         public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] data) { this.data = data; }
-
         public string text => System.Text.Encoding.UTF8.GetString(data);
     }
 

@@ -2,12 +2,15 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using DG.Tweening;
 using Firebase;
+using Firebase.Analytics;
+using Firebase.Crashlytics;
+using System.Collections.Generic;
 using System;
 using Newtonsoft.Json;
 
 /// <summary>
-/// Static entry point for analytics and crash context. Every method body is empty, so callers can
-/// report from anywhere and nothing is sent. Every member is static, so no instance needs to be
+/// Static entry point for analytics and crash context: events go to Firebase (and AppMetrica for
+/// its own events), crash context to Crashlytics. Every member is static, so no instance needs to be
 /// created or kept.
 /// </summary>
 public class Analytics 
@@ -228,29 +231,38 @@ public class Analytics
 	#endregion
 
 	/// <summary>
-	/// Starts false, and nothing in this class ever changes it.
+	/// Set by the first Init, so Firebase is set up once.
 	/// </summary>
 	private static bool isFbInitCalled = false;
 
 	#region INITIALIZATION
 	/// <summary>
-	/// An empty hook. Calling it any number of times, in any order relative to the other methods,
-	/// has no effect.
+	/// Sets up Firebase once; later calls do nothing.
 	/// </summary>
 	public static void Init()
 	{
+		if (isFbInitCalled) return;
+		isFbInitCalled = true;
+		TryToCreateFb();
 	}
 
 	public static void Resume()
 	{
+		SendAppLifetimeResume();
 	}
 
-	private static void TryToCreateFb()
+	private static async void TryToCreateFb()
 	{
+		DependencyStatus status = await FirebaseApp.CheckAndFixDependenciesAsync();
+		if (status == DependencyStatus.Available) FbIsInit();
+		else Debug.LogError("Firebase: " + status);
 	}
 
 	private static void FbIsInit()
 	{
+		Initialization();
+		RemoteConfig.ActivateAndLoadValues(() => SendTestParams(RemoteConfig.GetCameraType().ToString(), RemoteConfig.GetBalanceType().ToString(),
+			RemoteConfig.GetInterstitialType().ToString(), RemoteConfig.GetDoubleMoneyTalk()));
 	}
 	#endregion
 
@@ -262,6 +274,7 @@ public class Analytics
 	/// </summary>
 	public static void SendEvent(string e)
 	{
+		Send(e);
 	}
 
 	/// <summary>
@@ -270,26 +283,32 @@ public class Analytics
 	/// </summary>
 	public static void SendEvent(string e, string paramName, object paramValue)
 	{
+		Send(e, paramName, paramValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, int firstValue, string secondParam, string secondValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, int firstValue, string secondParam, int secondValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, bool firstValue, string secondParam, bool secondValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, bool firstValue, string secondParam, string secondValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, string firstValue, string secondParam, string secondValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue);
 	}
 
 	/// <summary>
@@ -299,31 +318,39 @@ public class Analytics
 	public static void SendEvent(string e, string firstParam, string firstValue, string secondParam, bool secondValue, string thirdParam, bool thirdValue,
 		string fourthParam, int fourthValue, string fifthParam, int fifthValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue, fourthParam, fourthValue, fifthParam, fifthValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, string firstValue, string secondParam, bool secondValue, string thirdParam, bool thirdValue,
 		string fourthParam, int fourthValue, string fifthParam, int fifthValue, string sixthParam, bool sixthValue, string seventhParam, bool seventhValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue, fourthParam, fourthValue, fifthParam, fifthValue,
+			sixthParam, sixthValue, seventhParam, seventhValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, string firstValue, string secondParam, string secondValue, string thirdParam, string thirdValue, string fourthParam, int fourthValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue, fourthParam, fourthValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, bool firstValue, string secondParam, int secondValue, string thirdParam, string thirdValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, bool firstValue, string secondParam, int secondValue, string thirdParam, int thirdValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, int firstValue, string secondParam, int secondValue, string thirdParam, string thirdValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, string firstValue, string secondParam, string secondValue, string thirdParam, int thirdValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue);
 	}
 
 	/// <summary>
@@ -332,11 +359,13 @@ public class Analytics
 	public static void SendEvent(string e, string firstParam, bool firstValue, string secondParam, float secondValue, string thirdParam, bool thirdValue,
 		string fourthParam, float fourthValue, string fifthParam, string fifthValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue, fourthParam, fourthValue, fifthParam, fifthValue);
 	}
 
 	public static void SendEvent(string e, string firstParam, int firstValue, string secondParam, float secondValue, string thirdParam, int thirdValue,
 		string fourthParam, int fourthValue)
 	{
+		Send(e, firstParam, firstValue, secondParam, secondValue, thirdParam, thirdValue, fourthParam, fourthValue);
 	}
 
 	/// <summary>
@@ -345,26 +374,32 @@ public class Analytics
 	/// </summary>
 	private static void SendCrashlyticsEvent(string name, string value)
 	{
+		Crashlytics.SetCustomKey(name, value);
 	}
 
 	internal static void EndOfTheLevel(int level, string location)
 	{
+		SendEvent(EVENT_FLOOR_WAS_BUILT, PARAM_LEVEL, level, PARAM_LOCATION, location);
 	}
 
 	internal static void UpgradeFloorType(int index, Enums.UpgradeSource source)
 	{
+		SendEvent(EVENT_FLOOR_WAS_UPGRADED, PARAM_FLOOR_TYPE, index, PARAM_SOURCE, source.ToString());
 	}
 
 	internal static void FirstOpen(int index)
 	{
+		SendEvent(EVENT_NEW_TYPE_OF_FLOOR, PARAM_FLOOR_TYPE, index);
 	}
 
 	internal static void PressSpeedButton()
 	{
+		SendEvent(EVENT_USER_CLICKS_SPEED_BUTTON);
 	}
 
 	internal static void SpeedShown(bool isConfirmed, bool isFree)
 	{
+		SendEvent(isFree ? EVENT_FREE_SPEED_BUTTON : EVENT_ACCEPTED_SPEED_BUTTON, PARAM_ACCEPTION, isConfirmed);
 	}
 
 	/// <summary>
@@ -373,10 +408,13 @@ public class Analytics
 	/// </summary>
 	internal static void BonusShown(string floor, bool isConfirmed, bool isFree, bool isSpeed, int level, int levelsCount)
 	{
+		SendEvent(isFree ? EVENT_FREE_CHEST : EVENT_BONUS_FLOOR, PARAM_BONUS_FLOOR, floor, PARAM_ACCEPTION, isConfirmed, PARAM_IS_SPEED, isSpeed, PARAM_LEVEL, level, PARAM_FLOORS_COUNT, levelsCount);
 	}
 
 	internal static void BonusShown(string floor, bool isConfirmed, bool isFree, bool isSpeed, int level, int levelsCount, bool skipped, bool firstTime)
 	{
+		SendEvent(isFree ? EVENT_FREE_CHEST : EVENT_BONUS_FLOOR, PARAM_BONUS_FLOOR, floor, PARAM_ACCEPTION, isConfirmed, PARAM_IS_SPEED, isSpeed, PARAM_LEVEL, level, PARAM_FLOORS_COUNT, levelsCount,
+			PARAM_SKIPPED, skipped, PARAM_FIRST_TIME, firstTime);
 	}
 
 	/// <summary>
@@ -385,54 +423,67 @@ public class Analytics
 	/// </summary>
 	internal static void TutorialStart(int step)
 	{
+		SendEvent(EVENT_TUTORIAL_STEP_STARTED, PARAM_TUTORIAL_STEP, step);
 	}
 
 	internal static void TutorialStep(int step)
 	{
+		SendEvent(EVENT_TUTORIAL_STEP_COMPLETED, PARAM_TUTORIAL_STEP, step);
 	}
 
 	internal static void AddToQueue(int index, Enums.AddToQueueSource source)
 	{
+		SendEvent(EVENT_ADD_TO_QUEUE, PARAM_FLOOR_TYPE, index, PARAM_SOURCE, source.ToString());
 	}
 
 	internal static void OpenBuildMenu(int level)
 	{
+		SendEvent(EVENT_OPEN_BUILD_MENU, PARAM_LEVEL, level);
 	}
 
 	internal static void OpenUpgradesMenu(int level)
 	{
+		SendEvent(EVENT_OPEN_UPGRADE_MENU, PARAM_LEVEL, level);
 	}
 
 	internal static void Initialization()
 	{
+		SendEvent(EVENT_INITIALIZE);
 	}
 
 	internal static void BonusChestFalled()
 	{
+		SendEvent(EVENT_BONUS_CHEST_FALLED);
 	}
 
 	internal static void BonusNpcFalled()
 	{
+		SendEvent(EVENT_BONUS_NPC_FALLED);
 	}
 
 	internal static void BonusNpcClicked()
 	{
+		SendEvent(EVENT_BONUS_NPC_CLICKED);
 	}
 
 	internal static void BonusChestClicked()
 	{
+		SendEvent(EVENT_BONUS_CHEST_CLICKED);
 	}
 
 	internal static void SendSystemVolume(float volume)
 	{
+		SendEvent(EVENT_SYSTEM_VOLUME, PARAM_VOLUME, volume);
 	}
 
 	internal static void OpenedFromNotification(string identifier)
 	{
+		SendEvent(EVENT_OPENED_FROM_NOTIFICATION, PARAM_NOTIFICATION_ID, identifier);
 	}
 
 	internal static void DroneShown(bool isConfirmed, bool free, bool isSpeed)
 	{
+		SendEvent(free ? EVENT_FREE_DRONE : EVENT_ACCEPTED_DRONE, PARAM_ACCEPTION, isConfirmed, PARAM_IS_SPEED, isSpeed);
 	}
 
 	/// <summary>
@@ -441,26 +492,32 @@ public class Analytics
 	/// </summary>
 	internal static void SendCurrentSequence(string sequence, int index)
 	{
+		SendCrashlyticsEvent(CRASHLYTICS_SEQUENCE, sequence + ":" + index);
 	}
 
 	internal static void SendCurrentBlock(string block)
 	{
+		SendCrashlyticsEvent(CRASHLYTICS_BLOCK, block);
 	}
 
 	internal static void SendCurrentFloor(string floor)
 	{
+		SendCrashlyticsEvent(CRASHLYTICS_CURRENT_FLOOR, floor);
 	}
 
 	internal static void SendCurrentFloorNumber(string number)
 	{
+		SendCrashlyticsEvent(CRASHLYTICS_CURRENT_FLOOR_NUMBER, number);
 	}
 
 	internal static void SendCurrentBonusFloorInfo(string info)
 	{
+		SendCrashlyticsEvent(CRASHLYTICS_CURRENT_BONUS_FLOOR_INFO, info);
 	}
 
 	internal static void SendCurrentLanguage(string lang)
 	{
+		SendCrashlyticsEvent(CRASHLYTICS_LANGUAGE, lang);
 	}
 
 	/// <summary>
@@ -469,6 +526,7 @@ public class Analytics
 	/// </summary>
 	internal static void SendCrash(Exception e)
 	{
+		Crashlytics.LogException(e);
 	}
 
 	private static void InitCrashlyticsHandler()
@@ -481,18 +539,24 @@ public class Analytics
 	/// </summary>
 	private static void LogHandler(string condition, string stackTrace, LogType type)
 	{
+		if (type != LogType.Log) LogCrashlytics(type + ": " + condition + "\n" + stackTrace);
 	}
 
 	public static void LogCrashlytics(string message)
 	{
+		Crashlytics.Log(message);
 	}
 
 	public static void SendCrash(byte[] bytes, string point, string exception)
 	{
+		LogCrashlytics(point + ": " + Convert.ToBase64String(bytes));
+		SendCrash(new Exception(exception));
 	}
 
 	internal static void SendRateApp()
 	{
+		SendEvent(EVENT_RATE_APP);
+		SendRateUs();
 	}
 
 	/// <summary>
@@ -501,14 +565,18 @@ public class Analytics
 	/// </summary>
 	internal static void SendRateApp(int stars)
 	{
+		SendEvent(EVENT_RATE_APP, PARAM_NUMBER, stars);
+		SendRateUs();
 	}
 
 	internal static void PolicyClicked()
 	{
+		SendEvent(EVENT_POLICY_CLICKED, PARAM_IS_LONG_CLICK, false);
 	}
 
 	internal static void PolicyLongClicked()
 	{
+		SendEvent(EVENT_POLICY_CLICKED, PARAM_IS_LONG_CLICK, true);
 	}
 
 	/// <summary>
@@ -516,10 +584,12 @@ public class Analytics
 	/// </summary>
 	public static void InAppPurchase(Product product)
 	{
+		SendPaymentSuccess(product.definition.id, product.metadata.isoCurrencyCode, (float)product.metadata.localizedPrice, product.definition.type.ToString());
 	}
 
 	public static void NotValidInAppPurchase(string message)
 	{
+		SendEvent(EVENT_NOT_VALID_RECEIPT, PARAM_MESSAGE, message);
 	}
 	#endregion
 
@@ -531,14 +601,20 @@ public class Analytics
 	/// </summary>
 	public static void SendVideoAdsAvailable(string type, AdPlacement placement, bool isLoaded)
 	{
+		SendAppMetrica(EVENT_APPMETRICA_ADS_AVAILABLE, PARAM_APPMETRICA_AD_TYPE, type, PARAM_APPMETRICA_PLACEMENT, placement.ToString(),
+			PARAM_APPMETRICA_RESULT, isLoaded ? PARAM_APPMETRICA_VALUE_SUCCESS : PARAM_APPMETRICA_VALUE_NOT_AVAILABLE);
 	}
 
 	public static void SendVideoAdsStarted(string type, AdPlacement placement, bool isStarted)
 	{
+		SendAppMetrica(EVENT_APPMETRICA_ADS_STARTED, PARAM_APPMETRICA_AD_TYPE, type, PARAM_APPMETRICA_PLACEMENT, placement.ToString(),
+			PARAM_APPMETRICA_RESULT, isStarted ? PARAM_APPMETRICA_VALUE_START : PARAM_APPMETRICA_VALUE_CANCEL);
 	}
 
 	public static void SendVideoAdsWatch(string type, AdPlacement placement, bool isFinished, bool isClicked)
 	{
+		SendAppMetrica(EVENT_APPMETRICA_ADS_WATCH, PARAM_APPMETRICA_AD_TYPE, type, PARAM_APPMETRICA_PLACEMENT, placement.ToString(),
+			PARAM_APPMETRICA_RESULT, isFinished ? PARAM_APPMETRICA_VALUE_WATCHED : isClicked ? PARAM_APPMETRICA_VALUE_CLICKED : PARAM_APPMETRICA_VALUE_CANCELED);
 	}
 
 	/// <summary>
@@ -547,14 +623,18 @@ public class Analytics
 	/// </summary>
 	private static void SendPaymentSuccess(string id, string currency, float price, string type)
 	{
+		SendAppMetrica(EVENT_APPMETRICA_PAYMENT_SUCCEED, PARAM_APPMETRICA_INAPP_ID, id, PARAM_APPMETRICA_CURRENCY, currency, PARAM_APPMETRICA_PRICE, price,
+			PARAM_APPMETRICA_INAPP_TYPE, type);
 	}
 
 	private static void SendRateUs()
 	{
+		SendAppMetrica(EVENT_APPMETRICA_RATE_US);
 	}
 
 	public static void SendLevelStart(int level, string location)
 	{
+		SendAppMetrica(EVENT_APPMETRICA_LEVEL_START, PARAM_APPMETRICA_LEVEL, level, PARAM_LOCATION, location);
 	}
 
 	/// <summary>
@@ -562,6 +642,7 @@ public class Analytics
 	/// </summary>
 	public static void SendLevelFinish(int level, int time, string location)
 	{
+		SendAppMetrica(EVENT_APPMETRICA_LEVEL_FINISH, PARAM_APPMETRICA_LEVEL, level, PARAM_APPMETRICA_TIME, time, PARAM_LOCATION, location);
 	}
 	#endregion
 
@@ -569,34 +650,42 @@ public class Analytics
 
 	internal static void SendUseTestReceipt()
 	{
+		SendEvent(EVENT_SANDBOX_RECEIPT);
 	}
 
 	internal static void SendClickDiscord()
 	{
+		SendEvent(EVENT_DISCORD);
 	}
 
 	public static void PurchaseFailed(string message)
 	{
+		SendEvent(EVENT_PURCHASE_FAILED, PARAM_MESSAGE, message);
 	}
 
 	public static void InAppPurchasesInitFailed(string message)
 	{
+		SendEvent(EVENT_IN_APP_PURCHASES_FAILED, PARAM_MESSAGE, message);
 	}
 
 	public static void SendClickOfflineX3()
 	{
+		SendEvent(EVENT_OFFLINE_CLICK_WATCH_AD);
 	}
 
 	public static void SendOfflineAdResult(OfflineProgress.ClickAction action)
 	{
+		SendEvent(EVENT_OFFLINE_AD_WATCH, PARAM_ACTION, action.ToString());
 	}
 
 	public static void SendHoldManager(bool isAccepted)
 	{
+		SendEvent(EVENT_HOLD_MANAGER, PARAM_ACCEPTION, isAccepted);
 	}
 
 	internal static void OddBonusFloorShown(bool isConfirmed, NextFloorType type)
 	{
+		SendEvent(EVENT_ODD_SHOWN, PARAM_ACCEPTION, isConfirmed, PARAM_BONUS_FLOOR, type.ToString());
 	}
 
 	/// <summary>
@@ -605,38 +694,47 @@ public class Analytics
 	/// </summary>
 	public static void SendTestParams(string camera, string balance, string interstitial, int talkType)
 	{
+		SendEvent(EVENT_TEST_PARAMS, PARAM_CAMERA, camera, PARAM_BALANCE, balance, PARAM_INTERSTITIAL, interstitial, PARAM_TALK_TYPE, talkType);
 	}
 
 	public static void SendTestParams(int fps)
 	{
+		SendEvent(EVENT_TEST_PARAMS, PARAM_FPS, fps);
 	}
 
 	public static void SendTestParams(string skin)
 	{
+		SendEvent(EVENT_TEST_PARAMS, PARAM_TUTORIAL_SKIN, skin);
 	}
 
 	public static void SendAppLifetimeResume()
 	{
+		SendEvent(EVENT_APP_LIFETIME, PARAM_EVENT, PARAM_RESUME);
 	}
 
 	public static void SendAppLifetimePause()
 	{
+		SendEvent(EVENT_APP_LIFETIME, PARAM_EVENT, PARAM_PAUSE);
 	}
 
 	public static void SendAppLifetimeQuit()
 	{
+		SendEvent(EVENT_APP_LIFETIME, PARAM_EVENT, PARAM_QUIT);
 	}
 
 	public static void SendStartTapChallenge()
 	{
+		SendEvent(EVENT_START_TAP_CHALLENGE);
 	}
 
 	public static void SendEndTapChallenge(bool win, float time, bool isAccepted, float tapsPerSecond, string characterName)
 	{
+		SendEvent(EVENT_END_TAP_CHALLENGE, PARAM_WIN, win, PARAM_TIME, time, PARAM_ACCEPTION, isAccepted, PARAM_TAPS_PER_SECOND, tapsPerSecond, PARAM_CHARACTER, characterName);
 	}
 
 	public static void SendDoubleMoneyAppended(bool isEnabled)
 	{
+		SendEvent(EVENT_DOUBLE_MONEY, PARAM_APPENDED, isEnabled);
 	}
 
 	/// <summary>
@@ -645,82 +743,102 @@ public class Analytics
 	/// </summary>
 	public static void SendLowFPS(int fps, float fpsTime, int framesCount, int lowFramesCount)
 	{
+		SendEvent(EVENT_LOW_FPS, PARAM_FPS, fps, PARAM_FPS_TIME, fpsTime, PARAM_FRAMES, framesCount, PARAM_LOW_FRAMES, lowFramesCount);
 	}
 
 	public static void SendLang(string systemLanguage, string choosenLanguage)
 	{
+		SendEvent(EVENT_LANGUAGE, PARAM_SYSTEM_LANGUAGE, systemLanguage, PARAM_CHOOSEN_LANGUAGE, choosenLanguage);
 	}
 
 	public static void SendTurnQuality(string quality)
 	{
+		SendEvent(EVENT_QUALITY, PARAM_QUALITY, quality);
 	}
 
 	public static void SendMapButtonClick()
 	{
+		SendEvent(EVENT_MAP_BUTTON);
 	}
 
 	public static void SendCharacterButtonClick()
 	{
+		SendEvent(EVENT_CHARACTER_BUTTON);
 	}
 
 	public static void SendHardCurrency(int hard)
 	{
+		SendEvent(EVENT_HARD_CURRENCY, PARAM_NUMBER, hard);
 	}
 
 	public static void SendGoodFPS(int fps, float fpsTime, int framesCount, int lowFramesCount)
 	{
+		SendEvent(EVENT_GOOD_FPS, PARAM_FPS, fps, PARAM_FPS_TIME, fpsTime, PARAM_FRAMES, framesCount, PARAM_LOW_FRAMES, lowFramesCount);
 	}
 
 	public static void SendScrollMode(ScrollMode mode, int count)
 	{
+		Send(EVENT_SCROLL_MODE, PARAM_ACTION, mode.ToString(), PARAM_FLOORS_COUNT, count);
 	}
 
 	public static void SendOpenedShop(Shop.ScrollToPlace place)
 	{
+		SendEvent(EVENT_SHOP_OPENED, PARAM_PLACE, place.ToString());
 	}
 
 	public static void SendUserBoughtCoins(int index)
 	{
+		SendEvent(EVENT_BOUGHT_INSTANT_COINS, PARAM_PACK_INDEX, index);
 	}
 
 	public static void SendUserPurchaseGemsAfterToBuyPopup(int index)
 	{
+		SendEvent(EVENT_PURCHASE_GEMS_AFTER_POPUP, PARAM_PACK_INDEX, index);
 	}
 
 	public static void SendUserBoughtInstantFloors(int index)
 	{
+		SendEvent(EVENT_BOUGHT_INSTANT_FLOORS, PARAM_PACK_INDEX, index);
 	}
 
 	public static void SendUserBoughtBooster(int index)
 	{
+		SendEvent(EVENT_BOUGHT_BOOSTER, PARAM_PACK_INDEX, index);
 	}
 
 	public static void SendUserConsent(bool isAccepted)
 	{
+		SendEvent(EVENT_USER_CONSENT, PARAM_ACCEPTION, isAccepted);
 	}
 
 	public static void SendShowConsent()
 	{
+		SendEvent(EVENT_SHOW_CONSENT);
 	}
 
 	public static void SendNewTask(TaskType type, int level)
 	{
+		Send(EVENT_NEW_TASK, PARAM_TASK_TYPE, type.ToString(), PARAM_LEVEL, level);
 	}
 
 	public static void SendTaskCompleted(TaskType type, int level)
 	{
+		Send(EVENT_TASK_COMPLETED, PARAM_TASK_TYPE, type.ToString(), PARAM_LEVEL, level);
 	}
 
 	public static void SendTaskClaimed(TaskType type, int level)
 	{
+		Send(EVENT_TASK_CLAIMED, PARAM_TASK_TYPE, type.ToString(), PARAM_LEVEL, level);
 	}
 
 	public static void SendShowTasksPopup()
 	{
+		SendEvent(EVENT_SHOW_TASK);
 	}
 
 	public static void SendHideTasksPopup()
 	{
+		SendEvent(EVENT_HIDE_TASK);
 	}
 
 	/// <summary>
@@ -728,10 +846,12 @@ public class Analytics
 	/// </summary>
 	public static void SendOnAdLoadFailed(string adType, string networkName, int errorCode)
 	{
+		SendEvent(EVENT_AD_LOAD_FAILED, PARAM_APPMETRICA_AD_TYPE, adType, PARAM_NETWORK_NAME, networkName, PARAM_ERROR_CODE, errorCode);
 	}
 
 	public static void SendCreateTournament(int levelsCount)
 	{
+		SendEvent(EVENT_CREATE_TOURNAMENT, PARAM_FLOORS_COUNT, levelsCount);
 	}
 
 	/// <summary>
@@ -739,10 +859,39 @@ public class Analytics
 	/// </summary>
 	public static void SendEndTournament(int place, int floors)
 	{
+		SendEvent(EVENT_END_TOURNAMENT, PARAM_PLACE, place, PARAM_FLOORS_BUILT, floors);
 	}
 
 	public static void SendTournamentClicked(bool isEnded)
 	{
+		SendEvent(EVENT_TOURNAMENT_CLICKED, PARAM_IS_ENDED, isEnded);
 	}
 	#endregion
+
+	/// <summary>
+	/// Logs the event with its name/value pairs: whole numbers as integers, fractions as doubles,
+	/// anything else as text.
+	/// </summary>
+	private static void Send(string e, params object[] pairs)
+	{
+		Parameter[] parameters = new Parameter[pairs.Length / 2];
+		for (int i = 0; i < parameters.Length; i++)
+		{
+			string name = (string)pairs[2 * i];
+			object value = pairs[2 * i + 1];
+			parameters[i] = value is int || value is long ? new Parameter(name, Convert.ToInt64(value))
+				: value is float || value is double ? new Parameter(name, Convert.ToDouble(value))
+				: new Parameter(name, value?.ToString() ?? "null");
+		}
+		FirebaseAnalytics.LogEvent(e, parameters);
+	}
+
+	private static void SendAppMetrica(string e, params object[] pairs)
+	{
+		Send(e, pairs);
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		for (int i = 0; i + 1 < pairs.Length; i += 2)
+			parameters[(string)pairs[i]] = pairs[i + 1];
+		AppMetrica.Instance.ReportEvent(e, parameters);
+	}
 }

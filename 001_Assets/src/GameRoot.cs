@@ -11,6 +11,9 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Analytics.Init();
+        Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
+            new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -5,16 +5,16 @@ using UnityEngine.UI;
 
 public class Leaderboards
 				{
-								 static string[] LEADERBOARD_IDS = { "LEADERBOARD_ID_PLACEHOLDER_1", "LEADERBOARD_ID_PLACEHOLDER_2" };
+								 static string[] LEADERBOARD_IDS = { GPGSIds.leaderboard_highest_towers, GPGSIds.leaderboard_moonest_towers };
 								enum AuthStatus { AUTHENTICATED, NOT_AUTHENTICATED, IN_PROCESS }
 								private static AuthStatus status = AuthStatus.NOT_AUTHENTICATED;
 								private static string currentLeaderboardId;
 								public static double UserRank { get; private set; } = 0;
-								public static string UserName { get { return Script.playerName; } }
+								public static string UserName { get { return PlayGamesPlatform.Instance.GetUserDisplayName(); } }
 								/// <summary>
 								/// An already authenticated session returns early; otherwise the
-								/// platform is activated, status is set authenticated, and scores
-								/// are loaded.
+								/// platform is activated and authenticates, and once signed in the
+								/// scores are loaded.
 								/// </summary>
 								public static void Login(bool forced = false)
 								{
@@ -27,12 +27,12 @@ public class Leaderboards
 								
 																			status = AuthStatus.IN_PROCESS;
 																			GooglePlayGames.PlayGamesPlatform.Activate();
-																			status = AuthStatus.AUTHENTICATED;
-																			Authenticated(true);
+																			PlayGamesPlatform.Instance.Authenticate(Authenticated);
 								}
 
 								private static void Authenticated(bool success)
 								{
+																		status = success ? AuthStatus.AUTHENTICATED : AuthStatus.NOT_AUTHENTICATED;
 																		if (success)
 																		{
 																				GetScores();
@@ -42,10 +42,10 @@ public class Leaderboards
 					public static void Show()
 					{
 											Debug.LogError("Show leader: ");
-											// When no leaderboard has been chosen, the difficulty
-											// value picks the id, so hard must be 0 or 1.
+											// When no leaderboard has been chosen, the current
+											// location picks the id.
 											if (currentLeaderboardId == null)
-															currentLeaderboardId = LEADERBOARD_IDS[Script.settings.hard];
+															currentLeaderboardId = LEADERBOARD_IDS[GameController.Instance.settings.lastLocation];
 											if (status == AuthStatus.AUTHENTICATED)
 											{
 															PlayGamesPlatform.Instance.ShowLeaderboardUI(currentLeaderboardId);
@@ -55,8 +55,7 @@ public class Leaderboards
 
 															status = AuthStatus.IN_PROCESS;
 															PlayGamesPlatform.Activate();
-															status = AuthStatus.AUTHENTICATED;
-															Authenticated(true);
+															PlayGamesPlatform.Instance.Authenticate(Authenticated);
 															PlayGamesPlatform.Instance.ShowLeaderboardUI(currentLeaderboardId);
 											}
 					}
@@ -75,8 +74,7 @@ public class Leaderboards
 															{
 																			status = AuthStatus.IN_PROCESS;
 																			PlayGamesPlatform.Activate();
-																			status = AuthStatus.AUTHENTICATED;
-																			Authenticated(true);
+																			PlayGamesPlatform.Instance.Authenticate(Authenticated);
 																			PlayGamesPlatform.Instance.ReportScore(level, currentLeaderboardId, null);
 															}
 											}
@@ -85,7 +83,7 @@ public class Leaderboards
 							public static void GetScores()
 							{
 
-															SwitchLeaderboard(Script.leaderboardsIndex);
+															SwitchLeaderboard(GameController.Instance.settings.lastLocation);
 							}
 
 							/// <summary>
@@ -110,12 +108,16 @@ public class Leaderboards
 													// One player-centric all-time public score is
 													// requested; when none comes back or the data is
 													// invalid, the current level is reported so the
-													// player appears.
+													// player appears; else the player's rank is kept.
 													PlayGamesPlatform.Instance.LoadScores(currentLeaderboardId, LeaderboardStart.PlayerCentric, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (data) =>
 													{
-																if ((data.Scores.Length == 0 || data.Valid == false) && Script.settings.level > 0)
+																if ((data.Scores.Length == 0 || data.Valid == false) && GameController.Instance.settings.level > 0)
 																{
-																		PlayGamesPlatform.Instance.ReportScore(Script.settings.level, currentLeaderboardId, null);
+																		PlayGamesPlatform.Instance.ReportScore(GameController.Instance.settings.level, currentLeaderboardId, null);
+																}
+																else if (data.PlayerScore != null)
+																{
+																		SetUserRank(data.PlayerScore.rank, (int)data.ApproximateCount);
 																}
 													});
 											}

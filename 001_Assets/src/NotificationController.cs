@@ -34,10 +34,15 @@ public class NotificationController : MonoBehaviour
 
     private void Awake()
     {
+#if UNITY_ANDROID
+        AndroidNotificationCenter.RegisterNotificationChannel(new AndroidNotificationChannel { Id = CHANNEL_ID, Name = CHANNEL_ID, Importance = Importance.Default });
+#endif
     }
 
     private void Start()
     {
+        SetConfigNotifications(RemoteConfig.GetNotifications());
+        CheckIfAppWasOpenedFromNotification();
     }
 
     public void ScheduleQueueEndNotification(float seconds)
@@ -47,8 +52,8 @@ public class NotificationController : MonoBehaviour
         var index = Random.Range(0, configNotifications.Length);
         PlayerPrefs.SetInt("NotificationLoopIndex", index);
         ScheduleNotification(QUEUE_END_NOTIFICATION, 
-                             Locale.GetString(QUEUE_END_NOTIFICATION + "_title"), 
-                             Locale.GetString(QUEUE_END_NOTIFICATION + "_body_" + configNotifications[index]),
+                             Controller.localization[QUEUE_END_NOTIFICATION + "_title"], 
+                             Controller.localization[QUEUE_END_NOTIFICATION + "_body_" + configNotifications[index]],
                              string.Empty,
                              seconds);
     }
@@ -67,8 +72,8 @@ public class NotificationController : MonoBehaviour
         
         
         ScheduleNotification(REMINDER_NOTIFICATION + levelsCount, 
-                             Locale.GetString(REMINDER_NOTIFICATION + levelsCount + "_title"), 
-                             Locale.GetString(REMINDER_NOTIFICATION + levelsCount + "_body_" + configNotifications[index]),
+                             Controller.localization[REMINDER_NOTIFICATION + levelsCount + "_title"], 
+                             Controller.localization[REMINDER_NOTIFICATION + levelsCount + "_body_" + configNotifications[index]],
                              string.Empty,
                              NotificationsTimer.GetNotificationTime(levelsCount - 1));
     }
@@ -150,12 +155,12 @@ public class NotificationController : MonoBehaviour
 
         AndroidNotificationCenter.CancelNotification(notification.Id);
 
-        var isQueueEndNotification = notification.Notification.Title == Locale.GetString(QUEUE_END_NOTIFICATION + "_title");
+        var isQueueEndNotification = notification.Notification.Title == Controller.localization[QUEUE_END_NOTIFICATION + "_title"];
             
         if (isQueueEndNotification)
-            AnalyticsManager.Instance.ReportLocalNotificationOpen(QUEUE_END_NOTIFICATION);
+            Analytics.OpenedFromNotification(QUEUE_END_NOTIFICATION);
         else
-            AnalyticsManager.Instance.ReportLocalNotificationOpen(REMINDER_NOTIFICATION);
+            Analytics.OpenedFromNotification(REMINDER_NOTIFICATION);
 #endif
     }
 }

@@ -10,15 +10,8 @@ using System;
 /// Slide-in popup for offline earnings. The caller decides what each ClickAction pays out through
 /// the confirmed callback, which also gets the pointer position.
 /// </summary>
-public class OfflineProgress : MonoBehaviour
+public partial class OfflineProgress : MonoBehaviour
 {
-    public enum ClickAction
-    {
-        AD,
-        GEMS,
-        NOTHING
-    }
-
     [SerializeField] TextMeshProUGUI earned;
 
     [SerializeField] TextMeshProUGUI earnedMult;
@@ -49,7 +42,7 @@ public class OfflineProgress : MonoBehaviour
         collect.onClick.AddListener(CollectClicked);
         Localize();
 
-        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Opened");
+        Analytics.SendEvent("OfflineProfit:Opened");
     }
 
     void OnEnable()
@@ -71,7 +64,7 @@ public class OfflineProgress : MonoBehaviour
 
     public void Hide()
     {
-        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Closed");
+        Analytics.SendEvent("OfflineProfit:Closed");
         // closed fires only after the 0.3 s slide-out completes.
         transform.DOMoveY(rectTransform.GetHeight(), 0.3f).onComplete += () =>
         {
@@ -107,7 +100,7 @@ public class OfflineProgress : MonoBehaviour
     void CollectMultClicked()
     {
         StopCoroutine();
-        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:AD");
+        Analytics.SendEvent("OfflineProfit:AD");
         confirmed?.Invoke(ClickAction.AD, Input.mousePosition);
         SetButtonsEnabled(false);
         Hide();
@@ -116,7 +109,7 @@ public class OfflineProgress : MonoBehaviour
     void CollectGemsClicked()
     {
         StopCoroutine();
-        AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Gems");
+        Analytics.SendEvent("OfflineProfit:Gems");
         confirmed?.Invoke(ClickAction.GEMS, Input.mousePosition);
         SetButtonsEnabled(false);
         Hide();
@@ -139,7 +132,7 @@ public class OfflineProgress : MonoBehaviour
         // The claim runs one frame after the click, and Hide runs two frames after that.
         this.ExecuteFrames(1, () =>
         {
-            AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:Claimed");
+            Analytics.SendEvent("OfflineProfit:Claimed");
             confirmed?.Invoke(ClickAction.NOTHING, Input.mousePosition);
             this.ExecuteFrames(2, () => Hide());
             SetButtonsEnabled(false);
@@ -176,7 +169,7 @@ public class OfflineProgress : MonoBehaviour
                 timer += 2f;
             }
 
-            AnalyticsHelper.Instance.SendDesignEvent("OfflineProfit:AD:Failed");
+            Analytics.SendEvent("OfflineProfit:AD:Failed");
 
             collectMultText.text = LocalizationSystem.Instance.GetLocalizedValue("CollectMult");
             SetButtonsEnabled(true);

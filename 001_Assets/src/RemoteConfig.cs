@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Firebase.RemoteConfig;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 
@@ -26,7 +28,7 @@ public class RemoteConfig
     /// </summary>
     public static CameraTest GetCameraType()
     {
-        return JsonConvert.DeserializeObject<CameraTest>(RemoteConfigManager.GetString(CAMERA_TYPE, "{\"Type\": 0}"));
+        return JsonConvert.DeserializeAnonymousType(RemoteConfigManager.GetString(CAMERA_TYPE, "{\"Type\": 0}"), new { Type = CameraTest.CAMERA_OLD }).Type;
     }
 
     /// <summary>
@@ -55,5 +57,6 @@ public class RemoteConfig
 
     private static void SetDefaults()
     {
+        FirebaseRemoteConfig.DefaultInstance.SetDefaultsAsync(new Dictionary<string, object> { { NOTIFICATIONS, "{\"notifications\": [0, 1, 2]}" } });
     }
 }

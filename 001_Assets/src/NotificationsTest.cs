@@ -1,0 +1,7 @@
+/// <summary>
+/// Remote config value: the indexes of the notification texts.
+/// </summary>
+public class NotificationsTest
+{
+    public int[] notifications;
+}

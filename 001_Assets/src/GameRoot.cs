@@ -17,6 +17,9 @@ public class GameRoot : MonoBehaviour
         Create<AmbientMusic>("AmbientMusic");
         Create<GameController>("GameController");
         Create<UIController>("UIController");
+        Analytics.Init();
+        Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
+            new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -44,7 +44,7 @@ public class AnimatedImage : MonoBehaviour
 			p.Math = Easing.Math.Linear;
 			p.Init();
 			// Clamped to the final index, so the animation stops there instead of looping.
-			int spriteIndex = Mathf.RoundToInt(Mathf.Clamp(lastSpriteIndex + 1 + ((Easing.Update(p) <= 0) ? 0 : 1), 0, framesCount - 1));
+			int spriteIndex = Mathf.RoundToInt(Mathf.Clamp(lastSpriteIndex + 1 + ((Easing.Update(p) < p.To) ? 0 : 1), 0, framesCount - 1));
 
 			if (spriteIndex == lastSpriteIndex)
 				return;

@@ -58,6 +58,7 @@ public class CameraForwardSmooth : MonoBehaviour
     private Vector2 targetMinBounds;
     private Vector2 targetMaxBounds;
     [NonSerialized] public bool autoRotate = false;
+    [NonSerialized] public Vector3 localOffset, forward, offset;
     private bool isUserInput;
     private bool manual;
 
@@ -87,12 +88,12 @@ public class CameraForwardSmooth : MonoBehaviour
 
         if (!manual)
         {
-            if (AITowerInput.instance.inputData.IsTouch && IsRotation)
+            if (Input.GetMouseButton(0) && IsRotation)
             {
                 // The touch delta is clamped to [-1, 1] before scaling, so one frame turns at most
                 // 800 * fixedDeltaTime degrees (16 at a 0.02 step), then the Lerp keeps only a
                 // tenth of that.
-                smoothRotationYVelocity = Mathf.Clamp(AITowerInput.instance.inputData.moveDelta.x, -1, 1) * 800 *
+                smoothRotationYVelocity = Mathf.Clamp(Input.GetAxis("Mouse X"), -1, 1) * 800 *
                                           Time.fixedDeltaTime;
                 smoothRotationYVelocity = Mathf.Lerp(smoothRotationYVelocity, 0,
                     0.9f * (1 >= 1 || Time.timeScale <= 0 ? 1 : 1 / Time.timeScale));
@@ -109,9 +110,10 @@ public class CameraForwardSmooth : MonoBehaviour
                 float uir = Mathf.Lerp(0,
                     intertiaRotationDelta * (1 >= 1 || Time.timeScale <= 0 ? 1 : 1 / Time.timeScale),
                     Mathf.Pow(Time.fixedDeltaTime, 2));
-                if (uir > 0.05f)
+                if (Math.Abs(uir) > 0.05f)
                 {
                     transform.RotateAround(Vector3.zero, new Vector3(0, 1f, 0), uir * 80);
+                    intertiaRotationDelta = Mathf.Lerp(intertiaRotationDelta, 0, 0.1f);
                     isAfterUserIntertia = true;
                 }
                 else
@@ -127,9 +129,9 @@ public class CameraForwardSmooth : MonoBehaviour
         {
             // In manual mode a drag is ignored while a previous drag is still coasting, because
             // isUserInput stays true until the velocity decays.
-            if (AITowerInput.instance.inputData.IsTitanRotate && IsRotation && !isUserInput)
+            if (Input.GetMouseButton(0) && IsRotation && !isUserInput)
             {
-                smoothRotationYVelocity = Mathf.Clamp(AITowerInput.instance.inputData.moveDelta.x, -1, 1) * 400f *
+                smoothRotationYVelocity = Mathf.Clamp(Input.GetAxis("Mouse X"), -1, 1) * 400f *
                                           Time.fixedDeltaTime;
                 smoothRotationYVelocity =
                     Mathf.Lerp(smoothRotationYVelocity, 0,
@@ -229,6 +231,8 @@ public class CameraForwardSmooth : MonoBehaviour
 
     internal void Scale(float scale)
     {
+        isUserInputScale = true;
+        transform.localScale = new Vector3(scale, scale, scale);
     }
 
     internal void TurnOffUserInputScale()

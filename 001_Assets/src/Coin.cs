@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 public class Coin : MonoBehaviour
 {
@@ -24,8 +23,10 @@ public class Coin : MonoBehaviour
     
     void OnEnable()
     {
-        
-        
+        _startPosition = transform.position;
+        speed = 2.5f;
+        step = Enums.Coin2AnimationStep.BOUNCE;
+        count = 0;
         timeDelta = UnityEngine.Random.Range(1f, 1.5f);
         
     }
@@ -34,12 +35,12 @@ public class Coin : MonoBehaviour
     private float time = 0;
     private float ampl = 40;
     float h;
-    Enums.Coin2AnimationStep step = Enums.Coin2AnimationStep.Step1;
+    Enums.Coin2AnimationStep step = Enums.Coin2AnimationStep.BOUNCE;
     void Update()
     {
         // Step1 eases up to 40 units above the start point and ends once within 2 units (squared
         // distance 4).
-        if (step == Enums.Coin2AnimationStep.Step1)
+        if (step == Enums.Coin2AnimationStep.BOUNCE)
         {
             transform.position = Vector3.Lerp(transform.position, _startPosition + new Vector3(0, ampl, 0), Time.deltaTime * speed);
             transform.Rotate( 300 * Time.deltaTime, 300 * Time.deltaTime, 300 * Time.deltaTime);
@@ -63,9 +64,8 @@ public class Coin : MonoBehaviour
 
                 up = intersection;
                 h = Vector3.Distance(from, up);
-                count = 0;
 
-                step = Enums.Coin2AnimationStep.Step2;
+                step = Enums.Coin2AnimationStep.TIME_GAP;
                 time = 0;
                 speed = 2;
             }
@@ -75,7 +75,7 @@ public class Coin : MonoBehaviour
             return;
         }
         
-        if (step == Enums.Coin2AnimationStep.Step2)
+        if (step == Enums.Coin2AnimationStep.TIME_GAP)
         {
             time += Time.deltaTime;
                 
@@ -93,7 +93,7 @@ public class Coin : MonoBehaviour
                 speed = 2.5f;
                 from = transform.position;
                 up = (_startPosition + new Vector3(0, ampl, 0));
-                step = Enums.Coin2AnimationStep.Step1;
+                step = Enums.Coin2AnimationStep.BOUNCE;
             } else if (Vector3.Distance(transform.position, up) < 4)
             {
                 time = 0;
@@ -107,7 +107,7 @@ public class Coin : MonoBehaviour
                 h = Vector3.Distance(from, target); 
                 
                 
-                step = Enums.Coin2AnimationStep.Step3;
+                step = Enums.Coin2AnimationStep.FLEW;
             }
             else
                 return;
@@ -120,13 +120,17 @@ public class Coin : MonoBehaviour
        // Speed 4.5 over h = 90 gives p = 1 after one third of a second.
        float p = Mathf.Clamp01(time * speed / (h/60));
        
-       // At p = 1 this is target plus half of endPosition, which equals target, so the coin does
-       // not land exactly on it.
+       // A quadratic curve from the start through up to the target, where p = 1 lands it; the
+       // counter then adds the coin's value.
        transform.position =
-           0.5f * endPosition +
            (1 - p) * (1 - p) * (_startPosition) + 
            p * p * target + 
-           (1 - p) * p * up;
+           2 * (1 - p) * p * up;
+       if (p >= 1)
+       {
+           FindObjectOfType<CounterTextInt>().Add((int)value);
+           Destroy(gameObject);
+       }
 
     }
 

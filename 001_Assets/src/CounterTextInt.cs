@@ -12,7 +12,7 @@ public class CounterTextInt : MonoBehaviour
 	private void Awake()
 	{
 		text = GetComponent<TextMeshProUGUI>();
-		scale = 1;
+		scale = 0;
 		text.text = $"<sprite=97>0";
 	}
 

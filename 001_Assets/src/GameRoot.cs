@@ -20,6 +20,8 @@ public class GameRoot : MonoBehaviour
         Analytics.Init();
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
+        CameraController.target = transform;
+        Create<CameraForwardSmooth>("Camera").IsRotation = true;
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -62,10 +62,14 @@ public class LightController : MonoBehaviour
 
 				void Start()
 				{
+								RenderSettings.ambientLight = currentAmbientColor;
+								directional.color = currentLightColor;
 				}
 
 				void Update()
 				{
+								currentAmbientColor = RenderSettings.ambientLight;
+								currentLightColor = directional.color;
 				}
 				/// <summary>
 				/// Hold with speed uses the speed-hold ambient; hold alone uses the hold ambient;
@@ -116,7 +120,7 @@ public class LightController : MonoBehaviour
 				{
 									if (lightOnCoroutine != null)
 										StopCoroutine(lightOnCoroutine);
-									lightOnCoroutine = StartCoroutine(ShowLight(tapEndLightColor, tapEndLightColor));
+									lightOnCoroutine = StartCoroutine(ShowLight(tapEndLightColor, tapStartLightColor));
 				}
 				 /// <summary>
 				 /// For 0.65 seconds hue cycles from a random start and sets both ambient and

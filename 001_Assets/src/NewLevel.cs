@@ -67,9 +67,9 @@ public class NewLevel : MonoBehaviour
     internal void Show(string text)
     {
         var rect = gameObject.GetComponent<RectTransform>();
-        var worldPos = Npc_player.GetPosition();
+        var worldPos = CameraController.target.position;
         var viewportPos = Camera.main.WorldToViewportPoint(worldPos);
-        var canvasPos = UiManager.Main.GetComponent<RectTransform>().sizeDelta;
+        var canvasPos = UIController.Instance.GetComponent<RectTransform>().sizeDelta;
         // Viewport coordinates run from 0 to 1 starting at the bottom-left, while the canvas local
         // origin is its centre. For example, a width of 1080 and viewport x 0.5 give x = 0.
         var x = canvasPos.x * viewportPos.x - canvasPos.x / 2f;
@@ -87,9 +87,9 @@ public class NewLevel : MonoBehaviour
     public void Show(StringBuilder sb, float yOffset = 0)
     {
         var rect = gameObject.GetComponent<RectTransform>();
-        var worldPos = Npc_player.GetPosition();
+        var worldPos = CameraController.target.position;
         var viewportPos = Camera.main.WorldToViewportPoint(worldPos);
-        var canvasPos = UiManager.Main.GetComponent<RectTransform>().sizeDelta;
+        var canvasPos = UIController.Instance.GetComponent<RectTransform>().sizeDelta;
         var x = canvasPos.x * viewportPos.x - canvasPos.x / 2f;
         var y = canvasPos.y * viewportPos.y - canvasPos.y / 2f;
         position = new Vector3(x, y, 0);

@@ -14,13 +14,16 @@ public class Rotator : MonoBehaviour
 
 	private void Awake()
 	{
+		transform = base.transform;
 	}
 
 	public void SetSpeed(float speed)
 	{
+		this.speed = speed;
 	}
 
 	private void Update()
 	{
+		transform.Rotate(new Vector3(0, 0, speed * Time.deltaTime), relative);
 	}
 }

@@ -12,7 +12,15 @@ public class Tessellation : MonoBehaviour
 
     public bool isEnable;
 
+    /// <summary>
+    /// While enabled the texture of its image scrolls one tile a second along both axes.
+    /// </summary>
     private void Update()
     {
+        if (!isEnable)
+            return;
+        timeX = Mathf.Repeat(timeX + Time.deltaTime, 1f);
+        timeY = Mathf.Repeat(timeY + Time.deltaTime, 1f);
+        GetComponent<UnityEngine.UI.Graphic>().material.SetTextureOffset("_MainTex", new Vector2(timeX, timeY));
     }
 }

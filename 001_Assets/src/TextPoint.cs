@@ -7,6 +7,7 @@ public class TextPoint : MonoBehaviour
 	{
 		this.canvasRenderer = base.GetComponent<CanvasRenderer>();
 		this.text = base.GetComponent<TMPro.TextMeshProUGUI>();
+		this.icon = Object.Instantiate(this.textPointIconPrefab, base.transform).GetComponent<TextPointIcon>();
 	}
 
 	private void Update()
@@ -65,7 +66,7 @@ public class TextPoint : MonoBehaviour
 
 	private void SetAlphaDirty()
 	{
-		this.icon.alpha = this.alpha;
+		this.icon.SetAlpha(this.alpha);
 		this.text.alpha = this.alpha;
 	}
 
@@ -90,6 +91,10 @@ public class TextPoint : MonoBehaviour
 
 	public void Setup(double value, int sprite = -1)
 	{
+		this.text.text = "+" + value.ToString("0");
+		this.icon.gameObject.SetActive(sprite >= 0);
+		if (sprite >= 0)
+			this.icon.SetSprite(sprite);
 		// The text box is widened to the measured text width plus 54.6 units, at a fixed height of
 		// 50.
 		this.text.rectTransform.sizeDelta = new Vector2(Utility.FontSizeWidth(this.text.font, this.text.text, this.text.fontSize) + 54.6f, 50f);

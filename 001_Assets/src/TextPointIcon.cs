@@ -7,7 +7,7 @@ public class TextPointIcon : MonoBehaviour
 	private Image image;
 	[SerializeField]
 	private CanvasRenderer canvasRenderer;
-	private int lastIndex;
+	private int lastIndex = -1;
 
 	public void SetAlpha(float alpha)
 	{
@@ -24,7 +24,7 @@ public class TextPointIcon : MonoBehaviour
     /// </summary>
     public void SetSprite(int index)
     {
-		var sprites = ConfigManager.GetObjects("sprites/texticon").objects;
+		var sprites = Object.FindObjectOfType<ResourcesController>().icons;
 		if (sprites.Length <= index)
 			return;
 
@@ -32,7 +32,7 @@ public class TextPointIcon : MonoBehaviour
         {
             lastIndex = index;
 
-            var texture = sprites[index] as Texture2D;
+            var texture = sprites[index].texture;
             float w = texture.width;
             float h = texture.height;
             

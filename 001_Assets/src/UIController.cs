@@ -16,9 +16,16 @@ public class UIController : MonoBehaviour
     [SerializeField] Button earthButton;
     [SerializeField] Button moonButton;
     [SerializeField] GlobalProgress globalProgress;
+    [SerializeField] Coin coin;
+    [SerializeField] TextPoint textPoint;
+    [SerializeField] CounterTextInt coins;
+    [SerializeField] NewLevel newLevel;
 
     readonly StringBuilder sb = new StringBuilder();
     float progress = -1f;
+    LocationSettings location;
+    double earned;
+    int level = -1;
 
     void Awake()
     {
@@ -37,7 +44,19 @@ public class UIController : MonoBehaviour
     void Update()
     {
         GameController game = GameController.Instance;
-        money.text = ((double)game.settings.locations[game.settings.lastLocation].points).ToString("0");
+        LocationSettings current = game.settings.locations[game.settings.lastLocation];
+        double points = current.points;
+        money.text = points.ToString("0");
+        if (current == location && points > earned)
+            Earned(points - earned);
+        location = current;
+        earned = points;
+        if (level >= 0 && game.settings.level > level)
+        {
+            newLevel.gameObject.SetActive(true);
+            newLevel.Show(sb.Clear().Append(Localization.instance.LEVEL).Append(' ').Append(game.settings.level), 50);
+        }
+        level = game.settings.level;
         gems.text = ((int)game.hard).ToString();
         var global = game.GetGlobalProgress();
         if (global.Item2 != progress)
@@ -48,6 +67,19 @@ public class UIController : MonoBehaviour
                 + Mathf.Clamp01(l.MilestoneHeight(game.milestones[1].GetMilestone(game.settings.level)))
                 + Mathf.Clamp01(l.MilestoneHeight(game.milestones[2].GetMilestone(game.settings.level)))) / 3f));
         }
+    }
+
+    /// <summary>
+    /// Money earned: a coin flies to the coins counter, which adds its value, and a label with the coin icon rises and fades.
+    /// </summary>
+    void Earned(double value)
+    {
+        Coin flying = Instantiate(coin, transform);
+        flying.value = value;
+        flying.target = coins.transform.position;
+        TextPoint label = Instantiate(textPoint, transform);
+        label.Setup(value, 0);
+        Destroy(label.gameObject, 3.5f);
     }
 
     /// <summary>

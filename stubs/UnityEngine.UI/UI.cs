@@ -68,6 +68,8 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        Material graphicMaterial;
+        public virtual Material material { get => graphicMaterial ??= new Material(); set => graphicMaterial = value; }
         public RectTransform rectTransform => (RectTransform)gameObject.AddComponent<RectTransform>();
     }
 

@@ -7,9 +7,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Vector2[] uv { get; set; } = { new Vector2(0, 1), new Vector2(1, 1), new Vector2(1, 0), new Vector2(0, 0) };
+        Texture2D blank;
+        public Texture2D texture => blank ??= new Texture2D { name = name };
     }
 
-    public class Material : Object
+    public partial class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Material() { }
@@ -35,6 +37,9 @@ namespace UnityEngine
         public Mesh mesh { get; private set; }
         public int materialCount { get; set; } = 1;
         public void SetMesh(Mesh mesh) => this.mesh = mesh;
+        Color color = Color.white;
+        public Color GetColor() => color;
+        public void SetColor(Color color) => this.color = color;
     }
 
     public class CanvasGroup : Behaviour

@@ -31,12 +31,16 @@ namespace UnityEngine
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         [Newtonsoft.Json.JsonIgnore]
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+        [Newtonsoft.Json.JsonIgnore]
+        public float sqrMagnitude => x * x + y * y + z * z;
+        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
@@ -96,6 +100,11 @@ namespace UnityEngine
         }
         public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+        /// <summary>The angles in degrees (0 to 360) that Euler takes back to this rotation (z, then x, then y).</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public Vector3 eulerAngles => new Vector3(Deg((float)Math.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1))),
+            Deg((float)Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y))), Deg((float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
+        static float Deg(float radians) => Mathf.Repeat(radians / Mathf.Deg2Rad, 360f);
         public override string ToString() => $"({x:F3}, {y:F3}, {z:F3}, {w:F3})";
     }
 
@@ -126,6 +135,27 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
+        public const float Epsilon = float.Epsilon;
+        public const float Infinity = float.PositiveInfinity;
+        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+
+        /// <summary>Unity's critically damped spring toward target.</summary>
+        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
+        {
+            smoothTime = Math.Max(0.0001f, smoothTime);
+            float omega = 2f / smoothTime, x = omega * deltaTime, exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            float change = Clamp(current - target, -maxSpeed * smoothTime, maxSpeed * smoothTime), to = target;
+            target = current - change;
+            float temp = (currentVelocity + omega * change) * deltaTime;
+            currentVelocity = (currentVelocity - omega * temp) * exp;
+            float output = target + (change + temp) * exp;
+            if (to - current > 0f == output > to)
+            {
+                output = to;
+                currentVelocity = (output - to) / deltaTime;
+            }
+            return output;
+        }
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Floor(float f) => (float)Math.Floor(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;

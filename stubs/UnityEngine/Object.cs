@@ -32,6 +32,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);

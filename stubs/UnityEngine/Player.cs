@@ -74,7 +74,22 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite, its button's interactable flag and its audio clip.</summary>
+        /// <summary>Presses the screen at x1,y1, moves the pointer to x2,y2 over S seconds, then releases it.</summary>
+        public static void Drag(float x1, float y1, float x2, float y2, float seconds)
+        {
+            Input.Press(x1, y1);
+            Frames(1);
+            int n = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+            for (int i = 1; i <= n; i++)
+            {
+                Input.Move(x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n);
+                Frames(1);
+            }
+            Input.Release();
+            Frames(1);
+        }
+
+        /// <summary>The screen: each active object's path, with its text, its image's sprite, its button's interactable flag, its audio clip, a camera's field of view and yaw, a light's colour.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -93,6 +108,12 @@ namespace UnityEngine
                 var button = go.GetComponent<Button>();
                 if (button != null)
                     sb.Append(button.interactable ? " [button]" : " [button, not interactable]");
+                var camera = go.GetComponent<Camera>();
+                if (camera != null)
+                    sb.Append(" fov=").Append(camera.fieldOfView.ToString("0.0", CultureInfo.InvariantCulture)).Append(" yaw=").Append(go.transform.rotation.eulerAngles.y.ToString("0.0", CultureInfo.InvariantCulture));
+                var light = go.GetComponent<Light>();
+                if (light != null)
+                    sb.Append(" light=").Append(light.color);
                 var audio = go.GetComponent<AudioSource>();
                 if (audio != null && audio.clip != null)
                     sb.Append(" audio=").Append(audio.clip.name).Append(audio.isPlaying ? " [playing]" : "");
@@ -101,7 +122,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -127,6 +148,9 @@ namespace UnityEngine
                     return Hold(Name(1, 1), Number(words.Length - 1)) ? "" : "no active object " + Name(1, 1) + "\n";
                 case "tap":
                     Tap(Number(1), Number(2));
+                    return "";
+                case "drag":
+                    Drag(Number(1), Number(2), Number(3), Number(4), Number(5));
                     return "";
                 case "scene":
                     return Scene();

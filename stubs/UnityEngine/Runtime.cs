@@ -55,6 +55,11 @@ namespace UnityEngine
             if (!condition)
                 Write(LogType.Error, "Assertion failed");
         }
+        public static void Assert(bool condition, object message, Object context)
+        {
+            if (!condition)
+                Write(LogType.Error, message?.ToString());
+        }
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.ToString());
     }
@@ -67,7 +72,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 
-    public static class Input
+    public static partial class Input
     {
         static bool down, held, up;
 

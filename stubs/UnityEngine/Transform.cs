@@ -109,6 +109,15 @@ namespace UnityEngine
                 rotation = q * rotation;
         }
 
+        public Vector3 forward => rotation * Vector3.forward;
+
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
         public Transform Find(string path)
         {
             var t = this;

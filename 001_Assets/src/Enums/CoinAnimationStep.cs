@@ -14,6 +14,11 @@ namespace Enums
 		[Token(Token = "0x4000FBF")]
 		SHOW,
 		[Token(Token = "0x4000FC0")]
-		HIDING
+		HIDING,
+		ScaleUp,
+		ShowTime,
+		MoveUp,
+		Disappear,
+		EndAnimation
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The HUD: the money and gems counters, the Earth and Moon buttons and the global progress bar.
+/// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, the coins and value labels of money earned and the new-level label.
 /// </summary>
 public class UIController : MonoBehaviour
 {

@@ -11,6 +11,7 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Create<NpcController>("NpcController");
     }
 
     private T Create<T>(string prefab) where T : Component

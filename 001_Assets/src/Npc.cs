@@ -28,7 +28,7 @@ public class Npc : MonoBehaviour
     public Vector2[] Path
     {
         get => _path;
-        set => _path = value;
+        set { _path = value; CreateNewPath(); }
     }
 
     private int current;
@@ -57,8 +57,11 @@ public class Npc : MonoBehaviour
     private SkinnedMeshRenderer[] renderers;
     private Character character;
     private Transform transform;
+    [SerializeField]
     private SkinnedMeshRenderer imposterHat;
+    [SerializeField]
     private SkinnedMeshRenderer imposterBody;
+    [SerializeField]
     private SkinnedMeshRenderer imposterFace;
     private Vector3Int lastImposterHatCheck = new Vector3Int(int.MinValue, int.MinValue, int.MinValue);
 
@@ -114,17 +117,18 @@ public class Npc : MonoBehaviour
             }
             if (current < Path.Length - 1)
             {
-                var dir = (Vector3)Path[current] - transform.position;
-                var stepDir = (Vector3)Path[current + 1] - transform.position;
+                var dir = ToWorld(Path[current]) - transform.position;
+                var stepDir = ToWorld(Path[current + 1]) - transform.position;
 
                 var bodyTransform = transform;
                 var position = bodyTransform.position;
                 // MoveTowards never passes the target point and covers at most speed units per
                 // second.
-                position = Vector3.MoveTowards(position, Path[current + 1], speed * Time.deltaTime);
+                position = Vector3.MoveTowards(position, ToWorld(Path[current + 1]), speed * Time.deltaTime);
                 bodyTransform.position = position;
+                CheckDoor();
 
-                var progress = 1f - Vector3.Distance(position, stepDir) / Vector3.Distance(dir, stepDir);
+                var progress = 1f - Vector3.Distance(position, ToWorld(Path[current + 1])) / Vector3.Distance(dir, stepDir);
 
                 // On a finished step the index advances. Reaching the final point turns walking
                 // off, and the controller is told after every step, including the last.
@@ -140,6 +144,16 @@ public class Npc : MonoBehaviour
             }
         }
     }
+    /// <summary>
+    /// Path points are map cells (x, z); the NPC walks through their centres at its own height.
+    /// </summary>
+    private Vector3 ToWorld(Vector2 cell)
+    {
+        return new Vector3(cell.x + 0.5f, transform.position.y, cell.y + 0.5f);
+    }
+
+    public bool IsWalking => current < Path.Length - 1;
+
     private void CreateNewPath()
     {
         // The float Random.Range includes both ends, so walking starts at once only when exactly 0

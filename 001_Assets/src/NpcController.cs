@@ -464,7 +464,7 @@ public class NpcController : MonoBehaviour
 
                             go.AddComponent<SkinnedMeshRenderer_Ex>();
 
-                            go.transform.localScale *= 1f + UnityEngine.Random.Range(0, 1) / 10f;
+                            go.transform.localScale *= 1f + UnityEngine.Random.Range(0f, 1f) / 10f;
 
                             return npcc;
                         }
@@ -499,6 +499,7 @@ public class NpcController : MonoBehaviour
                     npc.controller = this;
                     npc.SetSkin(skin, Npc.NpcType.IMPOSTER);
                     go.SetActive(false);
+                    impostersPool[skin] = npc;
                 }
 
                 npc.transform.position = new Vector3(x + 0.5f, y + 1, z + 0.5f);
@@ -619,6 +620,7 @@ public class NpcController : MonoBehaviour
     public void GenerateMapAndFreeCellsByBlockSequence(FloorType level)
     {
         var info = level.info;
+        (this.width, this.height, this.depth) = (level.size.x, level.size.y, level.size.z);
 
         var blocks = Resources.Load<MeshBlockList>("MeshBlockList").ToDictionary();
         var errorBlock = Resources.Load<MeshBlockList>("MeshBlockList").errorBlock;
@@ -779,6 +781,40 @@ public class NpcController : MonoBehaviour
         }
 
     }
+    /// <summary>
+    /// Called when an NPC finishes a step: each NPC standing at the end of its path gets a new one
+    /// from its cell.
+    /// </summary>
+    public void OnNpcEndOfStep()
+    {
+        foreach (var npc in npcContainer.GetComponentsInChildren<Npc>())
+        {
+            if (!npc.IsWalking)
+            {
+                RegenerateNewPath(npc, new Vector2(npc.transform.position.x, npc.transform.position.z));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Builds the map of the floor strip at offset, then puts one NPC of each name (human, cat,
+    /// cow, imposter) on a random free cell and sends it on a path. A floor with no free cell gets
+    /// none.
+    /// </summary>
+    public void SpawnOnFloor(int level, int offset, params string[] names)
+    {
+        EndOfTheFloor(level, offset);
+        foreach (var name in names)
+        {
+            if (cells.Count == 0)
+                return;
+            var cell = cells[UnityEngine.Random.Range(0, cells.Count)];
+            var npc = GenerateNpcInRandomPlaceWithTarget((int)cell.x, 0, (int)cell.y, name, skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)]);
+            npc.gameObject.SetActive(true);
+            RegenerateNewPath(npc, cell);
+        }
+    }
+
     public GameObject GetGlowPrefab()
     {
         return glowSpherePrefab;

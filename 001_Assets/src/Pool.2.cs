@@ -14,6 +14,18 @@ public class Pool<T> where T : Component
 
     private bool fast;
 
+    private readonly Func<T> create;
+    private readonly Action<T> onRelease;
+    private readonly Action<T> onGet;
+    private readonly Stack<T> free = new Stack<T>();
+
+    public Pool(Func<T> create, Action<T> onRelease, Action<T> onGet)
+    {
+        this.create = create;
+        this.onRelease = onRelease;
+        this.onGet = onGet;
+    }
+
     public void PrepopulateBlockPool(int count)
     {
         for (int i = 0; i < count; i++)
@@ -25,7 +37,34 @@ public class Pool<T> where T : Component
 
     private T CreatePoolObject()
     {
-        return null;
+        var obj = create();
+        onRelease?.Invoke(obj);
+        free.Push(obj);
+        return obj;
+    }
+
+    /// <summary>
+    /// Hands out a free object, making a new one when none is left.
+    /// </summary>
+    public T Get()
+    {
+        if (free.Count == 0)
+            pool.Add(CreatePoolObject());
+        var obj = free.Pop();
+        onGet?.Invoke(obj);
+        return obj;
+    }
+
+    /// <summary>
+    /// Destroys every object the pool made and empties it.
+    /// </summary>
+    public void Clear()
+    {
+        foreach (var obj in pool)
+            UnityEngine.Object.Destroy(obj.gameObject);
+        pool.Clear();
+        free.Clear();
+        lastIndex = 0;
     }
 
     /// <summary>

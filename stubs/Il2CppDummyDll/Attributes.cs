@@ -16,6 +16,14 @@ namespace Il2CppDummyDll
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class AddressAttribute : Attribute
+    {
+        public string RVA;
+        public string Offset;
+        public string VA;
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public class AttributeAttribute : Attribute
     {
         public string Name;

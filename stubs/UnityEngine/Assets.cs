@@ -11,7 +11,10 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        readonly Dictionary<string, Object> textures = new Dictionary<string, Object>();
         public Material() { }
+        public Color color { get; set; } = Color.white;
+        public void SetTexture(string name, Texture2D value) => textures[name] = value;
     }
 
     public class Mesh : Object

@@ -227,13 +227,13 @@ namespace UnityEngine
         /// <summary>Gives each serialized field that the scene would fill, and that is still empty, a blank placeholder.</summary>
         internal static void FillSerializedFields(Component component)
         {
-            if (IsStub(component.GetType()))
+            if (IsStub(component.GetType()) || building > 0)
                 return;
             fillDepth++;
             try
             {
                 foreach (var f in Fields(component.GetType(), false))
-                    if (f.GetValue(component) == null)
+                    if (f.GetValue(component) == null && !Prefab.named.Contains((component, f.Name)))
                         f.SetValue(component, Placeholder(f.FieldType, f.Name, component.transform));
             }
             finally

@@ -28,8 +28,19 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object exists) => exists != null;
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, parent, worldPositionStays);
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var copy = Engine.Clone(original, parent, false);
+            var t = copy is GameObject go ? go.transform : ((Component)copy).transform;
+            t.position = position;
+            t.rotation = rotation;
+            return (T)copy;
+        }
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
 
@@ -107,6 +118,13 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
+        /// <summary>The components of this object and its children, depth first; inactive ones only when asked.</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+            !includeInactive && !activeInHierarchy ? new T[0] :
+            components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
+
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
     }
 
     public class Component : Object
@@ -117,6 +135,8 @@ namespace UnityEngine
         public Transform transform => owner?.transform;
         public override string name { get => owner?.name; set { if (owner != null) owner.name = value; } }
         public T GetComponent<T>() => owner.GetComponent<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component

@@ -97,8 +97,12 @@ namespace UnityEngine
             AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
             ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } }).FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 
+        /// <summary>The fields a prefab names, which keep the prefab's value even when it is null (Unity's None).</summary>
+        internal static readonly HashSet<(Component, string)> named = new HashSet<(Component, string)>();
+
         static void Set(Component component, string name, JToken value, List<Action<GameObject>> fixups)
         {
+            named.Add((component, name));
             var field = component.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
             for (var t = component.GetType().BaseType; field == null && t != null; t = t.BaseType)
                 field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);

@@ -50,6 +50,8 @@ namespace UnityEngine
 
         public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null");
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.ToString());
     }
 
@@ -58,6 +60,7 @@ namespace UnityEngine
         static System.Random random = new System.Random();
 
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 
     public static class Input

@@ -40,7 +40,11 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
+        public int childCount => children.Count;
+        public void Translate(Vector3 translation) => position += rotation * translation;
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

@@ -74,6 +74,13 @@ namespace Assets.App.Scripts.Model
 		[Il2CppDummyDll.Token(Token = "0x400100E")]
 		[Il2CppDummyDll.FieldOffset(Offset = "0x48")]
 		public UnityEngine.GameObject mesh;
+		/// <summary>
+		/// A floor's block sequence: the block addresses, each block's place and turn, and the
+		/// hashes of the cells that are free whatever stands there.
+		/// </summary>
+		public global::System.Collections.Generic.List<string> list;
+		public global::System.Collections.Generic.List<(UnityEngine.Vector3Int position, float rotateY)> blocks;
+		public int[] freeCellsHash;
 	}
 
 	/// <summary>
@@ -172,5 +179,6 @@ namespace Assets.App.Scripts.Model
 		[Il2CppDummyDll.Token(Token = "0x4001030")]
 		[Il2CppDummyDll.FieldOffset(Offset = "0xC0")]
 		public int stairsZ;
+		public Assets.App.Scripts.Model.BlockInfo info;
 	}
 }

@@ -42,5 +42,14 @@ namespace Assets.App.Scripts.Model
 		[Token(Token = "0x4000FED")]
 		[FieldOffset(Offset = "0x40")]
 		public int symmetry;
+
+		/// <summary>
+		/// The kinds of NPC rooms.
+		/// </summary>
+		public enum Element
+		{
+			COW,
+			CAT
+		}
 	}
 }

@@ -46,5 +46,8 @@ namespace Assets.App.Scripts.Model
 		[Token(Token = "0x4000FE6")]
 		[FieldOffset(Offset = "0x3C")]
 		public int symmetry;
+
+		public GameObject obj;
+		public int id;
 	}
 }

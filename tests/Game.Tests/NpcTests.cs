@@ -1,0 +1,62 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class NpcTests
+{
+    static NpcController Start()
+    {
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(1);
+        return Object.FindObjectOfType<NpcController>();
+    }
+
+    /// <summary>A 24 x 24 strip: floor blocks (-1) under x 2..5, z 2..4, a wall (1) above x 4, z 2..4.</summary>
+    static void Floor(bool walled)
+    {
+        GameData.Map.list.Clear();
+        for (int x = 2; x <= 5; x++)
+            for (int z = 2; z <= 4; z++)
+            {
+                GameData.Map.list.Add((new Vector3Int(x, 0, z), -1));
+                if (walled || x == 4)
+                    GameData.Map.list.Add((new Vector3Int(x, 1, z), 1));
+            }
+    }
+
+    static bool Free(Vector3 p) => (int)p.x >= 2 && (int)p.x <= 5 && (int)p.x != 4 && (int)p.z >= 2 && (int)p.z <= 4;
+
+    [Fact]
+    public void NpcsSpawnOnAFloorsFreeCellsAndWalkFromCellToCell()
+    {
+        var controller = Start();
+        Floor(false);
+        controller.SpawnOnFloor(0, 0, "human", "cat", "cow", "imposter");
+
+        var npcs = Object.FindObjectsOfType<Npc>();
+        Assert.Equal(new[] { Npc.NpcType.HUMAN, Npc.NpcType.CAT, Npc.NpcType.COW, Npc.NpcType.IMPOSTER }, npcs.Select(n => n.type).OrderBy(t => t));
+        Assert.All(npcs, n => Assert.True(Free(n.transform.position)));
+        var human = npcs.First(n => n.type == Npc.NpcType.HUMAN);
+        Assert.Equal("Meshes/human_head", human.GetComponentsInChildren<SkinnedMeshRenderer>()[0].sharedMesh.name);
+        Assert.True(human.Path.Length > 1);
+
+        var end = human.Path[human.Path.Length - 1];
+        Player.Wait(human.Path.Length);
+        Assert.True(Free(human.transform.position));
+        Assert.NotEqual(end, human.Path[human.Path.Length - 1]);
+    }
+
+    [Fact]
+    public void AFloorWithNoFreeCellSpawnsNoneAndClearsTheLastFloorsNpcs()
+    {
+        var controller = Start();
+        Floor(false);
+        controller.SpawnOnFloor(0, 0, "human", "cat");
+        Floor(true);
+        controller.SpawnOnFloor(1, 0, "human", "cat");
+        Player.Frames(1);
+
+        Assert.Empty(Object.FindObjectsOfType<Npc>());
+    }
+}

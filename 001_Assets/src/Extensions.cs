@@ -102,6 +102,14 @@ public static class Extensions
         return toKMB2Builder.ToString();
     }
 
+    /// <summary>
+    /// A floor count as shown on the map and in the characters menu, shortened like money.
+    /// </summary>
+    public static string GetFloors(int floors)
+    {
+        return ((double)floors).ToKMB();
+    }
+
     private static void AppendSymbols(int index)
     {
         
@@ -161,8 +169,8 @@ public static class Extensions
     {
         var prefix = type switch
         {
-            Npc.NpcType.NpcB => "B",
-            Npc.NpcType.NpcS => "S",
+            Npc.NpcType.COW => "B",
+            Npc.NpcType.CAT => "S",
             _ => "D"
         };
 
@@ -191,6 +199,13 @@ public static class Extensions
         pos.y = y;
 
         transform.position = pos;
+    }
+        
+    public static void SetLayerRecursively(this GameObject gameObject, int layer)
+    {
+        gameObject.layer = layer;
+        foreach (Transform child in gameObject.transform)
+            child.gameObject.SetLayerRecursively(layer);
     }
         
     public static void SetAnchoredY(this RectTransform transform, float y)

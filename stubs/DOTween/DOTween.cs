@@ -9,6 +9,18 @@ namespace DG.Tweening.Core
 {
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
+
+    /// <summary>A tween of a value of type T1 toward a T2, with its plugin options.</summary>
+    public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
+    {
+    }
+}
+
+namespace DG.Tweening.Plugins.Options
+{
+    public struct FloatOptions
+    {
+    }
 }
 
 namespace DG.Tweening
@@ -303,6 +315,9 @@ namespace DG.Tweening
     {
         public static Sequence Sequence() => TweenManager.Add(new Sequence());
 
+        public static Core.TweenerCore<float, float, Plugins.Options.FloatOptions> To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration) =>
+            Tweens.Make(new Core.TweenerCore<float, float, Plugins.Options.FloatOptions>(), getter, setter, endValue, duration, null, Tweens.Lerp, (a, b) => a + b);
+
         static int Each(object targetOrId, Func<Tween, bool> filter, Action<Tween> action)
         {
             var found = TweenManager.Matching(targetOrId).Where(filter).ToArray();
@@ -337,6 +352,11 @@ namespace DG.Tweening
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onStart = action, true);
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onComplete = action, true);
+        public static T SetTarget<T>(this T t, object target) where T : Tween => Set(t, x => x.target = target, true);
+
+        /// <summary>With snapping, the value moves in whole numbers.</summary>
+        public static Core.TweenerCore<float, float, Plugins.Options.FloatOptions> SetOptions(this Core.TweenerCore<float, float, Plugins.Options.FloatOptions> t, bool snapping) =>
+            Set(t, x => x.snapping = snapping);
 
         public static Sequence Append(this Sequence s, Tween t) => s?.Add(s.duration, t, null);
         public static Sequence Join(this Sequence s, Tween t) => s?.Add(s.lastStart, t, null);
@@ -352,6 +372,8 @@ namespace DG.Tweening
                 action(t);
             return t;
         }
+
+        public static T Pause<T>(this T t) where T : Tween => Do(t, x => x.isPlaying = false);
 
         public static void Kill(this Tween t, bool complete = false) => Do(t, x =>
         {

@@ -138,6 +138,12 @@ namespace DG.Tweening
             Tweens.V3(() => target.localScale, v => target.localScale = v, endValue, duration, target);
         public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
+        public static Tweener DOFade(this AudioSource target, float endValue, float duration) =>
+            Tweens.Float(() => target.volume, v => target.volume = v, endValue, duration, target);
+
+        public static Tweener DOPitch(this AudioSource target, float endValue, float duration) =>
+            Tweens.Float(() => target.pitch, p => target.pitch = p, endValue, duration, target);
+
         /// <summary>Tweens only the alpha of the graphic's color.</summary>
         public static Tweener DOFade(this Graphic target, float endValue, float duration) =>
             Tweens.Float(() => target.color.a, a => target.color = new Color(target.color.r, target.color.g, target.color.b, a), endValue, duration, target);

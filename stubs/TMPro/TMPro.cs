@@ -1,4 +1,5 @@
 // Stand-in for TextMeshPro (TMPro): text components that hold what the code sets on them; the player driver prints their text.
+using UnityEngine;
 using UnityEngine.UI;
 
 namespace TMPro
@@ -12,5 +13,11 @@ namespace TMPro
 
     public class TextMeshProUGUI : TMP_Text
     {
+        /// <summary>Text is laid out on one line: 10 units a character, 20 high.</summary>
+        public Vector2 GetPreferredValues() => new Vector2(text.Length * 10f, 20f);
+        public void ForceMeshUpdate() { }
+        public void SetMaterialDirty() { }
+        public void SetLayoutDirty() { }
+        public void SetVerticesDirty() { }
     }
 }

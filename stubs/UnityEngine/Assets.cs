@@ -35,6 +35,9 @@ namespace UnityEngine
         public Mesh mesh { get; private set; }
         public int materialCount { get; set; } = 1;
         public void SetMesh(Mesh mesh) => this.mesh = mesh;
+        float alpha = 1f;
+        public float GetAlpha() => alpha;
+        public void SetAlpha(float alpha) => this.alpha = alpha;
     }
 
     public class CanvasGroup : Behaviour

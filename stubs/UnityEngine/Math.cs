@@ -53,6 +53,13 @@ namespace UnityEngine
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
+    public struct Vector4
+    {
+        public float x, y, z, w;
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public Vector4 normalized { get { float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w); return m > 1e-5f ? new Vector4(x / m, y / m, z / m, w / m) : default; } }
+    }
+
     public struct Vector2Int : IEquatable<Vector2Int>
     {
         public int x, y;
@@ -141,6 +148,26 @@ namespace UnityEngine
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
         public static float Abs(float f) => Math.Abs(f);
+        public const float Epsilon = float.Epsilon;
+        public static float Sin(float f) => (float)Math.Sin(f);
+        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+        public static float Exp(float power) => (float)Math.Exp(power);
+
+        /// <summary>A critically damped spring toward target, reaching it in about smoothTime (Game Programming Gems 4, 1.10).</summary>
+        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
+        {
+            smoothTime = Math.Max(0.0001f, smoothTime);
+            float omega = 2f / smoothTime, x = omega * Time.deltaTime, exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            float change = current - target, temp = (currentVelocity + omega * change) * Time.deltaTime;
+            currentVelocity = (currentVelocity - omega * temp) * exp;
+            float output = target + (change + temp) * exp;
+            if (target - current > 0f == output > target)
+            {
+                output = target;
+                currentVelocity = (output - target) / Time.deltaTime;
+            }
+            return output;
+        }
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
         public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }

@@ -61,6 +61,7 @@ namespace UnityEngine
 
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
+        public static float value => (float)random.NextDouble();
     }
 
     public static class Input
@@ -107,6 +108,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float time) { seconds = time; }
+    }
+
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
     }
@@ -150,6 +157,8 @@ namespace UnityEngine
                     return endOfFrame;
                 case WaitForSeconds _:
                     return !endOfFrame && Time.time >= until;
+                case WaitForSecondsRealtime _:
+                    return !endOfFrame && Time.unscaledTime >= until;
                 case Coroutine c:
                     return !endOfFrame && c.done;
                 case AsyncOperation a:
@@ -202,6 +211,8 @@ namespace UnityEngine
                 frame = Time.frameCount;
                 if (current is WaitForSeconds w)
                     until = Time.time + w.seconds;
+                if (current is WaitForSecondsRealtime real)
+                    until = Time.unscaledTime + real.seconds;
                 return;
             }
         }

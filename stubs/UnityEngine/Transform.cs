@@ -136,5 +136,9 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
+        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        public Vector2 sizeDelta { get; set; }
+        public Vector2 offsetMin { get; set; }
+        public Vector2 offsetMax { get; set; }
     }
 }

@@ -41,10 +41,11 @@ public class NpcTests
         Assert.Equal("Meshes/human_head", human.GetComponentsInChildren<SkinnedMeshRenderer>()[0].sharedMesh.name);
         Assert.True(human.Path.Length > 1);
 
-        var end = human.Path[human.Path.Length - 1];
-        Player.Wait(human.Path.Length);
+        var first = human.Path;
+        for (int i = 0; i < 300 && human.Path == first; i++)
+            Player.Frames(1);
+        Assert.Equal(first[first.Length - 1], human.Path[0]);
         Assert.True(Free(human.transform.position));
-        Assert.NotEqual(end, human.Path[human.Path.Length - 1]);
     }
 
     [Fact]

@@ -152,7 +152,7 @@ public class Npc : MonoBehaviour
         return new Vector3(cell.x + 0.5f, transform.position.y, cell.y + 0.5f);
     }
 
-    public bool IsWalking => current < Path.Length - 1;
+    public bool HasStepsLeft => current < Path.Length - 1;
 
     private void CreateNewPath()
     {

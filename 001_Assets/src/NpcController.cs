@@ -789,7 +789,7 @@ public class NpcController : MonoBehaviour
     {
         foreach (var npc in npcContainer.GetComponentsInChildren<Npc>())
         {
-            if (!npc.IsWalking)
+            if (!npc.HasStepsLeft)
             {
                 RegenerateNewPath(npc, new Vector2(npc.transform.position.x, npc.transform.position.z));
             }

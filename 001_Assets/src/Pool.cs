@@ -13,6 +13,12 @@ public class Pool : IEnumerable
 
     private int lastIndex;
 
+    public Pool(GameObject origin, Transform container)
+    {
+        this.origin = origin;
+        this.container = container;
+    }
+
     public void PrepopulateBlockPool(int count)
     {
         for (int i = 0; i < count; i++)
@@ -22,9 +28,14 @@ public class Pool : IEnumerable
         }
     }
 
+    /// <summary>
+    /// A hidden copy of origin under container.
+    /// </summary>
     private GameObject CreatePoolObject()
     {
-        return null;
+        var obj = UnityEngine.Object.Instantiate(origin, container);
+        obj.SetActive(false);
+        return obj;
     }
 
     /// <summary>

@@ -76,4 +76,18 @@ public class HelperTests
         Assert.All(given, t => Assert.True(t == null));
         Assert.Equal("item4", pool.Get().name);
     }
+
+    [Fact]
+    public void GameObjectPoolMakesHiddenCopiesAndHandsThemOutRoundRobin()
+    {
+        Engine.Reset();
+        var container = new GameObject("container").transform;
+        var pool = new Pool(new GameObject("origin"), container);
+        pool.PrepopulateBlockPool(2);
+
+        Assert.Equal(2, container.childCount);
+        Assert.All(pool.AsList(), o => Assert.False(o.activeInHierarchy));
+        Assert.Same(pool.AsList()[1], pool.GetCubeFromPool());
+        Assert.Same(pool.AsList()[0], pool.GetCubeFromPool());
+    }
 }

@@ -6,7 +6,6 @@ public class NpcTests
 {
     static NpcController Start()
     {
-        Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(1);
         return Object.FindObjectOfType<NpcController>();
@@ -30,6 +29,7 @@ public class NpcTests
     [Fact]
     public void NpcsSpawnOnAFloorsFreeCellsAndWalkFromCellToCell()
     {
+        Engine.Reset();
         var controller = Start();
         Floor(false);
         controller.SpawnOnFloor(0, 0, "human", "cat", "cow", "imposter");
@@ -49,8 +49,32 @@ public class NpcTests
     }
 
     [Fact]
+    public void RoomNpcsOpenTheDoorInTheirWay()
+    {
+        Engine.Reset();
+        var room = new GameObject("room", typeof(Room)).GetComponent<Room>();
+        room.type = Assets.App.Scripts.Model.Block.Element.CAT;
+        room.count = 2;
+        room.transform.position = new Vector3(2.5f, 1, 2.5f);
+        var door = new GameObject("door", typeof(Door)).GetComponent<Door>();
+        door.transform.SetParent(room.transform);
+        door.transform.position = new Vector3(3.5f, 1, 2.5f);
+        var controller = Start();
+        GameData.Map.list.Clear();
+        for (int x = 2; x <= 4; x++)
+            GameData.Map.list.Add((new Vector3Int(x, 0, 2), -1));
+        controller.SpawnOnFloor(0, 0);
+
+        Assert.Equal(2, Object.FindObjectsOfType<Npc>().Count(n => n.type == Npc.NpcType.CAT));
+        Assert.False(door.isOpen);
+        Player.Wait(2);
+        Assert.True(door.isOpen);
+    }
+
+    [Fact]
     public void AFloorWithNoFreeCellSpawnsNoneAndClearsTheLastFloorsNpcs()
     {
+        Engine.Reset();
         var controller = Start();
         Floor(false);
         controller.SpawnOnFloor(0, 0, "human", "cat");

@@ -11,6 +11,16 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Create<ResourcesController>("ResourcesController");
+        Create<Localization>("Localization");
+        Create<SoundController>("SoundController");
+        Create<AmbientMusic>("AmbientMusic");
+        Create<GameController>("GameController");
+        Create<UIController>("UIController");
+        Analytics.Init();
+        Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
+            new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
+        Create<SkinsController>("SkinsController");
         Create<NpcController>("NpcController");
     }
 

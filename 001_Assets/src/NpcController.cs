@@ -798,18 +798,21 @@ public class NpcController : MonoBehaviour
 
     /// <summary>
     /// Builds the map of the floor strip at offset, then puts one NPC of each name (human, cat,
-    /// cow, imposter) on a random free cell and sends it on a path. A floor with no free cell gets
-    /// none.
+    /// cow, imposter) on a random free cell, in a skin SkinsController gives for its type and the
+    /// floor's layout, and sends it on a path. A floor with no free cell gets none.
     /// </summary>
-    public void SpawnOnFloor(int level, int offset, params string[] names)
+    public void SpawnOnFloor(int level, int offset, string layout, params string[] names)
     {
         EndOfTheFloor(level, offset);
+        var skinsController = FindObjectOfType<SkinsController>();
         foreach (var name in names)
         {
             if (cells.Count == 0)
                 return;
+            Enum.TryParse(name, true, out Npc.NpcType type);
+            var kinds = skinsController.GetForLayout((int)type, layout);
             var cell = cells[UnityEngine.Random.Range(0, cells.Count)];
-            var npc = GenerateNpcInRandomPlaceWithTarget((int)cell.x, 0, (int)cell.y, name, skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)]);
+            var npc = GenerateNpcInRandomPlaceWithTarget((int)cell.x, 0, (int)cell.y, name, kinds[UnityEngine.Random.Range(0, kinds.Length)]);
             npc.gameObject.SetActive(true);
             RegenerateNewPath(npc, cell);
         }

@@ -1,12 +1,33 @@
-// Stand-in for the Unity engine's application services and renderers (UnityEngine): Application (not the editor; URLs it is asked to
-// open are kept in a list), Renderer and SkinnedMeshRenderer (plain holders of their materials and mesh), Animator (the state last
-// played), and the render option types.
+// Stand-in for the Unity engine's application services (UnityEngine): Application (the platform the program runs on, frame rate,
+// the folder that persists between runs; not the editor; URLs asked to open are kept in a list), PlayerPrefs (kept in a JSON file in that
+// folder), SceneManager (records the scene asked for) and Renderer (a plain holder of its materials).
+using System;
 using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
+    public enum RuntimePlatform
+    {
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13
+    }
+
     public static class Application
     {
+        public static RuntimePlatform platform =>
+            OperatingSystem.IsAndroid() ? RuntimePlatform.Android : OperatingSystem.IsIOS() ? RuntimePlatform.IPhonePlayer
+            : OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+
+        public static int targetFrameRate { get; set; } = -1;
+
+        /// <summary>The PERSISTENT_DATA_PATH variable, else PersistentData beside the program; tests set their own.</summary>
+        public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "PersistentData");
+
         public static bool isEditor => false;
 
         /// <summary>The URLs asked to open, oldest first.</summary>
@@ -15,39 +36,41 @@ namespace UnityEngine
         public static void OpenURL(string url) => openedURLs.Add(url);
     }
 
+    public static class PlayerPrefs
+    {
+        static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+
+        static Dictionary<string, object> Read() =>
+            System.IO.File.Exists(File) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(System.IO.File.ReadAllText(File)) : new Dictionary<string, object>();
+
+        public static void SetInt(string key, int value)
+        {
+            var prefs = Read();
+            prefs[key] = value;
+            Directory.CreateDirectory(Application.persistentDataPath);
+            System.IO.File.WriteAllText(File, JsonConvert.SerializeObject(prefs));
+        }
+
+        public static int GetInt(string key, int defaultValue = 0) => Read().TryGetValue(key, out var value) ? Convert.ToInt32(value) : defaultValue;
+    }
+
     public class Renderer : Component
     {
         public Material[] sharedMaterials = { null };
         public bool enabled { get; set; } = true;
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
-        public Material sharedMaterial { get => sharedMaterials[0]; set => sharedMaterials[0] = value; }
+        public Material sharedMaterial { get => sharedMaterials[0] ??= new Material(); set => sharedMaterials[0] = value; }
         public Material material { get => sharedMaterial; set => sharedMaterial = value; }
         public Material[] materials { get => (Material[])sharedMaterials.Clone(); set => sharedMaterials = (Material[])value.Clone(); }
     }
-
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh;
-    }
-
-    public class Animator : Behaviour
-    {
-        /// <summary>The state last played.</summary>
-        public string state;
-
-        public void Play(string stateName) => state = stateName;
-    }
-
-    public class Texture2D : Object
-    {
-    }
 }
 
-namespace UnityEngine.Rendering
+namespace UnityEngine.SceneManagement
 {
-    public enum ShadowCastingMode
+    public static class SceneManager
     {
-        Off,
-        On
+        public static string loaded { get; private set; }
+
+        public static void LoadScene(string sceneName) => loaded = sceneName;
     }
 }

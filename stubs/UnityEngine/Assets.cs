@@ -11,10 +11,13 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, Object> textures = new Dictionary<string, Object>();
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Material() { }
         public Color color { get; set; } = Color.white;
-        public void SetTexture(string name, Texture2D value) => textures[name] = value;
+        public void SetColor(string name, Color value) => colors[name] = value;
+        public Color GetColor(string name) => colors.TryGetValue(name, out var value) ? value : default;
+        public void SetTexture(string name, Texture value) => textures[name] = value;
     }
 
     public class Mesh : Object

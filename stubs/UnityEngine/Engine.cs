@@ -362,6 +362,8 @@ namespace UnityEngine
                     return map.TryGetValue(o, out var mapped) ? mapped : o;
                 case string _:
                     return value;
+                case Events.UnityEventBase _:
+                    return Activator.CreateInstance(value.GetType());
                 case Array array:
                     var copy = (Array)array.Clone();
                     for (int i = 0; i < copy.Length; i++)

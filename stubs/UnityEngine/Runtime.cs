@@ -16,6 +16,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float realtimeSinceStartup => unscaledTime;
 
         internal static void Advance(float dt)
         {
@@ -49,6 +50,11 @@ namespace UnityEngine
         }
 
         public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null");
+        public static void Assert(bool condition)
+        {
+            if (!condition)
+                Write(LogType.Error, "Assertion failed");
+        }
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
         public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));

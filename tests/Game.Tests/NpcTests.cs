@@ -32,13 +32,15 @@ public class NpcTests
         Engine.Reset();
         var controller = Start();
         Floor(false);
-        controller.SpawnOnFloor(0, 0, "human", "cat", "cow", "imposter");
+        controller.SpawnOnFloor(0, 0, "apartments_1", "human", "cat", "cow", "imposter");
 
         var npcs = Object.FindObjectsOfType<Npc>();
         Assert.Equal(new[] { Npc.NpcType.HUMAN, Npc.NpcType.CAT, Npc.NpcType.COW, Npc.NpcType.IMPOSTER }, npcs.Select(n => n.type).OrderBy(t => t));
         Assert.All(npcs, n => Assert.True(Free(n.transform.position)));
         var human = npcs.First(n => n.type == Npc.NpcType.HUMAN);
-        Assert.Equal("Meshes/human_head", human.GetComponentsInChildren<SkinnedMeshRenderer>()[0].sharedMesh.name);
+        var parts = human.GetComponentsInChildren<SkinnedMeshRenderer>();
+        Assert.Equal("Meshes/human_head", parts[0].sharedMesh.name);
+        Assert.Matches("^Skins/0/(worker|doctor|chef)$", parts[1].sharedMaterial.name);
         Assert.True(human.Path.Length > 1);
 
         var first = human.Path;
@@ -63,7 +65,7 @@ public class NpcTests
         GameData.Map.list.Clear();
         for (int x = 2; x <= 4; x++)
             GameData.Map.list.Add((new Vector3Int(x, 0, 2), -1));
-        controller.SpawnOnFloor(0, 0);
+        controller.SpawnOnFloor(0, 0, "apartments_1");
 
         Assert.Equal(2, Object.FindObjectsOfType<Npc>().Count(n => n.type == Npc.NpcType.CAT));
         Assert.False(door.isOpen);
@@ -77,9 +79,9 @@ public class NpcTests
         Engine.Reset();
         var controller = Start();
         Floor(false);
-        controller.SpawnOnFloor(0, 0, "human", "cat");
+        controller.SpawnOnFloor(0, 0, "apartments_1", "human", "cat");
         Floor(true);
-        controller.SpawnOnFloor(1, 0, "human", "cat");
+        controller.SpawnOnFloor(1, 0, "apartments_1", "human", "cat");
         Player.Frames(1);
 
         Assert.Empty(Object.FindObjectsOfType<Npc>());

@@ -11,8 +11,8 @@ public class Dict : Dictionary<int, BlockInfo>
 
     public BlockInfo this[int x, int y, int z]
     {
-        get => default;
-        set { }
+        get => TryGetValue(Key(x, y, z), out temp) ? temp : default;
+        set => this[Key(x, y, z)] = value;
     }
     
     /// <summary>
@@ -20,9 +20,11 @@ public class Dict : Dictionary<int, BlockInfo>
     /// </summary>
     public BlockInfo this[int x, int z]
     {
-        get => default;
-        set { }
+        get => this[x, 0, z];
+        set => this[x, 0, z] = value;
     }
     
-    public void Remove(int x, int z) { }
+    public void Remove(int x, int z) { Remove(Key(x, 0, z)); }
+
+    public static int Key(int x, int y, int z) => (y * 1000 + x) * 1000 + z;
 }

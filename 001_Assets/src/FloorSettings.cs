@@ -21,6 +21,6 @@ public class FloorSettings
     /// </summary>
     public override string ToString()
     {
-        return null;
+        return layoutName + "/" + paletteName + " " + deg + (flipX ? " flipX" : "") + (flipZ ? " flipZ" : "");
     }
 }

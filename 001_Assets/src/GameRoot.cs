@@ -13,6 +13,7 @@ public class GameRoot : MonoBehaviour
         Create<LightController>("LightController");
         Create<ResourcesController>("ResourcesController");
         Create<Localization>("Localization");
+        Create<LevelsController>("LevelsController");
     }
 
     private T Create<T>(string prefab) where T : Component

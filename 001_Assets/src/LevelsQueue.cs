@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 
 public class LevelsQueue
 {
 	/// <summary>
 	/// Upcoming level numbers; Queue&lt;int&gt; hands them out first in, first out.
 	/// </summary>
-	private Queue<int> levels;
+	private Queue<int> levels = new Queue<int>();
 
 	/// <summary>
 	/// Count held apart from the queue itself, so any code that changes levels must keep it in
@@ -15,42 +16,49 @@ public class LevelsQueue
 
 	public bool Empty()
 	{
-		return default(bool);
+		return count == 0;
 	}
 
 	public int Get()
 	{
-		return default(int);
+		return levels.Peek();
 	}
 
 	public bool Put(int level)
 	{
-		return default(bool);
+		levels.Enqueue(level);
+		count++;
+		return true;
 	}
 
 	internal int Dequeue()
 	{
-		return default(int);
+		count--;
+		return levels.Dequeue();
 	}
 
 	public int[] ToArray()
 	{
-		return default(int[]);
+		return levels.ToArray();
 	}
 
 	public void AddFirst(int elem)
 	{
+		levels = new Queue<int>(new[] { elem }.Concat(levels));
+		count++;
 	}
 
 	public int Count
 	{
 		get
 		{
-			return default(int);
+			return count;
 		}
 	}
 
 	public void Clear()
 	{
+		levels.Clear();
+		count = 0;
 	}
 }

@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Assets.App.Scripts.Controller;
 using Assets.App.Scripts.Model;
 using UnityEngine;
-using Assets.App.Scripts.View;
 using Random = UnityEngine.Random;
-using Tools = Assets.App.Scripts.Controller.Tools;
-using Generators.Objects;
-using Generators.Objects.Tags;
 using TMPro;
 
 /// <summary>
@@ -53,6 +48,13 @@ public class Sequence
     /// </summary>
     public Queue<int> levelsHeights;
     private List<GameObject> objects;
+
+    public Sequence(MapGenerator map, int visibilityCount)
+    {
+        this.map = map;
+        this.visibilityCount = visibilityCount;
+        Clear();
+    }
     /// <summary>
     /// The previous and current floor types, kept together so the two can be swapped as a pair.
     /// </summary>
@@ -63,17 +65,28 @@ public class Sequence
     }
     public void Update(List<BlockInfo> sequence)
     {
+        this.sequence = sequence;
+        index = 0;
     }
     public bool HasNext()
     {
-        return default;
+        return index < sequence.Count;
     }
     public int GetIndex()
     {
-        return default;
+        return index;
     }
     public void DrawHistory(List<FloorSettings> floorQueue, int lastFloorCount)
     {
+        for (int i = Math.Max(0, floorQueue.Count - visibilityCount); i < floorQueue.Count; i++)
+        {
+            map.PrepareNextLevelSync(floorQueue[i]);
+            DrawFloor();
+            if (i < floorQueue.Count - 1)
+                DrawCurrentFloorToEnd();
+        }
+        for (int i = 0; i < lastFloorCount && HasNext(); i++)
+            AddToReadySilent(GetNext());
     }
     public BlockInfo GetNextWith()
     {
@@ -81,17 +94,21 @@ public class Sequence
     }
     public BlockInfo GetNext()
     {
-        return default;
+        BlockInfo info = sequence[index++];
+        info.offset = offset;
+        return info;
     }
     public void AddToHistory()
     {
+        AddToHistory(map.cur.settings);
     }
     public void AddToHistory(FloorSettings settings)
     {
+        floorsHistory.Add(settings);
     }
     public List<FloorSettings> GetFloorsHistory()
     {
-        return default;
+        return floorsHistory;
     }
     public void Prepare()
     {
@@ -107,19 +124,31 @@ public class Sequence
     }
     public void DrawFloor()
     {
+        Update(map.GenerateNextLevel());
+        SwapLevels();
+        offset = maxDrawnFloorHeight;
+        levelsHeights.Enqueue(offset);
+        maxDrawnFloorHeight += map.cur.size.y;
+        GameObject floor = new GameObject("Floor " + map.height);
+        floor.AddComponent<TextMeshProUGUI>();
+        objects.Add(floor);
+        FillInnerCurrent();
+        FillInnerStairs();
     }
     /// <summary>
     /// The isTrim flag defaults to false, so callers that omit it get the untrimmed length.
     /// </summary>
     public int GetSequenceLength(bool isTrim = false)
     {
-        return default;
+        return isTrim ? sequence.Count - index : sequence.Count;
     }
     public void CheckForNext()
     {
     }
     public void Trim(bool withStairs, bool createMesh, int level)
     {
+        while (levelsHeights.Count > visibilityCount)
+            MinusOneChild();
     }
     public void Draw(FloorSettings settings, bool isLast, bool nextIsLast, int count, bool isFirst)
     {
@@ -132,6 +161,11 @@ public class Sequence
     }
     public void SetScrolling(bool enabled)
     {
+        isInScroll = enabled;
+        if (enabled)
+            SetCameraToCenter();
+        else
+            SetCameraToUp();
     }
     private List<BlockInfo> FindCubesNotNull(int start, int end)
     {
@@ -139,54 +173,101 @@ public class Sequence
     }
     public void ResetScrolling()
     {
+        SetScrolling(false);
     }
     public int CurrentLevelHeight()
     {
-        return default;
+        return offset;
     }
     public void DrawHistorical(FloorSettings previous, FloorSettings current, int level)
     {
     }
     public void MinusOneChild()
     {
+        int from = levelsHeights.Dequeue();
+        ClearCubesAndInner(from, levelsHeights.Count > 0 ? levelsHeights.Peek() : maxDrawnFloorHeight);
+        UnityEngine.Object.Destroy(objects[0]);
+        objects.RemoveAt(0);
+        lowestLevel++;
     }
     private void ClearCubesAndInner(int from, int to)
     {
+        for (int y = from; y < to; y++)
+            for (int x = 0; x < cubes.GetLength(0); x++)
+                for (int z = 0; z < cubes.GetLength(2); z++)
+                    cubes[x, y % cubesHeight, z] = default;
     }
     private void DrawInfo(BlockInfo info, bool isLast, bool allowTrim = true)
     {
+        cubes[info.parameters.x, (info.offset + info.parameters.y) % cubesHeight, info.parameters.z] = info;
+        objects[objects.Count - 1].GetComponent<TextMeshProUGUI>().text = map.cur.settings + ": " + index + "/" + sequence.Count + " blocks";
+        if (!isLast)
+            return;
+        AddToHistory();
+        if (allowTrim)
+            Trim(false, false, lowestLevel);
     }
     private void SwapLevels()
     {
+        levels.previous = levels.current;
+        levels.current = map.cur;
+        last = levels.previous;
     }
     private void FillInnerStairs()
     {
+        foreach (BlockInfo info in map.cur.stairs.Values)
+            inner[info.parameters.x, info.parameters.z] = 3;
     }
     private void FillInnerCurrent()
     {
+        inner = new int[cubes.GetLength(0), cubes.GetLength(2)];
+        for (int x = 0; x < map.cur.floorMap.GetLength(0); x++)
+            for (int z = 0; z < map.cur.floorMap.GetLength(1); z++)
+                inner[x, z] = map.cur.floorMap[x, z];
     }
     /// <summary>
     /// The GameObject parameter is optional and may be left out by callers.
     /// </summary>
     public bool AddToReady(BlockInfo info, [Optional] GameObject o, bool allowTrim = true)
     {
-        return default;
+        bool isLast = (info.mask & BlockOrderMask.LAST_OF_THE_FLOOR) != 0;
+        DrawInfo(info, isLast, allowTrim);
+        return isLast;
     }
     public void AddToReadySilent(BlockInfo info)
     {
+        DrawInfo(info, false, false);
     }
     public int GetCountToEnd()
     {
-        return default;
+        return sequence.Count - index;
     }
     public void DrawCount(int count, int nextLevelsCount, Func<FloorSettings> getNext, Action<int> blocksCount, Action npc)
     {
+        int drawn = 0;
+        for (; drawn < count; drawn++)
+        {
+            if (!HasNext())
+            {
+                if (nextLevelsCount-- <= 0)
+                    break;
+                map.PrepareNextLevelSync(getNext());
+                DrawFloor();
+                npc?.Invoke();
+            }
+            AddToReady(GetNext());
+        }
+        blocksCount?.Invoke(drawn);
     }
     public void DrawCurrentFloorToEnd()
     {
+        while (HasNext())
+            AddToReady(GetNext(), null, false);
     }
     public void TrimFloors(int startLevel)
     {
+        while (lowestLevel < startLevel && levelsHeights.Count > 1)
+            MinusOneChild();
     }
     private FloorType GetFloorBySettings(FloorSettings floorSettings)
     {
@@ -194,35 +275,47 @@ public class Sequence
     }
     public void SetCameraToUp()
     {
+        Camera.main.transform.position = new Vector3(map.cur.center.x, maxDrawnFloorHeight + 4, map.cur.center.z - 12);
     }
     public void SetCameraToCenter()
     {
+        Camera.main.transform.position = new Vector3(map.cur.center.x, (levelsHeights.Peek() + maxDrawnFloorHeight) / 2f, map.cur.center.z - 12);
     }
     public FloorSettings GetHistoryLevel(int level)
     {
-        return default;
+        return floorsHistory[level];
     }
     public FloorSettings GetLastHistoryLevel()
     {
-        return default;
+        return floorsHistory[floorsHistory.Count - 1];
     }
     internal void Clear()
     {
+        objects?.ForEach(UnityEngine.Object.Destroy);
+        objects = new List<GameObject>();
+        sequence = new List<BlockInfo>();
+        floorsHistory = new List<FloorSettings>();
+        levelsHeights = new Queue<int>();
+        cubes = new BlockInfo[16, cubesHeight, 16];
+        inner = new int[16, 16];
+        index = offset = maxDrawnFloorHeight = lowestLevel = 0;
+        levels = default;
+        map.Reset();
     }
     private int Rand(int min, int max)
     {
-        return default;
+        return Random.Range(min, max);
     }
     private bool Rand()
     {
-        return default;
+        return Random.Range(0, 2) == 0;
     }
     public FloorSettings GetLastFloorSettings()
     {
-        return default;
+        return map.cur?.settings;
     }
     public bool InnerContains(BlockType param)
     {
-        return default;
+        return inner[param.x, param.z] != 0;
     }
 }

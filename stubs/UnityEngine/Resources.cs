@@ -50,6 +50,7 @@ namespace UnityEngine
         public TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] data) { this.data = data; }
         public string text => System.Text.Encoding.UTF8.GetString(data);
+        public byte[] bytes => data;
     }
 
     /// <summary>Builds a prefab template from its JSON: {"name", "active", "components": {"Type": {"field": value}}, "children": [...]}.

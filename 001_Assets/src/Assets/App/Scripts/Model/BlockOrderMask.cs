@@ -8,14 +8,14 @@ namespace Assets.App.Scripts.Model
     /// </summary>
     public class BlockOrderMask
     {
-        public static int LAST;
-        public static int FLOOR_OR_CEILING;
-        public static int FIRST;
-        public static int FIRST_OF_THE_FLOOR;
-        public static int LAST_OF_THE_FLOOR;
-        public static int BONUS;
-        public static int BONUS_CHEST;
-        public static int STAIRS;
-        public static int FIRST_OF_THE_OUTER_WALLS;
+        public static int LAST = 1;
+        public static int FLOOR_OR_CEILING = 2;
+        public static int FIRST = 4;
+        public static int FIRST_OF_THE_FLOOR = 8;
+        public static int LAST_OF_THE_FLOOR = 16;
+        public static int BONUS = 32;
+        public static int BONUS_CHEST = 64;
+        public static int STAIRS = 128;
+        public static int FIRST_OF_THE_OUTER_WALLS = 256;
     }
 }

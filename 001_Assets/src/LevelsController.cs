@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the tower: plans each next floor from a layout and a palette and places its blocks at the building speed.
+/// </summary>
+public class LevelsController : MonoBehaviour
+{
+    public float blocksPerSecond = 20f;
+
+    public int visibilityCount = 5;
+
+    public int bonusEvery = 5;
+
+    public readonly LevelsQueue queue = new LevelsQueue();
+
+    public MapGenerator map;
+
+    public Sequence sequence;
+
+    private ResourcesController resources;
+
+    private float blocks;
+
+    private void Start()
+    {
+        resources = FindObjectOfType<ResourcesController>();
+        map = new MapGenerator();
+        map.SetBlocks(resources.blocks);
+        sequence = new Sequence(map, visibilityCount);
+        map.PrepareNextLevelSync(NextSettings());
+        sequence.DrawFloor();
+        sequence.SetCameraToUp();
+    }
+
+    private void Update()
+    {
+        blocks += blocksPerSecond * Time.deltaTime;
+        int count = (int)blocks;
+        blocks -= count;
+        sequence.DrawCount(count, 1, NextSettings, null, sequence.SetCameraToUp);
+    }
+
+    /// <summary>
+    /// Orders a floor of the given layout type; floors with no order get a random type.
+    /// </summary>
+    public void BuildBy(int type)
+    {
+        queue.Put(type);
+    }
+
+    private FloorSettings NextSettings()
+    {
+        FloorSettings settings = new FloorSettings { deg = Random.Range(0, 4) * 90, flipX = Random.Range(0, 2) == 1, flipZ = Random.Range(0, 2) == 1, deltaX = Random.Range(0, 3), deltaZ = Random.Range(0, 3) };
+        if ((map.height + 1) % bonusEvery == 0 && queue.Empty())
+        {
+            BonusLayout bonus = resources.GetRandomBonusLevel(NextFloorType.RANDOM_BONUS);
+            settings.layoutName = bonus.layout;
+            settings.paletteName = bonus.palette;
+            return settings;
+        }
+        int type = queue.Empty() ? Random.Range(0, resources.GetAllLayouts().Length) : queue.Dequeue();
+        settings.layoutName = resources.GetRandomLayoutForType(type);
+        settings.paletteName = resources.GetRandomPaletteForTier(map.height / bonusEvery);
+        return settings;
+    }
+}

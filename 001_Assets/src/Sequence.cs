@@ -147,7 +147,7 @@ public class Sequence
     }
     public void Trim(bool withStairs, bool createMesh, int level)
     {
-        while (levelsHeights.Count > visibilityCount)
+        while (levelsHeights.Count >= visibilityCount)
             MinusOneChild();
     }
     public void Draw(FloorSettings settings, bool isLast, bool nextIsLast, int count, bool isFirst)
@@ -203,6 +203,7 @@ public class Sequence
         objects[objects.Count - 1].GetComponent<TextMeshProUGUI>().text = map.cur.settings + ": " + index + "/" + sequence.Count + " blocks";
         if (!isLast)
             return;
+        objects[objects.Count - 1].AddComponent<MeshFilter>().mesh = new MeshCreator(cubes).GetMesh(new Vector3Int { y = offset }, new Vector3Int { x = cubes.GetLength(0), y = offset + map.cur.size.y, z = cubes.GetLength(2) });
         AddToHistory();
         if (allowTrim)
             Trim(false, false, lowestLevel);

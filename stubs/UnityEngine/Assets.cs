@@ -20,6 +20,7 @@ namespace UnityEngine
         List<Vector2> uvList = new List<Vector2>();
         public Vector3[] vertices { get => vertexList.ToArray(); set => vertexList = new List<Vector3>(value ?? new Vector3[0]); }
         public int subMeshCount { get; set; } = 1;
+        public int[] triangles { get; set; } = new int[0];
         public void SetVertices(Vector3[] inVertices) => vertexList = new List<Vector3>(inVertices);
         public void SetUVs(int channel, List<Vector2> uvs) => uvList = new List<Vector2>(uvs);
         public void SetUVs(int channel, Vector2[] uvs) => uvList = new List<Vector2>(uvs);

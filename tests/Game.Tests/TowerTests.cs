@@ -1,0 +1,109 @@
+using System.Linq;
+using Assets.App.Scripts.Model;
+using Newtonsoft.Json;
+using UnityEngine;
+using Xunit;
+
+public class TowerTests
+{
+    static LevelsController Start()
+    {
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(1);
+        return Object.FindObjectOfType<LevelsController>();
+    }
+
+    static FloorSettings Settings(string layout, int deg = 0) => new FloorSettings { layoutName = layout, paletteName = "wood_cottage", deg = deg };
+
+    [Fact]
+    public void TheFirstFloorIsFinishedAndKeptAndTheNextBegins()
+    {
+        var levels = Start();
+        int length = levels.sequence.GetSequenceLength();
+
+        Player.Wait(length / levels.blocksPerSecond + 1);
+
+        Assert.Single(levels.sequence.GetFloorsHistory());
+        Assert.Equal(2, levels.map.height);
+        Assert.InRange(levels.sequence.GetIndex(), 1, levels.sequence.GetSequenceLength() - 1);
+        Assert.Contains($"Floor 1 text=\"{levels.sequence.GetHistoryLevel(0)}: {length}/{length} blocks\"", Player.Scene());
+        Assert.NotEmpty(Player.Find("Floor 1").GetComponent<MeshFilter>().mesh.triangles);
+    }
+
+    [Fact]
+    public void AMeshHasOnlyTheFacesThatNoCubeHides()
+    {
+        var brick = Start().map.cur.floor.Values.First().block;
+        var cubes = new BlockInfo[4, 4, 4];
+        cubes[1, 0, 1].block = cubes[1, 1, 1].block = brick;
+
+        var mesh = new MeshCreator(cubes).GetMesh(new Vector3Int(), new Vector3Int { x = 4, y = 4, z = 4 });
+
+        Assert.Equal(10 * 6, mesh.triangles.Length);
+        Assert.Equal(10 * 4, mesh.vertices.Length);
+    }
+
+    [Fact]
+    public void FloorsPastTheVisibleCountAreTrimmedButStayInTheHistory()
+    {
+        var levels = Start();
+        levels.blocksPerSecond = 3000;
+
+        Player.Wait(1);
+
+        Assert.True(levels.sequence.GetFloorsHistory().Count > levels.visibilityCount);
+        Assert.InRange(levels.sequence.levelsHeights.Count, levels.visibilityCount - 1, levels.visibilityCount);
+        Assert.DoesNotContain("Floor 1 ", Player.Scene());
+        Assert.Contains(levels.sequence.GetFloorsHistory(), s => s.paletteName.EndsWith("_gold"));
+    }
+
+    [Fact]
+    public void AnOrderedTypeIsBuiltNext()
+    {
+        var levels = Start();
+        levels.BuildBy(2);
+
+        Player.Wait(levels.sequence.GetSequenceLength() / levels.blocksPerSecond + 1);
+
+        Assert.Equal("shop_1", levels.map.cur.settings.layoutName);
+    }
+
+    [Fact]
+    public void AFloorSavedToBytesIsReadBackEqual()
+    {
+        Start();
+        MapGenerator.ConvertToBytes("office_1");
+
+        var json = JsonConvert.SerializeObject(Object.FindObjectOfType<ResourcesController>().LoadFloor("office_1"));
+        Assert.Equal(json, JsonConvert.SerializeObject(MapGenerator.ConvertFromBytes("office_1")));
+    }
+
+    [Fact]
+    public void ARotatedFloorSwapsItsSidesAndKeepsEveryBlockInside()
+    {
+        var map = Start().map;
+        var floor = map.PrepareNextLevelSync(Settings("shop_1", 90));
+
+        Assert.Equal((5, 8), (floor.size.x, floor.size.z));
+        Assert.All(map.GenerateNextLevel(), b => Assert.True(b.parameters.x < 5 && b.parameters.z < 8 && b.parameters.x >= 0 && b.parameters.z >= 0));
+    }
+
+    [Fact]
+    public void TheFloorAboveStairsLeavesTheirHoleAndTheOrderIsMarked()
+    {
+        var map = Start().map;
+        map.Reset();
+        map.PrepareNextLevelSync(Settings("apartments_1"));
+        var first = map.GenerateNextLevel();
+        map.PrepareNextLevelSync(Settings("apartments_1"));
+        var second = map.GenerateNextLevel();
+
+        int Floor(System.Collections.Generic.List<BlockInfo> s) => s.Count(b => b.parameters.y == 0);
+        Assert.Equal(49, Floor(first));
+        Assert.Equal(48, Floor(second));
+        Assert.Equal(48, second.Count(b => b.parameters.y == 3));
+        Assert.NotEqual(0, first[0].mask & BlockOrderMask.FIRST_OF_THE_FLOOR);
+        Assert.NotEqual(0, first[first.Count - 1].mask & BlockOrderMask.LAST_OF_THE_FLOOR);
+    }
+}

@@ -78,7 +78,10 @@ public class Sequence
     }
     public void DrawHistory(List<FloorSettings> floorQueue, int lastFloorCount)
     {
-        for (int i = Math.Max(0, floorQueue.Count - visibilityCount); i < floorQueue.Count; i++)
+        int first = Math.Max(0, floorQueue.Count - visibilityCount);
+        floorsHistory.AddRange(floorQueue.GetRange(0, first));
+        map.height = first;
+        for (int i = first; i < floorQueue.Count; i++)
         {
             map.PrepareNextLevelSync(floorQueue[i]);
             DrawFloor();

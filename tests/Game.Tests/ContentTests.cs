@@ -4,13 +4,15 @@ using Xunit;
 
 public class ContentTests
 {
-    static ResourcesController Start()
+    internal static T Start<T>() where T : Object
     {
         Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(1);
-        return Object.FindObjectOfType<ResourcesController>();
+        return Object.FindObjectOfType<T>();
     }
+
+    static ResourcesController Start() => Start<ResourcesController>();
 
     [Fact]
     public void ContentIsReadOnStartAndLookedUpByNameTierAndType()

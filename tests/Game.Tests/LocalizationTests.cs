@@ -5,13 +5,7 @@ using Lang = Localization.Lang;
 
 public class LocalizationTests
 {
-    static Localization Start()
-    {
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(1);
-        return Localization.instance;
-    }
+    static Localization Start() => ContentTests.Start<Localization>();
 
     static Localization Use(Lang language)
     {

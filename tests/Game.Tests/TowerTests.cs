@@ -6,13 +6,7 @@ using Xunit;
 
 public class TowerTests
 {
-    static LevelsController Start()
-    {
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(1);
-        return Object.FindObjectOfType<LevelsController>();
-    }
+    static LevelsController Start() => ContentTests.Start<LevelsController>();
 
     static FloorSettings Settings(string layout, int deg = 0) => new FloorSettings { layoutName = layout, paletteName = "wood_cottage", deg = deg };
 
@@ -56,6 +50,19 @@ public class TowerTests
         Assert.InRange(levels.sequence.levelsHeights.Count, levels.visibilityCount - 1, levels.visibilityCount);
         Assert.DoesNotContain("Floor 1 ", Player.Scene());
         Assert.Contains(levels.sequence.GetFloorsHistory(), s => s.paletteName.EndsWith("_gold"));
+    }
+
+    [Fact]
+    public void ASavedHistoryIsDrawnBackWithTheLastFloorPartlyBuilt()
+    {
+        var sequence = new Sequence(Start().map, 5);
+
+        sequence.DrawHistory(Enumerable.Range(0, 7).Select(i => Settings(i % 2 == 0 ? "office_2" : "shop_1")).ToList(), 10);
+
+        Assert.Equal(6, sequence.GetFloorsHistory().Count);
+        Assert.Equal(10, sequence.GetIndex());
+        Assert.Equal(4 * 4, sequence.CurrentLevelHeight());
+        Assert.Contains("Floor 7 text=\"office_2/wood_cottage 0: 10/", Player.Scene());
     }
 
     [Fact]

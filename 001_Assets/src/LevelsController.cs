@@ -34,6 +34,8 @@ public class LevelsController : MonoBehaviour
 
     private void Update()
     {
+        if (sequence.isInScroll)
+            return;
         blocks += blocksPerSecond * Time.deltaTime;
         int count = (int)blocks;
         blocks -= count;
@@ -46,6 +48,25 @@ public class LevelsController : MonoBehaviour
     public void BuildBy(int type)
     {
         queue.Put(type);
+    }
+
+    /// <summary>
+    /// Scroll mode: the building pauses and the view moves down along the built floors, drawing the older ones from the history.
+    /// </summary>
+    public void Scroll(ScrollMode mode)
+    {
+        int lowest = map.height - sequence.levelsHeights.Count;
+        if (mode == ScrollMode.ENTER)
+            sequence.SetScrolling(true);
+        else if (mode == ScrollMode.SCROLL_DOWN && sequence.isInScroll && lowest > 0 && sequence.levelsHeights.Count < 2 * visibilityCount)
+            sequence.DrawHistorical(lowest > 1 ? sequence.GetHistoryLevel(lowest - 2) : null, sequence.GetHistoryLevel(lowest - 1), lowest - 1);
+        else if (mode == ScrollMode.SCROLL_UP && sequence.levelsHeights.Count > visibilityCount)
+        {
+            sequence.MinusOneChild();
+            sequence.SetCameraToCenter();
+        }
+        else if (mode == ScrollMode.UP_TO_TOP || mode == ScrollMode.EXIT)
+            sequence.SetScrolling(false);
     }
 
     private FloorSettings NextSettings()

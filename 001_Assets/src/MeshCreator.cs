@@ -48,7 +48,7 @@ public class MeshCreator
                     {
                         if (IsCube(x + side.x, y + side.y, z + side.z))
                             continue;
-                        TextureCoordinates texture = side.y == 0 ? cubes[x, y % height, z].block.texture.side : cubes[x, y % height, z].block.texture.top;
+                        TextureCoordinates texture = side.y == 0 ? Cell(x, y, z).block.texture.side : Cell(x, y, z).block.texture.top;
                         Vector3 center = new Vector3(x + 0.5f + side.x * 0.5f, y + 0.5f + side.y * 0.5f, z + 0.5f + side.z * 0.5f);
                         Vector3 u = side.x != 0 ? new Vector3(0, 0, 0.5f) : new Vector3(0.5f, 0, 0);
                         Vector3 v = side.y != 0 ? new Vector3(0, 0, 0.5f) : new Vector3(0, 0.5f, 0);
@@ -64,6 +64,11 @@ public class MeshCreator
 
     private bool IsCube(int x, int y, int z)
     {
-        return x >= 0 && z >= 0 && x < size && z < size && y >= 0 && cubes[x, y % height, z].block != null && cubes[x, y % height, z].block.type == BlockModelType.BLOCK && cubes[x, y % height, z].block.texture != null;
+        return x >= 0 && z >= 0 && x < size && z < size && Cell(x, y, z).block != null && Cell(x, y, z).block.type == BlockModelType.BLOCK && Cell(x, y, z).block.texture != null;
+    }
+
+    private BlockInfo Cell(int x, int y, int z)
+    {
+        return cubes[x, (y % height + height) % height, z];
     }
 }

@@ -80,7 +80,7 @@ public class Sequence
     {
         int first = Math.Max(0, floorQueue.Count - visibilityCount);
         floorsHistory.AddRange(floorQueue.GetRange(0, first));
-        map.height = first;
+        map.height = lowestLevel = first;
         for (int i = first; i < floorQueue.Count; i++)
         {
             map.PrepareNextLevelSync(floorQueue[i]);
@@ -166,9 +166,13 @@ public class Sequence
     {
         isInScroll = enabled;
         if (enabled)
+        {
             SetCameraToCenter();
-        else
-            SetCameraToUp();
+            return;
+        }
+        while (levelsHeights.Count > visibilityCount)
+            MinusOneChild();
+        SetCameraToUp();
     }
     private List<BlockInfo> FindCubesNotNull(int start, int end)
     {
@@ -184,6 +188,18 @@ public class Sequence
     }
     public void DrawHistorical(FloorSettings previous, FloorSettings current, int level)
     {
+        FloorType floor = map.PrepareNextLevelSyncNotFast(new FloorType(), current);
+        FloorType below = previous == null ? null : map.PrepareNextLevelSyncNotFast(new FloorType(), previous);
+        int bottom = levelsHeights.Peek() - floor.size.y;
+        foreach (BlockInfo info in MapGenerator.RegenerateSequence(floor, below))
+            cubes[info.parameters.x, Ring(bottom + info.parameters.y), info.parameters.z] = info;
+        GameObject o = new GameObject("Floor " + (level + 1));
+        o.AddComponent<TextMeshProUGUI>().text = current.ToString();
+        o.AddComponent<MeshFilter>().mesh = new MeshCreator(cubes).GetMesh(new Vector3Int { y = bottom }, new Vector3Int { x = cubes.GetLength(0), y = bottom + floor.size.y, z = cubes.GetLength(2) });
+        objects.Insert(0, o);
+        levelsHeights = new Queue<int>(levelsHeights.Prepend(bottom));
+        lowestLevel = level;
+        SetCameraToCenter();
     }
     public void MinusOneChild()
     {
@@ -198,11 +214,11 @@ public class Sequence
         for (int y = from; y < to; y++)
             for (int x = 0; x < cubes.GetLength(0); x++)
                 for (int z = 0; z < cubes.GetLength(2); z++)
-                    cubes[x, y % cubesHeight, z] = default;
+                    cubes[x, Ring(y), z] = default;
     }
     private void DrawInfo(BlockInfo info, bool isLast, bool allowTrim = true)
     {
-        cubes[info.parameters.x, (info.offset + info.parameters.y) % cubesHeight, info.parameters.z] = info;
+        cubes[info.parameters.x, Ring(info.offset + info.parameters.y), info.parameters.z] = info;
         objects[objects.Count - 1].GetComponent<TextMeshProUGUI>().text = map.cur.settings + ": " + index + "/" + sequence.Count + " blocks";
         if (!isLast)
             return;
@@ -211,6 +227,11 @@ public class Sequence
         if (allowTrim)
             Trim(false, false, lowestLevel);
     }
+    private int Ring(int y)
+    {
+        return (y % cubesHeight + cubesHeight) % cubesHeight;
+    }
+
     private void SwapLevels()
     {
         levels.previous = levels.current;

@@ -66,6 +66,29 @@ public class TowerTests
     }
 
     [Fact]
+    public void ScrollModePausesTheBuildingAndDrawsOlderFloorsFromTheHistory()
+    {
+        var levels = Start();
+        levels.blocksPerSecond = 3000;
+        Player.Wait(1);
+        int lowest = levels.map.height - levels.sequence.levelsHeights.Count, index = levels.sequence.GetIndex();
+
+        levels.Scroll(ScrollMode.SCROLL_DOWN);
+        Assert.DoesNotContain($"Floor {lowest} ", Player.Scene());
+        levels.Scroll(ScrollMode.ENTER);
+        levels.Scroll(ScrollMode.SCROLL_DOWN);
+        levels.Scroll(ScrollMode.SCROLL_DOWN);
+        Player.Wait(1);
+
+        Assert.Equal(index, levels.sequence.GetIndex());
+        Assert.Contains($"Floor {lowest - 1} text=\"{levels.sequence.GetHistoryLevel(lowest - 2)}\"", Player.Scene());
+        levels.Scroll(ScrollMode.EXIT);
+        Player.Wait(1);
+        Assert.DoesNotContain($"Floor {lowest} ", Player.Scene());
+        Assert.NotEqual(index, levels.sequence.GetIndex());
+    }
+
+    [Fact]
     public void AnOrderedTypeIsBuiltNext()
     {
         var levels = Start();

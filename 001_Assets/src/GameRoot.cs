@@ -13,6 +13,13 @@ public class GameRoot : MonoBehaviour
         Create<LightController>("LightController");
         Create<ResourcesController>("ResourcesController");
         Create<Localization>("Localization");
+        Create<SoundController>("SoundController");
+        Create<AmbientMusic>("AmbientMusic");
+        Create<GameController>("GameController");
+        Create<UIController>("UIController");
+        Analytics.Init();
+        Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
+            new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
         Create<LevelsController>("LevelsController");
     }
 

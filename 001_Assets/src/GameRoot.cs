@@ -22,6 +22,7 @@ public class GameRoot : MonoBehaviour
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
         Create<SkinsController>("SkinsController");
         Create<NpcController>("NpcController");
+        Create<LevelsController>("LevelsController");
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -11,9 +11,14 @@ public class GameRoot : MonoBehaviour
     {
         Instance = this;
         Create<LightController>("LightController");
+        Create<SoundController>("SoundController");
+        Create<AmbientMusic>("AmbientMusic");
+        Create<GameController>("GameController");
+        Create<UIController>("UIController");
         Analytics.Init();
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
+        Leaderboards.Login();
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -1,7 +1,10 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Firebase.Analytics;
 using Firebase.RemoteConfig;
+using GooglePlayGames;
 using Unity.Services.Core.Environments.Internal;
 using Unity.Services.Core.Internal;
 using UnityEngine;
@@ -12,12 +15,17 @@ public class ServicesTests
     /// <summary>A new start of the app: its statics as after loading, the scene, the frames.</summary>
     static void Start()
     {
-        typeof(Analytics).GetField("isFbInitCalled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        Reset(typeof(Analytics), "isFbInitCalled", false);
+        Reset(typeof(Leaderboards), "status", Enum.ToObject(typeof(Leaderboards).GetNestedType("AuthStatus", BindingFlags.NonPublic), 1));
+        Reset(typeof(Leaderboards), "currentLeaderboardId", null);
         FirebaseAnalytics.Events.Clear();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
         Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(2);
     }
+
+    static void Reset(Type type, string field, object value) => type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
 
     [Fact]
     public void TheStartReachesFirebaseAnalytics()
@@ -52,5 +60,37 @@ public class ServicesTests
     {
         Start();
         Assert.Equal("production", CoreRegistry.Instance.GetServiceComponent<IEnvironments>().Current);
+    }
+
+    [Fact]
+    public void ASignedInPlayerReportsSeesTheBoardAndGetsARank()
+    {
+        var board = PlayGamesPlatform.Instance.Scores(GPGSIds.leaderboard_highest_towers);
+        board.Clear();
+        board["rival"] = 100;
+        board["leader"] = 1000;
+        PlayGamesPlatform.SignIn("bob");
+        Start();
+        Assert.Equal(GameController.Instance.settings.level, board["bob"]);
+
+        Leaderboards.Show();
+        Leaderboards.Report(500);
+        Leaderboards.GetScores();
+        Assert.Equal(GPGSIds.leaderboard_highest_towers, PlayGamesPlatform.Instance.ShownLeaderboard);
+        Assert.Equal("bob", Leaderboards.UserName);
+        Assert.Equal(6, Leaderboards.UserRank);
+    }
+
+    [Fact]
+    public void ALeaderboardCallWhileNotSignedInKeepsNothing()
+    {
+        PlayGamesPlatform.SignIn(null);
+        Start();
+        var board = PlayGamesPlatform.Instance.Scores(GPGSIds.leaderboard_highest_towers);
+        int count = board.Count;
+        Leaderboards.Report(50);
+        Leaderboards.Show();
+        Assert.Equal(count, board.Count);
+        Assert.Equal("", Leaderboards.UserName);
     }
 }

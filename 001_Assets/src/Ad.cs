@@ -1,9 +1,6 @@
 using System;
-using Extensions;
-using Preconditions;
 using UnityEngine;
 using com.adjust.sdk;
-using com.appsflyer;
 
 public class Ad : MonoBehaviour
 {
@@ -59,12 +56,14 @@ public class Ad : MonoBehaviour
 
             PlayerPrefs.SetInt(USER_CONSENT, 1);
         }
+
+        InitializeAds(null, false);
     }
 
     //Video reklam başladığında çalışan method.
     private void Started()
     {
-        AudioManager.Mute(); // Sesleri kapatır
+        FindObjectOfType<SoundController>().SetSoundsEnabled(false); // Sesleri kapatır
         IsPlaying = true; // reklamın oynatılıp oynatılmadığını kontrol eder
         logger.Log("Ad playback started");
     }
@@ -72,7 +71,7 @@ public class Ad : MonoBehaviour
     //Video reklam bittiğinde çalışan method.
     private void Finished()
     {
-        AudioManager.Unmute(); // Sesleri açar
+        FindObjectOfType<SoundController>().SetSoundsEnabled(GameController.Instance.settings.soundEnabled); // Sesleri açar
         IsPlaying = false;
 
         logger.Log("Ad playback finished");
@@ -254,9 +253,9 @@ public class Ad : MonoBehaviour
 
     private void OnInterstitialDismissedEvent(string adUnitId)
     {
-        // Interstitial dismissal only starts the next load and never calls Finished, so sound
-        // stays muted and IsPlaying stays true after an interstitial.
+        // Interstitial dismissal starts the next load and ends the playback like a rewarded one.
         LoadInterstitial();
+        Finished();
     }
 
     private void OnInterstitialClickedEvent(string adUnitId)

@@ -1,11 +1,12 @@
 /// <summary>
 /// Members carry explicit numbers, so the int value, not declaration order, identifies a placement.
-/// Casting an int outside 0 to 11 gives an unnamed value, not an error.
+/// Casting an int outside -1 to 11 gives an unnamed value, not an error.
 /// </summary>
 [Il2CppDummyDll.Token(Token = "0x20000AB")]
 public enum AdPlacement : int
 {
 	// Fields
+	None = -1,
 	[Il2CppDummyDll.Token(Token = "0x4000564")]
 	OFFLINE_PROGRESS = 0,
 	[Il2CppDummyDll.Token(Token = "0x4000565")]

@@ -19,6 +19,7 @@ public class GameRoot : MonoBehaviour
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
         Leaderboards.Login();
+        Create<Ad>("Ad");
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model (UnityEngine): Object, GameObject, Component, Behaviour and MonoBehaviour.
-// The life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) and coroutines run on the frame loop of Engine.
+// The life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines and Invoke run on the frame loop of Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -176,6 +176,15 @@ namespace UnityEngine
         {
             foreach (var c in coroutines.ToArray())
                 StopCoroutine(c);
+        }
+
+        /// <summary>Calls the named method after the given seconds.</summary>
+        public void Invoke(string methodName, float time) => StartCoroutine(InvokeAfter(methodName, time));
+
+        IEnumerator InvokeAfter(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Call(this, methodName, null);
         }
     }
 }

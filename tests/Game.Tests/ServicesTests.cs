@@ -19,6 +19,7 @@ public class ServicesTests
         Reset(typeof(Leaderboards), "status", Enum.ToObject(typeof(Leaderboards).GetNestedType("AuthStatus", BindingFlags.NonPublic), 1));
         Reset(typeof(Leaderboards), "currentLeaderboardId", null);
         FirebaseAnalytics.Events.Clear();
+        MaxSdk.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
         Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
@@ -92,5 +93,44 @@ public class ServicesTests
         Leaderboards.Show();
         Assert.Equal(count, board.Count);
         Assert.Equal("", Leaderboards.UserName);
+    }
+
+    static bool Muted() => (bool)typeof(SoundController).GetField("muted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<SoundController>());
+
+    [Fact]
+    public void ARewardedAdPaysOnlyWhenWatchedToTheEndWithSoundMutedWhileItPlays()
+    {
+        Start();
+        Player.Wait(1f);
+        bool? paid = null;
+        Ad.PlayReward(AdPlacement.SPEED_X4, result => paid = result);
+        Assert.True(Muted() && Ad.IsPlaying);
+        Player.Wait(6f);
+        Assert.True(paid);
+        Assert.False(Muted() || Ad.IsPlaying);
+
+        Player.Wait(1f);
+        Ad.PlayReward(AdPlacement.DRONE, result => paid = result);
+        Player.Wait(2f);
+        MaxSdk.CloseAd();
+        Assert.False(paid);
+    }
+
+    [Fact]
+    public void AFailedLoadIsRetriedAndTheInterstitialWaitsForItsGap()
+    {
+        Start();
+        MaxSdk.LoadsFail = true;
+        Player.Wait(1f);
+        Assert.False(Ad.IsRewardedLoaded());
+        MaxSdk.LoadsFail = false;
+        Player.Wait(4f);
+        Assert.True(Ad.IsRewardedLoaded());
+
+        Ad.PlayInterstitial(AdPlacement.EVERYWHERE);
+        Assert.False(Ad.IsPlaying);
+        Player.Wait(Ad.INTERSTITIAL_TIME_GAP);
+        Ad.PlayInterstitial(AdPlacement.EVERYWHERE);
+        Assert.True(Ad.IsPlaying && Muted());
     }
 }

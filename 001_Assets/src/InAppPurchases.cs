@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Newtonsoft.Json;
 
 public class InAppPurchases : IStoreListener
 {
@@ -52,6 +53,33 @@ public class InAppPurchases : IStoreListener
     public static bool isByUserClick;
     bool isInitialized;
     static ProductForPurchasing[] products;
+    public static InAppPurchases instance;
+
+    /// <summary>
+    /// Builds the catalogue and starts the store; GameRoot makes the one instance.
+    /// </summary>
+    public InAppPurchases()
+    {
+        instance = this;
+        runtime = GameRoot.Instance;
+        products = new[]
+        {
+            new ProductForPurchasing(DOUBLE_BLOCK, ProductType.NonConsumable, ProductSubtype.double_blocks),
+            new ProductForPurchasing(NO_ADS, ProductType.NonConsumable, ProductSubtype.noads),
+            new ProductForPurchasing(GOD_EARTH, ProductType.NonConsumable, ProductSubtype.character),
+            new ProductForPurchasing(GOD_MOON, ProductType.NonConsumable, ProductSubtype.character),
+            new ProductForPurchasing(GEMS_PACK_1, ProductType.Consumable, ProductSubtype.hard),
+            new ProductForPurchasing(GEMS_PACK_2, ProductType.Consumable, ProductSubtype.hard),
+            new ProductForPurchasing(GEMS_PACK_3, ProductType.Consumable, ProductSubtype.hard),
+            new ProductForPurchasing(GEMS_PACK_4, ProductType.Consumable, ProductSubtype.hard),
+            new ProductForPurchasing(GEMS_PACK_5, ProductType.Consumable, ProductSubtype.hard),
+            new ProductForPurchasing(GEMS_PACK_6, ProductType.Consumable, ProductSubtype.hard)
+        };
+        ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance(UnityEngine.Purchasing.Default.Factory.Create(false)));
+        foreach (ProductForPurchasing product in products)
+            builder.AddProduct(product.id, product.type);
+        UnityPurchasing.Initialize(this, builder);
+    }
 
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
     {
@@ -70,6 +98,7 @@ public class InAppPurchases : IStoreListener
     public void OnInitializeFailed(InitializationFailureReason error)
     {
         Debug.LogError("IAP Initialize Failed");
+        Analytics.InAppPurchasesInitFailed(error.ToString());
 
         runtime.StopAllCoroutines();
 
@@ -81,6 +110,7 @@ public class InAppPurchases : IStoreListener
     {
         runtime.StopAllCoroutines();
         Debug.LogError("IAP Purchase Failed");
+        Analytics.PurchaseFailed(i.definition.id + ": " + p);
 
         ended?.Invoke(false);
         ended = null;
@@ -103,7 +133,9 @@ public class InAppPurchases : IStoreListener
             timer -= Time.fixedDeltaTime;
         }
 
-        bool isVerify = true;
+        // Only a store receipt with a transaction for this product counts as paid.
+        Receipt receipt = product.hasReceipt ? JsonConvert.DeserializeObject<Receipt>(product.receipt) : default;
+        bool isVerify = !string.IsNullOrEmpty(receipt.TransactionID) && receipt.Payload != null && receipt.Payload.Contains(product.definition.id);
 
         if (isVerify)
         {
@@ -112,13 +144,15 @@ public class InAppPurchases : IStoreListener
 #endif
 
             ApplyIap(product.definition.id);
+            controller.ConfirmPendingPurchase(product);
 
             ended?.Invoke(true);
-            AnalyticsAdapter.LogEvent(AnalyticsAdapter.EVENT.SHOP, product.definition.id, (int)product.metadata.localizedPrice);
+            Analytics.InAppPurchase(product);
         }
         else
         {
             ended?.Invoke(false);
+            Analytics.NotValidInAppPurchase(product.definition.id);
         }
 
         isByUserClick = false;
@@ -129,47 +163,43 @@ public class InAppPurchases : IStoreListener
     {
         if (id == DOUBLE_BLOCK)
         {
-            ShopController.Instance.activeController.buttonX2.Apply();
+            GameController.Instance.AddAndApplyPurchase(id);
         }
         else
         {
-            AdsManager.Instance.TryDisableBannersOrInterFirst();
-
             if (id == GOD_EARTH)
             {
-                ShopController.Instance.activeController.items[0].data.useRealMoneyOnce = true;
-                ShopController.Instance.activeController.items[0].TryBuy();
+                GameController.Instance.AddAndApplyPurchase(id);
             }
             else if (id == GOD_MOON)
             {
-                ShopController.Instance.activeController.items[1].data.useRealMoneyOnce = true;
-                ShopController.Instance.activeController.items[1].TryBuy();
+                GameController.Instance.AddAndApplyPurchase(id);
             }
             else
             {
                 switch (id)
                 {
                     case GEMS_PACK_1:
-                        MoneyController.Instance.ChangeMoney(500, "real money");
+                        GameController.Instance.hard += 500;
                         break;
                     case GEMS_PACK_2:
-                        MoneyController.Instance.ChangeMoney(1000, "real money");
+                        GameController.Instance.hard += 1000;
                         break;
                     case GEMS_PACK_3:
-                        MoneyController.Instance.ChangeMoney(5000, "real money");
+                        GameController.Instance.hard += 5000;
                         break;
                     case GEMS_PACK_4:
-                        MoneyController.Instance.ChangeMoney(20000, "real money");
+                        GameController.Instance.hard += 20000;
                         break;
                     case GEMS_PACK_5:
-                        MoneyController.Instance.ChangeMoney(60000, "real money");
+                        GameController.Instance.hard += 60000;
                         break;
                     case GEMS_PACK_6:
-                        MoneyController.Instance.ChangeMoney(120000, "real money");
+                        GameController.Instance.hard += 120000;
                         break;
 
                     case NO_ADS:
-                        AdsManager.Instance.DisableAllAd();
+                        GameController.Instance.AddAndApplyPurchase(id);
                         break;
                 }
             }
@@ -257,7 +287,7 @@ public class InAppPurchases : IStoreListener
 
 #if UNITY_ANDROID
 
-        PromoController.Instance.ShowShopPromo((result) =>
+        extensions.GetExtension<IGooglePlayStoreExtensions>().RestoreTransactions((result) =>
         {
             if(!result)
                 ShowNotInitializedError(); 

@@ -4,8 +4,8 @@ namespace UnityEngine.Purchasing.Default
     {
         public static IWindowsIAP Create(bool mocked)
         {
-            // Always null, even when mocked is true; callers must handle that.
-            return null;
+            // The store backend; a mocked one still asks the store, so nothing is granted unpaid.
+            return new Store(mocked);
         }
     }
 }

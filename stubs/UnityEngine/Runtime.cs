@@ -115,6 +115,10 @@ namespace UnityEngine
     {
     }
 
+    public sealed class WaitForFixedUpdate : YieldInstruction
+    {
+    }
+
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }

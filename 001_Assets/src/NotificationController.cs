@@ -52,8 +52,8 @@ public class NotificationController : MonoBehaviour
         var index = Random.Range(0, configNotifications.Length);
         PlayerPrefs.SetInt("NotificationLoopIndex", index);
         ScheduleNotification(QUEUE_END_NOTIFICATION, 
-                             Controller.localization[QUEUE_END_NOTIFICATION + "_title"], 
-                             Controller.localization[QUEUE_END_NOTIFICATION + "_body_" + configNotifications[index]],
+                             Localization.instance[QUEUE_END_NOTIFICATION + "_title"], 
+                             Localization.instance[QUEUE_END_NOTIFICATION + "_body_" + configNotifications[index]],
                              string.Empty,
                              seconds);
     }
@@ -72,8 +72,8 @@ public class NotificationController : MonoBehaviour
         
         
         ScheduleNotification(REMINDER_NOTIFICATION + levelsCount, 
-                             Controller.localization[REMINDER_NOTIFICATION + levelsCount + "_title"], 
-                             Controller.localization[REMINDER_NOTIFICATION + levelsCount + "_body_" + configNotifications[index]],
+                             Localization.instance[REMINDER_NOTIFICATION + levelsCount + "_title"], 
+                             Localization.instance[REMINDER_NOTIFICATION + levelsCount + "_body_" + configNotifications[index]],
                              string.Empty,
                              NotificationsTimer.GetNotificationTime(levelsCount - 1));
     }
@@ -155,7 +155,7 @@ public class NotificationController : MonoBehaviour
 
         AndroidNotificationCenter.CancelNotification(notification.Id);
 
-        var isQueueEndNotification = notification.Notification.Title == Controller.localization[QUEUE_END_NOTIFICATION + "_title"];
+        var isQueueEndNotification = notification.Notification.Title == Localization.instance[QUEUE_END_NOTIFICATION + "_title"];
             
         if (isQueueEndNotification)
             Analytics.OpenedFromNotification(QUEUE_END_NOTIFICATION);

@@ -57,6 +57,6 @@ public class RemoteConfig
 
     private static void SetDefaults()
     {
-        FirebaseRemoteConfig.DefaultInstance.SetDefaultsAsync(new Dictionary<string, object> { { NOTIFICATIONS, "{\"notifications\": [0, 1, 2]}" } });
+        FirebaseRemoteConfig.DefaultInstance.SetDefaultsAsync(new Dictionary<string, object> { { NOTIFICATIONS, "{\"notifications\": [0, 1]}" } });
     }
 }

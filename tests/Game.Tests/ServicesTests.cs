@@ -53,7 +53,7 @@ public class ServicesTests
         Start();
         Assert.Equal(CameraTest.CAMERA_OLD, RemoteConfig.GetCameraType());
         Assert.Equal(Enums.InterstitialType.ONLY_AFTER_WIN, RemoteConfig.GetInterstitialType());
-        Assert.Equal(new[] { 0, 1, 2 }, RemoteConfig.GetNotifications());
+        Assert.Equal(new[] { 0, 1 }, RemoteConfig.GetNotifications());
     }
 
     [Fact]

@@ -20,6 +20,8 @@ public class GameRoot : MonoBehaviour
         Analytics.Init();
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
+        Leaderboards.Login();
+        Create<Ad>("Ad");
         Create<SkinsController>("SkinsController");
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");

@@ -17,6 +17,11 @@ public class AndroidRateUsPopup : MonoBehaviour {
   private int lastNumber = 0;
 
   private void Start() {
+    for (int i = 0; i < buttons.Length; i++) {
+      int number = i + 1;
+      buttons[i].onClick.AddListener(() => ClickStar(number));
+    }
+    button.onClick.AddListener(Hide);
     Localize();
   }
 
@@ -38,7 +43,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
         int i2 = i;
         DOVirtual.DelayedCall(0.1f, () => {
           buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
-          Sound.Instance.AmazingClick.Play();
+          FindObjectOfType<SoundController>().Play("click");
         }).SetUpdate(UpdateType.Normal, true);
       }
     }
@@ -48,7 +53,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
         int i2 = i;
         DOVirtual.DelayedCall(0.1f, () => {
           buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
-          Sound.Instance.AmazingClick.Play();
+          FindObjectOfType<SoundController>().Play("click");
         }).SetUpdate(UpdateType.Normal, true);
       }
     }
@@ -58,19 +63,20 @@ public class AndroidRateUsPopup : MonoBehaviour {
       }
     }
 
-    UnityEngine.Object.FindObjectOfType<Buttons>().HandleClick();
+    UnityEngine.Object.FindObjectOfType<SoundController>().Play("click");
 
     lastNumber = number;
+    button.interactable = true;
 
     // Three stars or more sends the player to the store review, then closes after half a second.
     if (number >= 3) {
-      if (Settings.Instance.AndroidVersion) {
-        Export.Instance.sdk.Rate();
+      if (Application.platform != RuntimePlatform.IPhonePlayer) {
+        Application.OpenURL("market://details?id=" + Application.identifier);
       }
       else {
         Application.OpenURL($"https://itunes.apple.com/app/apple-store/id{Settings.AppleID}?action=write-review");
       }
-      Sound.Instance.EpicSound.Play();
+      FindObjectOfType<SoundController>().PlayBigUnlock();
       DOVirtual.DelayedCall(0.5f, () => Hide()).SetUpdate(UpdateType.Normal, true);
     }
   }
@@ -81,6 +87,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
   /// </summary>
   public void Hide() {
     gameObject.SetActive(false);
+    Analytics.SendRateApp(lastNumber);
     try {
       closed();
     }
@@ -90,8 +97,8 @@ public class AndroidRateUsPopup : MonoBehaviour {
   }
 
   public void Localize() {
-    rateUsTitle?.SetText(L.Keys(L.PostTitle));
-    buttonText.SetText(L.Keys(L.Send));
-    rateUsDescription.SetText($"{L.Keys(L.Favorite).Replace('|', '\n')}");
+    rateUsTitle?.SetText(Localization.instance["post_title"]);
+    buttonText.SetText(Localization.instance["send"]);
+    rateUsDescription.SetText($"{Localization.instance["favorite"].Replace('|', '\n')}");
   }
 }

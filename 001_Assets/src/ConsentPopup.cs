@@ -23,8 +23,7 @@ public class ConsentPopup : MonoBehaviour {
   }
 
   /// <summary>
-  /// Listeners are added on every enable; accept listeners are cleared on disable, but the link
-  /// listener is not removed.
+  /// Listeners are added on every enable and cleared on disable.
   /// </summary>
   private void OnEnable() {
     acceptButton.onClick.AddListener(AcceptClicked);
@@ -33,13 +32,12 @@ public class ConsentPopup : MonoBehaviour {
 
   private void OnDisable() {
     acceptButton.onClick.RemoveAllListeners();
+    linkText.GetComponent<ClickableLink>().OnClick.RemoveAllListeners();
   }
 
   private void Hide() {
-    GameManager.Instance.chooseTutorial.gameObject.SetActive(false);
     background.gameObject.SetActive(false);
-    // The ids let these delayed restores be killed by id before they fire.
-    DOVirtual.DelayedCall(2.0f, () => GameManager.Instance.chooseTutorial.gameObject.SetActive(true)).SetId("chooseTutorial");
+    // The id lets this delayed restore be killed by id before it fires.
     DOVirtual.DelayedCall(2.2f, () => background.gameObject.SetActive(true)).SetId("background");
   }
 
@@ -53,13 +51,13 @@ public class ConsentPopup : MonoBehaviour {
   }
 
   private void LinkClicked() {
-    TheModel.Instance.PrivacyPopup.SetActive(true);
+    Application.OpenURL("https://studio.example/privacy.html");
   }
 
   private void Localize() {
-    acceptText.SetText(L.Keys(L.Accept));
-    updatedText.SetText(L.Keys(L.Updated));
-    continueText.SetText(L.Keys(L.ContinueFlying));
-    linkText.SetText(L.Keys(L.ShowPrivacy));
+    acceptText.SetText(Localization.instance["accept"]);
+    updatedText.SetText(Localization.instance["updated"]);
+    continueText.SetText(Localization.instance["continue_flying"]);
+    linkText.SetText(Localization.instance["show_privacy"]);
   }
 }

@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour
 												location.fogColor = location.locations[index].ambientColor;
 												location.fog.SetActive(location.locations[index].isFog);
 												settings.SetCurrentLocation(index);
-												FindObjectOfType<AmbientMusic>().TurnLocationMusic(index);
+												FindObjectOfType<AmbientMusic>(true).TurnLocationMusic(index);
 								}
 								public void OpenLocation()
 								{
@@ -321,6 +321,7 @@ public class GameController : MonoBehaviour
 								this.settings = settings;
 								_hard = settings.hard;
 								FindObjectOfType<SoundController>().SetSoundsEnabled(settings.soundEnabled);
+								FindObjectOfType<AmbientMusic>(true).SetMusic(settings.musicEnabled);
 								foreach (string id in settings.purchases)
 												ApplyPurchase(id);
 								if (settings.locations[settings.indexLocation - 1] == null)

@@ -20,6 +20,18 @@ public class GameRoot : MonoBehaviour
         Analytics.Init();
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
+        ShowLoadingScreen(true);
+    }
+
+    /// <summary>
+    /// Shows or hides the loading screen.
+    /// </summary>
+    public void ShowLoadingScreen(bool show)
+    {
+        if (show)
+            UIController.Instance.loading.Show();
+        else
+            UIController.Instance.loading.Hide();
     }
 
     private T Create<T>(string prefab) where T : Component

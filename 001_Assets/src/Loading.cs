@@ -33,13 +33,13 @@ public class Loading : MonoBehaviour
 	{
 		this.blocks = new string[]
 		{
-			this.Get("loading"),
-			this.Get("skipping"),
-			this.Get("not_evolving"),
-			this.Get("not_just_baby"),
-			this.Get("blocks"),
-			this.Get("dont_skip"),
-			this.Get("strategy")
+			Localization.instance["loading"],
+			Localization.instance["skipping"],
+			Localization.instance["not_evolving"],
+			Localization.instance["not_just_baby"],
+			Localization.instance["blocks"],
+			Localization.instance["dont_skip"],
+			Localization.instance["strategy"]
 		};
 		this.block.gameObject.SetActive(false);
 	}
@@ -74,7 +74,7 @@ public class Loading : MonoBehaviour
 
 	private void OnDisable()
 	{
-		DOTween.Kill(this.loading.transform, false);
+		DOTween.Kill(this.block.transform, false);
 		if (this.textCoroutine != null)
 		{
 			base.StopCoroutine(this.textCoroutine);
@@ -141,6 +141,6 @@ public class Loading : MonoBehaviour
 		{
 			this.timeToNextBlock += 10f;
 		}
-		this.textCoroutine = MultiSpriteTextHelper.StartAnimationForTwoLines(this.text, this.blocks[this.lastBlockIndex], false);
+		this.text.text = this.blocks[this.lastBlockIndex];
 	}
 }

@@ -1,6 +1,3 @@
-using Scripts;
-using Scripts.RewardProvider;
-using Scripts.SoundManager;
 using UnityEngine;
 using TMPro;
 using DG.Tweening;
@@ -17,12 +14,12 @@ public class NoInternet : MonoBehaviour
     
     private void Start()
     {
-		Instantiate(foreground, transform);
+		foreground = Instantiate(foreground, transform);
     }
 
     private void Update()
     {
-		if (InternetAccess.IsInternetAvailable())
+		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			// hasInternet starts false, so the first online frame hides the overlay once; later
 			// online frames skip this.
@@ -41,7 +38,7 @@ public class NoInternet : MonoBehaviour
 				foreground.SetActive(true);
 				text.SetText("");
 				loadingSpin.DOKill();
-				InternetAccess.CheckInternet();
+				hasInternet = false;
 			}
 			return;
 		}

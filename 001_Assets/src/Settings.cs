@@ -33,4 +33,8 @@ public class Settings
     [FieldOffsetAttribute(Offset = "0x40")]
     [TokenAttribute(Token = "0x40005E8")]
     public int tutorialSteps;
+    /// <summary>
+    /// The App Store id of the game, for the review link of iOS builds.
+    /// </summary>
+    public static string AppleID;
 }

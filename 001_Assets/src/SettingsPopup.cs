@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Settings panel. Each toggle writes straight into SaveDataManager data, and OnEnable reapplies
+/// Settings panel. Each toggle writes straight into the save, and OnEnable reapplies
 /// the saved values so the UI and audio match them every time it opens.
 /// </summary>
 public class SettingsPopup : MonoBehaviour
@@ -75,34 +75,35 @@ public class SettingsPopup : MonoBehaviour
 
     void OnEnable()
     {
-        // These setters also apply the listener volume and mixer, so audio follows the save data
+        // These setters also apply the sound controller and the music, so audio follows the save data
         // whenever the popup opens.
-        SetSound(SaveDataManager.instance.data.soundEnabled);
-        SetVibration(SaveDataManager.instance.data.vibrationEnabled);
-        SetMusic(SaveDataManager.instance.data.musicEnabled);
+        SetSound(GameController.Instance.settings.soundEnabled);
+        SetVibration(GameController.Instance.settings.vibrationEnabled);
+        SetMusic(GameController.Instance.settings.musicEnabled);
         DisableAds();
-        SetQuality(SaveDataManager.instance.data.qualityLevel);
+        SetQuality(GameController.Instance.settings.qualityLevel);
     }
 
     void OnDisable()
     {
         // Closing the popup by any path, leaderboard included, hides the HUD bonus button.
-        HUD.Instance.bonusButton.gameObject.SetActive(false);
+        UIController.Instance.bonusButton.gameObject.SetActive(false);
+        Local.SaveSettings(GameController.Instance);
     }
 
     void ToggleSound()
     {
-        SetSound(!SaveDataManager.instance.data.soundEnabled);
+        SetSound(!GameController.Instance.settings.soundEnabled);
     }
 
     void ToggleVibration()
     {
-        SetVibration(!SaveDataManager.instance.data.vibrationEnabled);
+        SetVibration(!GameController.Instance.settings.vibrationEnabled);
     }
 
     void ToggleMusic()
     {
-        SetMusic(!SaveDataManager.instance.data.musicEnabled);
+        SetMusic(!GameController.Instance.settings.musicEnabled);
     }
 
     void GoToPolicy()
@@ -116,51 +117,48 @@ public class SettingsPopup : MonoBehaviour
 
     void SetSound(bool enabled)
     {
-        SaveDataManager.instance.data.soundEnabled = enabled;
+        GameController.Instance.settings.soundEnabled = enabled;
         soundImage.sprite = buttons[enabled ? 0 : 1];
-        // Sound silences all audio through the global listener volume. Music only moves the
-        // "Music" mixer parameter.
-        AudioListener.volume = enabled ? 1 : 0;
+        // Sound mutes the sound controller's effects. Music turns the ambient music on or off.
+        FindObjectOfType<SoundController>().SetSoundsEnabled(enabled);
     }
 
     void SetVibration(bool enabled)
     {
-        SaveDataManager.instance.data.vibrationEnabled = enabled;
+        GameController.Instance.settings.vibrationEnabled = enabled;
         vibrationImage.sprite = buttons[enabled ? 0 : 1];
     }
 
     void SetMusic(bool enabled)
     {
-        SaveDataManager.instance.data.musicEnabled = enabled;
+        GameController.Instance.settings.musicEnabled = enabled;
         musicImage.sprite = buttons[enabled ? 0 : 1];
-        MusicManager.instance.mixer.SetFloat("Music", enabled ? MusicManager.instance.normalVolume : MusicManager.instance.mutedVolume);
+        FindObjectOfType<AmbientMusic>(true).SetMusic(enabled);
     }
 
     void OpenLeaders()
     {
-        PlayServicesManager.instance.ShowLeaderboardUI();
+        Leaderboards.Show();
         // Closing after requesting the leaderboard also runs OnDisable.
         gameObject.SetActive(false);
     }
 
     void RestorePurchases()
     {
-        IAPManager.instance.RestorePurchases();
     }
 
     void GoToDiscord()
     {
-        Application.OpenURL(LocalizationSystem.Instance.GetLocalizedValue("DISCORD_URL"));
+        Application.OpenURL(Localization.instance["DISCORD_URL"]);
     }
 
     void BuyDisableAds()
     {
-        IAPManager.instance.BuyNoAds();
     }
 
     public void DisableAds()
     {
-        bool bought = SaveDataManager.instance.data.noAdsBought;
+        bool bought = GameController.Instance.settings.noAdsBought;
         // When not bought, only interactable and the icon are set. The material and text colour
         // are changed only in the bought branch.
         disableAdsButton.interactable = !bought;
@@ -174,17 +172,17 @@ public class SettingsPopup : MonoBehaviour
 
     public void HideAdsButton()
     {
-        SaveDataManager.instance.data.noAdsBought = false;
-        SetQuality(SaveDataManager.instance.data.qualityLevel);
+        GameController.Instance.settings.noAdsBought = true;
+        SetQuality(GameController.Instance.settings.qualityLevel);
         DisableAds();
         disableAdsButton.gameObject.SetActive(false);
-        SaveDataManager.instance.SaveAll();
+        Local.SaveSettings(GameController.Instance);
     }
 
     void ChangeQualitySettings()
     {
         // Cycles 0, 1, 2, 0. For example, level 2 becomes 0.
-        SetQuality((SaveDataManager.instance.data.qualityLevel + 1) % 3);
+        SetQuality((GameController.Instance.settings.qualityLevel + 1) % 3);
     }
 
     /// <summary>
@@ -194,7 +192,7 @@ public class SettingsPopup : MonoBehaviour
     /// </summary>
     void SetQuality(int quality)
     {
-        SaveDataManager.instance.data.qualityLevel = quality;
+        GameController.Instance.settings.qualityLevel = quality;
         if (quality == 0)
         {
             Application.targetFrameRate = 60;
@@ -211,18 +209,15 @@ public class SettingsPopup : MonoBehaviour
             QualitySettings.SetQualityLevel(0);
         }
 
-        qualityButtonText.text = LocalizationSystem.Instance.GetLocalizedValue("QualitySettingsButton") + LocalizationSystem.Instance.GetLocalizedValue("QualitySettingsOption" + quality);
+        qualityButtonText.text = Localization.instance["QualitySettingsButton"] + Localization.instance["QualitySettingsOption" + quality];
     }
 
     public void Localize()
     {
-        leaderboardText.text = LocalizationSystem.Instance.GetLocalizedValue("Leaderboard");
-        restorePurchasesText.text = LocalizationSystem.Instance.GetLocalizedValue("RestorePurchases");
-        discordText.text = LocalizationSystem.Instance.GetLocalizedValue("Discord");
-        contactText.text = LocalizationSystem.Instance.GetLocalizedValue("Contact");
-        // The price is looked up only while the button is active. HideAdsButton deactivates it.
-        if(disableAdsButton.gameObject.activeSelf)
-            disableAdsText.text = IAPManager.instance.GetLocalizedPrice(IAPManager.instance.purchases.enumerable["noAds"]);
+        leaderboardText.text = Localization.instance["Leaderboard"];
+        restorePurchasesText.text = Localization.instance["RestorePurchases"];
+        discordText.text = Localization.instance["Discord"];
+        contactText.text = Localization.instance["Contact"];
     }
 
     void CreateCredits()
@@ -235,7 +230,7 @@ public class SettingsPopup : MonoBehaviour
 
         // The localized text stores line breaks as a literal backslash-n. They become real
         // newlines before the text is parsed as JSON mapping each heading to its names.
-        var creditsLocalized = LocalizationSystem.Instance.GetLocalizedValue("Credits").Replace("\\n", "\n");
+        var creditsLocalized = Localization.instance["Credits"].Replace("\\n", "\n");
         var newcredits = JsonConvert.DeserializeObject<Dictionary<string, string[]>>(creditsLocalized);
 
         foreach (var credit in newcredits)

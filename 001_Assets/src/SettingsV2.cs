@@ -38,8 +38,14 @@ public class SettingsV2
     [FieldOffsetAttribute(Offset = "0x38")]
     [TokenAttribute(Token = "0x4000628")]
     public int lastLocation;
-    public bool quality = true;
+    public bool quality => qualityLevel < 2;
     public bool soundEnabled = true;
+    public bool vibrationEnabled = true;
+    public bool musicEnabled = true;
+    public int qualityLevel;
+    public bool noAdsBought;
+    public bool consentAccepted;
+    public bool rated;
     /// <summary>
     /// The current location, counted from 1.
     /// </summary>

@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The HUD: the money and gems counters, the Earth and Moon buttons and the global progress bar.
+/// The HUD: the money and gems counters, the Earth and Moon buttons and the global progress bar; the settings, rate-us, consent,
+/// loading and no-internet screens.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -16,6 +17,14 @@ public class UIController : MonoBehaviour
     [SerializeField] Button earthButton;
     [SerializeField] Button moonButton;
     [SerializeField] GlobalProgress globalProgress;
+    [SerializeField] internal Button bonusButton;
+    [SerializeField] Button settingsButton;
+    [SerializeField] Button settingsClose;
+    [SerializeField] SettingsPopup settingsPopup;
+    [SerializeField] Button rateUsButton;
+    [SerializeField] AndroidRateUsPopup rateUs;
+    [SerializeField] ConsentPopup consent;
+    [SerializeField] internal Loading loading;
 
     readonly StringBuilder sb = new StringBuilder();
     float progress = -1f;
@@ -32,6 +41,33 @@ public class UIController : MonoBehaviour
         moonButton.onClick.AddListener(() => sound.Play("click"));
         earthButton.onClick.AddListener(GameController.Instance.EarthClicked);
         moonButton.onClick.AddListener(GameController.Instance.MoonClicked);
+        settingsButton.onClick.AddListener(() => settingsPopup.gameObject.SetActive(true));
+        settingsClose.onClick.AddListener(() => settingsPopup.gameObject.SetActive(false));
+        rateUsButton.gameObject.SetActive(!GameController.Instance.settings.rated);
+        rateUsButton.onClick.AddListener(() => rateUs.Show(RateUsClosed));
+        GameRoot.Instance.ShowLoadingScreen(false);
+        if (!GameController.Instance.settings.consentAccepted)
+        {
+            Analytics.SendShowConsent();
+            consent.Show(ConsentAnswered);
+        }
+    }
+
+    /// <summary>
+    /// The answer is kept in the save, so the consent is asked only until it is given.
+    /// </summary>
+    void ConsentAnswered(bool accepted)
+    {
+        GameController.Instance.settings.consentAccepted = accepted;
+        Local.SaveSettings(GameController.Instance);
+        Analytics.SendUserConsent(accepted);
+    }
+
+    void RateUsClosed()
+    {
+        GameController.Instance.settings.rated = true;
+        Local.SaveSettings(GameController.Instance);
+        rateUsButton.gameObject.SetActive(false);
     }
 
     void Update()

@@ -319,6 +319,8 @@ namespace DG.Tweening
             return found.Length;
         }
 
+        public static bool IsTweening(object targetOrId) => TweenManager.Matching(targetOrId).Any(t => t.isPlaying);
+
         /// <summary>Kills the tweens whose target or id is targetOrId (here also the tween itself when a tween is passed).</summary>
         public static int Kill(object targetOrId, bool complete = false) => Each(targetOrId, t => true, t => t.Kill(complete));
     }
@@ -343,6 +345,12 @@ namespace DG.Tweening
             x.loopType = loopType;
         });
 
+        public static T SetId<T>(this T t, object id) where T : Tween => Set(t, x => x.id = id, true);
+        public static T SetRelative<T>(this T t) where T : Tween => Set(t, x => x.relative = true);
+
+        /// <summary>An independent tween runs on unscaled time.</summary>
+        public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate) where T : Tween => Set(t, x => x.independent = isIndependentUpdate);
+
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onStart = action, true);
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onComplete = action, true);
 
@@ -361,6 +369,15 @@ namespace DG.Tweening
             if (t != null && t.Free)
                 action(t);
             return t;
+        }
+
+        /// <summary>Waits in a coroutine until the tween completes or is killed.</summary>
+        public static CustomYieldInstruction WaitForCompletion(this Tween t) => new Completion { tween = t };
+
+        sealed class Completion : CustomYieldInstruction
+        {
+            internal Tween tween;
+            public override bool keepWaiting => tween.active && !tween.complete;
         }
 
         public static void Kill(this Tween t, bool complete = false) => Do(t, x =>

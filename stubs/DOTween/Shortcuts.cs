@@ -134,6 +134,16 @@ namespace DG.Tweening
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
             Tweens.V3(() => target.position, v => target.position = v, endValue, duration, target, snapping);
 
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) =>
+            Tweens.Float(() => target.position.x, x => target.position = new Vector3(x, target.position.y, target.position.z), endValue, duration, target, snapping);
+
+        /// <summary>Turns by the angles from the rotation it starts at (the relative turns the game asks for), past 360 degrees.</summary>
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            Quaternion start = Quaternion.identity;
+            return Tweens.V3(() => { start = target.localRotation; return Vector3.zero; }, v => target.localRotation = start * Quaternion.Euler(v), endValue, duration, target);
+        }
+
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
             Tweens.V3(() => target.localScale, v => target.localScale = v, endValue, duration, target);
         public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(new Vector3(endValue, endValue, endValue), duration);

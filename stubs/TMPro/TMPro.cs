@@ -8,6 +8,8 @@ namespace TMPro
         string value = "";
 
         public virtual string text { get => value; set => this.value = value ?? ""; }
+
+        public void SetText(string text) => this.text = text;
     }
 
     public class TextMeshProUGUI : TMP_Text

@@ -17,6 +17,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             foreach (var l in listeners.ToArray())
@@ -56,6 +57,7 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerClickHandler : IEventSystemHandler
     {
+        void OnPointerClick(PointerEventData eventData);
     }
 
     public class EventTrigger : MonoBehaviour
@@ -68,6 +70,7 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        public Material material { get; set; }
         public RectTransform rectTransform => (RectTransform)gameObject.AddComponent<RectTransform>();
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's application services (UnityEngine): Application (the platform the program runs on, frame rate,
-// the folder that persists between runs), PlayerPrefs (kept in a JSON file in that folder), SceneManager (records the scene asked for) and Renderer (a plain holder).
+// the folder that persists between runs, the network reachability a test or the player driver sets, URLs asked to open kept in a list), PlayerPrefs (kept in a JSON file in that folder), SceneManager (records the scene asked for) and Renderer (a plain holder).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,20 @@ namespace UnityEngine
             : OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 
         public static int targetFrameRate { get; set; } = -1;
+
+        public static string identifier => "com.example.game";
+
+        /// <summary>Set by a test or the player driver; reachable until then.</summary>
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        /// <summary>The URLs asked to open, oldest first.</summary>
+        public static readonly List<string> openedURLs = new List<string>();
+
+        public static void OpenURL(string url)
+        {
+            openedURLs.Add(url);
+            Debug.Log("Open URL: " + url);
+        }
 
         /// <summary>The PERSISTENT_DATA_PATH variable, else PersistentData beside the program; tests set their own.</summary>
         public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "PersistentData");

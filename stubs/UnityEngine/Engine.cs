@@ -34,6 +34,7 @@ namespace UnityEngine
             Updated = null;
             Time.Reset();
             Input.Reset();
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         /// <summary>Runs one frame of deltaTime seconds.</summary>

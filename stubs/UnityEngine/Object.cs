@@ -34,6 +34,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object =>
             Engine.AllObjects().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components).OfType<T>()

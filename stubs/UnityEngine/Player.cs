@@ -35,9 +35,9 @@ namespace UnityEngine
         public static bool Click(string name)
         {
             var button = Named(name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
-            if (button == null || !button.interactable)
+            if (button == null ? !Send<IPointerClickHandler>(name, (h, e) => h.OnPointerClick(e)) : !button.interactable)
                 return false;
-            button.OnPointerClick(new PointerEventData { pointerPress = button.gameObject });
+            button?.OnPointerClick(new PointerEventData { pointerPress = button.gameObject });
             Frames(1);
             return true;
         }
@@ -101,7 +101,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, network on|off, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -127,6 +127,9 @@ namespace UnityEngine
                     return Hold(Name(1, 1), Number(words.Length - 1)) ? "" : "no active object " + Name(1, 1) + "\n";
                 case "tap":
                     Tap(Number(1), Number(2));
+                    return "";
+                case "network":
+                    Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                     return "";
                 case "scene":
                     return Scene();

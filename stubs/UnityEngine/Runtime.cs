@@ -73,6 +73,8 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
 
+        public static bool GetMouseButtonDown(int button) => button == 0 && down;
+
         /// <summary>Puts the pointer down at x,y (held until Release).</summary>
         public static void Press(float x, float y)
         {
@@ -231,6 +233,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class ColorUsageAttribute : Attribute
     {
+        public ColorUsageAttribute(bool showAlpha) { }
         public ColorUsageAttribute(bool showAlpha, bool hdr) { }
     }
 

@@ -23,7 +23,7 @@ public class ServicesTests
     public void TheStartReachesFirebaseAnalytics()
     {
         Start();
-        Assert.Equal(new[] { "initialize", "test_params" }, FirebaseAnalytics.Events.Select(e => e.Name));
+        Assert.Equal(new[] { "initialize", "test_params", "show_consent" }, FirebaseAnalytics.Events.Select(e => e.Name));
     }
 
     [Fact]

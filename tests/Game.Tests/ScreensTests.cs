@@ -27,8 +27,10 @@ public class ScreensTests
     [Fact]
     public void SettingsChangeTheSaveAndWhatItDrivesOpenTheirLinksAndClose()
     {
-        var game = Start();
+        var status = typeof(Leaderboards).GetField("status", BindingFlags.NonPublic | BindingFlags.Static);
+        status.SetValue(null, Enum.ToObject(status.FieldType, 1));
         PlayGamesPlatform.SignIn("ann");
+        var game = Start();
         Player.Click("Accept");
         Player.Click("SettingsButton");
         foreach (var button in new[] { "Sound", "Vibration", "Music", "Quality", "Quality", "Policy", "CreditsButton" })

@@ -25,6 +25,18 @@ public class GameRoot : MonoBehaviour
         Create<SkinsController>("SkinsController");
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");
+        ShowLoadingScreen(true);
+    }
+
+    /// <summary>
+    /// Shows or hides the loading screen.
+    /// </summary>
+    public void ShowLoadingScreen(bool show)
+    {
+        if (show)
+            UIController.Instance.loading.Show();
+        else
+            UIController.Instance.loading.Hide();
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -16,7 +16,7 @@ public class Character_Imposter : Character
         HatPrefab = hat;
         this.size = size;
         var skins = Object.FindObjectOfType<SkinsController>();
-        HeadMaterial = skins?.GetImposterHatSkin();
-        BodyMaterial = MagnetMaterial = skins?.GetImposterSkin(name);
+        HeadMaterial = skins.GetImposterHatSkin();
+        BodyMaterial = MagnetMaterial = skins.GetImposterSkin(name);
     }
 }

@@ -20,8 +20,25 @@ public class GameRoot : MonoBehaviour
         Analytics.Init();
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
+        Leaderboards.Login();
+        Create<Ad>("Ad");
+        Create<SkinsController>("SkinsController");
+        Create<NpcController>("NpcController");
+        Create<LevelsController>("LevelsController");
+        ShowLoadingScreen(true);
         CameraController.target = transform;
-        Create<CameraForwardSmooth>("Camera").IsRotation = true;
+        FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
+    }
+
+    /// <summary>
+    /// Shows or hides the loading screen.
+    /// </summary>
+    public void ShowLoadingScreen(bool show)
+    {
+        if (show)
+            UIController.Instance.loading.Show();
+        else
+            UIController.Instance.loading.Hide();
     }
 
     private T Create<T>(string prefab) where T : Component

@@ -9,6 +9,18 @@ namespace DG.Tweening.Core
 {
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
+
+    /// <summary>A tween of a value of type T1 toward a T2, with its plugin options.</summary>
+    public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
+    {
+    }
+}
+
+namespace DG.Tweening.Plugins.Options
+{
+    public struct FloatOptions
+    {
+    }
 }
 
 namespace DG.Tweening
@@ -308,8 +320,8 @@ namespace DG.Tweening
     {
         public static Sequence Sequence() => TweenManager.Add(new Sequence());
 
-        public static Tweener To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration) =>
-            Tweens.Float(getter, setter, endValue, duration, null);
+        public static Core.TweenerCore<float, float, Plugins.Options.FloatOptions> To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration) =>
+            Tweens.Make(new Core.TweenerCore<float, float, Plugins.Options.FloatOptions>(), getter, setter, endValue, duration, null, Tweens.Lerp, (a, b) => a + b);
 
         static int Each(object targetOrId, Func<Tween, bool> filter, Action<Tween> action)
         {
@@ -318,6 +330,8 @@ namespace DG.Tweening
                 action(t);
             return found.Length;
         }
+
+        public static bool IsTweening(object targetOrId) => TweenManager.Matching(targetOrId).Any(t => t.isPlaying);
 
         /// <summary>Kills the tweens whose target or id is targetOrId (here also the tween itself when a tween is passed).</summary>
         public static int Kill(object targetOrId, bool complete = false) => Each(targetOrId, t => true, t => t.Kill(complete));
@@ -343,8 +357,19 @@ namespace DG.Tweening
             x.loopType = loopType;
         });
 
+        public static T SetId<T>(this T t, object id) where T : Tween => Set(t, x => x.id = id, true);
+        public static T SetRelative<T>(this T t) where T : Tween => Set(t, x => x.relative = true);
+
+        /// <summary>An independent tween runs on unscaled time.</summary>
+        public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate) where T : Tween => Set(t, x => x.independent = isIndependentUpdate);
+
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onStart = action, true);
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween => Set(t, x => x.onComplete = action, true);
+        public static T SetTarget<T>(this T t, object target) where T : Tween => Set(t, x => x.target = target, true);
+
+        /// <summary>With snapping, the value moves in whole numbers.</summary>
+        public static Core.TweenerCore<float, float, Plugins.Options.FloatOptions> SetOptions(this Core.TweenerCore<float, float, Plugins.Options.FloatOptions> t, bool snapping) =>
+            Set(t, x => x.snapping = snapping);
 
         public static Sequence Append(this Sequence s, Tween t) => s?.Add(s.duration, t, null);
         public static Sequence Join(this Sequence s, Tween t) => s?.Add(s.lastStart, t, null);
@@ -361,6 +386,17 @@ namespace DG.Tweening
             if (t != null && t.Free)
                 action(t);
             return t;
+        }
+
+        public static T Pause<T>(this T t) where T : Tween => Do(t, x => x.isPlaying = false);
+
+        /// <summary>Waits in a coroutine until the tween completes or is killed.</summary>
+        public static CustomYieldInstruction WaitForCompletion(this Tween t) => new Completion { tween = t };
+
+        sealed class Completion : CustomYieldInstruction
+        {
+            internal Tween tween;
+            public override bool keepWaiting => tween.active && !tween.complete;
         }
 
         public static void Kill(this Tween t, bool complete = false) => Do(t, x =>

@@ -1,5 +1,5 @@
-// Stand-in for Google Play Games (GooglePlayGames): sign-in (not signed in until a test's own call signs in), the leaderboard UI
-// it is asked to show, and the best score of each player kept per board, ranked from the highest.
+// Stand-in for Google Play Games (GooglePlayGames): sign-in (not signed in until a test's own call signs in; answered with the next
+// frame), the leaderboard UI it is asked to show, and the best score of each player kept per board, ranked from the highest.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +20,7 @@ namespace GooglePlayGames
 
         static string account;
         bool authenticated;
+        Action<bool> pending;
         readonly Dictionary<string, Dictionary<string, long>> boards = new Dictionary<string, Dictionary<string, long>>();
 
         /// <summary>The board whose UI was shown last.</summary>
@@ -34,10 +35,21 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Activate() => Instance;
 
+        /// <summary>The answer comes with the next frame, as signing in takes a moment.</summary>
         public void Authenticate(Action<bool> callback)
         {
+            pending += callback;
+            UnityEngine.Engine.Updated -= Answer;
+            UnityEngine.Engine.Updated += Answer;
+        }
+
+        void Answer()
+        {
+            UnityEngine.Engine.Updated -= Answer;
             authenticated = account != null;
-            callback(authenticated);
+            var callback = pending;
+            pending = null;
+            callback?.Invoke(authenticated);
         }
 
         public string GetUserDisplayName() => authenticated ? account : "";

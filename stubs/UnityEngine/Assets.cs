@@ -14,9 +14,12 @@ namespace UnityEngine
     public partial class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Material() { }
+        public Color color { get; set; } = Color.white;
         public void SetColor(string name, Color value) => colors[name] = value;
         public Color GetColor(string name) => colors.TryGetValue(name, out var value) ? value : default;
+        public void SetTexture(string name, Texture value) => textures[name] = value;
     }
 
     public class Mesh : Object
@@ -25,6 +28,7 @@ namespace UnityEngine
         List<Vector2> uvList = new List<Vector2>();
         public Vector3[] vertices { get => vertexList.ToArray(); set => vertexList = new List<Vector3>(value ?? new Vector3[0]); }
         public int subMeshCount { get; set; } = 1;
+        public int[] triangles { get; set; } = new int[0];
         public void SetVertices(Vector3[] inVertices) => vertexList = new List<Vector3>(inVertices);
         public void SetUVs(int channel, List<Vector2> uvs) => uvList = new List<Vector2>(uvs);
         public void SetUVs(int channel, Vector2[] uvs) => uvList = new List<Vector2>(uvs);
@@ -40,6 +44,8 @@ namespace UnityEngine
         Color color = Color.white;
         public Color GetColor() => color;
         public void SetColor(Color color) => this.color = color;
+        public float GetAlpha() => color.a;
+        public void SetAlpha(float alpha) => color.a = alpha;
     }
 
     public class CanvasGroup : Behaviour

@@ -34,6 +34,7 @@ namespace UnityEngine
             Updated = null;
             Time.Reset();
             Input.Reset();
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         /// <summary>Runs one frame of deltaTime seconds.</summary>
@@ -233,7 +234,7 @@ namespace UnityEngine
             try
             {
                 foreach (var f in Fields(component.GetType(), false))
-                    if (f.GetValue(component) == null)
+                    if (f.GetValue(component) == null && !Prefab.named.Contains((component, f.Name)))
                         f.SetValue(component, Placeholder(f.FieldType, f.Name, component.transform));
             }
             finally

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model (UnityEngine): Object, GameObject, Component, Behaviour and MonoBehaviour.
-// The life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) and coroutines run on the frame loop of Engine.
+// The life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines and Invoke run on the frame loop of Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,13 +28,25 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object exists) => exists != null;
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, parent, worldPositionStays);
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var copy = Engine.Clone(original, parent, false);
+            var t = copy is GameObject go ? go.transform : ((Component)copy).transform;
+            t.position = position;
+            t.rotation = rotation;
+            return (T)copy;
+        }
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object =>
             Engine.AllObjects().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components).OfType<T>()
@@ -62,6 +74,7 @@ namespace UnityEngine
         }
 
         public Transform transform => transformComponent;
+        public int layer { get; set; }
         public bool activeInHierarchy => active && !destroyed && !isTemplate && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -108,6 +121,13 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
+        /// <summary>The components of this object and its children, depth first; inactive ones only when asked.</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+            !includeInactive && !activeInHierarchy ? new T[0] :
+            components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
+
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
     }
 
     public class Component : Object
@@ -118,6 +138,8 @@ namespace UnityEngine
         public Transform transform => owner?.transform;
         public override string name { get => owner?.name; set { if (owner != null) owner.name = value; } }
         public T GetComponent<T>() => owner.GetComponent<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -177,6 +199,15 @@ namespace UnityEngine
         {
             foreach (var c in coroutines.ToArray())
                 StopCoroutine(c);
+        }
+
+        /// <summary>Calls the named method after the given seconds.</summary>
+        public void Invoke(string methodName, float time) => StartCoroutine(InvokeAfter(methodName, time));
+
+        IEnumerator InvokeAfter(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Call(this, methodName, null);
         }
     }
 }

@@ -61,6 +61,8 @@ namespace UnityEngine
                 Write(LogType.Error, message?.ToString());
         }
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.ToString());
     }
 
@@ -70,6 +72,7 @@ namespace UnityEngine
 
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
+        public static float value => (float)random.NextDouble();
     }
 
     public static partial class Input
@@ -77,6 +80,8 @@ namespace UnityEngine
         static bool down, held, up;
 
         public static Vector3 mousePosition { get; private set; }
+
+        public static bool GetMouseButtonDown(int button) => button == 0 && down;
 
         /// <summary>Puts the pointer down at x,y (held until Release).</summary>
         public static void Press(float x, float y)
@@ -116,7 +121,17 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float time) { seconds = time; }
+    }
+
     public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public sealed class WaitForFixedUpdate : YieldInstruction
     {
     }
 
@@ -159,6 +174,8 @@ namespace UnityEngine
                     return endOfFrame;
                 case WaitForSeconds _:
                     return !endOfFrame && Time.time >= until;
+                case WaitForSecondsRealtime _:
+                    return !endOfFrame && Time.unscaledTime >= until;
                 case Coroutine c:
                     return !endOfFrame && c.done;
                 case AsyncOperation a:
@@ -211,6 +228,8 @@ namespace UnityEngine
                 frame = Time.frameCount;
                 if (current is WaitForSeconds w)
                     until = Time.time + w.seconds;
+                if (current is WaitForSecondsRealtime real)
+                    until = Time.unscaledTime + real.seconds;
                 return;
             }
         }
@@ -236,6 +255,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class ColorUsageAttribute : Attribute
     {
+        public ColorUsageAttribute(bool showAlpha) { }
         public ColorUsageAttribute(bool showAlpha, bool hdr) { }
     }
 

@@ -40,6 +40,8 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
+        public int childCount => children.Count;
+        public void Translate(Vector3 translation) => position += rotation * translation;
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetParent(Transform parent) => SetParent(parent, true);
@@ -146,6 +148,8 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
         public Vector2 sizeDelta { get; set; }
+        public Vector2 offsetMin { get; set; }
+        public Vector2 offsetMax { get; set; }
         public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
     }
 }

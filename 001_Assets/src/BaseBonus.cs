@@ -24,9 +24,111 @@ public class BaseBonus : MonoBehaviour
     protected static Localization lang => _lang != null ? _lang : (_lang = Localization.instance);
     
     protected LayerMask layer;
+    [SerializeField] protected GameObject anchor, portalEffect, coin;
+    [SerializeField] protected PlayerMovement playerMovement;
+    [SerializeField] protected Transform player;
+    [SerializeField] protected Material portalMaterial;
+    [SerializeField] protected Mesh portalMesh;
+    [SerializeField] protected GestureReceiver gestureReceiver;
+    protected Effects effects;
+    protected SpriteMap spriteMap = new SpriteMap();
+    protected new LootAnimation animation;
+    protected DG.Tweening.Sequence wheelTween;
+    protected Tween tween;
+    protected Action<bool> onEnd;
+    internal int puffCount, coinsMoney, launchCoinsCount, levelToLoot;
+
     protected void Start()
     {
-        
+        ui = FindObjectOfType<TutorialController>(true);
+        rays = ui.rays;
+        container = ui.container;
+        ribbonText = ui.ribbonText;
+        ribbon = ui.ribbon;
+        coinText = ui.coinText;
+        topText = ui.topText;
+        goldenBack = ui.goldenBack;
+        camera = ui.camera;
+        canvas = ui.canvas;
+        effects = new Effects(transform);
+        animation = new LootAnimation(coinText);
+        wheelTween = DOTween.Sequence();
+    }
+
+    /// <summary>
+    /// The loot counter counts the coins of the scene up to coinsMoney, launching a coin to the counter for each tenth.
+    /// </summary>
+    protected IEnumerator CountCoins()
+    {
+        for (int i = 1; i <= 10; i++)
+        {
+            launchCoinsCount++;
+            coinText.text = (coinsMoney * i / 10).ToString();
+            yield return effects.Dmg("Effects/Coin", 1, coin, Vector3.zero, null, null, PlaybackType.OneShot);
+        }
+    }
+
+    /// <summary>
+    /// A point to look at between straight up from the eye (t = 0) and the target (t = 1).
+    /// </summary>
+    protected Vector3 GetSmoothLookDir(Vector3 from, Vector3 to, float t)
+    {
+        return from + Vector3.Lerp(Vector3.up, to - from, t);
+    }
+
+    /// <summary>
+    /// Fills the golden back behind the loot.
+    /// </summary>
+    protected Tween AddLootIndicator()
+    {
+        return DOTween.To(() => goldenBack.fillAmount, x => goldenBack.fillAmount = x, 0.75f, 0.5f);
+    }
+
+    protected void setNext(float delay)
+    {
+        wheelTween.AppendInterval(delay);
+    }
+
+    /// <summary>
+    /// Plays the animation state, then the next one after time, then calls back.
+    /// </summary>
+    protected void AddAnimationCallback(string state, string next, float time, TweenCallback callback)
+    {
+        SwitchAnimation(state);
+        wheelTween.AppendCallback(() => SwitchAnimation(next)).AppendInterval(time).AppendCallback(callback);
+    }
+
+    protected void SwitchAnimation(string state)
+    {
+        animation.animator.Play(state);
+    }
+
+    /// <summary>
+    /// The wheel spins to a prize (or is skipped) and the scene ends.
+    /// </summary>
+    protected void OnTouch(bool skip = false)
+    {
+        wheelTween.Kill();
+        FortuneWheel wheel = FortuneWheel.Instance;
+        if (!skip)
+            GameController.Instance.Level.state.fortuneType = wheel.Spin() % 2;
+        wheel.Hide();
+        onEnd?.Invoke(!skip);
+    }
+
+    /// <summary>
+    /// Moves Transform toward Target by Step and turns it toward Target by Turn each frame.
+    /// </summary>
+    public class Track : MonoBehaviour
+    {
+        public Transform Target, Transform;
+        public float Step, Turn;
+
+        private void Update()
+        {
+            Transform.position = Vector3.MoveTowards(Transform.position, Target.position, Step);
+            Transform.rotation = Quaternion.Slerp(Transform.rotation, Quaternion.LookRotation(Target.position - Transform.position), Turn);
+        }
     }
 
     protected IEnumerator TransformTo(Transform t, Vector3 postion, Quaternion rotation, Vector3 scale, float time)

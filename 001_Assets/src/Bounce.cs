@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Assets.App.Scripts.Model;
-using App.Scripts.View.Interfaces;
-using Controller;
 using Enums;
 using UnityEngine;
 
@@ -10,10 +8,10 @@ public class Bounce : MonoBehaviour
     private void Awake()
     {
         // Gifts are only granted if a type or a type list is set. Fall can override this.
-        this.notify = (this.type != BlockInfo.None || this.types != null);
+        this.notify = (this.type.name != null || this.types != null);
         // A random value between 5.3 and 5.9.
         this.time = UnityEngine.Random.Range(5.3f, 5.9f);
-        this.step = BounceAnimation.None;
+        this.step = BounceAnimation.NONE;
         this.cachedTransform = this.transform;
         this.rot = Vector3.zero;
     }
@@ -22,14 +20,13 @@ public class Bounce : MonoBehaviour
     {
         Transform transform = this.cachedTransform;
 
-        // Each case calls the other state's method, so Falling runs bounce(0) every frame and
-        // rerolls the speeds.
+        // Both states go on along the fall; the bounce itself (and its gift) happens once, in Fall.
         switch (this.step)
         {
-            case BounceAnimation.Falling:
-                this.bounce(0f);
+            case BounceAnimation.FALLING:
+                this.falling();
                 break;
-            case BounceAnimation.Bounce:
+            case BounceAnimation.BOUNCE:
                 this.falling();
                 break;
         }
@@ -45,7 +42,7 @@ public class Bounce : MonoBehaviour
     public void Fall(bool isFalling, float startTime = 0f, bool notify = true)
     {
         this.notify = notify;
-        this.step = (isFalling ? BounceAnimation.Falling : BounceAnimation.Bounce);
+        this.step = (isFalling ? BounceAnimation.FALLING : BounceAnimation.BOUNCE);
         this.originalPosition = this.cachedTransform.position;
         if (isFalling)
         {
@@ -66,17 +63,17 @@ public class Bounce : MonoBehaviour
         this.h = 0.3f / startTime;
         if (this.notify)
         {
-            switch (Get<GameController>.Instance.Level.state.fortuneType)
+            switch (GameController.Instance.Level.state.fortuneType)
             {
                 case 0:
-                    Get<GameController>.Instance.AddGift(this.type);
+                    GameController.Instance.AddGift(this.type);
                     break;
                 case 1:
                     {
                         List<BlockInfo> list = this.types;
                         // Shuffles the shared types list in place before it is passed on.
                         list.Shuffle<BlockInfo>();
-                        Get<GameController>.Instance.AddGift(list);
+                        GameController.Instance.AddGift(list);
                         break;
                     }
             }
@@ -104,7 +101,7 @@ public class Bounce : MonoBehaviour
         // It then snaps to half a unit below the rest point.
         if ((float)this.count * this.h > 2.5f)
         {
-            this.step = BounceAnimation.None;
+            this.step = BounceAnimation.NONE;
             localPosition.y = this.originalPosition.y - 0.5f;
             transform.localPosition = localPosition;
         }
@@ -133,6 +130,8 @@ public class Bounce : MonoBehaviour
     private float speedZ;
 
     private Vector3 rot;
+
+    private Vector3 originalPosition;
 
     private BounceAnimation step;
 

@@ -10,10 +10,20 @@ public class CakeBonus : BaseBonus
     [SerializeField]
     private Image cake;
     /// <summary>
-    /// Returns null. A caller that yields it gets a single frame's wait.
+    /// Shows the floor's cake and its coins, waits for the tap and confirms.
     /// </summary>
     public IEnumerator Execute(OddFloor floor, Action<bool> confirm)
     {
-        return null;
+        cake.sprite = floor.imageSprite;
+        cake.gameObject.SetActive(true);
+        ribbonText.text = lang[floor.translationKey ?? "cake"];
+        topText.transform.parent.gameObject.SetActive(true);
+        topText.text = $"{GameController.Instance.BonusReward(GameController.Instance.Floor).ToKMB()} {lang["coins"]}!";
+        yield return new WaitForSeconds(1f);
+        while (!Input.GetMouseButtonDown(0))
+            yield return null;
+        cake.gameObject.SetActive(false);
+        topText.transform.parent.gameObject.SetActive(false);
+        confirm(true);
     }
 }

@@ -262,9 +262,9 @@ public class CatBonus : BaseBonus
         
         // Detaches each floor's golden fill into the shared collider and empties it over 0.5 s,
         // then destroys the first child of the receiving parent.
-        Floor[] toDestroy = FindObjectsOfType<Floor>();
+        FloorView[] toDestroy = FindObjectsOfType<FloorView>();
         Scene.scene.ReturnShop = ReturnShop.None;
-        foreach (Floor floors in toDestroy)
+        foreach (FloorView floors in toDestroy)
         {
             floors.GoldenBack.transform.parent.GetComponent<Image>().enabled = false;
             floors.GoldenBack.parent = Scene.scene.floorsCollider.GoldenBack;

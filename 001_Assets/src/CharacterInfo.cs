@@ -30,4 +30,8 @@ public class CharacterInfo
 	[Il2CppDummyDll.Token(Token = "0x4000590")]
 	[Il2CppDummyDll.FieldOffset(Offset = "0x38")]
 	public string mesh;
+	public UnityEngine.GameObject prefab;
+	public System.Collections.Generic.List<CharacterLevelInfo> SubInformation;
+	public UnityEngine.AudioClip Boom;
+	public string Name => name;
 }

@@ -20,7 +20,7 @@ public class ChestBonus : BaseBonus
 
         PutIntoCameraLayer(camera.transform.GetChild(3).gameObject);
         
-        ribbonText.text = LocalizationRock.Localize("BONUS_REVEALED");
+        ribbonText.text = lang["bonus_revealed"];
         ribbonText.font = lang.bonusFont;
         
         var bonus = Instantiate(chestPrefab, transform);
@@ -43,7 +43,7 @@ public class ChestBonus : BaseBonus
 
         PutIntoCameraLayer(topText.transform.parent.gameObject);
         topText.transform.parent.gameObject.SetActive(true);
-        topText.text = $"{sum} {LocalizationRock.Localize("COINS")}!";
+        topText.text = $"{sum} {lang["coins"]}!";
         
         var raysRotation = rays.rectTransform
             .DORotate(new Vector3(0, 0, 360), 15f, RotateMode.FastBeyond360);
@@ -66,17 +66,12 @@ public class ChestBonus : BaseBonus
         container.transform.parent.gameObject.SetActive(true);
         StartCoroutine(TransformTo(container.transform, new Vector3(0, 0, 0.1f), 1f));
 
-        // The free path waits for a mouse press and the ad path for a release.
         while (!(free ? Input.GetMouseButtonDown(0) : Input.GetMouseButtonUp(0)))
             yield return null;
         
-        // Swaps which button is clickable after the tap. A tap on the right half of the screen
-        // always counts as free.
-        free = !free;
+        // The tap goes to the one button that is clickable: OK on a free chest, the ad on another.
         container.transform.Find("OkButton").GetComponent<Collider2D>().enabled = free;
         container.transform.Find("AdButton").GetComponent<Collider2D>().enabled = !free;
-
-        if (Input.mousePosition.x > Screen.width / 2) free = true;
 
         if (free)
         {
@@ -84,20 +79,20 @@ public class ChestBonus : BaseBonus
         }
         else
         {
-            bool adSaved = false;
-            // The loop waits only for a successful reward. If the ad fails or is skipped, the
-            // coroutine never continues.
-            AdManager.oneAd.ShowReward((r) => {
+            bool adSaved = false, adEnded = false;
+            // The loop waits for the ad to end; only a watched one confirms.
+            Ad.PlayReward(AdPlacement.BONUS_LEVEL, (r) => {
                 if(r) adSaved = true;
-            }, AdType.CoinsForBonus);
+                adEnded = true;
+            }, () => adEnded = true);
 
-            while(!adSaved)
+            while(!adEnded)
             {
                 yield return null;
             }
             
             Debug.Log($"Ad: {adSaved}");
-            confirm();
+            if (adSaved) confirm();
         }
         
         

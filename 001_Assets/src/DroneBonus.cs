@@ -19,7 +19,7 @@ public class DroneBonus : BaseBonus
 
         PutIntoCameraLayer(camera.transform.GetChild(3).gameObject);
         
-        ribbonText.text = LocalizationRock.Localize("BONUS_REVEALED");
+        ribbonText.text = lang["bonus_revealed"];
         ribbonText.font = lang.bonusFont;
         
         var bonus = Instantiate(drone, transform);
@@ -42,7 +42,7 @@ public class DroneBonus : BaseBonus
 
         PutIntoCameraLayer(topText.transform.parent.gameObject);
         topText.transform.parent.gameObject.SetActive(true);
-        topText.text = $"{sum} {LocalizationRock.Localize("COINS")}!";
+        topText.text = $"{sum} {lang["coins"]}!";
         
         var raysRotation = rays.rectTransform
             .DORotate(new Vector3(0, 0, 360), 15f, RotateMode.FastBeyond360);
@@ -71,16 +71,13 @@ public class DroneBonus : BaseBonus
         container.transform.parent.gameObject.SetActive(true);
         StartCoroutine(TransformTo(container.transform, new Vector3(0, 0, 0.1f), 1f));
 
-        // Waits for a press on the free path and a release on the ad path. A right-half tap then
-        // forces the free outcome.
+        // Waits for a press on the free path and a release on the ad path; the tap goes to the
+        // one button that is clickable.
         while (!(free ? Input.GetMouseButtonDown(0) : Input.GetMouseButtonUp(0)))
             yield return null;
         
-        free = !free;
         container.transform.Find("OkButton").GetComponent<Collider2D>().enabled = free;
         container.transform.Find("AdButton").GetComponent<Collider2D>().enabled = !free;
-
-        if (Input.mousePosition.x > Screen.width / 2) free = true;
 
         if (free)
         {
@@ -88,20 +85,20 @@ public class DroneBonus : BaseBonus
         }
         else
         {
-            bool adSaved = false;
-            // Only a successful reward releases the wait loop below, and confirm runs only after
-            // that.
-            AdManager.oneAd.ShowReward((r) => {
+            bool adSaved = false, adEnded = false;
+            // The loop waits for the ad to end; only a watched one confirms.
+            Ad.PlayReward(AdPlacement.DRONE, (r) => {
                 if(r) adSaved = true;
-            }, AdType.CoinsForBonus);
+                adEnded = true;
+            }, () => adEnded = true);
 
-            while(!adSaved)
+            while(!adEnded)
             {
                 yield return null;
             }
             
             Debug.Log($"Ad: {adSaved}");
-            confirm();
+            if (adSaved) confirm();
         }
         
         rays.DOFade(0, 0.5f).SetUpdate(true);

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using App.Scripts.Managers;
-using Ara.Scripts.Managers;
-using Core.Scripts.AudioSystem;
 using DG.Tweening;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -18,7 +15,7 @@ public class DuckgirlBonus : BaseBonus
 
     /// <summary>
     /// Runs as a coroutine: waits, freezes the player, plays the chest and coin sequence, credits
-    /// the coins to the profile, then reports true through end.
+    /// the coins to the money, then reports true through end.
     /// </summary>
     public IEnumerator Execute(GameObject duckgirl, CharacterInfo info, int level, Action<bool> end)
     {
@@ -38,9 +35,9 @@ public class DuckgirlBonus : BaseBonus
         animation.animator = duckgirl.GetComponentInChildren<Animator>();
         // The walker components are destroyed first, so they no longer move or turn the character
         // while it faces the player.
-        Object.Destroy(duckgirl.GetComponent<DuckgirlWalker>());
-        Object.Destroy(duckgirl.GetComponent<WalkerController>());
-        BossFightManager.Instance.HideBossRewardIcon();
+        Object.Destroy(duckgirl.GetComponent<Npc>());
+        Object.Destroy(duckgirl.GetComponent<BaseBonus.Track>());
+        UIController.Instance.bonusButton.gameObject.SetActive(false);
         duckgirl.transform.LookAt(this.playerMovement.transform.position);
         // Scaling the Euler angles by Vector3.up keeps only the yaw, so the character turns toward
         // the player without tilting.
@@ -59,7 +56,7 @@ public class DuckgirlBonus : BaseBonus
         this.puffCount = UnityEngine.Random.Range(25, 50);
         this.coinsMoney = UnityEngine.Random.Range(125, 300);
         this.launchCoinsCount = 0;
-        var goldenBackTween = LootUtils.AddLootIndicator();
+        var goldenBackTween = AddLootIndicator();
         yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(this.puffCount));
         yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(30));
 
@@ -75,15 +72,13 @@ public class DuckgirlBonus : BaseBonus
         if (GameController.Instance.BonusShowOnTheScreen)
         {
             yield return new WaitForSeconds(2.0f);
-            if (ImpostersScreen.Instance != null)
-                ImpostersScreen.Instance.Hide();
+            if (FortuneWheel.Instance != null)
+                FortuneWheel.Instance.Hide();
         }
 
         yield return this.CountCoins();
-        MyProfile profile = InstanceManager.profile;
-        // The same amount is added to both money and gold.
+        GameController profile = GameController.Instance;
         profile.money += this.coinsMoney;
-        InstanceManager.profile.gold += this.coinsMoney;
         if (end != null)
         {
             end.Invoke(true);

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using App;
 using Assets.App.Scripts.Model;
 using System.Collections;
-using App.Scripts.Managers;
-using App.Scripts.Utils;
-using Ara.Scripts.Managers;
-using Ara.Scripts.View;
 using DG.Tweening;
 using UnityEngine;
 
@@ -54,8 +49,7 @@ public class EndPortalBonus : BaseBonus
         this.cameraSmooth.forward = cam.transform.forward;
         var characterAnimation = playerMovement.transform.GetChild(0).GetComponent<Animation>();
 
-        MusicManager.Globe.SwitchVolume(false);
-        MusicManager.Globe.SoundVolume = 0f;
+        FindObjectOfType<AmbientMusic>().TurnDown();
 
         UnityEngine.Vector3 startLookAt = playerMovement.transform.position;
 
@@ -65,7 +59,7 @@ public class EndPortalBonus : BaseBonus
         float startZRot = this.playerMovement.transform.eulerAngles.z;
         this.playerMovement.UseGravity(false);
         this.cameraSmooth.enabled = false;
-        Control.joystickScript.enabled = false;
+        this.playerMovement.enabled = false;
         playerMovement._controller.transform.rotation = Quaternion.identity;
         // The NPC spawns at the anchor's x and z but at height 40, above the scene.
         UnityEngine.GameObject enderdude = UnityEngine.Object.Instantiate(this.npcPrefab, new Vector3(this.anchor.transform.position.x, 40f, this.anchor.transform.position.z), Quaternion.Euler(0, 180, 0));
@@ -134,7 +128,7 @@ public class EndPortalBonus : BaseBonus
                 }, 0f, 0.8f);
             });
         });
-        VibroPlayer.Play(Vibro.TypeVibration.Heavy);
+        if (GameController.Instance.settings.vibrationEnabled) Handheld.Vibrate();
 
         // The effect is placed at the player's x and z with y set to 0; scaling by right+forward
         // removes the height added just before.
@@ -157,7 +151,7 @@ public class EndPortalBonus : BaseBonus
             this.playerMovement._controller.transform.LookAt(this.GetSmoothLookDir(this.playerMovement._controller.transform.position, this.anchor.transform.position, x));
         }, 4f, 0.8f);
 
-        VibroPlayer.Play(Vibro.TypeVibration.Heavy);
+        if (GameController.Instance.settings.vibrationEnabled) Handheld.Vibrate();
         yield return new WaitForSeconds(2.5f);
 
         portalEffect.transform.DOScale(0f, 1f).SetEase(Ease.InOutSine);
@@ -171,7 +165,7 @@ public class EndPortalBonus : BaseBonus
             this.playerMovement.ResumeRunning();
             this.playerMovement.UseGravity(true);
             this.cameraSmooth.enabled = true;
-            Control.joystickScript.enabled = true;
+            this.playerMovement.enabled = true;
             this.anchor.SetActive(false);
             this.cameraSmooth.offset = this.cameraSmooth.localOffset - this.playerMovement.transform.localPosition;
             // The stored start position's x is used as the yaw angle here.
@@ -191,15 +185,14 @@ public class EndPortalBonus : BaseBonus
         else
         {
             // When no other bonus is on screen, a sound effect plays instead of the fixed wait.
-            yield return AudioManager.Instance.PlaySoundEffect(18, 0.1f);
+            FindObjectOfType<SoundController>().PlayTaDa();
         }
         int coinAmount = UnityEngine.Random.Range(30, 200);
-        if (ImpostersScreen.Instance != null )
-            ImpostersScreen.Instance.Hide();
+        if (FortuneWheel.Instance != null )
+            FortuneWheel.Instance.Hide();
         yield return this.effects.Dmg("Effects/NewGoldParticles", 25, this.coin, Vector3.up * 2f, null, null, PlaybackType.OneShot);
         yield return this.CountCoins();
-        InstanceManager.profile.money += coinAmount;
-        InstanceManager.profile.gold += coinAmount;
+        GameController.Instance.money += coinAmount;
 
         if (end != null)
         {
@@ -207,7 +200,7 @@ public class EndPortalBonus : BaseBonus
         }
 
         // Runs after end is called, so music comes back only after the caller has been notified.
-        MusicManager.Globe.SwitchVolume(true);
+        FindObjectOfType<AmbientMusic>().TurnUp();
 
         yield break;
     }

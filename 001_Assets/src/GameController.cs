@@ -341,4 +341,65 @@ public class GameController : MonoBehaviour
 								hard -= count;
 								return true;
 				}
+
+				/// <summary>
+				/// The wheel of fortune is on the screen.
+				/// </summary>
+				internal bool BonusShowOnTheScreen;
+				internal readonly Level Level = new Level();
+				internal readonly List<SkipButton> lootButtons = new List<SkipButton>();
+				internal LocationSettings Location => settings.locations[settings.lastLocation];
+				internal int Floor => FindObjectOfType<LevelsController>().map.height;
+
+				/// <summary>
+				/// The money of the current location; setting it saves.
+				/// </summary>
+				internal double money
+				{
+								get => Location.points;
+								set { Location.points = value; Local.SaveSettings(this); }
+				}
+
+				/// <summary>
+				/// The coins a bonus pays on a floor: ten a floor of the tower.
+				/// </summary>
+				internal double BonusReward(int floor) => 10 * (floor + 1);
+
+				public void ShowWheel(Action<int> spun, WheelPosition position, int sectors, bool ad)
+				{
+								BonusShowOnTheScreen = true;
+								FortuneWheel.Instance.Show(spun, position.type, sectors, ad);
+				}
+
+				public void AddLootButton(SkipButton button)
+				{
+								lootButtons.Add(button);
+								button.button.transform.localPosition = button.position;
+								button.button.SetActive(true);
+				}
+
+				/// <summary>
+				/// A gift block pays the bonus of the floor it came from.
+				/// </summary>
+				public void AddGift(BlockInfo gift)
+				{
+								money += BonusReward(gift.level);
+				}
+
+				public void AddGift(List<BlockInfo> gifts)
+				{
+								foreach (BlockInfo gift in gifts)
+												AddGift(gift);
+				}
+
+				/// <summary>
+				/// A character met on its bonus floor joins the location at a level.
+				/// </summary>
+				internal void AddCharacter(string name, int level)
+				{
+								var characters = new List<CharacterSettings>(Location.characters ?? new CharacterSettings[0]);
+								characters.Add(new CharacterSettings { name = name, level = level });
+								Location.characters = characters.ToArray();
+								Local.SaveSettings(this);
+				}
 }

@@ -28,6 +28,7 @@ public class GameRoot : MonoBehaviour
         ShowLoadingScreen(true);
         CameraController.target = transform;
         FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
+        Create<TutorialController>("TutorialController");
     }
 
     /// <summary>

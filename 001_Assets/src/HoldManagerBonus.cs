@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
-using Core.Scripts.AudioSystem;
 using DG.Tweening;
 using UnityEngine;
 
 public class HoldManagerBonus : BaseBonus
 {
     /// <summary>
-    /// Plays the loot sequence and calls confirm. No coins are credited here.
+    /// Plays the loot sequence and calls confirm, which credits the coins.
     /// </summary>
     public IEnumerator Execute(Action confirm)
     {
@@ -15,19 +14,17 @@ public class HoldManagerBonus : BaseBonus
         this.coinsMoney = UnityEngine.Random.Range(125, 300);
         this.launchCoinsCount = 0;      
         bool isFaded = false;
-        Tween goldenBackTween = LootUtils.AddLootIndicator();
+        Tween goldenBackTween = AddLootIndicator();
         yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(this.puffCount));
 
         yield return new WaitForSeconds(1f);
 
-        // Unlike DuckgirlBonus, there is no null check here, so AddLootIndicator must return a
-        // tween.
         goldenBackTween.Kill();
 
         yield return this.animation.PlayWithClip(this.coinsMoney * 5);
         yield return new WaitForSeconds(1f);
 
-        AudioManager.Instance.PlaySoundEffect(6, 1f);
+        FindObjectOfType<SoundController>().PlayCollectReward();
 
         this.effects.Mix(
             "Effects/MoneyPouch2", 

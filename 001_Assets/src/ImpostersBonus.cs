@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using App.Scripts.Managers;
 using Assets.App.Scripts.Model;
-using Core.Scripts.AudioSystem;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -36,12 +34,13 @@ public class ImpostersBonus : BaseBonus
 
 	/// <summary>
 	/// Waits 12.5 s in total, stops the player, shows the wheel, then sets up the tap-to-spin
-	/// prompt through chained animation callbacks. end is not called here.
+	/// prompt through chained animation callbacks. OnTouch calls end once the wheel is spun or skipped.
 	/// </summary>
 	public IEnumerator Execute(CharacterInfo character, int level, Action<bool> end)
 	{
         yield return new WaitForSeconds(5f);
 
+		this.onEnd = end;
 		playerMovement.StopInputWalking();
 		playerMovement.StopRunning();
 
@@ -77,7 +76,7 @@ public class ImpostersBonus : BaseBonus
 										this.tapToSpin.gameObject.SetActive(false);
 									});
 									tweenerCore.SetAutoKill(false);
-									Sequence wheelSequence = this.wheelTween.Insert(0f, tapToSpinTween);
+									DG.Tweening.Sequence wheelSequence = this.wheelTween.Insert(0f, tapToSpinTween);
 									wheelSequence.Insert(0f, tweenerCore);
 									// While firstTime is set, a gesture only switches the
 									// animation. Otherwise the handler clears all subscribers and
@@ -124,7 +123,7 @@ public class ImpostersBonus : BaseBonus
 		{
 			this.splash.color = x;
 		}, new Color(color.r, this.imposterWalking ? 0.5f : color.g, color.b, color.a), this.imposterWalking ? 0.5f : 1f));
-		Sequence imposterSequence = DOTween.Sequence();
+		DG.Tweening.Sequence imposterSequence = DOTween.Sequence();
 		this.imposterTween = imposterSequence;
 		this.tween = this.imposterTween;
 		imposterSequence.Insert(0f, DOTween.To(() => 0f, delegate (float x)

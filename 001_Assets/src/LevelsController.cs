@@ -75,6 +75,7 @@ public class LevelsController : MonoBehaviour
         if ((map.height + 1) % bonusEvery == 0 && queue.Empty())
         {
             BonusLayout bonus = resources.GetRandomBonusLevel(NextFloorType.RANDOM_BONUS);
+            FindObjectOfType<BonusFloorsController>().Show(bonus, map.height + 1);
             settings.layoutName = bonus.layout;
             settings.paletteName = bonus.palette;
             return settings;

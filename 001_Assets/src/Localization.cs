@@ -118,6 +118,11 @@ public class Localization : MonoBehaviour
 	/// </summary>
 	public Dictionary<string, string> prices;
 
+	/// <summary>
+	/// The font of the bonus scenes' ribbons in this language.
+	/// </summary>
+	public TMP_FontAsset bonusFont;
+
 	private void Awake()
 	{
 		instance = this;

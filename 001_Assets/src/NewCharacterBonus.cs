@@ -1,8 +1,5 @@
 using System;
 using System.Collections;
-using App.Scripts.Managers;
-using Assets.App.Scripts.Model.Configs;
-using Core.Scripts.AudioSystem;
 using DG.Tweening;
 using UnityEngine;
 
@@ -26,7 +23,7 @@ public class NewCharacterBonus : BaseBonus
         {
             yield return new WaitForSeconds(2f);
         }
-        BossFightManager.Instance.HideBossRewardIcon();
+        UIController.Instance.bonusButton.gameObject.SetActive(false);
         this.playerMovement.StopMovingImmediatly();
         var audioListener = Camera.main.GetComponent<AudioListener>();
         // An AudioListener is added if the camera has none. The global volume is then set to 0,

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using App.Scripts.Interfaces.View;
-using Core.Scripts.AudioSystem;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +9,7 @@ using Random = UnityEngine.Random;
 public class SpeedBonus : BaseBonus
 {
     /// <summary>
-    /// isFree and isFaded are unused. Coins are drawn from 50 to 89 but not credited here.
+    /// isFree and isFaded are unused. Coins are drawn from 50 to 89; confirm credits them.
     /// </summary>
     public IEnumerator Execute(Action confirm, bool isFree)
     {
@@ -19,7 +17,7 @@ public class SpeedBonus : BaseBonus
         this.coinsMoney = UnityEngine.Random.Range(50, 90);
 
         bool isFaded = false;
-        Tween goldenBackTween = LootUtils.AddLootIndicator();
+        Tween goldenBackTween = AddLootIndicator();
         yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(this.puffCount));
         yield return new WaitForSeconds(1f);
 
@@ -27,7 +25,7 @@ public class SpeedBonus : BaseBonus
 
         yield return this.animation.PlayWithClip(this.coinsMoney * 5);
         yield return new WaitForSeconds(1f);
-        AudioManager.Instance.PlaySoundEffect(AudioSounds.Money, 1f);
+        FindObjectOfType<SoundController>().PlayCollectReward();
 
         this.effects.Mix(
             "Effects/MoneyPouch2", 

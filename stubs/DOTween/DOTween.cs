@@ -316,7 +316,7 @@ namespace DG.Tweening
         public static Tween DelayedCall(float delay, TweenCallback callback) => DOTween.Sequence().InsertCallback(delay, callback);
     }
 
-    public static class DOTween
+    public static partial class DOTween
     {
         public static Sequence Sequence() => TweenManager.Add(new Sequence());
 

@@ -64,7 +64,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => Read().TryGetValue(key, out var value) ? Convert.ToInt32(value) : defaultValue;
     }
 
-    public class Renderer : Component
+    public partial class Renderer : Component
     {
         public Material[] sharedMaterials = { null };
         public bool enabled { get; set; } = true;

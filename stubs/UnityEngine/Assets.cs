@@ -52,7 +52,7 @@ namespace UnityEngine
     {
     }
 
-    public class Animation : Behaviour
+    public partial class Animation : Behaviour
     {
     }
 
@@ -61,7 +61,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    public class ParticleSystem : Component
+    public partial class ParticleSystem : Component
     {
     }
 

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class Camera : Behaviour
+    public partial class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
         public float aspect { get; set; } = 9f / 16f;

@@ -89,7 +89,7 @@ namespace UnityEngine
         public override string ToString() => $"({x}, {y}, {z})";
     }
 
-    public struct Quaternion
+    public partial struct Quaternion
     {
         public float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -155,7 +155,7 @@ namespace UnityEngine
         public float width, height;
     }
 
-    public static class Mathf
+    public static partial class Mathf
     {
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;

@@ -7,7 +7,7 @@ namespace UnityEngine
         public Mesh sharedMesh;
     }
 
-    public class Animator : Behaviour
+    public partial class Animator : Behaviour
     {
         /// <summary>The state last played.</summary>
         public string state;

@@ -10,7 +10,7 @@ namespace UnityEngine
         Self
     }
 
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;

@@ -12,6 +12,7 @@ namespace Enums
 		[Token(Token = "0x4000FC2")]
 		FALLING,
 		[Token(Token = "0x4000FC3")]
-		BOUNCE
+		BOUNCE,
+		NONE
 	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A king cat's character.
+/// </summary>
+public class KingCatInfo : CharacterInfo
+{
+}

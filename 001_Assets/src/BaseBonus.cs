@@ -51,8 +51,7 @@ public class BaseBonus : MonoBehaviour
         camera = ui.camera;
         canvas = ui.canvas;
         effects = new Effects(transform);
-        animation = new LootAnimation(coinText);
-        wheelTween = DOTween.Sequence();
+        animation = new LootAnimation(coinText) { animator = GetComponentInChildren<Animator>() };
     }
 
     /// <summary>
@@ -84,18 +83,26 @@ public class BaseBonus : MonoBehaviour
         return DOTween.To(() => goldenBack.fillAmount, x => goldenBack.fillAmount = x, 0.75f, 0.5f);
     }
 
+    /// <summary>
+    /// Readies the wheel's next tween, which plays after delay once tween is played.
+    /// </summary>
     protected void setNext(float delay)
     {
-        wheelTween.AppendInterval(delay);
+        wheelTween = DOTween.Sequence().AppendInterval(delay).Pause();
+        tween = wheelTween;
     }
 
     /// <summary>
-    /// Plays the animation state, then the next one after time, then calls back.
+    /// Plays the animation state, then after time the next one, and calls back.
     /// </summary>
     protected void AddAnimationCallback(string state, string next, float time, TweenCallback callback)
     {
         SwitchAnimation(state);
-        wheelTween.AppendCallback(() => SwitchAnimation(next)).AppendInterval(time).AppendCallback(callback);
+        DOVirtual.DelayedCall(time, () =>
+        {
+            SwitchAnimation(next);
+            callback();
+        });
     }
 
     protected void SwitchAnimation(string state)

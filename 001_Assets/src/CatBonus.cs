@@ -277,5 +277,6 @@ public class CatBonus : BaseBonus
         Scene.scene.floorsCollider.goldenBackTween.Kill();
         
         yield return new WaitForSeconds(1f);
+        end(true);
     }
 }

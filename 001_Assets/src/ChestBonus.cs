@@ -64,8 +64,9 @@ public class ChestBonus : BaseBonus
         container.transform.Find("AdButton").GetComponent<Collider2D>().enabled = !free;
 
         container.transform.parent.gameObject.SetActive(true);
-        StartCoroutine(TransformTo(container.transform, new Vector3(0, 0, 0.1f), 1f));
+        StartCoroutine(TransformTo(container.transform, new Vector3(0, 0, 0.1f), container.transform.localScale, 1f));
 
+        // The free path waits for a mouse press and the ad path for a release.
         while (!(free ? Input.GetMouseButtonDown(0) : Input.GetMouseButtonUp(0)))
             yield return null;
         

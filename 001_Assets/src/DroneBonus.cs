@@ -69,7 +69,7 @@ public class DroneBonus : BaseBonus
         container.transform.Find("AdButton").GetComponent<Collider2D>().enabled = !free;
 
         container.transform.parent.gameObject.SetActive(true);
-        StartCoroutine(TransformTo(container.transform, new Vector3(0, 0, 0.1f), 1f));
+        StartCoroutine(TransformTo(container.transform, new Vector3(0, 0, 0.1f), container.transform.localScale, 1f));
 
         // Waits for a press on the free path and a release on the ad path; the tap goes to the
         // one button that is clickable.

@@ -29,7 +29,7 @@ public class ImpostersBonus : BaseBonus
 
 	private void Start()
 	{
-		
+		base.Start();
 	}
 
 	/// <summary>

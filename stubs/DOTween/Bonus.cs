@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): the parts the bonus scenes use: rotating, moving, colouring and punching shortcuts, colour tweens,
-// playing and moving tweens by id, callbacks in sequences and the unscaled, step-complete and auto-kill settings.
+// playing and moving tweens by id, and the unscaled, step-complete and auto-kill settings.
 using System;
 using DG.Tweening.Core;
 using UnityEngine;
@@ -84,7 +84,5 @@ namespace DG.Tweening
                 t.autoKill = autoKill;
             return t;
         }
-
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s?.Add(s.duration, null, callback);
     }
 }

@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BonusTests
+{
+    /// <summary>A start with the tutorial done (from a save) and the building paused, so the overlay is free for the bonus floors.</summary>
+    static GameController Start(bool noAds = true)
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(2);
+        GameController.Instance.settings.tutorialSteps = 63;
+        GameController.Instance.settings.noAdsBought = noAds;
+        Local.SaveSettings(GameController.Instance);
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(2);
+        UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
+        return GameController.Instance;
+    }
+
+    static void Floor(string layout, int floor) =>
+        UnityEngine.Object.FindObjectOfType<BonusFloorsController>().Show(new BonusLayout { layout = layout }, floor);
+
+    static bool Shown(string name) => Player.Find(name) != null;
+
+    static string Text(string name) => Player.Find(name).GetComponent<TMPro.TMP_Text>().text;
+
+    [Fact]
+    public void TheTowersBonusFloorPlaysItsSceneWhichShowsTheRewardWaitsForTheTapPaysAndEnds()
+    {
+        var game = Start();
+        var levels = UnityEngine.Object.FindObjectOfType<LevelsController>();
+        levels.bonusEvery = 1;
+        levels.blocksPerSecond = 3000;
+        Player.Frames(10);
+        Assert.True(Shown("TutorialController(Clone)/Foreground"));
+
+        game = Start();
+        double money = game.money, reward = game.BonusReward(game.Floor);
+        Floor("chest_room", 3);
+        Player.Wait(6);
+        Assert.Equal(reward + " coins!", Text("Top/Text"));
+        Assert.Equal("Bonus revealed", Text("Ribbon/Text"));
+        Player.Wait(3);
+        Assert.Equal(money, game.money);
+        Player.Tap(100, 100);
+        Player.Wait(1);
+        Assert.Equal(money + reward, game.money);
+        Assert.False(Shown("TutorialController(Clone)/Foreground"));
+    }
+
+    [Fact]
+    public void AnAdChestPaysOnlyForAWatchedAd()
+    {
+        var game = Start(noAds: false);
+        double money = game.money, reward = game.BonusReward(game.Floor);
+        Floor("chest_room", 3);
+        Floor("chest_room", 4);
+        Player.Wait(8);
+        Player.Tap(100, 100);
+        Player.Wait(1);
+        MaxSdk.CloseAd();
+        Player.Wait(9);
+        Assert.Equal(money, game.money);
+        Assert.Equal(reward + " coins!", Text("Top/Text"));
+        Player.Tap(100, 100);
+        Player.Wait(MaxSdk.AdTime + 1);
+        Assert.Equal(money + reward, game.money);
+        Assert.False(Shown("TutorialController(Clone)/Foreground"));
+    }
+
+    [Fact]
+    public void TheCakeFloorShowsItsCoinsAndPaysThemOnTheTap()
+    {
+        var game = Start();
+        double money = game.money, reward = game.BonusReward(game.Floor);
+        Floor("cake", 5);
+        Player.Wait(2);
+        Assert.Equal(reward + " coins!", Text("Top/Text"));
+        Player.Tap(100, 100);
+        Assert.Equal(money + reward, game.money);
+    }
+
+    [Fact]
+    public void TheImpostersWheelSpinsOnTheTapAndItsGiftFallsBouncesAndPaysOnce()
+    {
+        var game = Start();
+        double money = game.money;
+        Floor("viewpoint", 5);
+        Player.Wait(16);
+        Assert.True(Shown("Canvas/Wheel"));
+        Player.Tap(100, 100);
+        Assert.False(Shown("Canvas/Wheel"));
+        var gift = UnityEngine.Object.FindObjectOfType<Bounce>();
+        Player.Wait(1);
+        Assert.Equal(money + game.BonusReward(game.Floor), game.money);
+        Assert.Equal(-0.5f, gift.transform.localPosition.y, 3);
+    }
+
+    [Fact]
+    public void CharactersArriveOnTheirFloorsJoinAndPay()
+    {
+        var game = Start();
+        double money = game.money;
+        Floor("chest_room", 10);
+        Player.Wait(50);
+        Assert.Equal("cat", game.Location.characters.Single().name);
+        Assert.Equal(Scene.scene.catCage.transform, Scene.scene.catTemplate.transform.parent);
+
+        Floor("cake", 25);
+        Player.Wait(25);
+        Assert.Equal(new[] { "cat", "duckgirl" }, game.Location.characters.Select(c => c.name));
+        Assert.InRange(game.money - money, 125, 299);
+
+        money = game.money;
+        Floor("viewpoint", 50);
+        Player.Wait(25);
+        Assert.Equal("robot", game.Location.characters.Last().name);
+        Assert.InRange(game.money - money, 30, 199);
+        Assert.Equal(2, Handheld.vibrations);
+
+        Floor("chest_room", 10);
+        Player.Wait(7);
+        Assert.Equal(game.BonusReward(game.Floor) + " coins!", Text("Top/Text"));
+    }
+
+    [Fact]
+    public void TheTutorialRunsItsStepsInOrderWithTheHandAndTheScenesSavingEachOne()
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(2);
+        var game = GameController.Instance;
+        Assert.Equal("A builder arrives at the first hall. Tap to go on!", Text("SpeechCloud/Text"));
+        Assert.True(Shown("Canvas/Hand(Clone)"));
+        Player.Tap(100, 100);
+        Assert.False(Shown("Canvas/Hand(Clone)"));
+        Player.Wait(15);
+        Assert.Equal(1, game.settings.tutorialSteps);
+        Assert.Equal("builder", game.Location.characters.Single().name);
+        double money = game.money;
+        Player.Tap(100, 100);
+        Player.Wait(10);
+        Assert.Equal(3, game.settings.tutorialSteps);
+        Assert.InRange(game.money - money, 125, 299);
+
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(2);
+        game = GameController.Instance;
+        Assert.Equal("Tap a floor type to upgrade it.", Text("SpeechCloud/Text"));
+        Player.Tap(100, 100);
+        Player.Frames(2);
+        Assert.Equal("Tap a type to add its floor to the queue.", Text("SpeechCloud/Text"));
+        Player.Tap(100, 100);
+        money = game.money;
+        Player.Frames(2);
+        Player.Tap(100, 100);
+        Player.Wait(10);
+        Assert.Equal(31, game.settings.tutorialSteps);
+        Assert.InRange(game.money - money, 50, 89);
+        Assert.Equal("Here is a free drone!", Text("SpeechCloud/Text"));
+        money = game.money;
+        Player.Tap(100, 100);
+        Player.Wait(6);
+        double reward = double.Parse(Text("Top/Text").Replace(" coins!", ""));
+        Player.Tap(100, 100);
+        Player.Wait(1);
+        Assert.Equal(63, game.settings.tutorialSteps);
+        Assert.Equal(money + reward, game.money);
+        Assert.False(Shown("TutorialController(Clone)/Foreground"));
+    }
+}

@@ -91,7 +91,7 @@ public class TextPoint : MonoBehaviour
 
 	public void Setup(double value, int sprite = -1)
 	{
-		this.text.text = "+" + value.ToString("0");
+		this.text.text = "+" + value.ToKMB();
 		this.icon.gameObject.SetActive(sprite >= 0);
 		if (sprite >= 0)
 			this.icon.SetSprite(sprite);

@@ -54,7 +54,7 @@ public class EffectsTests
         var label = Object.FindObjectOfType<TextPoint>();
         var icon = label.transform.GetChild(0).GetComponent<TextPointIcon>();
         Assert.Equal("Icons/coin", icon.GetComponent<Image>().material.GetTexture("_TextureSampleAdd").name);
-        Assert.Contains("TextPoint(Clone) text=\"+1250\"", Player.Scene());
+        Assert.Contains("TextPoint(Clone) text=\"+1.25 k\"", Player.Scene());
         Assert.Contains("NewLevel text=\"" + Localization.instance.LEVEL + " " + game.settings.level + "\"", Player.Scene());
         Player.Wait(3.1f);
         Assert.Equal(200f, label.transform.localPosition.y);

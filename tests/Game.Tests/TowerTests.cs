@@ -72,6 +72,7 @@ public class TowerTests
         levels.blocksPerSecond = 3000;
         Player.Wait(1);
         int lowest = levels.map.height - levels.sequence.levelsHeights.Count, index = levels.sequence.GetIndex();
+        float top = Camera.main.transform.position.y;
 
         levels.Scroll(ScrollMode.SCROLL_DOWN);
         Assert.DoesNotContain($"Floor {lowest} ", Player.Scene());
@@ -81,6 +82,7 @@ public class TowerTests
         Player.Wait(1);
 
         Assert.Equal(index, levels.sequence.GetIndex());
+        Assert.True(Camera.main.transform.position.y < top);
         Assert.Contains($"Floor {lowest - 1} text=\"{levels.sequence.GetHistoryLevel(lowest - 2)}\"", Player.Scene());
         levels.Scroll(ScrollMode.EXIT);
         Player.Wait(1);

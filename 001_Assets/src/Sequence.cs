@@ -191,10 +191,11 @@ public class Sequence
         FloorType floor = map.PrepareNextLevelSyncNotFast(new FloorType(), current);
         FloorType below = previous == null ? null : map.PrepareNextLevelSyncNotFast(new FloorType(), previous);
         int bottom = levelsHeights.Peek() - floor.size.y;
-        foreach (BlockInfo info in MapGenerator.RegenerateSequence(floor, below))
+        List<BlockInfo> blocks = MapGenerator.RegenerateSequence(floor, below);
+        foreach (BlockInfo info in blocks)
             cubes[info.parameters.x, Ring(bottom + info.parameters.y), info.parameters.z] = info;
         GameObject o = new GameObject("Floor " + (level + 1));
-        o.AddComponent<TextMeshProUGUI>().text = current.ToString();
+        o.AddComponent<TextMeshProUGUI>().text = Label(current, level + 1, blocks.Count, blocks.Count);
         o.AddComponent<MeshFilter>().mesh = new MeshCreator(cubes).GetMesh(new Vector3Int { y = bottom }, new Vector3Int { x = cubes.GetLength(0), y = bottom + floor.size.y, z = cubes.GetLength(2) });
         objects.Insert(0, o);
         levelsHeights = new Queue<int>(levelsHeights.Prepend(bottom));
@@ -219,7 +220,7 @@ public class Sequence
     private void DrawInfo(BlockInfo info, bool isLast, bool allowTrim = true)
     {
         cubes[info.parameters.x, Ring(info.offset + info.parameters.y), info.parameters.z] = info;
-        objects[objects.Count - 1].GetComponent<TextMeshProUGUI>().text = map.cur.settings + ": " + index + "/" + sequence.Count + " blocks";
+        objects[objects.Count - 1].GetComponent<TextMeshProUGUI>().text = Label(map.cur.settings, map.height, index, sequence.Count);
         if (!isLast)
             return;
         objects[objects.Count - 1].AddComponent<MeshFilter>().mesh = new MeshCreator(cubes).GetMesh(new Vector3Int { y = offset }, new Vector3Int { x = cubes.GetLength(0), y = offset + map.cur.size.y, z = cubes.GetLength(2) });
@@ -227,6 +228,13 @@ public class Sequence
         if (allowTrim)
             Trim(false, false, lowestLevel);
     }
+    private string Label(FloorSettings settings, int floor, int count, int length)
+    {
+        Localization lang = Localization.instance;
+        string tier = UnityEngine.Object.FindObjectOfType<ResourcesController>().GetTierNameByPalette(settings.paletteName);
+        return lang.FLOOR + " " + floor + ": " + lang.GetLayout(settings.layoutName) + ", " + lang.GetTier(tier) + " " + count + "/" + length + " " + lang.GetPlural("block", length);
+    }
+
     private int Ring(int y)
     {
         return (y % cubesHeight + cubesHeight) % cubesHeight;

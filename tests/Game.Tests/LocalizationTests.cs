@@ -30,6 +30,8 @@ public class LocalizationTests
         Assert.Equal("Кот", lang.GetCharacterDisplayedName("cat"));
         lang.SetLocation("moon");
         Assert.Equal("Лунный домик", lang.GetTierName(0));
+        Player.Frames(2);
+        Assert.Matches("Floor 1 text=\"Этаж 1: .+ Лунный .+ (блок|блока|блоков)\"", Player.Scene());
     }
 
     [Theory]

@@ -21,7 +21,7 @@ public class TowerTests
         Assert.Single(levels.sequence.GetFloorsHistory());
         Assert.Equal(2, levels.map.height);
         Assert.InRange(levels.sequence.GetIndex(), 1, levels.sequence.GetSequenceLength() - 1);
-        Assert.Contains($"Floor 1 text=\"{levels.sequence.GetHistoryLevel(0)}: {length}/{length} blocks\"", Player.Scene());
+        Assert.Matches($"Floor 1 text=\"Floor 1: [^\"]+ {length}/{length} blocks\"", Player.Scene());
         Assert.NotEmpty(Player.Find("Floor 1").GetComponent<MeshFilter>().mesh.triangles);
     }
 
@@ -62,7 +62,7 @@ public class TowerTests
         Assert.Equal(6, sequence.GetFloorsHistory().Count);
         Assert.Equal(10, sequence.GetIndex());
         Assert.Equal(4 * 4, sequence.CurrentLevelHeight());
-        Assert.Contains("Floor 7 text=\"office_2/wood_cottage 0: 10/", Player.Scene());
+        Assert.Contains("Floor 7 text=\"Floor 7: Round office, Wooden 10/", Player.Scene());
     }
 
     [Fact]
@@ -83,7 +83,7 @@ public class TowerTests
 
         Assert.Equal(index, levels.sequence.GetIndex());
         Assert.True(Camera.main.transform.position.y < top);
-        Assert.Contains($"Floor {lowest - 1} text=\"{levels.sequence.GetHistoryLevel(lowest - 2)}\"", Player.Scene());
+        Assert.Contains($"Floor {lowest - 1} text=\"Floor {lowest - 1}: ", Player.Scene());
         levels.Scroll(ScrollMode.EXIT);
         Player.Wait(1);
         Assert.DoesNotContain($"Floor {lowest} ", Player.Scene());

@@ -24,4 +24,9 @@ public class CharacterData
 	[Il2CppDummyDll.Token(Token = "0x4000589")]
 	[Il2CppDummyDll.FieldOffset(Offset = "0x2C")]
 	public bool tap;
+	public bool merchandising;
+	public bool plural;
+	public string codeName;
+	public int shardsPrice;
+	public float cashPrice;
 }

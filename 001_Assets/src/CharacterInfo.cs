@@ -30,4 +30,12 @@ public class CharacterInfo
 	[Il2CppDummyDll.Token(Token = "0x4000590")]
 	[Il2CppDummyDll.FieldOffset(Offset = "0x38")]
 	public string mesh;
+	/// <summary>
+	/// The collection screen's data: the preview model (cat or human, both, the model index), the price in gems and in the store.
+	/// </summary>
+	public bool merchandising;
+	public bool plural;
+	public string codeName;
+	public int shardsPrice;
+	public float cashPrice;
 }

@@ -93,7 +93,7 @@ public class CharactersMenu : MonoBehaviour
 		for (int i = 0; i < tiles.Length; i++)
 		{
 			CharacterMenuTile menuTile = tiles[i];
-			if (CharacterManager.HasCollected(menuTile.info.group))
+			if (CharacterManager.HasCollected(menuTile.info.name))
 				menuTile.tile.GetComponent<Image>().material = null;
 			else
 				menuTile.tile.GetComponent<Image>().material = grayscaleMaterial;
@@ -102,7 +102,7 @@ public class CharactersMenu : MonoBehaviour
 
 		foreach (var tile in tiles)
 		{
-			if (CharacterManager.HasCollected(tile.info.group))
+			if (CharacterManager.HasCollected(tile.info.name))
 				tile.tile.GetComponent<Image>().material = null;
 			else
 				tile.tile.GetComponent<Image>().material = grayscaleMaterial;
@@ -134,9 +134,9 @@ public class CharactersMenu : MonoBehaviour
 			tiles[i].info = info;
 			tiles[i].tile = tile;
 
-			tile.Setup(info.avatar, info.atlasName);
+			tile.Setup(info);
 
-			if (CharacterManager.HasCollected(info.group))
+			if (CharacterManager.HasCollected(info.name))
 				instance.GetComponent<Image>().material = null;
 			else
 				instance.GetComponent<Image>().material = grayscaleMaterial;
@@ -149,14 +149,14 @@ public class CharactersMenu : MonoBehaviour
 		// then only clears the previous selection.
 		CharacterManager.On<string>(ManagerEvents.CHOOSED_CHARACTER, (c) =>
 		{
-			var _id = tiles.Where(a => a.info.combinedId == c).FirstOrDefault();
+			var _id = tiles.Where(a => a.info.name == c).FirstOrDefault();
 			Click(_id);
 		});
 		CharacterManager.On<string>(ManagerEvents.COLLECTED_CHARACTER, (c) =>
 		{
 			// Assumes the id matches a tile; an unknown id makes _id null and the next line
 			// throws.
-			var _id = tiles.Where(a => a.info.combinedId == c).FirstOrDefault();
+			var _id = tiles.Where(a => a.info.name == c).FirstOrDefault();
 			_id.tile.GetComponent<Image>().material = null;
 		});
 
@@ -196,12 +196,11 @@ public class CharactersMenu : MonoBehaviour
 		{
 			tile.tile.Select(true);
 
-			nameText.text = tile.info.name.ToLocalized();
-			// Picks the rank sprite by position among loaded sprites whose name contains "Rank",
-			// so their load order must match the rank values.
-			rank.sprite = Resources.LoadAll<Sprite>(Span.Sprites).Where(c => c.name.Contains("Rank")).ElementAt((int)tile.info.rank);
-			descriptionText.text = tile.info.description.ToLocalized();
-			levelText.text = "charactersmenu-summon".ToLocalized() + ": " + Extensions.GetFloors(tile.info.section);
+			nameText.text = Localization.instance.GetCharacterDisplayedName(tile.info.name);
+			// The rank sprite is the content's rank sprite at the rank's index.
+			rank.sprite = FindObjectOfType<ResourcesController>().characterRank.ElementAt((int)tile.info.rank);
+			descriptionText.text = Localization.instance.GetCharacterDescription(tile.info.name);
+			levelText.text = Localization.instance.FLOOR + ": " + tile.info.floor;
 			if (tile.info.merchandising)
 				shadow.sprite = catShadow;
 			else
@@ -213,18 +212,18 @@ public class CharactersMenu : MonoBehaviour
 			
 			// Leaving group "6" runs two transitions 0.25 s apart, with the model swap applied
 			// during the first.
-			bool _satanChange = last != null && last.group == "6" && tile.info.group != "6";
+			bool _satanChange = last != null && last.name == "6" && tile.info.name != "6";
 			// A plain fade is used only when neither side is group "6" and the model type is
 			// unchanged; any other switch applies the swap immediately.
-			bool _noneOther = last == null || last.group != "6" && tile.info.group != "6" && last.merchandising == tile.info.merchandising;
+			bool _noneOther = last == null || last.name != "6" && tile.info.name != "6" && last.merchandising == tile.info.merchandising;
 
 			var act = new Action(() =>
 			{
 				npc.SetActive(!tile.info.merchandising);
 				cat.SetActive(tile.info.merchandising);
-				imposter.SetActive(tile.info.group == "6");
+				imposter.SetActive(tile.info.name == "6");
 				
-				if (tile.info.group == "6")
+				if (tile.info.name == "6")
 				{
 				    shadow.sprite = humanShadow;
 				    cat.SetActive(false);
@@ -237,10 +236,10 @@ public class CharactersMenu : MonoBehaviour
 			if (_satanChange)
 			{
 				_avatar.Transition(0.15f, act);
-				CoroutineManager.Run(delegate
+				DOVirtual.DelayedCall(0.25f, delegate
 				{
 					_avatar.Transition(0.15f);
-				}).WaitForSeconds(0.25f).Start();
+				});
 			}
 			else if (_noneOther)
 			{
@@ -257,7 +256,7 @@ public class CharactersMenu : MonoBehaviour
 
 			bool withImposter = false;
 
-			if (tile.info.group == "6")
+			if (tile.info.name == "6")
 			{
 				typeNpc = npc;
 				typeCat = cat;
@@ -279,24 +278,24 @@ public class CharactersMenu : MonoBehaviour
 
 			if (tile.info.merchandising)
 			{
-				foreach (var character in typeCat.GetComponentsInChildren<Transform>())
-					character.gameObject.SetActive(character.name.Substring(character.name.Length - 1) == tile.info.combinedId);
+				foreach (Transform character in typeCat.transform)
+					character.gameObject.SetActive(character.name == tile.info.name);
 			}
 			else
 			{
-				foreach (var character in typeNpc.GetComponentsInChildren<Transform>())
-					character.gameObject.SetActive(character.name.Substring(character.name.Length - 1) == tile.info.combinedId);
+				foreach (Transform character in typeNpc.transform)
+					character.gameObject.SetActive(character.name == tile.info.name);
 			}
 
 			if (withImposter)
 			{
-				foreach (var character in imposter.GetComponentsInChildren<Transform>())
-					character.gameObject.SetActive(character.name.Substring(character.name.Length - 1) == tile.info.combinedId);
+				foreach (Transform character in imposter.transform)
+					character.gameObject.SetActive(character.name == tile.info.name);
 			}
 
 			// Finishes any pending idle or walk timer before a new one starts.
 			imposterTween.Complete();
-			if (tile.info.group == "6")
+			if (tile.info.name == "6")
 			{
 				imposterWalking = false;
 				// Group "6" waits 3 or 4 seconds to stop walking, then another 3 or 4 to start
@@ -322,37 +321,25 @@ public class CharactersMenu : MonoBehaviour
 			if (buy != null)
 				Destroy(buy.gameObject);
 
-			if (!CharacterManager.HasCollected(tile.info.group))
+			if (!CharacterManager.HasCollected(tile.info.name))
 			{
 				var instance = Instantiate(buyButtonPrefab, close.transform.parent);
 
 				buy = instance.GetComponentInChildren<Button>();
-				var billParser = instance.GetComponentInChildren<BillParser>();
-				billParser.SetCoinsQuantity(CharacterManager.instance.cashPrice);
+				instance.GetComponentInChildren<TextMeshProUGUI>().text = $"<sprite=32> {tile.info.shardsPrice}";
 				buy.onClick.AddListener(delegate
 				{
-					var purchase = new Purchase(GoogleManager.instance);
-					if (purchase.EnoughMoney(GoogleManager.instance.user.gold, billParser.Amount))
+					if (GameController.Instance.MinusGems(tile.info.shardsPrice))
 					{
 						tile.tile.GetComponent<Image>().material = null;
-						CharacterManager.AddGroup(last.combinedId);
+						CharacterManager.AddGroup(last.name);
 					}
 					else
 					{
-						var parent = UINavigation.instance.States[UIStates.STORE].parent;
-						parent.SetState(UIStates.STORE);
-						UINavigation.instance.Stack.Clear();
-						UINavigation.instance.Stack.Push(parent);
+						var parent = UIController.Instance;
+						parent.SetState(UIController.UIStates.STORE);
 					}
 				});
-
-				// A new BILL_UPDATE listener is added on each click of an uncollected character.
-				EventManager.Instance.On<int>(CustomEvent.BILL_UPDATE, (a) =>
-				{
-					buy.interactable = CharacterManager.instance.cashPrice <= a;
-				});
-
-				buy.interactable = CharacterManager.instance.cashPrice <= GoogleManager.instance.user.cash;
 			}
 		}
 		// Last holds the previous selection for the transition choice above and is what the buy
@@ -369,7 +356,7 @@ public class CharactersMenu : MonoBehaviour
 	public void Close()
 	{
 		gameObject.SetActive(false);
-		UINavigation.instance?.GoBack();
+		UIController.Instance?.GoBack();
 	}
 
 	/// <summary>
@@ -387,7 +374,7 @@ public class CharactersMenu : MonoBehaviour
 					Array godArray = Array.CreateInstance(type, numElements);
 					Array.ConstrainedCopy(tiles, 0, godArray, 0, numElements);
 
-					var godTiles = ((CharacterMenuTile[])godArray).Where(c => c.info.group == "6" && CharacterManager.HasCollected(c.info.group));
+					var godTiles = ((CharacterMenuTile[])godArray).Where(c => c.info.name == "6" && CharacterManager.HasCollected(c.info.name));
 					if (godTiles.Count() > 0)
 					{
 						var tile = godTiles.First();
@@ -409,7 +396,7 @@ public class CharactersMenu : MonoBehaviour
 	{
 		foreach (CharacterMenuTile tile in tiles)
 		{
-			if (!CharacterManager.HasCollected(tile.info.group))
+			if (!CharacterManager.HasCollected(tile.info.name))
 			{
 				var t = tile.tile.Price.text;
 				if (tile.info.shardsPrice > 0)
@@ -418,14 +405,13 @@ public class CharactersMenu : MonoBehaviour
 				}
 				else
 				{
-					// Value is ten times the price, rounded to tenths; for example 2.5 gives 25,
-					// and since 25 % 100 is not 0 it shows 0.25.
-					float value = Mathf.Round(tile.info.cashPrice * 100f) / 10f;
+					// Value is the price in cents; whole prices show without decimals.
+					float value = Mathf.Round(tile.info.cashPrice * 100f);
 					int intValue = (int)value;
 					if (intValue % 100 != 0)
-						t = string.Format("merchantmenu-bill-price".ToLocalized(), value / 100f);
+						t = string.Format(Localization.instance["merchantmenu-bill-price"], value / 100f);
 					else
-						t = string.Format("merchantmenu-bill-price".ToLocalized(), intValue / 100);
+						t = string.Format(Localization.instance["merchantmenu-bill-price"], intValue / 100);
 				}
 				tile.tile.Price.text = t;
 			}
@@ -440,12 +426,12 @@ public class CharactersMenu : MonoBehaviour
 			}
 			else
 			{
-				float value = Mathf.Round(last.cashPrice * 100f) / 10f;
+				float value = Mathf.Round(last.cashPrice * 100f);
 				int intValue = (int)value;
 				if (intValue % 100 != 0)
-					t.text = "+ " +  string.Format("merchantmenu-bill-price".ToLocalized(), value / 100f);
+					t.text = "+ " +  string.Format(Localization.instance["merchantmenu-bill-price"], value / 100f);
 				else
-					t.text = "+ " + string.Format("merchantmenu-bill-price".ToLocalized(), intValue / 100);
+					t.text = "+ " + string.Format(Localization.instance["merchantmenu-bill-price"], intValue / 100);
 			}
 		}
 	}

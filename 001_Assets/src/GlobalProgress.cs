@@ -51,6 +51,13 @@ public class GlobalProgress : MonoBehaviour
 
 	private bool isForeverHided;
 
+	/// <summary>
+	/// The nearest landmark's icon and text, where its popup opens.
+	/// </summary>
+	internal Transform LandmarkIcon => nearestLandmark.transform;
+
+	internal TextMeshProUGUI LandmarkText => landmarkText;
+
 	private void Awake()
 	{
 		this.rectTransform = (base.transform as RectTransform);
@@ -71,7 +78,7 @@ public class GlobalProgress : MonoBehaviour
 		this.button.onClick.AddListener(delegate
 		{
 			UnityEngine.Object.FindObjectOfType<SoundController>().Play("click");
-			UIController.Instance.ShowProgressInfo();
+			UIController.Instance.ShowMilestone();
 		});
 	}
 

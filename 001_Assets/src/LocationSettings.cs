@@ -65,4 +65,8 @@ public class LocationSettings
     public string platformsCenter;
     public string platformsRight;
     public ObstacleLocation[] obstacles;
+    /// <summary>
+    /// The chosen character's name.
+    /// </summary>
+    public string character;
 }

@@ -1,10 +1,13 @@
 using DG.Tweening;
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Purchasing.Security;
+using System.Reactive.Linq;
+using UniRx;
 using UnityEngine.UI;
 
 /// <summary>
@@ -31,6 +34,7 @@ public class Map : MonoBehaviour {
 
   private void Awake() {
     rectTransform = GetComponent<RectTransform>();
+    backField.onClick.AddListener(Hide);
   }
 
   private void OnEnable() {
@@ -38,10 +42,10 @@ public class Map : MonoBehaviour {
       .Subscribe(m => {
         // Stats and leaderboard open on top of the map, so the dimmer is hidden while they are
         // open and shown again when they close.
-        if ((m.Screen == Screen.Stats || m.Screen == Screen.LeaderBoard) && m.Type == ScreenMessage.MessageType.screenOpened) {
+        if ((m.Screen == UIController.UIStates.STATS || m.Screen == UIController.UIStates.LEADERBOARD) && m.Type == ScreenMessage.MessageType.screenOpened) {
           darker.Hide();
         }
-        else if ((m.Screen == Screen.Stats || m.Screen == Screen.LeaderBoard) && m.Type == ScreenMessage.MessageType.screenClosed) {
+        else if ((m.Screen == UIController.UIStates.STATS || m.Screen == UIController.UIStates.LEADERBOARD) && m.Type == ScreenMessage.MessageType.screenClosed) {
           darker.Show();
         }
       })
@@ -49,33 +53,30 @@ public class Map : MonoBehaviour {
   }
 
   public void Show() {
-    // The scroll and milestone highlight only run on the first visit or once past milestone 1, and
-    // never during the landmarks tutorial.
-    if ((Settings.Instance.FirstTimeForMap || Settings.Instance.NextMilestoneIndex > 1) && !Landmarks.Instance.Tutorial) {
+    // The scroll and milestone highlight only run on the first visit or once past milestone 1.
+    if (GameController.Instance.settings.FirstTimeForMap || GameController.Instance.settings.NextMilestoneIndex > 1) {
       gameObject.SetActive(true);
-      // positions is read with a stride of ten per milestone, so this indexes
-      // positions[(NextMilestoneIndex - 1) * 10]; index 3 reads positions[20]. It relies on the
-      // child Image order captured in Init.
-      content.anchoredPosition = content.anchoredPosition.WithY((Settings.Instance.NextMilestoneIndex == 1 ? (positions[0].x + 115) : (10.0f + positions[(Settings.Instance.NextMilestoneIndex - 1) * 10].x)));
-      if (Settings.Instance.FirstTimeForMap && Settings.Instance.NextMilestoneIndex == 1) {
+      // The content is scrolled so that the current milestone item sits at the top.
+      content.anchoredPosition = new Vector2(content.anchoredPosition.x, -milestones[GameController.Instance.settings.NextMilestoneIndex - 1].GetComponent<RectTransform>().anchoredPosition.y);
+      if (GameController.Instance.settings.FirstTimeForMap && GameController.Instance.settings.NextMilestoneIndex == 1) {
         milestones[1].button.interactable = true;
         milestones[1].selector.gameObject.SetActive(true);
       }
-      Settings.Instance.FirstTimeForMap = false;
+      GameController.Instance.settings.FirstTimeForMap = false;
       // SetUpdate with true makes the slide run even when timeScale is zero, and the milestone
       // highlights are only switched on once the map has arrived.
       rectTransform.DOAnchorPosY(0, 0.5f).SetUpdate(UpdateType.Normal, true).OnComplete(() => {
-        if (Settings.Instance.NextMilestoneIndex > 2) {
-          milestones[Settings.Instance.NextMilestoneIndex - 2].button.interactable = true;
-          milestones[Settings.Instance.NextMilestoneIndex - 2].selector.gameObject.SetActive(true);
+        if (GameController.Instance.settings.NextMilestoneIndex > 2) {
+          milestones[GameController.Instance.settings.NextMilestoneIndex - 2].button.interactable = true;
+          milestones[GameController.Instance.settings.NextMilestoneIndex - 2].selector.gameObject.SetActive(true);
         }
-        else if (Settings.Instance.NextMilestoneIndex == 2) {
+        else if (GameController.Instance.settings.NextMilestoneIndex == 2) {
           milestones[1].button.interactable = true;
           milestones[1].selector.gameObject.SetActive(true);
         }
         // NextMilestoneIndex must be at least 1, or this looks up key -1 and throws.
-        milestones[Settings.Instance.NextMilestoneIndex - 1].button.interactable = true;
-        milestones[Settings.Instance.NextMilestoneIndex - 1].selector.gameObject.SetActive(true);
+        milestones[GameController.Instance.settings.NextMilestoneIndex - 1].button.interactable = true;
+        milestones[GameController.Instance.settings.NextMilestoneIndex - 1].selector.gameObject.SetActive(true);
       });
     }
     else {
@@ -90,31 +91,31 @@ public class Map : MonoBehaviour {
   }
 
   public void EarthButtonClicked() {
-    GetComponent<MapController>().EarthButtonClicked();
+    GameController.Instance.EarthClicked();
   }
 
   public void MoonButtonClicked() {
-    GetComponent<MapController>().MoonButtonClicked();
+    GameController.Instance.MoonClicked();
   }
 
   public void ShowMoonButton(string text, bool canClick, MapPlanetItem.ButtonSprite sprite) {
-    moon.moon.Show(text, canClick, sprite, !canClick);
+    moon.ShowButton(canClick, text, sprite);
   }
 
   public void ShowMoonFloors() {
-    moon.moon.ShowFloors();
+    moon.ShowDisabledText(new StringBuilder().Append(GameController.Instance.milestones[GameController.Instance.milestones.Length - 1].end).Append(' ').Append(Localization.instance.GetPlural("floor", GameController.Instance.milestones[GameController.Instance.milestones.Length - 1].end)));
   }
 
   public void HideMoonButton() {
-    moon.moon.Hide();
+    moon.ShowDisabledText("");
   }
 
   public void ShowEarthButton() {
-    earth.moon.Show("GOOGLE");
+    earth.ShowButton(GameController.Instance.settings.lastLocation != 0, GameController.Instance.settings.lastLocation != 0 ? Localization.instance.OPEN : Localization.instance.YOU_ARE_HERE, MapPlanetItem.ButtonSprite.BLUE);
   }
 
   public void HideEarthButton() {
-    earth.moon.Hide();
+    earth.ShowDisabledText("");
   }
 
   /// <summary>
@@ -131,10 +132,10 @@ public class Map : MonoBehaviour {
     earth = Instantiate(mapPlanetPrefab, content).GetComponent<MapPlanetItem>().SetEarth(this);
     moon = Instantiate(mapPlanetPrefab, content).GetComponent<MapPlanetItem>().SetMoon(this);
     mars = Instantiate(mapPlanetPrefab, content).GetComponent<MapPlanetItem>().SetMars(this);
-    // The left-hand prefab is key 0. Keys 1 to 40 alternate x between +350 for odd keys and -350
+    // The left-hand prefab is key 0. The keys after it alternate x between +350 for odd keys and -350
     // for even keys.
     milestones[0] = Instantiate(mapMilestoneLeftPrefab, content).GetComponent<MapMilestoneItem>().Set(0, 0, this);
-    for (int i = 0; i < 40; i++) {
+    for (int i = 0; i < GameController.Instance.milestones.Length - 1; i++) {
       milestones[i + 1] = Instantiate(mapMilestonePrefab, content).GetComponent<MapMilestoneItem>().Set(i + 1, i % 2 == 0 ? 350 : -350, this);
     }
     // Collected after every item is instantiated, so the array order follows the hierarchy order
@@ -142,13 +143,13 @@ public class Map : MonoBehaviour {
     positions = content.GetComponentsInChildren<Image>().Select(i => i.rectTransform.anchoredPosition).ToArray();
     milestonesPaths = content.GetComponentsInChildren<RectTransform>().Where(t => t.GetComponent<Image>()).Where(t => t.gameObject.name.Contains("Path")).Select(p => p.anchoredPosition.y).ToArray();
     content.sizeDelta = new Vector2(2400, 5910);
-    darker.senderId = Screen.Map;
-    earth.header.SetEarthHeader();
-    moon.header.SetMoonHeader();
-    mars.header.SetMarsHeader();
-    milestones[0].header.SetGooglePlay();
-    for (int i = 0; i < 40; i++) {
-      milestones[i + 1].header.SetText(L.Locations[i]);
+    darker.senderId = UIController.UIStates.MAP;
+    ShowEarthButton();
+    if (GameController.Instance.settings.lastLocation == 1) ShowMoonButton(Localization.instance.YOU_ARE_HERE, false, MapPlanetItem.ButtonSprite.GREEN); else if (GameController.Instance.IsMoonUnlocked) ShowMoonButton(Localization.instance.OPEN, true, MapPlanetItem.ButtonSprite.GREEN); else ShowMoonFloors();
+    mars.ShowDisabledText(Localization.instance.COMING_SOON);
+    milestones[0].header.SetText(Localization.instance.GetMilestoneName(0));
+    for (int i = 0; i < GameController.Instance.milestones.Length - 1; i++) {
+      milestones[i + 1].header.SetText(Localization.instance.GetMilestoneName(i + 1));
     }
     // Everything starts locked. Show later unlocks only the current milestone and the one before
     // it.
@@ -156,21 +157,16 @@ public class Map : MonoBehaviour {
       milestone.button.interactable = false;
       milestone.selector.gameObject.SetActive(false);
     }
-    foreach (var milestone in settings.Milestones.items) {
-      // Saved milestones whose Location has no map item are only logged and skipped.
-      if (milestones.ContainsKey(milestone.Location)) {
-        milestones[milestone.Location].stack.SetText(milestone.Stack.ToString());
-        milestones[milestone.Location].stack.SetCoin();
-        if (milestone.Container != null) {
-          milestones[milestone.Location].AddPrize(milestone.Container.PrizeForCoin, settings.Resources);
-        }
-        milestones[milestone.Location].state = milestone.Completed ? MapMilestoneItem.State.Completed : MapMilestoneItem.State.Default;
-        milestones[milestone.Location].indicator.SetActive(settings.CurrentMilestoneId == milestone.Id);
-        milestones[milestone.Location].TryScale(settings.CurrentMilestoneId);
-        milestones[milestone.Location].visual.color = settings.CurrentMilestoneId >= milestone.Id ? Complement.SkyBlue : Complement.Gray;
+    foreach (var milestone in GameController.Instance.milestones) {
+      // Milestones with no map item are only logged and skipped.
+      if (milestones.ContainsKey(milestone.id)) {
+        milestones[milestone.id].stack.SetText(milestone.reward.ToString());
+        milestones[milestone.id].state = milestone.Completed ? MapMilestoneItem.State.Completed : MapMilestoneItem.State.Default;
+        milestones[milestone.id].indicator.SetActive(settings.NextMilestoneIndex - 1 == milestone.id);
+        milestones[milestone.id].visual.color = settings.NextMilestoneIndex - 1 >= milestone.id ? Complement.SkyBlue : Complement.Gray;
       }
       else {
-        Debug.Log($"milestones[milestone.Location] doesExist - {milestone.ToJson()}");
+        Debug.Log($"milestones[milestone.id] doesExist - {milestone.name}");
       }
     }
     // NextMilestoneIndex must be at least 1; key 0 is the left-hand entry, so index 1 marks it as
@@ -179,85 +175,6 @@ public class Map : MonoBehaviour {
     if (settings.NextMilestoneIndex - 2 >= 0) {
       milestones[settings.NextMilestoneIndex - 2].state = MapMilestoneItem.State.Completed;
     }
-    foreach (Stories.Story story in Stories.Instance.Spawned) {
-      // A story is attached only when its distance plus 10 equals the saved distance exactly, and
-      // only if it has a map slot.
-      if (story.GetDistance() + 10 == settings.Distance && story.mapIndex >= 0) {
-        milestones[story.mapIndex].ShowStory(() => story.Show());
-      }
-    }
-    var hitPaths = (path: 0, index: 0);
-    // Distance bands: above 300 the first path is marked hit; above 400 the first index of the
-    // second path is also hit. At 190 or below, the finder covers only the first third of paths.
-    if (settings.Distance > 190) {
-      content.GetComponent<ClosestElementFinder>().endIndex = paths.Length / 2;
-      hitPaths.path = 0;
-      hitPaths.index = 0;
-      if (settings.Distance > 300) {
-        hitPaths.path = 1;
-        hitPaths.index = 0;
-        if (settings.Distance > 400) {
-          hitPaths.path = 1;
-          hitPaths.index = 1;
-        }
-      }
-    }
-    else {
-      content.GetComponent<ClosestElementFinder>().endIndex = paths.Length / 3;
-    }
-    for (int i = 0; i < hitPaths.path; i++) {
-      paths[i].hit = true;
-      paths[i].Recreate();
-    }
-    for (int i = 0; i < hitPaths.index; i++) {
-      paths[hitPaths.path].indices[i].hit = true;
-      paths[hitPaths.path].Recreate();
-    }
-    if (settings.Distance > 190) {
-      // At 400 or more the greying starts at the first third of paths, otherwise at the half; 400
-      // itself counts here but not in the band above 400.
-      int maxPathNumber = settings.Distance >= 400 ? 3 : 2;
-      int j = 0;
-      for (int i = paths.Length / maxPathNumber; i < paths.Length; i++) {
-        if (settings.Distance > 400) {
-          paths[i].greyFromTheBeginning = hitPaths.path > 1;
-          paths[i].greyFromTheEnd = hitPaths.path > 1;
-          if (hitPaths.path == 1) {
-            paths[i].greyFromTheBeginning = hitPaths.index > j;
-            paths[i].greyFromTheEnd = hitPaths.index > j + 1;
-          }
-          j += 2;
-        }
-        else if (settings.Distance > 300) {
-          paths[i].greyFromTheBeginning = hitPaths.path > 1;
-          paths[i].greyFromTheEnd = hitPaths.path > 1;
-        }
-        else {
-          paths[i].greyFromTheBeginning = true;
-          paths[i].greyFromTheEnd = true;
-        }
-        paths[i].color = Complement.Gray;
-        if (Settings.Instance.AndroidVersion && settings.Distance == 125) {
-          paths[i].hit = true;
-        }
-      }
-      // Stops one before the end because each path looks at its successor; the last path keeps
-      // plain gray.
-      for (int i = paths.Length / maxPathNumber; i < paths.Length - 1; i++) {
-        if (paths[i + 1].greyFromTheEnd && !paths[i].greyFromTheBeginning) {
-          paths[i].color = new Color(0.485f, 0.737f, 0.729f, 0.733f);
-        }
-        else if (paths[i + 1].greyFromTheEnd && paths[i].greyFromTheBeginning) {
-          paths[i].color = new Color(0.6f, 0.6f, 0.6f, 0.98f);
-        }
-      }
-    }
-    // The threshold is 185, not 190, so distances from 186 to 190 show the model map but keep the
-    // finder off.
-    if (settings.Distance > 185) {
-      TheModel.Instance.Map.SetActive(true);
-    }
-    content.GetComponentInChildren<ClosestElementFinder>().gameObject.SetActive(Settings.Instance.Distance > 190);
   }
 
   public void Unlock(int id) {

@@ -66,6 +66,29 @@ public class MapPlanetItem : MonoBehaviour
 		button.image.sprite = buttonSprites[(int)sprite];
 	}
 
+	/// <summary>
+	/// The planets' names; the button of Earth and of the Moon takes the player there.
+	/// </summary>
+	public MapPlanetItem SetEarth(Map map)
+	{
+		this.name.text = Localization.instance["earth"];
+		AddListener(map.EarthButtonClicked);
+		return this;
+	}
+
+	public MapPlanetItem SetMoon(Map map)
+	{
+		this.name.text = Localization.instance["moon"];
+		AddListener(map.MoonButtonClicked);
+		return this;
+	}
+
+	public MapPlanetItem SetMars(Map map)
+	{
+		this.name.text = Localization.instance["mars"];
+		return this;
+	}
+
 	public enum ButtonSprite
 	{
 		BLUE,

@@ -1,6 +1,8 @@
 using System;
+using System.Reactive.Linq;
 using DG.Tweening;
 using TMPro;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,6 +27,7 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
 
   private void Awake() {
     rectTransform = GetComponent<RectTransform>();
+    button.onClick.AddListener(() => MessageBroker.Default.Publish(new ButtonCompletedMessage { Button = button.transform }));
   }
 
   private void Start() {
@@ -50,20 +53,20 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
   public void Show(Milestones.Milestone milestone, Action<Vector3> clicked, Action closed) {
     this.clicked = clicked;
     this.closed = closed;
-    coins.SetText(milestone.Stack.ToString());
-    // 39 is the last location, which has no next milestone.
-    if (milestone.Location < 39) {
+    coins.SetText(milestone.reward.ToString());
+    // The last milestone has no next one.
+    if (milestone.id < GameController.Instance.milestones.Length - 1) {
       // From id 60 on, the next image is shown with whatever sprite it already has.
-      if (milestone.Id >= 60) {
+      if (milestone.id >= 60) {
         next.gameObject.SetActive(true);
       }
-      else if (Settings.Instance.Milestones.items.Count > milestone.Location + 1 && !Settings.Instance.Milestones.items[milestone.Location + 1].Completed) {
+      else if (GameController.Instance.milestones.Length > milestone.id + 1 && !GameController.Instance.milestones[milestone.id + 1].Completed) {
         // The not-yet-completed next milestone reuses the previous sprite, tiled. Setting wrapMode
         // changes the shared texture, not just this image.
         next.sprite = previous.sprite;
         next.sprite.texture.wrapMode = TextureWrapMode.Repeat;
         next.type = Image.Type.Tiled;
-        current.material = SystemMaterials.Instance.light;
+        current.material = FindObjectOfType<ResourcesController>().light;
         next.gameObject.SetActive(true);
       }
       else {
@@ -73,12 +76,12 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
     else {
       next.gameObject.SetActive(false);
     }
-    if (milestone.Location > 0) {
+    if (milestone.id > 0) {
       // A completed previous milestone is drawn as a tiled connector.
-      if (Settings.Instance.Milestones.items.Count > milestone.Location - 1 && Settings.Instance.Milestones.items[milestone.Location - 1].Completed) {
+      if (GameController.Instance.milestones.Length > milestone.id - 1 && GameController.Instance.milestones[milestone.id - 1].Completed) {
         previous.sprite.texture.wrapMode = TextureWrapMode.Repeat;
         previous.type = Image.Type.Tiled;
-        current.material = SystemMaterials.Instance.light;
+        current.material = FindObjectOfType<ResourcesController>().light;
         previous.gameObject.SetActive(true);
       }
       else {
@@ -88,7 +91,7 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
     else {
       previous.gameObject.SetActive(false);
     }
-    reward.SetText($"{TheModel.Instance.Priorities.GetTierValue(Resource.Index.Seeding)} {Resource.Seeding.Icon.Sprite}\n{TheModel.Instance.Priorities.GetTierValue(Resource.Index.Spare)} {Resource.Spare.Icon.Sprite}\n{TheModel.Instance.Priorities.GetTierValue(Resource.Index.Extraction)} {Resource.Extraction.Icon.Sprite}");
+    reward.SetText($"{Localization.instance.GetMilestoneName(milestone.id)}\n{Localization.instance.GetMilestoneDescription(milestone.id)}");
     button.gameObject.SetActive(true);
     higherThanText.gameObject.SetActive(false);
     gameObject.SetActive(true);
@@ -98,31 +101,32 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
     this.clicked = clicked;
     this.closed = closed;
     landmarkTexts.SetActive(true);
+    landmarkIconContainer.SetActive(true);
     button.gameObject.SetActive(false);
-    landmarkName.SetText(L.GetLandmarkName(landmark.Location));
-    landmarkDescription.SetText(L.GetLandmarkDescription(landmark.Location));
-    landmarkIcon.sprite = landmark.Icon.Sprite;
+    landmarkName.SetText(landmark.name);
+    landmarkDescription.SetText(landmark.description);
+    landmarkIcon.sprite = Resources.Load<Sprite>("Landmarks/" + landmark.id);
     higherThanText.gameObject.SetActive(true);
-    higherThanText.SetText(L.Keys(L.Completed));
+    higherThanText.SetText($"{Localization.instance.BUILT} {landmark.height} +{landmark.reward}");
     // A zero-length DOScale snaps the parts to zero so they can grow back in the sequence below.
     landmarkIconContainer.transform.DOScale(Vector3.zero, 0.0f);
     landmarkTexts.transform.DOScale(Vector3.zero, 0.0f);
     // Earlier scale tweens on the map icon are killed so they cannot fight the shrink.
-    DOTween.Kill(Locations.Instance.Map.icon);
-    DOTween.Kill(Locations.Instance.Map.verticalText.transform);
-    Locations.Instance.Map.icon.DOScale(Vector3.zero, 0.5f);
-    Locations.Instance.Map.verticalText.transform.DOScale(Vector3.zero, 0.5f);
-    // The popup is placed at the map icon's screen point. Android shifts it by -90 and +92 to sit
+    DOTween.Kill(UIController.Instance.globalProgress.LandmarkIcon);
+    DOTween.Kill(UIController.Instance.globalProgress.LandmarkText.transform);
+    UIController.Instance.globalProgress.LandmarkIcon.DOScale(Vector3.zero, 0.5f);
+    UIController.Instance.globalProgress.LandmarkText.transform.DOScale(Vector3.zero, 0.5f);
+    // The popup is placed at the landmark icon's screen point. Android shifts it by -90 and +92 to sit
     // beside the icon.
-    var icon = Camera.main.WorldToScreenPoint(Locations.Instance.Map.icon.position);
-    if (Settings.Instance.AndroidVersion) {
+    var icon = UIController.Instance.globalProgress.LandmarkIcon.position;
+    if (Application.platform == RuntimePlatform.Android) {
       icon = new Vector3(icon.x - 90, icon.y + 92, icon.z);
     }
     rectTransform.position = icon;
-    // Moved 116 left; the last location (39) is shifted back 145, ending 29 to the right, and is
+    // Moved 116 left; the last landmark is shifted back 145, ending 29 to the right, and is
     // narrower at 236 wide.
-    rectTransform.anchoredPosition = rectTransform.anchoredPosition.WithX(rectTransform.anchoredPosition.x - 116 + (landmark.Location == 39 ? 145 : 0));
-    rectTransform.sizeDelta = new Vector2(landmark.Location == 39 ? 236 : 310, 432);
+    rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x - 116 + (landmark.id == GameController.Instance.landmarks.Length - 1 ? 145 : 0), rectTransform.anchoredPosition.y);
+    rectTransform.sizeDelta = new Vector2(landmark.id == GameController.Instance.landmarks.Length - 1 ? 236 : 310, 432);
     DOTween.Sequence()
       .Append(rectTransform.DOScale(Vector3.one, 0.5f))
       .Join(landmarkIconContainer.transform.DOScale(Vector3.one, 0.45f).SetDelay(0.05f).SetEase(Ease.OutBack))
@@ -150,15 +154,15 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
       .Append(rectTransform.DOScale(Vector3.zero, 0.5f))
       .AppendCallback(() => {
         PopupClosed();
-        DOTween.Kill(Locations.Instance.Map.icon);
-        DOTween.Kill(Locations.Instance.Map.verticalText.transform);
-        Locations.Instance.Map.icon.DOScale(Vector3.one, 0.5f);
-        Locations.Instance.Map.verticalText.transform.DOScale(Vector3.one, 0.5f);
+        DOTween.Kill(UIController.Instance.globalProgress.LandmarkIcon);
+        DOTween.Kill(UIController.Instance.globalProgress.LandmarkText.transform);
+        UIController.Instance.globalProgress.LandmarkIcon.DOScale(Vector3.one, 0.5f);
+        UIController.Instance.globalProgress.LandmarkText.transform.DOScale(Vector3.one, 0.5f);
       })
       .SetUpdate(UpdateType.Normal, true);
   }
 
   public void Localize() {
-    buttonText.SetText(L.Keys(L.Update));
+    buttonText.SetText(Localization.instance.OK);
   }
 }

@@ -33,6 +33,11 @@ public class Milestones
         }
 
         /// <summary>
+        /// Its reward is paid.
+        /// </summary>
+        public bool Completed => GameController.Instance.settings.milestones.Contains(id);
+
+        /// <summary>
         /// The share of the way from start to end that the built floors have covered, 0 to 1.
         /// </summary>
         public float CurrentProgress()

@@ -134,6 +134,10 @@ public class ResourcesController : MonoBehaviour
 	[Token(Token = "0x4000287")]
 	[FieldOffset(Offset = "0xC8")]
 	public Material moonPlanetMaterial;
+	/// <summary>
+	/// The glow of the reached milestone in its popup.
+	/// </summary>
+	public Material light;
 
 	/// <summary>
 	/// Public, so the field would be serialized even without the SerializeField attribute.
@@ -562,7 +566,8 @@ public class ResourcesController : MonoBehaviour
 		tapCharacters = new List<CharacterInfo>();
 		foreach (KeyValuePair<string, CharacterData> pair in LoadFromResources<Characters>("characters").characters)
 		{
-			CharacterInfo info = new CharacterInfo { name = pair.Key, floor = pair.Value.floor, bonus = pair.Value.bonus, rank = pair.Value.rank, mesh = pair.Value.mesh };
+			CharacterInfo info = new CharacterInfo { name = pair.Key, floor = pair.Value.floor, bonus = pair.Value.bonus, rank = pair.Value.rank, mesh = pair.Value.mesh,
+				merchandising = pair.Value.merchandising, plural = pair.Value.plural, codeName = pair.Value.codeName, shardsPrice = pair.Value.shardsPrice, cashPrice = pair.Value.cashPrice };
 			all.Add(info);
 			if (pair.Value.layout != null)
 			{

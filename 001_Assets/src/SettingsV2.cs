@@ -55,6 +55,17 @@ public class SettingsV2
     public List<int> floors = new List<int>();
 
     public int levelsCount => BlocksManager.levels.Length;
+    public bool FirstTimeForMap = true;
+    /// <summary>
+    /// The ids of the milestones and landmarks whose reward is paid.
+    /// </summary>
+    public HashSet<int> milestones = new HashSet<int>();
+    public HashSet<int> landmarks = new HashSet<int>();
+
+    /// <summary>
+    /// The milestone worked towards, counted from 1; the last one stays once all are paid.
+    /// </summary>
+    public int NextMilestoneIndex => System.Math.Min(milestones.Count, GameController.Instance.milestones.Length - 1) + 1;
 
     public void SetCurrentLocation(int index)
     {

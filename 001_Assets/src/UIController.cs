@@ -1,10 +1,13 @@
+using System.Collections.Generic;
 using System.Text;
 using TMPro;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The HUD: the money and gems counters, the Earth and Moon buttons and the global progress bar.
+/// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, and the characters and map
+/// buttons with their screens; the milestone and landmark popup opens when one is reached.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -15,7 +18,28 @@ public class UIController : MonoBehaviour
     [SerializeField] TextMeshProUGUI gems;
     [SerializeField] Button earthButton;
     [SerializeField] Button moonButton;
-    [SerializeField] GlobalProgress globalProgress;
+    [SerializeField] internal GlobalProgress globalProgress;
+    [SerializeField] Button charactersButton;
+    [SerializeField] Button mapButton;
+    [SerializeField] CharactersMenu characters;
+    [SerializeField] Map map;
+    [SerializeField] MilestoneLandmarkPopup milestonePopup;
+    [SerializeField] Button popupClose;
+
+    /// <summary>
+    /// The screens by state, and the states opened, the top one last.
+    /// </summary>
+    internal readonly Dictionary<UIStates, GameObject> States = new Dictionary<UIStates, GameObject>();
+    internal readonly Stack<UIStates> Stack = new Stack<UIStates>();
+
+    public enum UIStates
+    {
+        CHARACTERS,
+        MAP,
+        STORE,
+        STATS,
+        LEADERBOARD
+    }
 
     readonly StringBuilder sb = new StringBuilder();
     float progress = -1f;
@@ -32,6 +56,16 @@ public class UIController : MonoBehaviour
         moonButton.onClick.AddListener(() => sound.Play("click"));
         earthButton.onClick.AddListener(GameController.Instance.EarthClicked);
         moonButton.onClick.AddListener(GameController.Instance.MoonClicked);
+        States[UIStates.CHARACTERS] = characters.gameObject;
+        States[UIStates.MAP] = map.gameObject;
+        characters.Init(FindObjectOfType<ResourcesController>().GetAllCharacters());
+        characters.close.onClick.AddListener(characters.Close);
+        charactersButton.onClick.AddListener(() => sound.Play("click"));
+        charactersButton.onClick.AddListener(() => SetState(UIStates.CHARACTERS));
+        map.Init(GameController.Instance.settings);
+        mapButton.onClick.AddListener(() => sound.Play("click"));
+        mapButton.onClick.AddListener(() => { SetState(UIStates.MAP); map.Show(); });
+        popupClose.onClick.AddListener(() => MessageBroker.Default.Publish(new WindowClosedMessage()));
     }
 
     void Update()
@@ -47,20 +81,74 @@ public class UIController : MonoBehaviour
             globalProgress.UpdateLandmarks(System.Array.ConvertAll(game.landmarks, l => (Mathf.Clamp01(l.MilestoneHeight(game.milestones[0].GetMilestone(game.settings.level)))
                 + Mathf.Clamp01(l.MilestoneHeight(game.milestones[1].GetMilestone(game.settings.level)))
                 + Mathf.Clamp01(l.MilestoneHeight(game.milestones[2].GetMilestone(game.settings.level)))) / 3f));
+            ShowReached(global.Item1);
+        }
+    }
+
+    public void SetState(UIStates state)
+    {
+        Stack.Clear();
+        Stack.Push(state);
+        if (States.TryGetValue(state, out GameObject screen))
+            screen.SetActive(true);
+        MessageBroker.Default.Publish(new ScreenMessage { Screen = state, Type = ScreenMessage.MessageType.screenOpened });
+    }
+
+    public void GoBack()
+    {
+        if (Stack.Count == 0)
+            return;
+        UIStates state = Stack.Pop();
+        if (States.TryGetValue(state, out GameObject screen))
+            screen.SetActive(false);
+        MessageBroker.Default.Publish(new ScreenMessage { Screen = state, Type = ScreenMessage.MessageType.screenClosed });
+    }
+
+    /// <summary>
+    /// A milestone's popup, by default the one worked towards (the global progress bar's tap); the button takes its reward once
+    /// it is reached.
+    /// </summary>
+    public void ShowMilestone(Milestones.Milestone milestone = null)
+    {
+        milestone = milestone ?? GameController.Instance.milestones[GameController.Instance.settings.NextMilestoneIndex - 1];
+        milestonePopup.Show(milestone, position => Pay(milestone), null);
+    }
+
+    /// <summary>
+    /// A reached milestone waits in the popup until its reward is taken; a reached landmark pays as it shows.
+    /// </summary>
+    void ShowReached(int built)
+    {
+        GameController game = GameController.Instance;
+        if (milestonePopup.gameObject.activeInHierarchy)
+            return;
+        Milestones.Milestone milestone = System.Array.Find(game.milestones, m => m.GetMilestone(game.settings.level).CurrentProgress() >= 1f && !m.Completed);
+        if (milestone != null)
+        {
+            milestonePopup.Show(milestone, position => Pay(milestone), null);
+            return;
+        }
+        Landmark landmark = System.Array.Find(game.landmarks, l => l.height <= built && !game.settings.landmarks.Contains(l.id));
+        if (landmark != null)
+        {
+            game.settings.landmarks.Add(landmark.id);
+            game.settings.locations[game.settings.lastLocation].points += landmark.reward;
+            Local.SaveSettings(game);
+            milestonePopup.Show(landmark, null, null);
         }
     }
 
     /// <summary>
-    /// Shows the nearest landmark above the progress and the floors built on the progress bar.
+    /// Only a reached milestone pays, and only once.
     /// </summary>
-    public void ShowProgressInfo()
+    void Pay(Milestones.Milestone milestone)
     {
         GameController game = GameController.Instance;
-        var global = game.GetGlobalProgress();
-        Landmark next = System.Array.Find(game.landmarks, l => l.height > global.Item1);
-        sb.Clear().Append(global.Item1);
-        if (next != null)
-            sb.Append(" / ").Append(next.height).Append(' ').Append(next.name);
-        globalProgress.SetLandmarkText(sb);
+        if (milestone.GetMilestone(game.settings.level).CurrentProgress() < 1f || !game.settings.milestones.Add(milestone.id))
+            return;
+        game.settings.locations[game.settings.lastLocation].points += milestone.reward;
+        Local.SaveSettings(game);
+        map.Unlock(milestone.id);
+        MessageBroker.Default.Publish(new WindowClosedMessage());
     }
 }

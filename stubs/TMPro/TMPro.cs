@@ -8,6 +8,7 @@ namespace TMPro
         string value = "";
 
         public virtual string text { get => value; set => this.value = value ?? ""; }
+        public void SetText(string sourceText) => text = sourceText;
     }
 
     public class TextMeshProUGUI : TMP_Text

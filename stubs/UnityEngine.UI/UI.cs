@@ -68,6 +68,7 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        public Material material { get; set; }
         public RectTransform rectTransform => (RectTransform)gameObject.AddComponent<RectTransform>();
     }
 
@@ -79,6 +80,15 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
+        public Type type { get; set; }
+
+        public enum Type
+        {
+            Simple,
+            Sliced,
+            Tiled,
+            Filled
+        }
     }
 
     public class Text : MaskableGraphic

@@ -48,8 +48,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        Material material;
-        public Material sharedMaterial { get => material ??= new Material(); set => material = value; }
+        Material shared;
+        public Material sharedMaterial { get => shared ??= new Material(); set => shared = value; }
+        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
     }
 }
 

@@ -6,6 +6,7 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
+        public Texture texture { get; } = new Texture();
         public Vector2[] uv { get; set; } = { new Vector2(0, 1), new Vector2(1, 1), new Vector2(1, 0), new Vector2(0, 0) };
     }
 
@@ -15,6 +16,13 @@ namespace UnityEngine
         public Material() { }
         public void SetColor(string name, Color value) => colors[name] = value;
         public Color GetColor(string name) => colors.TryGetValue(name, out var value) ? value : default;
+        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
+        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+        public void SetTexture(string name, Texture value) => textures[name] = value;
+        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var value) ? value : default;
+        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
+        public Vector2 GetTextureScale(string name) => scales.TryGetValue(name, out var value) ? value : new Vector2(1, 1);
+        public void SetTextureScale(string name, Vector2 value) => scales[name] = value;
     }
 
     public class Mesh : Object

@@ -28,6 +28,7 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object exists) => exists != null;
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
 
@@ -60,6 +61,7 @@ namespace UnityEngine
                 AddComponent(type);
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public Transform transform => transformComponent;
         public bool activeInHierarchy => active && !destroyed && !isTemplate && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy);
 
@@ -107,16 +109,26 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
+        /// <summary>The components of this object and its children, depth first; inactive ones only when asked.</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+            !includeInactive && !activeInHierarchy ? new T[0] :
+            components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
+
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
     }
 
     public class Component : Object
     {
         internal GameObject owner;
+        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public GameObject gameObject { get => owner; internal set => owner = value; }
         public Transform transform => owner?.transform;
         public override string name { get => owner?.name; set { if (owner != null) owner.name = value; } }
         public T GetComponent<T>() => owner.GetComponent<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component

@@ -106,7 +106,10 @@ namespace UnityEngine
             if (field == null)
             {
                 var property = component.GetType().GetProperty(name) ?? throw new InvalidOperationException("No field " + name + " on " + component.GetType().Name);
-                property.SetValue(component, value.ToObject(property.PropertyType));
+                if (typeof(Object).IsAssignableFrom(property.PropertyType))
+                    fixups.Add(root => property.SetValue(component, Resolve((string)value, property.PropertyType, root)));
+                else
+                    property.SetValue(component, value.ToObject(property.PropertyType));
                 return;
             }
             var type = field.FieldType;

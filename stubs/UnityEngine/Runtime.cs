@@ -56,6 +56,7 @@ namespace UnityEngine
                 Write(LogType.Error, "Assertion failed");
         }
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.ToString());
     }
 

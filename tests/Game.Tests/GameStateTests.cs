@@ -94,6 +94,6 @@ public class GameStateTests
         Player.Wait(1f);
         Assert.Equal("55%", Text("GlobalProgress/text"));
         Player.Click("UIController(Clone)/GlobalProgress");
-        Assert.Equal("11 / 12 Big Ben", Text("GlobalProgress/landmarkText"));
+        Assert.Equal("50", Text("MilestonePopup/Coins"));
     }
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Told when the open window is closed.
+/// </summary>
+public class WindowClosedMessage
+{
+}

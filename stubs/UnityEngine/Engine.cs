@@ -328,8 +328,8 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name) { active = source.active };
             map[source] = go;
-            if (source.transform is RectTransform)
-                go.AddComponent<RectTransform>();
+            if (source.transform is RectTransform rect)
+                go.AddComponent<RectTransform>().sizeDelta = rect.sizeDelta;
             var t = go.transform;
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ScreensTests
+{
+    static GameController Start(string data = null)
+    {
+        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "screens-" + Guid.NewGuid());
+        Engine.Reset();
+        new GameObject("GameRoot", typeof(GameRoot));
+        Player.Frames(3);
+        return GameController.Instance;
+    }
+
+    static string Text(string name) => Player.Find(name).GetComponent<TMPro.TMP_Text>().text;
+
+    static string Sprite(string name) => Player.Find(name).GetComponent<UnityEngine.UI.Image>().sprite?.name;
+
+    [Fact]
+    public void CharactersAreListedChosenAndBoughtWithGems()
+    {
+        var game = Start();
+        game.hard = 100;
+        Player.Click("CharactersButton");
+        Assert.Equal("<sprite=32> 50", Text("CharactersMenu/Content/cat/Price"));
+        Assert.Equal("", Text("CharactersMenu/Content/builder/Price"));
+
+        Player.Click("CharactersMenu/Content/builder");
+        Assert.Equal("builder", game.settings.locations[0].character);
+        Assert.Null(Player.Find("BuyButton(Clone)"));
+
+        Player.Click("CharactersMenu/Content/cat");
+        Assert.Equal("Brings more coins.", Text("CharactersMenu/Description"));
+        Assert.Equal("builder", game.settings.locations[0].character);
+        Player.Click("BuyButton(Clone)");
+        Player.Frames(2);
+        Assert.Equal(50, (int)game.hard);
+        Assert.Equal("cat", game.settings.locations[0].character);
+        Assert.True(CharacterManager.HasCollected("cat"));
+        Assert.Null(Player.Find("BuyButton(Clone)"));
+
+        Player.Click("CharactersMenu/Close");
+        Assert.Null(Player.Find("CharactersMenu"));
+    }
+
+    [Fact]
+    public void TooFewGemsAreRefusedAndTheStoreIsAskedFor()
+    {
+        var game = Start();
+        game.hard = 299;
+        Player.Click("CharactersButton");
+        Player.Click("CharactersMenu/Content/robot");
+        Player.Click("BuyButton(Clone)");
+        Assert.Equal(299, (int)game.hard);
+        Assert.False(CharacterManager.HasCollected("robot"));
+        Assert.Null(game.settings.locations[0].character);
+        Assert.Equal(UIController.UIStates.STORE, UIController.Instance.Stack.Peek());
+    }
+
+    [Fact]
+    public void TheMapOpensAtTheCurrentMilestoneAndShowsWhatIsDone()
+    {
+        var game = Start();
+        string data = Application.persistentDataPath;
+        game.settings.milestones.Add(0);
+        Local.SaveSettings(game);
+        Start(data);
+
+        Player.Click("MapButton");
+        Player.Wait(1f);
+        Assert.Equal(0f, Player.Find("UIController(Clone)/Map").GetComponent<RectTransform>().anchoredPosition.y);
+        Assert.Equal(-400f, Player.Find("Map/Content").GetComponent<RectTransform>().anchoredPosition.y);
+        var items = Player.Find("Map/Content").GetComponentsInChildren<MapMilestoneItem>();
+        Assert.Equal(new[] { MapMilestoneItem.State.Completed, MapMilestoneItem.State.Current, MapMilestoneItem.State.Default }, Array.ConvertAll(items, i => i.state));
+        Assert.Equal("UI/milestone_off", items[2].GetComponentsInChildren<UnityEngine.UI.Image>()[1].sprite.name);
+        Assert.Contains("Map/Content/MapPlanet(Clone)/Disabled text=\"50 floors\"", Player.Scene());
+
+        Player.Click("Map/Back");
+        Player.Wait(1f);
+        Assert.Equal(-2835f, Player.Find("UIController(Clone)/Map").GetComponent<RectTransform>().anchoredPosition.y);
+    }
+
+    [Fact]
+    public void AReachedMilestoneAndLandmarkShowAndPayOnce()
+    {
+        var game = Start();
+        game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 });
+        Player.Frames(2);
+        Assert.Equal("50", Text("MilestonePopup/Coins"));
+        Assert.Equal("Above the clouds\nThe tower reaches the clouds.", Text("MilestonePopup/Reward"));
+        Player.Click("MilestonePopup/Claim");
+        Player.Frames(1);
+        Assert.Equal(50d, (double)game.settings.locations[0].points);
+        Assert.Null(Player.Find("MilestonePopup"));
+
+        Player.Click("UIController(Clone)/GlobalProgress");
+        Assert.Equal("100", Text("MilestonePopup/Coins"));
+        Player.Click("MilestonePopup/Claim");
+        Player.Click("MilestonePopup/Close");
+        Assert.Equal(50d, (double)game.settings.locations[0].points);
+        Assert.Equal(new[] { 0 }, game.settings.milestones);
+
+        game.settings.floors.Add(1);
+        Player.Frames(2);
+        Assert.Equal("Pisa", Text("MilestonePopup/LandmarkTexts/Name"));
+        Assert.Equal(70d, (double)game.settings.locations[0].points);
+        Player.Click("MilestonePopup/Close");
+        Player.Frames(2);
+        Assert.Null(Player.Find("MilestonePopup"));
+        Assert.Equal(70d, (double)game.settings.locations[0].points);
+    }
+}

@@ -46,13 +46,14 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
       .AddTo(this);
     MessageBroker.Default.Receive<WindowClosedMessage>()
       .Take(1)
-      .Subscribe(message => PopupClosed())
+      .Subscribe(message => Hide())
       .AddTo(this);
   }
 
   public void Show(Milestones.Milestone milestone, Action<Vector3> clicked, Action closed) {
     this.clicked = clicked;
     this.closed = closed;
+    transform.localScale = Vector3.one;
     coins.SetText(milestone.reward.ToString());
     // The last milestone has no next one.
     if (milestone.id < GameController.Instance.milestones.Length - 1) {

@@ -65,6 +65,7 @@ public class UIController : MonoBehaviour
         map.Init(GameController.Instance.settings);
         mapButton.onClick.AddListener(() => sound.Play("click"));
         mapButton.onClick.AddListener(() => { SetState(UIStates.MAP); map.Show(); });
+        milestonePopup.gameObject.SetActive(false);
         popupClose.onClick.AddListener(() => MessageBroker.Default.Publish(new WindowClosedMessage()));
     }
 

@@ -83,32 +83,32 @@ public class ScreensTests
     }
 
     [Fact]
-    public void AReachedMilestoneAndLandmarkShowAndPayOnce()
+    public void AReachedLandmarkAndMilestoneShowAndPayOnce()
     {
         var game = Start();
-        game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 });
+        game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1 });
+        Player.Wait(0.6f);
+        Assert.Equal("Pisa", Text("MilestonePopup/LandmarkTexts/Name"));
+        Assert.Equal(20d, (double)game.settings.locations[0].points);
+        Assert.Equal(Vector3.zero, UIController.Instance.globalProgress.LandmarkIcon.localScale);
+        Player.Click("MilestonePopup/Close");
+        Player.Wait(1f);
+        Assert.Null(Player.Find("MilestonePopup"));
+        Assert.Equal(Vector3.one, UIController.Instance.globalProgress.LandmarkIcon.localScale);
+
+        game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1, 1 });
         Player.Frames(2);
         Assert.Equal("50", Text("MilestonePopup/Coins"));
         Assert.Equal("Above the clouds\nThe tower reaches the clouds.", Text("MilestonePopup/Reward"));
         Player.Click("MilestonePopup/Claim");
-        Player.Frames(1);
-        Assert.Equal(50d, (double)game.settings.locations[0].points);
+        Player.Wait(0.6f);
+        Assert.Equal(70d, (double)game.settings.locations[0].points);
         Assert.Null(Player.Find("MilestonePopup"));
 
         Player.Click("UIController(Clone)/GlobalProgress");
         Assert.Equal("100", Text("MilestonePopup/Coins"));
         Player.Click("MilestonePopup/Claim");
-        Player.Click("MilestonePopup/Close");
-        Assert.Equal(50d, (double)game.settings.locations[0].points);
+        Assert.Equal(70d, (double)game.settings.locations[0].points);
         Assert.Equal(new[] { 0 }, game.settings.milestones);
-
-        game.settings.floors.Add(1);
-        Player.Frames(2);
-        Assert.Equal("Pisa", Text("MilestonePopup/LandmarkTexts/Name"));
-        Assert.Equal(70d, (double)game.settings.locations[0].points);
-        Player.Click("MilestonePopup/Close");
-        Player.Frames(2);
-        Assert.Null(Player.Find("MilestonePopup"));
-        Assert.Equal(70d, (double)game.settings.locations[0].points);
     }
 }

@@ -49,6 +49,7 @@ public class MapMilestoneItem : MonoBehaviour
 	public MapMilestoneItem Set(int id, int x, Map map)
 	{
 		Milestones.Milestone milestone = GameController.Instance.milestones[id];
+		gameObject.name = "Milestone" + id;
 		RectTransform rect = GetComponent<RectTransform>();
 		rect.anchoredPosition = new Vector2(x, id * rect.sizeDelta.y);
 		Setup(milestone.end, milestone.name, enabledSprite, disabledSprite);

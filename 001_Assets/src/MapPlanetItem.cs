@@ -72,6 +72,7 @@ public class MapPlanetItem : MonoBehaviour
 	public MapPlanetItem SetEarth(Map map)
 	{
 		this.name.text = Localization.instance["earth"];
+		gameObject.name = "Earth";
 		AddListener(map.EarthButtonClicked);
 		return this;
 	}
@@ -79,6 +80,7 @@ public class MapPlanetItem : MonoBehaviour
 	public MapPlanetItem SetMoon(Map map)
 	{
 		this.name.text = Localization.instance["moon"];
+		gameObject.name = "Moon";
 		AddListener(map.MoonButtonClicked);
 		return this;
 	}
@@ -86,6 +88,7 @@ public class MapPlanetItem : MonoBehaviour
 	public MapPlanetItem SetMars(Map map)
 	{
 		this.name.text = Localization.instance["mars"];
+		gameObject.name = "Mars";
 		return this;
 	}
 

@@ -74,7 +74,7 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite, its button's interactable flag and its audio clip.</summary>
+        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag and its audio clip.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -90,6 +90,8 @@ namespace UnityEngine
                 var image = go.GetComponent<Image>();
                 if (image != null)
                     sb.Append(" sprite=").Append(image.sprite == null ? "none" : image.sprite.name);
+                if (image != null && image.material != null)
+                    sb.Append(" material=").Append(image.material.name);
                 var button = go.GetComponent<Button>();
                 if (button != null)
                     sb.Append(button.interactable ? " [button]" : " [button, not interactable]");

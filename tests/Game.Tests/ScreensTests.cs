@@ -75,7 +75,7 @@ public class ScreensTests
         var items = Player.Find("Map/Content").GetComponentsInChildren<MapMilestoneItem>();
         Assert.Equal(new[] { MapMilestoneItem.State.Completed, MapMilestoneItem.State.Current, MapMilestoneItem.State.Default }, Array.ConvertAll(items, i => i.state));
         Assert.Equal("UI/milestone_off", items[2].GetComponentsInChildren<UnityEngine.UI.Image>()[1].sprite.name);
-        Assert.Contains("Map/Content/MapPlanet(Clone)/Disabled text=\"50 floors\"", Player.Scene());
+        Assert.Contains("Map/Content/Moon/Disabled text=\"50 floors\"", Player.Scene());
 
         Player.Click("Map/Back");
         Player.Wait(1f);

@@ -66,6 +66,32 @@ public class MapPlanetItem : MonoBehaviour
 		button.image.sprite = buttonSprites[(int)sprite];
 	}
 
+	/// <summary>
+	/// The planets' names; the button of Earth and of the Moon takes the player there.
+	/// </summary>
+	public MapPlanetItem SetEarth(Map map)
+	{
+		this.name.text = Localization.instance["earth"];
+		gameObject.name = "Earth";
+		AddListener(map.EarthButtonClicked);
+		return this;
+	}
+
+	public MapPlanetItem SetMoon(Map map)
+	{
+		this.name.text = Localization.instance["moon"];
+		gameObject.name = "Moon";
+		AddListener(map.MoonButtonClicked);
+		return this;
+	}
+
+	public MapPlanetItem SetMars(Map map)
+	{
+		this.name.text = Localization.instance["mars"];
+		gameObject.name = "Mars";
+		return this;
+	}
+
 	public enum ButtonSprite
 	{
 		BLUE,

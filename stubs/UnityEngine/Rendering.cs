@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine's skinned meshes and animation (UnityEngine, UnityEngine.Rendering): SkinnedMeshRenderer (a plain holder
-// of its mesh), Animator (the state last played), Texture2D (a blank texture) and the shadow casting modes.
+// of its mesh), Animator (its bool parameters and the state last played), Texture2D (a blank texture) and the shadow casting modes.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class SkinnedMeshRenderer : Renderer
@@ -13,6 +15,11 @@ namespace UnityEngine
         public string state;
 
         public void Play(string stateName) => state = stateName;
+
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
     }
 
     public class Texture2D : Texture

@@ -73,6 +73,7 @@ namespace UnityEngine
                 AddComponent(type);
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public Transform transform => transformComponent;
         public int layer { get; set; }
         public bool activeInHierarchy => active && !destroyed && !isTemplate && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy);
@@ -133,6 +134,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
+        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public GameObject gameObject { get => owner; internal set => owner = value; }
         public Transform transform => owner?.transform;

@@ -89,7 +89,7 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite, its button's interactable flag, its audio clip, a camera's field of view and yaw, a light's colour.</summary>
+        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a light's colour.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -105,6 +105,8 @@ namespace UnityEngine
                 var image = go.GetComponent<Image>();
                 if (image != null)
                     sb.Append(" sprite=").Append(image.sprite == null ? "none" : image.sprite.name);
+                if (image != null && image.material != null)
+                    sb.Append(" material=").Append(image.material.name);
                 var button = go.GetComponent<Button>();
                 if (button != null)
                     sb.Append(button.interactable ? " [button]" : " [button, not interactable]");

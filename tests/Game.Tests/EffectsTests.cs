@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,29 +8,33 @@ public class EffectsTests
 {
     static GameController Start()
     {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "effects-" + System.Guid.NewGuid());
         Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(1);
         return GameController.Instance;
     }
 
-    static void Earn(GameController game, double value)
+    static void ReachPisa(GameController game)
     {
-        var location = game.settings.locations[game.settings.lastLocation];
-        location.points = location.points + value;
-        Player.Frames(1);
+        game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1 });
+        Player.Frames(2);
     }
 
     [Fact]
     public void EarnedMoneyFliesCoinsToTheCounterWhichAddsTheirValues()
     {
         var game = Start();
-        Earn(game, 25);
-        Earn(game, 17);
+        ReachPisa(game);
+        Player.Click("MilestonePopup/Close");
+        Player.Wait(1f);
+        game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1, 1 });
+        Player.Frames(2);
+        Player.Click("MilestonePopup/Claim");
         Assert.Equal(2, Object.FindObjectsOfType<Coin>().Length);
         Player.Wait(10);
         Assert.Empty(Object.FindObjectsOfType<Coin>());
-        Assert.Contains("Coins text=\"<sprite=97>42\"", Player.Scene());
+        Assert.Contains("Coins text=\"<sprite=97>70\"", Player.Scene());
     }
 
     [Fact]
@@ -48,13 +53,13 @@ public class EffectsTests
     public void TheValueLabelWithItsIconRisesAndFadesAndTheNewLevelLabelShows()
     {
         var game = Start();
-        Earn(game, 1250);
+        ReachPisa(game);
         game.settings.level++;
         Player.Frames(1);
         var label = Object.FindObjectOfType<TextPoint>();
         var icon = label.transform.GetChild(0).GetComponent<TextPointIcon>();
         Assert.Equal("Icons/coin", icon.GetComponent<Image>().material.GetTexture("_TextureSampleAdd").name);
-        Assert.Contains("TextPoint(Clone) text=\"+1.25 k\"", Player.Scene());
+        Assert.Contains("TextPoint(Clone) text=\"+20\"", Player.Scene());
         Assert.Contains("NewLevel text=\"" + Localization.instance.LEVEL + " " + game.settings.level + "\"", Player.Scene());
         Player.Wait(3.1f);
         Assert.Equal(200f, label.transform.localPosition.y);
@@ -67,7 +72,7 @@ public class EffectsTests
     public void TheCoinPlaysEachFrameOnceAndStopsOnTheLastTheShineTurnsAndScrollsTheIconSpins()
     {
         var game = Start();
-        Earn(game, 5);
+        ReachPisa(game);
         game.settings.level++;
         var coin = Object.FindObjectOfType<Coin>().GetComponent<Image>();
         var shown = Enumerable.Range(0, 15).Select(_ => { Player.Frames(1); return coin.sprite?.name; }).Where(n => n != null).Distinct();

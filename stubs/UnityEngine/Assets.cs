@@ -11,7 +11,7 @@ namespace UnityEngine
         public Texture2D texture => blank ??= new Texture2D { name = name };
     }
 
-    public partial class Material : Object
+    public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
@@ -20,6 +20,12 @@ namespace UnityEngine
         public void SetColor(string name, Color value) => colors[name] = value;
         public Color GetColor(string name) => colors.TryGetValue(name, out var value) ? value : default;
         public void SetTexture(string name, Texture value) => textures[name] = value;
+        public Texture GetTexture(string name) => textures.TryGetValue(name, out var value) ? value : null;
+        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
+        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var value) ? value : default;
+        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
+        public Vector2 GetTextureScale(string name) => scales.TryGetValue(name, out var value) ? value : new Vector2(1, 1);
+        public void SetTextureScale(string name, Vector2 value) => scales[name] = value;
     }
 
     public class Mesh : Object

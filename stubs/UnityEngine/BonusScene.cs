@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's parts the bonus scenes use (UnityEngine): render textures, 2D colliders, canvases, mesh renderers,
+// Stand-in for the Unity engine's parts the bonus scenes use (UnityEngine): 2D colliders, canvases, mesh renderers,
 // the audio listener, animators, animations and particle systems as plain holders of what the code sets; the vibrations asked for are
 // counted; Euler angles, looking at a point and the rotation blends (Slerp, Angle, LookRotation) computed for real.
 using System;
@@ -6,10 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class RenderTexture : Texture
-    {
-    }
-
     public class Collider2D : Behaviour
     {
     }
@@ -84,10 +80,8 @@ namespace UnityEngine
 
     public partial class Animator
     {
-        public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public string trigger;
         public float speed { get; set; } = 1f;
-        public void SetBool(string name, bool value) => bools[name] = value;
         public void SetTrigger(string name) => trigger = name;
     }
 

@@ -74,6 +74,7 @@ namespace UnityEngine
                 AddComponent(type);
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public Transform transform => transformComponent;
         public GameObject gameObject => this;
         public int layer { get; set; }
@@ -135,6 +136,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
+        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public GameObject gameObject { get => owner; internal set => owner = value; }
         public Transform transform => owner?.transform;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Assets.App.Scripts.Model;
 using UnityEngine;
 
 /// <summary>
@@ -21,14 +23,23 @@ public class LevelsController : MonoBehaviour
 
     private float blocks;
 
+    private FloorType building;
+
     private void Start()
     {
         resources = FindObjectOfType<ResourcesController>();
         map = new MapGenerator();
         map.SetBlocks(resources.blocks);
         sequence = new Sequence(map, visibilityCount);
-        map.PrepareNextLevelSync(NextSettings());
-        sequence.DrawFloor();
+        LocationSettings location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+        if (location.floorsHistory != null && location.floorsHistory.Count > 0)
+            sequence.DrawHistory(location.floorsHistory, location.lastFloorCount);
+        else
+        {
+            map.PrepareNextLevelSync(NextSettings());
+            sequence.DrawFloor();
+        }
+        building = map.cur;
         sequence.SetCameraToUp();
     }
 
@@ -39,7 +50,7 @@ public class LevelsController : MonoBehaviour
         blocks += blocksPerSecond * Time.deltaTime;
         int count = (int)blocks;
         blocks -= count;
-        sequence.DrawCount(count, 1, NextSettings, null, sequence.SetCameraToUp);
+        sequence.DrawCount(count, 1, NextSettings, null, FloorBuilt);
     }
 
     /// <summary>
@@ -67,6 +78,26 @@ public class LevelsController : MonoBehaviour
         }
         else if (mode == ScrollMode.UP_TO_TOP || mode == ScrollMode.EXIT)
             sequence.SetScrolling(false);
+    }
+
+    /// <summary>
+    /// A floor is finished and the next begun: the tower is saved, the floor counts as built, and NPCs come to its rooms.
+    /// </summary>
+    private void FloorBuilt()
+    {
+        sequence.SetCameraToUp();
+        GameController game = GameController.Instance;
+        LocationSettings location = game.settings.locations[game.settings.lastLocation];
+        location.floorsHistory = new List<FloorSettings>(sequence.GetFloorsHistory()) { map.cur.settings };
+        location.lastFloorCount = 0;
+        game.settings.floors.Add(resources.GetIndexByLayoutName(building.settings.layoutName) + 1);
+        Local.SaveSettings(game);
+        GameData.Map.list.Clear();
+        foreach (Dict blocks in new[] { building.floor, building.outerWalls, building.innerWalls, building.furniture, building.doors, building.stairs })
+            foreach (BlockInfo info in blocks.Values)
+                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y, z = info.parameters.z }, blocks == building.floor ? -1 : 1));
+        FindObjectOfType<NpcController>().SpawnOnFloor(map.height - 1, 0, building.settings.layoutName, "human", "cat", "cow");
+        building = map.cur;
     }
 
     private FloorSettings NextSettings()

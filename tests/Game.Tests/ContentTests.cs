@@ -6,9 +6,7 @@ public class ContentTests
 {
     internal static T Start<T>() where T : Object
     {
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(1);
+        TestGame.Start();
         return Object.FindObjectOfType<T>();
     }
 

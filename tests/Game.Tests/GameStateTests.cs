@@ -7,10 +7,7 @@ public class GameStateTests
 {
     static GameController Start(string data = null)
     {
-        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(3);
+        TestGame.Start(data, 3);
         return GameController.Instance;
     }
 

@@ -6,8 +6,7 @@ public class NpcTests
 {
     static NpcController Start()
     {
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(1);
+        TestGame.Start(reset: false);
         return Object.FindObjectOfType<NpcController>();
     }
 

@@ -13,10 +13,7 @@ public class ScreensTests
 {
     static GameController Start(string data = null)
     {
-        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "screens-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(3);
+        TestGame.Start(data, 3);
         return GameController.Instance;
     }
 

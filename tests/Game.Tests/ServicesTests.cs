@@ -20,10 +20,7 @@ public class ServicesTests
         Reset(typeof(Leaderboards), "currentLeaderboardId", null);
         FirebaseAnalytics.Events.Clear();
         MaxSdk.Reset();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(frames: 2);
     }
 
     static void Reset(Type type, string field, object value) => type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);

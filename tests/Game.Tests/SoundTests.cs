@@ -8,9 +8,7 @@ public class SoundTests
 {
     static T Start<T>() where T : Object
     {
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(1);
+        TestGame.Start();
         return Object.FindObjectOfType<T>();
     }
 

@@ -8,9 +8,7 @@ public class StartTests
     [Fact]
     public void GameRootCreatesTheGameObjectsAndTheSceneListsThem()
     {
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(10);
+        TestGame.Start(frames: 10);
 
         Assert.NotNull(GameRoot.Instance);
         Assert.NotNull(Object.FindObjectOfType<LightController>());

@@ -26,6 +26,22 @@ public class TowerTests
     }
 
     [Fact]
+    public void AFinishedFloorIsSavedCountedAndPeopledAndTheTowerComesBackAfterARestart()
+    {
+        var levels = Start();
+        Player.Wait(levels.sequence.GetSequenceLength() / levels.blocksPerSecond + 1);
+        var settings = GameController.Instance.settings;
+        Assert.Equal(2, settings.locations[settings.lastLocation].floorsHistory.Count);
+        Assert.Equal(1, GameController.Instance.GetGlobalProgress().Item1);
+        Assert.NotEmpty(Object.FindObjectsOfType<Npc>());
+
+        TestGame.Start(Application.persistentDataPath);
+        levels = Object.FindObjectOfType<LevelsController>();
+        Assert.Single(levels.sequence.GetFloorsHistory());
+        Assert.Equal(2, levels.map.height);
+    }
+
+    [Fact]
     public void AMeshHasOnlyTheFacesThatNoCubeHides()
     {
         var brick = Start().map.cur.floor.Values.First().block;

@@ -117,6 +117,8 @@ public static class Extensions
 
     public static bool Has(this int container, int mask) => (container & mask) != 0;
 
+    public static bool IsNullOrEmpty<T>(this T[] array) => array == null || array.Length == 0;
+
     public static void SetAlpha(this UnityEngine.UI.Image image, float alpha)
     {
         Color color = image.color;

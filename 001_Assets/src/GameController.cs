@@ -289,12 +289,19 @@ public class GameController : MonoBehaviour
 				}
 				public bool IsAllTutorials()=> Instance.settings.IsAllTutorials();
 
+				/// <summary>
+				/// Schedules the three reminders anew, each with the next of the texts.
+				/// </summary>
 				public void UpdateNotifications()
 				{
+								RemoveAllNotifications();
+								for (int i = 1; i <= 3; i++)
+												FindObjectOfType<NotificationController>().ScheduleGlobalNotifications(i, i - 1);
 				}
 
 				public void RemoveAllNotifications()
 				{
+								FindObjectOfType<NotificationController>().RemoveAllNotifications();
 				}
 				
 				/// <summary>

@@ -45,7 +45,7 @@ namespace Unity.Notifications.Android
         /// <summary>The notifications scheduled and not cancelled.</summary>
         public static readonly List<AndroidNotificationIntentData> Scheduled = new List<AndroidNotificationIntentData>();
 
-        /// <summary>A test's own call: the player opens the app from the scheduled notification with this id.</summary>
+        /// <summary>A test's own call: the player taps the scheduled notification with this id; the next start comes from it.</summary>
         public static void OpenFrom(int id) => opened = Scheduled.Find(n => n.Id == id);
 
         public static void RegisterNotificationChannel(AndroidNotificationChannel channel) => channels.Add(channel.Id);
@@ -67,6 +67,12 @@ namespace Unity.Notifications.Android
 
         public static void CancelAllDisplayedNotifications() => Scheduled.RemoveAll(n => n.Notification.FireTime <= DateTime.Now);
 
-        public static AndroidNotificationIntentData GetLastNotificationIntent() => opened;
+        /// <summary>The notification this start of the app came from (asked once per start).</summary>
+        public static AndroidNotificationIntentData GetLastNotificationIntent()
+        {
+            var intent = opened;
+            opened = null;
+            return intent;
+        }
     }
 }

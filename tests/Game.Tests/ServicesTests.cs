@@ -7,6 +7,7 @@ using Firebase.RemoteConfig;
 using GooglePlayGames;
 using Unity.Services.Core.Environments.Internal;
 using Unity.Services.Core.Internal;
+using Unity.Notifications.Android;
 using UnityEngine;
 using Xunit;
 
@@ -132,5 +133,23 @@ public class ServicesTests
         Player.Wait(Ad.INTERSTITIAL_TIME_GAP);
         Ad.PlayInterstitial(AdPlacement.EVERYWHERE);
         Assert.True(Ad.IsPlaying && Muted());
+    }
+
+    [Fact]
+    public void RemindersAndTheQueueEndAreScheduledAndRemovedAndAnOpenFromOneIsReported()
+    {
+        Start();
+        GameController.Instance.UpdateNotifications();
+        UnityEngine.Object.FindObjectOfType<NotificationController>().ScheduleQueueEndNotification(600);
+        var titles = AndroidNotificationCenter.Scheduled.Select(n => n.Notification.Title);
+        Assert.Equal(new[] { "Your tower misses you", "Money is piling up", "Time to build!", "The queue is done" }, titles);
+
+        AndroidNotificationCenter.OpenFrom(AndroidNotificationCenter.Scheduled[3].Id);
+        Start();
+        var opened = FirebaseAnalytics.Events.Single(e => e.Name == "opened_from_notification").Parameters[0];
+        Assert.Equal("end_of_the_queue", opened.Value);
+        Assert.Equal(3, AndroidNotificationCenter.Scheduled.Count);
+        GameController.Instance.RemoveAllNotifications();
+        Assert.Empty(AndroidNotificationCenter.Scheduled);
     }
 }

@@ -92,7 +92,7 @@ public class Ad : MonoBehaviour
 
     private bool IsLoadedInterstitialAd()
     {
-        return IsItTimeForInterstitial() && isInitialized;
+        return IsItTimeForInterstitial() && isInitialized && !GameController.Instance.settings.noAdsBought;
     }
 
     private void ShowInterstitialAd()

@@ -27,6 +27,8 @@ public class GameRoot : MonoBehaviour
         Create<LevelsController>("LevelsController");
         ShowLoadingScreen(true);
         Create<NotificationController>("NotificationController");
+        Create<PromoController>("PromoController");
+        new InAppPurchases();
     }
 
     /// <summary>

@@ -199,6 +199,7 @@ public class InAppPurchases : IStoreListener
                         break;
 
                     case NO_ADS:
+                        GameController.Instance.settings.noAdsBought = true;
                         GameController.Instance.AddAndApplyPurchase(id);
                         break;
                 }
@@ -289,6 +290,7 @@ public class InAppPurchases : IStoreListener
 
         extensions.GetExtension<IGooglePlayStoreExtensions>().RestoreTransactions((result) =>
         {
+            GameRoot.Instance.ShowLoadingScreen(false);
             if(!result)
                 ShowNotInitializedError(); 
         });
@@ -303,7 +305,7 @@ public class InAppPurchases : IStoreListener
 
         popup.SkipButton.onClick.AddListener(delegate
         {
-            PopupAnimationController.ClosePopup(popup.gameObject);
+            UIController.ClosePopup(popup.gameObject);
         });
 
         popup.NamePromo.text = "Error!";

@@ -145,6 +145,7 @@ public class SettingsPopup : MonoBehaviour
 
     void RestorePurchases()
     {
+        InAppPurchases.instance.RestorePurchases();
     }
 
     void GoToDiscord()
@@ -154,6 +155,7 @@ public class SettingsPopup : MonoBehaviour
 
     void BuyDisableAds()
     {
+        InAppPurchases.instance.BuyNoAds(bought => { if (bought) HideAdsButton(); });
     }
 
     public void DisableAds()

@@ -86,6 +86,11 @@ public class UIController : MonoBehaviour
         }
     }
 
+    public static void ClosePopup(GameObject popup)
+    {
+        popup.SetActive(false);
+    }
+
     /// <summary>
     /// Shows the nearest landmark above the progress and the floors built on the progress bar.
     /// </summary>

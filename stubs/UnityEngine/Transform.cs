@@ -41,6 +41,13 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
         public int childCount => children.Count;
+
+        public void SetAsLastSibling()
+        {
+            var siblings = parentTransform != null ? parentTransform.children : null;
+            if (siblings != null && siblings.Remove(this))
+                siblings.Add(this);
+        }
         public void Translate(Vector3 translation) => position += rotation * translation;
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 

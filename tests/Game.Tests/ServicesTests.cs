@@ -8,20 +8,21 @@ using GooglePlayGames;
 using Unity.Services.Core.Environments.Internal;
 using Unity.Services.Core.Internal;
 using Unity.Notifications.Android;
+using UnityEngine.Purchasing.Default;
 using UnityEngine;
 using Xunit;
 
 public class ServicesTests
 {
     /// <summary>A new start of the app: its statics as after loading, the scene, the frames.</summary>
-    static void Start()
+    static void Start(string data = null)
     {
         Reset(typeof(Analytics), "isFbInitCalled", false);
         Reset(typeof(Leaderboards), "status", Enum.ToObject(typeof(Leaderboards).GetNestedType("AuthStatus", BindingFlags.NonPublic), 1));
         Reset(typeof(Leaderboards), "currentLeaderboardId", null);
         FirebaseAnalytics.Events.Clear();
         MaxSdk.Reset();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
+        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
         Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(2);
@@ -151,5 +152,38 @@ public class ServicesTests
         Assert.Equal(3, AndroidNotificationCenter.Scheduled.Count);
         GameController.Instance.RemoveAllNotifications();
         Assert.Empty(AndroidNotificationCenter.Scheduled);
+    }
+
+    [Fact]
+    public void AnUnpaidPurchaseGrantsNothingAPaidOneIsAppliedAndSavedAndARestoreBringsItBack()
+    {
+        Store.Reset();
+        Start();
+        bool? bought = null;
+        InAppPurchases.instance.BuyGemsPack(3, result => bought = result);
+        Player.Wait(51f);
+        Assert.False(bought);
+        Assert.Equal(0, (int)GameController.Instance.hard);
+
+        Store.Pays = true;
+        InAppPurchases.instance.BuyGemsPack(3, result => bought = result);
+        Player.Wait(51f);
+        Player.Click("SettingsButton");
+        Player.Click("NoAds");
+        Player.Wait(51f);
+        Assert.True(bought);
+        Assert.Contains("payment_succeed", FirebaseAnalytics.Events.Select(e => e.Name));
+
+        Start(Application.persistentDataPath);
+        Assert.Equal(5000, (int)GameController.Instance.hard);
+        Assert.True(GameController.Instance.settings.noAdsBought);
+
+        Start();
+        Player.Click("SettingsButton");
+        Player.Click("Restore");
+        Player.Wait(51f);
+        Assert.Equal(0, (int)GameController.Instance.hard);
+        Assert.True(GameController.Instance.settings.noAdsBought);
+        Store.Reset();
     }
 }

@@ -92,6 +92,8 @@ public class LevelsController : MonoBehaviour
         location.lastFloorCount = 0;
         game.settings.floors.Add(resources.GetIndexByLayoutName(building.settings.layoutName) + 1);
         Local.SaveSettings(game);
+        Analytics.EndOfTheLevel(map.height - 1, game.settings.indexLocation.ToString());
+        Leaderboards.Report(map.height - 1);
         GameData.Map.list.Clear();
         foreach (Dict blocks in new[] { building.floor, building.outerWalls, building.innerWalls, building.furniture, building.doors, building.stairs })
             foreach (BlockInfo info in blocks.Values)

@@ -28,6 +28,9 @@ public class GameRoot : MonoBehaviour
         ShowLoadingScreen(true);
         CameraController.target = transform;
         FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
+        Create<NotificationController>("NotificationController");
+        Create<PromoController>("PromoController");
+        new InAppPurchases();
         Create<TutorialController>("TutorialController");
     }
 

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,16 +7,11 @@ public class BonusTests
     /// <summary>A start with the tutorial done (from a save) and the building paused, so the overlay is free for the bonus floors.</summary>
     static GameController Start(bool noAds = true)
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(frames: 2);
         GameController.Instance.settings.tutorialSteps = 63;
         GameController.Instance.settings.noAdsBought = noAds;
         Local.SaveSettings(GameController.Instance);
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(Application.persistentDataPath, 2);
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         return GameController.Instance;
     }
@@ -132,11 +125,9 @@ public class BonusTests
     [Fact]
     public void TheTutorialRunsItsStepsInOrderWithTheHandAndTheScenesSavingEachOne()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(frames: 2);
         var game = GameController.Instance;
+        UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         Assert.Equal("A builder arrives at the first hall. Tap to go on!", Text("SpeechCloud/Text"));
         Assert.True(Shown("Canvas/Hand(Clone)"));
         Player.Tap(100, 100);
@@ -150,10 +141,9 @@ public class BonusTests
         Assert.Equal(3, game.settings.tutorialSteps);
         Assert.InRange(game.money - money, 125, 299);
 
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(Application.persistentDataPath, 2);
         game = GameController.Instance;
+        UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         Assert.Equal("Tap a floor type to upgrade it.", Text("SpeechCloud/Text"));
         Player.Tap(100, 100);
         Player.Frames(2);

@@ -12,6 +12,7 @@ public class EffectsTests
         Engine.Reset();
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(1);
+        Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         return GameController.Instance;
     }
 

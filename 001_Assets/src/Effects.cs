@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
@@ -9,7 +8,6 @@ using UnityEngine;
 public class Effects
 {
     private readonly Transform parent;
-    public readonly List<string> played = new List<string>();
 
     public Effects(Transform parent)
     {
@@ -18,7 +16,6 @@ public class Effects
 
     public GameObject Add(string path, PlaybackType type, Transform at)
     {
-        played.Add(path);
         GameObject effect = new GameObject(path);
         effect.transform.SetParent(at != null ? at : parent, false);
         if (type == PlaybackType.OneShot)

@@ -17,7 +17,7 @@ public class FortuneWheel : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void Show(Action<int> spun, WheelPosition.PositionType position, int sectors, bool ad)
+    public void Show(Action<int> spun, WheelPosition.PositionType position, int sectors)
     {
         this.spun = spun;
         positionType = position;

@@ -375,7 +375,7 @@ public class GameController : MonoBehaviour
 				public void ShowWheel(Action<int> spun, WheelPosition position, int sectors, bool ad)
 				{
 								BonusShowOnTheScreen = true;
-								FortuneWheel.Instance.Show(spun, position.type, sectors, ad);
+								FortuneWheel.Instance.Show(spun, position.type, sectors);
 				}
 
 				public void AddLootButton(SkipButton button)

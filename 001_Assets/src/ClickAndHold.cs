@@ -61,5 +61,7 @@ public class ClickAndHold : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     void OnClick()
     {
+        isHold = false;
+        shouldStop = false;
     }
 }

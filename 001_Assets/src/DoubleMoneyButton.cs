@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Analytics;
 using System;
 
 /// <summary>
@@ -41,17 +40,12 @@ public class DoubleMoneyButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Subscribes to all three scheduler events; only OnTimeCallback is removed in OnDisable, so
-	/// the activate and end handlers stay attached and each enable adds one more.
+	/// Follows the double money timer while the button is active.
 	/// </summary>
 	private void OnEnable()
 	{
-		ServerTimeScheduler serverTimeScheduler = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler.OnTimeCallback = (OnTime0)Delegate.Combine(serverTimeScheduler.OnTimeCallback, new OnTime0(OnTime));
-		ServerTimeScheduler serverTimeScheduler2 = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler2.OnTimerActivateDoubleMoney = (OnTime1)Delegate.Combine(serverTimeScheduler2.OnTimerActivateDoubleMoney, new OnTime1(OnTime));
-		ServerTimeScheduler serverTimeScheduler3 = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler3.OnTimerEndDoubleMoney = (OnTime1)Delegate.Combine(serverTimeScheduler3.OnTimerEndDoubleMoney, new OnTime1(OnTime));
+		DoubleMoneyFeature serverTimeScheduler = GameRoot.Instance.doubleMoney;
+		serverTimeScheduler.OnTime += OnTime;
 	}
 
 	private void OnTime(float progress, string time)
@@ -68,8 +62,8 @@ public class DoubleMoneyButton : MonoBehaviour
 
 	private void OnDisable()
 	{
-		ServerTimeScheduler serverTimeScheduler = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler.OnTimeCallback = (OnTime0)Delegate.Remove(serverTimeScheduler.OnTimeCallback, new OnTime0(OnTime));
+		DoubleMoneyFeature serverTimeScheduler = GameRoot.Instance.doubleMoney;
+		serverTimeScheduler.OnTime -= OnTime;
 	}
 
 	internal void Show()
@@ -87,5 +81,7 @@ public class DoubleMoneyButton : MonoBehaviour
 
 	public void Localize()
 	{
+		if (GameRoot.Instance.doubleMoney.GetProgress() == 0f)
+			timer.text = "x2";
 	}
 }

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using System;
 using System.Text;
 
@@ -23,13 +22,12 @@ public class DoubleMoneyFeature : TimeFeature
             // save hooks run.
             serializable = new FeatureTimeSerializable() { time = 0.0f, duration = 7200.0f * 1.0f, isActivatedByAd = false };
             serializable.OnUpdateHandler += Update;
-            SerializationManager.AddSerializable(SerializableType.DoubleMoneyFeature, serializable);
+            GameController.Instance.settings.doubleMoney = serializable;
         }
         else if (serializable.time < MAX_TIME)
         {
-            // When a timer already exists, the remaining time becomes MAX_TIME minus the elapsed
-            // time.
-            serializable.duration = MAX_TIME - serializable.time;
+            // When a timer already exists, the remaining time goes back to MAX_TIME.
+            serializable.duration = MAX_TIME + serializable.time;
         }
     }
 
@@ -49,7 +47,7 @@ public class DoubleMoneyFeature : TimeFeature
     {
         if (serializable != null)
         {
-            SerializationManager.RemoveSerializable(serializable.type);
+            GameController.Instance.settings.doubleMoney = null;
             serializable = null;
         }
     }

@@ -16,7 +16,8 @@ public class DoubleSpeedFeature : TimeFeature
     public void AppendTime(int seconds)
     {
         time += seconds;
-        AnalyticsAdapter.LogEvent(AnalyticsAdapter.EVENT.SHOP, "x2bonustime", 0);
+        isEnabled = true;
+        Analytics.SendEvent("SHOP", "x2bonustime", 0);
     }
 
     private void End()

@@ -1,5 +1,4 @@
 using System;
-using Analytics;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using TMPro;
@@ -22,24 +21,14 @@ public class DoubleSpeedTimer : MonoBehaviour
 	}
 	private void OnEnable()
 	{
-		ServerTimeScheduler serverTimeScheduler = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler.OnTimeCallback = (OnTime0)Delegate.Combine(serverTimeScheduler.OnTimeCallback, new OnTime0(OnTime));
-		ServerTimeScheduler serverTimeScheduler2 = EcoSingletone.serverTimeScheduler;
-		// The activate and end subscriptions are added on each enable but never removed, because
-		// OnDisable removes only OnTimeCallback.
-		serverTimeScheduler2.OnTimerActivateDoubleSpeed = (OnTime2)Delegate.Combine(serverTimeScheduler2.OnTimerActivateDoubleSpeed, new OnTime2(OnTime));
-		ServerTimeScheduler serverTimeScheduler3 = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler3.OnTimerEndDoubleSpeed = (OnTime2)Delegate.Combine(serverTimeScheduler3.OnTimerEndDoubleSpeed, new OnTime2(OnTime));
+		DoubleSpeedFeature serverTimeScheduler = GameRoot.Instance.doubleSpeed;
+		serverTimeScheduler.OnTime += OnTime;
 	}
 	private void OnDisable()
 	{
-		ServerTimeScheduler serverTimeScheduler = EcoSingletone.serverTimeScheduler;
-		serverTimeScheduler.OnTimeCallback = (OnTime0)Delegate.Remove(serverTimeScheduler.OnTimeCallback, new OnTime0(OnTime));
+		DoubleSpeedFeature serverTimeScheduler = GameRoot.Instance.doubleSpeed;
+		serverTimeScheduler.OnTime -= OnTime;
 	}
-	/// <summary>
-	/// Shares one handler with the OnTime0 and OnTime2 delegate types, so both pass only a time
-	/// string.
-	/// </summary>
 	private void OnTime(string time)
 	{
 		timer.text = time;

@@ -26,7 +26,7 @@ public class DroneFeature : TimeFeature
 
     private void Show(Drone drone)
     {
-        PoolManager.Instance.Instantiate(drone.prefab, (obj) => 
+        GameObject obj = drone.pool.GetCubeFromPool();
         {
             Drone d = obj.GetComponent<Drone>();
 
@@ -35,6 +35,7 @@ public class DroneFeature : TimeFeature
 
             obj.transform.position = pos;
 
+            obj.SetActive(true);
             GameRoot.Instance.StartCoroutine(Routine());
             IEnumerator Routine()
             {
@@ -42,6 +43,6 @@ public class DroneFeature : TimeFeature
 
                 d.StartMove();
             }
-        });
+        }
     }
 }

@@ -18,21 +18,20 @@ public class DroneTextPoint : MonoBehaviour
 	{
 		// A nonzero sprite loads from "UI/", otherwise from "Icons/".
 		string asset2 = ((sprite != 0) ? "UI/" : "Icons/") + asset;
-		string text = CurrencyTextHelper.ShortCurrency(ValueConvertation.ToString(value), int.MinValue);
-		asset2 = SpriteNamesLoader.InlineAssetName(Resources.Load<Sprite>(asset2));
+		string text = value.ToKMB();
+		asset2 = Resources.Load<Sprite>(asset2).name;
 		this.text.text = string.Format("{0}   <sprite name=\"{1}\">", text, asset2);
 	}
 
 	private IEnumerator Start1()
 	{
-		GameBridgeAnalytics.Instance.OfflineIncomeRequest();
-		// Waits a frame at a time until a connection or Firebase link exists and the events config
-		// has loaded.
-		while ((!InternetConnection.Instance.isConnectionExist && !GameConfigurationManager.Instance.connectionFirebase) || RemoteFilesSingletone.Inst.fireBaseEventsConfig == null)
+		Analytics.SendEvent("offline_income_request");
+		// Waits a frame at a time until a connection exists.
+		while (Application.internetReachability == NetworkReachability.NotReachable)
 		{
 			yield return null;
 		}
-		GameBridgeAnalytics.Instance.OfflineIncomeRequested();
+		Analytics.SendEvent("offline_income_requested");
 		yield return null;
 	}
 }

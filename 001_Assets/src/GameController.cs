@@ -341,4 +341,12 @@ public class GameController : MonoBehaviour
 								hard -= count;
 								return true;
 				}
+
+				/// <summary>
+				/// The boosts running now, and the income bonus they add (0 with none).
+				/// </summary>
+				internal readonly List<string> activeFeatures = new List<string>();
+				float bonus;
+				public float GetBonus() => bonus;
+				public void SetBonus(float bonus) => this.bonus = bonus;
 }

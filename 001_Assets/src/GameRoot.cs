@@ -6,6 +6,10 @@ using UnityEngine;
 public class GameRoot : MonoBehaviour
 {
     public static GameRoot Instance;
+    internal readonly SpeedFeature speed = new SpeedFeature();
+    internal readonly DoubleSpeedFeature doubleSpeed = new DoubleSpeedFeature();
+    internal readonly DoubleMoneyFeature doubleMoney = new DoubleMoneyFeature();
+    internal readonly HoldManagerFeature hold = new HoldManagerFeature();
 
     private void Awake()
     {
@@ -26,6 +30,19 @@ public class GameRoot : MonoBehaviour
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");
         ShowLoadingScreen(true);
+        Create<SideButtons>("SideButtons");
+        Create<Drone>("Drone");
+    }
+
+    /// <summary>
+    /// Runs the timed boosts on the frames.
+    /// </summary>
+    private void Update()
+    {
+        speed.Update();
+        doubleSpeed.Update();
+        hold.Update();
+        GameController.Instance.settings.doubleMoney?.Update(Time.deltaTime);
     }
 
     /// <summary>

@@ -4,9 +4,10 @@ using DG.Tweening;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class HoldManagerButton : MonoBehaviour
+public class HoldManagerButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
 	[SerializeField]
 	private TextMeshProUGUI timer;
@@ -20,7 +21,7 @@ public class HoldManagerButton : MonoBehaviour
 
 	private bool isPaused;
 
-	private Sequence tween;
+	private DG.Tweening.Sequence tween;
 
 	private Image image;
 
@@ -38,8 +39,8 @@ public class HoldManagerButton : MonoBehaviour
 		this.showX = this.rectTransform.anchoredPosition.x;
 		// The hidden position is 164 units left of wherever the button sat at Awake.
 		this.hidedX = this.showX - 164f;
-		EventManager.StartListening(EventName.CountdownPause, new Action(this.PauseTimer));
-		EventManager.StartListening(EventName.CountdownResume, new Action(this.ResumeTimer));
+		GameRoot.Instance.hold.Paused += new Action(this.PauseTimer);
+		GameRoot.Instance.hold.Resumed += new Action(this.ResumeTimer);
 	}
 
 	private void OnEnable()
@@ -50,7 +51,7 @@ public class HoldManagerButton : MonoBehaviour
 		}
 		if (this.tween != null && this.tween.IsPlaying())
 		{
-			this.tween.Play<Sequence>();
+			this.tween.Play<DG.Tweening.Sequence>();
 		}
 	}
 
@@ -73,7 +74,7 @@ public class HoldManagerButton : MonoBehaviour
 			return;
 		}
 		DOTween.Kill(this.rectTransform, false);
-		Sequence s = DOTween.Sequence();
+		DG.Tweening.Sequence s = DOTween.Sequence();
 		s.Append(this.rectTransform.DOAnchorPosX(this.showX, 0.3f, false));
 		if (this.timerCoroutine != null)
 		{
@@ -98,7 +99,7 @@ public class HoldManagerButton : MonoBehaviour
 		}
 		DOTween.Kill(this.rectTransform, false);
 		this.DisableTextAnimation();
-		Sequence s = DOTween.Sequence();
+		DG.Tweening.Sequence s = DOTween.Sequence();
 		s.Append(this.rectTransform.DOAnchorPosX(this.hidedX, 0.3f, false));
 		s.AppendCallback(delegate()
 		{
@@ -106,30 +107,30 @@ public class HoldManagerButton : MonoBehaviour
 			{
 				this.tween.PlayBackwards();
 			}
-			TimerCoroutine.CoroutineHolder.StopCoroutine(this.timerCoroutine);
+			base.StopCoroutine(this.timerCoroutine);
 		});
 	}
 
 	internal void DisableAndSetTimer(float time)
 	{
 		this.button.interactable = false;
-		this.image.material = Managers.Resources.GetGrayScale();
+		this.image.material = FindObjectOfType<ResourcesController>().GetGrayScale();
 		this.tween.SetUpdate(true);
 		// The button becomes usable again when this tween completes, about 1 s (20 shakes of 0.05
 		// s outlast 4 pulses of 0.2 s), not when the countdown ends.
 		this.tween = DOTween.Sequence().AppendCallback(delegate()
 		{
-			this.image.sprite = Managers.Resources.GetTimerBackgroundDarkSprite();
+			this.image.sprite = FindObjectOfType<ResourcesController>().GetTimerBackgroundDarkSprite();
 			if (this.max != null)
 			{
-				this.max.sprite = Managers.Resources.GetHoldTimerMaxSprite(true);
+				this.max.sprite = FindObjectOfType<ResourcesController>().GetHoldTimerMaxSprite(true);
 			}
 		}).Append(this.image.transform.DOScale(1.15f, 0.2f).SetLoops(4, LoopType.Yoyo).SetRelative(true)).Join(this.image.rectTransform.DOAnchorPosX(2f, 0.05f, false).SetRelative(true).SetLoops(20, LoopType.Yoyo)).OnComplete(delegate()
 		{
-			this.image.sprite = Managers.Resources.GetTimerBackgroundSprite();
+			this.image.sprite = FindObjectOfType<ResourcesController>().GetTimerBackgroundSprite();
 			if (this.max != null)
 			{
-				this.max.sprite = Managers.Resources.GetHoldTimerMaxSprite(false);
+				this.max.sprite = FindObjectOfType<ResourcesController>().GetHoldTimerMaxSprite(false);
 			}
 			this.image.material = null;
 			this.button.interactable = true;
@@ -162,6 +163,21 @@ public class HoldManagerButton : MonoBehaviour
 	internal void ResumeTimer()
 	{
 		this.isPaused = false;
+	}
+
+	/// <summary>
+	/// The hold boost runs while the button is held down and stops when it is let go.
+	/// </summary>
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		if (GameRoot.Instance.hold.IsOn)
+			GameRoot.Instance.hold.UnPause();
+	}
+
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		if (GameRoot.Instance.hold.IsOn)
+			GameRoot.Instance.hold.Pause();
 	}
 
 	private void DisableTextAnimation()

@@ -10,6 +10,8 @@ public class HoldManagerFeature : TimeFeature
 
     public bool IsOn => isEnabled;
 
+    public event System.Action Paused, Resumed;
+
     public void ShowFirstTime()
     {
         RunAfterDelay(FIRST_TIME_SHOW, Show);
@@ -17,7 +19,7 @@ public class HoldManagerFeature : TimeFeature
 
     private void Show()
     {
-        PromoController.Instance.ShowStickPromo("HOLD BOOST!", "Hold the ball with your finger to get more diamonds!",
+        SideButtons.Instance.ShowStickPromo("HOLD BOOST!", "Hold the ball with your finger to get more diamonds!",
             "stick", this);
     }
 
@@ -28,9 +30,9 @@ public class HoldManagerFeature : TimeFeature
         Cancel();
         RunAfterDelay(ENABLED_TIME, Disable);
 
-        MoneyController.Instance.activeFeatures.Add("HOLD");
-        var bonus = MoneyController.Instance.GetBonus();
-        MoneyController.Instance.SetBonus(bonus + 1.0f);
+        GameController.Instance.activeFeatures.Add("HOLD");
+        var bonus = GameController.Instance.GetBonus();
+        GameController.Instance.SetBonus(bonus + 1.0f);
     }
 
     public void OnClick()
@@ -44,7 +46,7 @@ public class HoldManagerFeature : TimeFeature
         {
             yield return new UnityEngine.WaitForSeconds(0.3f);
 
-            PromoController.Instance.ShowRewardedCustomPromo("HOLD BOOST?", "This will increase your earnings\nby hols the fall!",
+            SideButtons.Instance.ShowRewardedCustomPromo("HOLD BOOST?", "This will increase your earnings\nby hols the fall!",
                 "Activate",
             null,
                 Enable,
@@ -58,9 +60,9 @@ public class HoldManagerFeature : TimeFeature
 
         RunAfterDelay(NEXT_TIME_SHOW, Show);
 
-        MoneyController.Instance.activeFeatures.Remove("HOLD");
-        var bonus = MoneyController.Instance.GetBonus();
-        MoneyController.Instance.SetBonus(bonus - 1.0f);
+        GameController.Instance.activeFeatures.Remove("HOLD");
+        var bonus = GameController.Instance.GetBonus();
+        GameController.Instance.SetBonus(bonus - 1.0f);
     }
 
     public override void Pause()
@@ -68,18 +70,22 @@ public class HoldManagerFeature : TimeFeature
         isPaused = true;
 
         UnityEngine.PlayerPrefs.SetInt("holdboost_pending_isPaused", isPaused ? 1 : 0);
-        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_time", (int)time);
+        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_time", UnityEngine.Mathf.CeilToInt(time));
+        Paused?.Invoke();
     }
 
     public override void UnPause()
     {
         isPaused = UnityEngine.PlayerPrefs.GetInt("holdboost_pending_isPaused", isPaused ? 1 : 0) == 1;
-        if (isPaused)
+        if (!isPaused)
             return;
+        isPaused = false;
+        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_isPaused", 0);
+        Resumed?.Invoke();
 
         int delay = UnityEngine.PlayerPrefs.GetInt("holdboost_pending_time", 0);
 
         Cancel();
-        RunAfterDelay(delay, Show);
+        RunAfterDelay(delay, isEnabled ? Disable : Show);
     }
 }

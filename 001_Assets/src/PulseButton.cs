@@ -3,7 +3,14 @@ using UnityEngine.UI;
 
 public class PulseButton : MonoBehaviour
 {
-	private void Update() { }
+	/// <summary>
+	/// The scale swells by scaleFactor and back once a period (a second while none is set).
+	/// </summary>
+	private void Update()
+	{
+		time += Time.deltaTime;
+		transform.localScale = Vector3.one * (1f + scaleFactor * Mathf.Abs(Mathf.Sin(time * Mathf.PI / (period > 0f ? period : 1f))));
+	}
 
 	private readonly float period;
 	private float time;

@@ -594,6 +594,14 @@ public class ResourcesController : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The art of the boost timers: the gray material of a disabled button and the timer backgrounds.
+	/// </summary>
+	public Material GetGrayScale() => Resources.Load<Material>("Materials/GrayScale");
+	public Sprite GetTimerBackgroundSprite() => Resources.Load<Sprite>("UI/TimerBackground");
+	public Sprite GetTimerBackgroundDarkSprite() => Resources.Load<Sprite>("UI/TimerBackgroundDark");
+	public Sprite GetHoldTimerMaxSprite(bool dark) => Resources.Load<Sprite>(dark ? "UI/HoldTimerMaxDark" : "UI/HoldTimerMax");
+
+	/// <summary>
 	/// Icon set for one floor; speed is a plain int kept alongside the sprites and mesh.
 	/// </summary>
 	[Token(Token = "0x200004A")]

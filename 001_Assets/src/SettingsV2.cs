@@ -59,6 +59,10 @@ public class SettingsV2
     /// The type of each built floor; 0 stands for an empty one.
     /// </summary>
     public List<int> floors = new List<int>();
+    /// <summary>
+    /// The running double money timer, or null.
+    /// </summary>
+    public FeatureTimeSerializable doubleMoney;
 
     public int levelsCount => BlocksManager.levels.Length;
 

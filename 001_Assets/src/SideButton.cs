@@ -16,7 +16,7 @@ public class SideButton : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-        if (!isEnableCurrentFrame)
+        if (isEnableCurrentFrame)
             return;
 
 		if (yTween != null)
@@ -29,7 +29,7 @@ public class SideButton : MonoBehaviour
 
 	void OnDisable()
     {
-        if (!isEnableCurrentFrame)
+        if (isEnableCurrentFrame)
             return;
 
 		if (yTween != null)

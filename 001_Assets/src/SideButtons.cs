@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -5,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SideButtons : MonoBehaviour
 {
+	public static SideButtons Instance;
 	private int count;
 	private float[] positions;
 	private SideButton[] buttons;
@@ -17,25 +19,153 @@ public class SideButtons : MonoBehaviour
 	[SerializeField] private SpeedButton speedButton;
 	[SerializeField] private GameObject permanentX2;
 	[SerializeField] private HoldManagerButton holdManagerButton;
+	[SerializeField] private DoubleSpeedTimer doubleSpeedTimer;
 
-	private void Start()
+	private void Awake()
 	{
+		Instance = this;
 	}
 
+	/// <summary>
+	/// Lays out the stack, joins the buttons to their boosts, takes back a double money timer from the save and starts the promo timers.
+	/// </summary>
+	private void Start()
+	{
+		Create();
+		GameRoot root = GameRoot.Instance;
+		speedButton.Init(root.speed.OnClick);
+		holdManagerButton.Init(root.hold.OnClick);
+		permanentX2.GetComponent<DoubleMoneyButton>().Init(ActivateDoubleMoney);
+		speedButton.Hide();
+		holdManagerButton.Hide();
+		doubleSpeedTimer.Hide();
+		root.doubleSpeed.RunAfterDelay(0, doubleSpeedTimer.Hide);
+		FeatureTimeSerializable saved = GameController.Instance.settings.doubleMoney;
+		if (saved != null)
+		{
+			root.doubleMoney.serializable = saved;
+			saved.OnUpdateHandler += root.doubleMoney.Update;
+		}
+		root.speed.ShowFirstTime();
+		root.hold.ShowFirstTime();
+		root.hold.UnPause();
+	}
+
+	/// <summary>
+	/// The promo of a timed boost: its side button slides in.
+	/// </summary>
+	internal void ShowStickPromo(string title, string text, string style, TimeFeature feature)
+	{
+		if (feature == GameRoot.Instance.speed)
+			speedButton.Show();
+		else
+			holdManagerButton.Show();
+	}
+
+	/// <summary>
+	/// The boost is given for a rewarded ad watched to its end; its button then counts the boost's time down.
+	/// </summary>
+	internal void ShowRewardedCustomPromo(string title, string text, string buttonText, Action declined, Action reward, TimeFeature feature)
+	{
+		bool speed = feature == GameRoot.Instance.speed;
+		if (speed)
+			Analytics.PressSpeedButton();
+		Ad.PlayReward(speed ? AdPlacement.SPEED_X4 : AdPlacement.HOLD_MANAGER, watched =>
+		{
+			if (speed)
+				Analytics.SpeedShown(watched, false);
+			else
+				Analytics.SendHoldManager(watched);
+			if (!watched)
+			{
+				declined?.Invoke();
+				return;
+			}
+			reward();
+			if (speed)
+			{
+				speedButton.DisableAndSetTimer(feature.Left);
+				GameRoot.Instance.doubleSpeed.AppendTime(Mathf.CeilToInt(feature.Left));
+				doubleSpeedTimer.Show();
+			}
+			else
+				holdManagerButton.DisableAndSetTimer(feature.Left);
+		});
+	}
+
+	/// <summary>
+	/// Double money starts, or goes back to its full time, for a rewarded ad.
+	/// </summary>
+	private void ActivateDoubleMoney()
+	{
+		Ad.PlayReward(AdPlacement.DOUBLE_MONEY, watched =>
+		{
+			if (!watched)
+				return;
+			Analytics.SendDoubleMoneyAppended(GameController.Instance.settings.doubleMoney != null);
+			GameRoot.Instance.doubleMoney.Activate();
+			Local.SaveSettings(GameController.Instance);
+		});
+	}
+
+	/// <summary>
+	/// While the app is in the background the speed boost and its countdown stand still; the hold boost saves what is left.
+	/// </summary>
+	private void OnApplicationPause(bool pause)
+	{
+		GameRoot root = GameRoot.Instance;
+		if (pause)
+		{
+			root.speed.Pause();
+			speedButton.PauseTimer();
+			root.hold.Pause();
+			Local.SaveSettings(GameController.Instance);
+		}
+		else
+		{
+			root.speed.UnPause();
+			speedButton.ResumeTimer();
+			root.hold.UnPause();
+		}
+	}
+
+	/// <summary>
+	/// The slots are the buttons' places in the prefab, one step apart from the top.
+	/// </summary>
 	private void Create()
 	{
+		buttons = GetComponentsInChildren<SideButton>(true);
+		stepY = buttons[0].transform.position.y - buttons[1].transform.position.y;
+		posX = buttons[0].transform.position.x;
+		positions = new float[buttons.Length];
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			positions[i] = buttons[0].transform.position.y - stepY * i;
+			buttons[i].OnVisible += OnVisible;
+			if (buttons[i].gameObject.activeSelf)
+				count++;
+		}
+		isNeedTighten = true;
 	}
 
 	private void OnVisible(SideButton button, bool visible)
 	{
+		if (visible)
+			Push(button);
+		else
+			Pop(button);
 	}
 
 	private void Push(SideButton button)
 	{
+		count++;
+		isNeedTighten = true;
 	}
 
 	private void Pop(SideButton button)
 	{
+		count--;
+		isNeedTighten = true;
 	}
 
 	private void LateUpdate()
@@ -47,7 +177,15 @@ public class SideButtons : MonoBehaviour
 		Tighten();
 	}
 
+	/// <summary>
+	/// The shown buttons take the top slots in their order, so a hidden one leaves no gap.
+	/// </summary>
 	private void Tighten()
 	{
+		isNeedTighten = false;
+		int slot = 0;
+		foreach (SideButton button in buttons)
+			if (button.gameObject.activeSelf && slot < count)
+				button.EnsureY(positions[slot++]);
 	}
 }

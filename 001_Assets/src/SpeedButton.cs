@@ -1,5 +1,6 @@
 using System.Collections;
 using TMPro;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,10 +31,17 @@ public class SpeedButton : MonoBehaviour
 
 	private void Awake() 
 	{
+		button = GetComponent<Button>();
+		pulseXx = xx.GetComponent<PulseButton>();
+		rectTransform = transform as RectTransform;
+		showX = rectTransform.anchoredPosition.x;
+		hidedX = showX - rectTransform.sizeDelta.x;
 	}
 
 	private void OnEnable()
 	{
+		flame.SetActive(timerCoroutine != null);
+		timer.gameObject.SetActive(timerCoroutine != null);
 	}
 
 	/// <summary>
@@ -41,14 +49,20 @@ public class SpeedButton : MonoBehaviour
 	/// </summary>
 	internal void Init(UnityEngine.Events.UnityAction p)
 	{
+		button.onClick.AddListener(p);
 	}
 
 	internal void Show()
 	{
+		gameObject.SetActive(true);
+		DOTween.Kill(rectTransform);
+		rectTransform.DOAnchorPosX(showX, 0.3f);
 	}
 	
 	public void Hide()
 	{
+		DOTween.Kill(rectTransform);
+		rectTransform.DOAnchorPosX(hidedX, 0.3f).OnComplete(() => gameObject.SetActive(false));
 	}
 	
 	/// <summary>
@@ -56,18 +70,40 @@ public class SpeedButton : MonoBehaviour
 	/// </summary>
 	internal void DisableAndSetTimer(float time)
 	{
+		button.interactable = false;
+		pulseXx.enabled = false;
+		flame.SetActive(true);
+		timer.gameObject.SetActive(true);
+		if (timerCoroutine != null)
+			StopCoroutine(timerCoroutine);
+		timerCoroutine = StartCoroutine(StartTimer(time));
 	}
 
 	IEnumerator StartTimer(float time)
 	{
-        yield break;
+		while (time > 0f)
+		{
+			if (!isPaused)
+			{
+				time -= Time.deltaTime;
+				timer.text = Mathf.CeilToInt(time).ToString();
+			}
+			yield return null;
+		}
+		timerCoroutine = null;
+		flame.SetActive(false);
+		timer.gameObject.SetActive(false);
+		pulseXx.enabled = true;
+		button.interactable = true;
 	}
 
 	internal void PauseTimer()
 	{
+		isPaused = true;
 	}
 
 	internal void ResumeTimer()
 	{
+		isPaused = false;
 	}
 }

@@ -15,7 +15,7 @@ public class SpeedFeature : TimeFeature
 
     private void Show()
     {
-        PromoController.Instance.ShowStickPromo("X2 SPEED!", "Increase the speed that appears every minute", 
+        SideButtons.Instance.ShowStickPromo("X2 SPEED!", "Increase the speed that appears every minute", 
             "stick", this);
     }
 
@@ -24,7 +24,7 @@ public class SpeedFeature : TimeFeature
         if(isEnabled)
             return;
 
-        PromoController.Instance.ShowRewardedCustomPromo("Speed BOOST?", "Tap to speed increase",
+        SideButtons.Instance.ShowRewardedCustomPromo("Speed BOOST?", "Tap to speed increase",
             "Play",
             null,
                 Enable,
@@ -39,9 +39,9 @@ public class SpeedFeature : TimeFeature
         Cancel();
         RunAfterDelay(ENABLED_TIME, Disable);
 
-        MoneyController.Instance.activeFeatures.Add("SPEED");
-        var bonus = MoneyController.Instance.GetBonus();
-        MoneyController.Instance.SetBonus(bonus + 0.5f);
+        GameController.Instance.activeFeatures.Add("SPEED");
+        var bonus = GameController.Instance.GetBonus();
+        GameController.Instance.SetBonus(bonus + 0.5f);
     }
 
     private void Disable()
@@ -50,9 +50,9 @@ public class SpeedFeature : TimeFeature
 
         RunAfterDelay(NEXT_TIME_SHOW, Show);
 
-        MoneyController.Instance.activeFeatures.Remove("SPEED");
-        var bonus = MoneyController.Instance.GetBonus();
-        MoneyController.Instance.SetBonus(bonus - 0.5f);
+        GameController.Instance.activeFeatures.Remove("SPEED");
+        var bonus = GameController.Instance.GetBonus();
+        GameController.Instance.SetBonus(bonus - 0.5f);
     }
 
     public override void Pause()
@@ -62,5 +62,6 @@ public class SpeedFeature : TimeFeature
 
     public override void UnPause()
     {
+        isPaused = false;
     }
 }

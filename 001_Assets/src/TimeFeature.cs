@@ -5,6 +5,9 @@ public class TimeFeature
     protected float time;
     protected Action action;
     protected bool isPaused;
+    protected internal FeatureTimeSerializable serializable;
+
+    public float Left => time;
 
     public void Update()
     {

@@ -74,6 +74,7 @@ namespace UnityEngine
 
         public Transform transform => transformComponent;
         public int layer { get; set; }
+        public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && !isTemplate && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)

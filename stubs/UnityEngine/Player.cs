@@ -66,6 +66,13 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause to each active behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var b in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).ToArray())
+                Engine.Call(b, "OnApplicationPause", paused);
+        }
+
         public static void Tap(float x, float y)
         {
             Input.Press(x, y);
@@ -101,7 +108,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, network on|off, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, pause on|off, network on|off, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -127,6 +134,9 @@ namespace UnityEngine
                     return Hold(Name(1, 1), Number(words.Length - 1)) ? "" : "no active object " + Name(1, 1) + "\n";
                 case "tap":
                     Tap(Number(1), Number(2));
+                    return "";
+                case "pause":
+                    Pause(words[1] == "on");
                     return "";
                 case "network":
                     Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;

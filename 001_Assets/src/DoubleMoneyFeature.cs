@@ -10,6 +10,8 @@ public class DoubleMoneyFeature : TimeFeature
     private float lastSeconds;
     private string lastTimeString;
     private readonly float MAX_TIME = 7200.0f;
+    public readonly float multiplier = 2.0f;
+    public float MaxTime => MAX_TIME;
     public bool isEnabled;
     public float Time => serializable != null ? serializable.duration - serializable.time : 0.0f;
     private readonly StringBuilder sb = new StringBuilder();
@@ -75,7 +77,7 @@ public class DoubleMoneyFeature : TimeFeature
             sb.Clear();
 
             if (sec >= 60)
-                sb.AppendFormat(@"{0:mm\:ss}", TimeSpan.FromSeconds(sec));
+                sb.AppendFormat(sec >= 3600 ? @"{0:h\:mm\:ss}" : @"{0:mm\:ss}", TimeSpan.FromSeconds(sec));
             else
                 sb.AppendFormat(@"{0:ss}", TimeSpan.FromSeconds(sec));
             lastTimeString = sb.ToString();

@@ -40,7 +40,8 @@ public class Drone : MonoBehaviour
 
     public void StartMove()
     {
-        double value = income * (1 + GameController.Instance.GetBonus());
+        DoubleMoneyFeature doubleMoney = GameRoot.Instance.doubleMoney;
+        double value = income * (1 + GameController.Instance.GetBonus()) * (doubleMoney.Time > 0 ? doubleMoney.multiplier : 1);
         textPoint.Setup(value);
         textPoint.gameObject.SetActive(true);
         transform.DOMoveX(-transform.position.x, flightTime).SetEase(Ease.Linear).OnComplete(() =>

@@ -20,6 +20,7 @@ public class SideButtons : MonoBehaviour
 	[SerializeField] private GameObject permanentX2;
 	[SerializeField] private HoldManagerButton holdManagerButton;
 	[SerializeField] private DoubleSpeedTimer doubleSpeedTimer;
+	[SerializeField] private DoubleMoneyPopup doubleMoneyPopup;
 
 	private void Awake()
 	{
@@ -35,7 +36,7 @@ public class SideButtons : MonoBehaviour
 		GameRoot root = GameRoot.Instance;
 		speedButton.Init(root.speed.OnClick);
 		holdManagerButton.Init(root.hold.OnClick);
-		permanentX2.GetComponent<DoubleMoneyButton>().Init(ActivateDoubleMoney);
+		permanentX2.GetComponent<DoubleMoneyButton>().Init(() => doubleMoneyPopup.Show(null));
 		speedButton.Hide();
 		holdManagerButton.Hide();
 		doubleSpeedTimer.Hide();
@@ -96,7 +97,7 @@ public class SideButtons : MonoBehaviour
 	/// <summary>
 	/// Double money starts, or goes back to its full time, for a rewarded ad.
 	/// </summary>
-	private void ActivateDoubleMoney()
+	internal void ActivateDoubleMoney()
 	{
 		Ad.PlayReward(AdPlacement.DOUBLE_MONEY, watched =>
 		{

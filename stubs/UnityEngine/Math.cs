@@ -144,6 +144,7 @@ namespace UnityEngine
     public struct Rect
     {
         public float width, height;
+        public Vector2 size => new Vector2(width, height);
     }
 
     public static class Mathf

@@ -1,5 +1,5 @@
 // The start: plays the engine's part. It creates GameRoot through the engine stand-in, then passes each command read from
-// standard input (frames N, wait S, click NAME, hold NAME S, tap X Y, network on/off, scene, quit) to the player driver.
+// standard input (frames N, wait S, click NAME, hold NAME S, tap X Y, pause on/off, network on/off, scene, quit) to the player driver.
 using System;
 using UnityEngine;
 

@@ -1,12 +1,10 @@
-// Stand-in for more of DOTween (DG.Tweening): AppendCallback, the unscaled-time switch and the play controls of a running tween
-// (Duration, IsPlaying, IsComplete, Complete, Play, PlayForward, PlayBackwards).
+// Stand-in for more of DOTween (DG.Tweening): SetRelative(bool), the unscaled-time switch and the play controls of a running tween
+// (Duration, IsPlaying, IsComplete, Play, PlayForward, PlayBackwards).
 namespace DG.Tweening
 {
     public static class TweenControls
     {
         public static T SetRelative<T>(this T t, bool isRelative) where T : Tween => isRelative ? t.SetRelative() : t;
-
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s?.Add(s.duration, null, callback);
 
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => t.SetUpdate(UpdateType.Normal, isIndependentUpdate);
 
@@ -15,8 +13,6 @@ namespace DG.Tweening
         public static bool IsPlaying(this Tween t) => t != null && t.active && t.isPlaying;
 
         public static bool IsComplete(this Tween t) => t != null && t.complete;
-
-        public static void Complete(this Tween t) => t?.DoComplete();
 
         public static T Play<T>(this T t) where T : Tween
         {

@@ -82,6 +82,15 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
+        public Type type { get; set; }
+
+        public enum Type
+        {
+            Simple,
+            Sliced,
+            Tiled,
+            Filled
+        }
     }
 
     public class Text : MaskableGraphic

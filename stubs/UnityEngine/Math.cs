@@ -177,6 +177,7 @@ namespace UnityEngine
             return output;
         }
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);

@@ -72,6 +72,7 @@ namespace UnityEngine
                 AddComponent(type);
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public Transform transform => transformComponent;
         public int layer { get; set; }
         public bool activeSelf => active;
@@ -133,6 +134,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
+        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public GameObject gameObject { get => owner; internal set => owner = value; }
         public Transform transform => owner?.transform;

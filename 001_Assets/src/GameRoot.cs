@@ -30,6 +30,9 @@ public class GameRoot : MonoBehaviour
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");
         ShowLoadingScreen(true);
+        Create<NotificationController>("NotificationController");
+        Create<PromoController>("PromoController");
+        new InAppPurchases();
         Create<SideButtons>("SideButtons");
         Create<Drone>("Drone");
     }

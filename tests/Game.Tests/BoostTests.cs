@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,10 +6,7 @@ public class BoostTests
     static GameController Start(string data = null)
     {
         MaxSdk.Reset();
-        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "boosts-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(data, 2);
         return GameController.Instance;
     }
 
@@ -119,13 +114,14 @@ public class BoostTests
     public void DroneComesAfterTwentyFiveSecondsAndEveryHundredFortyShowingTheIncomeItPays()
     {
         var game = Start();
-        double money = game.settings.locations[game.settings.lastLocation].points;
         Player.Wait(26.5f);
         Assert.Equal("100   <sprite name=\"Icons/coin_icon\">", Text("DroneFly(Clone)/Income"));
-        Player.Wait(7f);
+        Player.Wait(5f);
+        double money = game.settings.locations[game.settings.lastLocation].points;
+        Player.Wait(1f);
         Assert.Null(Player.Find("DroneFly(Clone)"));
         Assert.Equal(money + 100, (double)game.settings.locations[game.settings.lastLocation].points);
-        Player.Wait(140f);
+        Player.Wait(141f);
         Assert.NotNull(Player.Find("DroneFly(Clone)/Income"));
     }
 

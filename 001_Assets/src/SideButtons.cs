@@ -40,7 +40,11 @@ public class SideButtons : MonoBehaviour
 		speedButton.Hide();
 		holdManagerButton.Hide();
 		doubleSpeedTimer.Hide();
-		root.doubleSpeed.RunAfterDelay(0, doubleSpeedTimer.Hide);
+		root.doubleSpeed.RunAfterDelay(0, () =>
+		{
+			doubleSpeedTimer.Hide();
+			SpeedLight(false);
+		});
 		FeatureTimeSerializable saved = GameController.Instance.settings.doubleMoney;
 		if (saved != null)
 		{
@@ -88,10 +92,30 @@ public class SideButtons : MonoBehaviour
 				speedButton.DisableAndSetTimer(feature.Left);
 				GameRoot.Instance.doubleSpeed.AppendTime(Mathf.CeilToInt(feature.Left));
 				doubleSpeedTimer.Show();
+				SpeedLight(true);
 			}
 			else
 				holdManagerButton.DisableAndSetTimer(feature.Left);
 		});
+	}
+
+	/// <summary>
+	/// The light and the music follow the speed boost.
+	/// </summary>
+	private void SpeedLight(bool on)
+	{
+		LightController light = FindObjectOfType<LightController>();
+		AmbientMusic music = FindObjectOfType<AmbientMusic>();
+		if (on)
+		{
+			light.SpeedOn();
+			music?.SpeedOn();
+		}
+		else
+		{
+			light.SpeedOff();
+			music?.SpeedOff();
+		}
 	}
 
 	/// <summary>

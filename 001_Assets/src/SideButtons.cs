@@ -142,6 +142,7 @@ public class SideButtons : MonoBehaviour
 		if (pause)
 		{
 			root.speed.Pause();
+			root.doubleSpeed.Pause();
 			speedButton.PauseTimer();
 			root.hold.Pause();
 			Local.SaveSettings(GameController.Instance);
@@ -149,6 +150,7 @@ public class SideButtons : MonoBehaviour
 		else
 		{
 			root.speed.UnPause();
+			root.doubleSpeed.UnPause();
 			speedButton.ResumeTimer();
 			root.hold.UnPause();
 		}

@@ -30,6 +30,7 @@ public class BoostTests
         Player.Wait(70f);
         Assert.Equal(0.5f, game.GetBonus());
         Player.Pause(false);
+        Assert.Equal("00:58", Text("DoubleSpeedTimer/Text"));
         Player.Wait(60f);
         Assert.Equal(0f, game.GetBonus());
         Assert.Empty(game.activeFeatures);

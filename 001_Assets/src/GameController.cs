@@ -350,6 +350,14 @@ public class GameController : MonoBehaviour
 				}
 
 				/// <summary>
+				/// The boosts running now, and the income bonus they add (0 with none).
+				/// </summary>
+				internal readonly List<string> activeFeatures = new List<string>();
+				float bonus;
+				public float GetBonus() => bonus;
+				public void SetBonus(float bonus) => this.bonus = bonus;
+
+				/// <summary>
 				/// The wheel of fortune is on the screen.
 				/// </summary>
 				internal bool BonusShowOnTheScreen;

@@ -186,7 +186,7 @@ public class TutorialController : MonoBehaviour
         else if (step == FREE_DRONE)
         {
             double sum = GameController.Instance.BonusReward(GameController.Instance.Floor);
-            StartCoroutine(droneBonus.Execute(Resources.Load<GameObject>("Prefabs/Drone"), () => Pay(sum), end, sum.ToKMB(), true));
+            StartCoroutine(droneBonus.Execute(Resources.Load<GameObject>("Prefabs/BonusDrone"), () => Pay(sum), end, sum.ToKMB(), true));
             while (!ended)
                 yield return null;
         }

@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): the parts the bonus scenes use: rotating, moving, colouring and punching shortcuts, colour tweens,
-// playing and moving tweens by id, and the unscaled, step-complete and auto-kill settings.
+// playing and moving tweens by id, and the step-complete and auto-kill settings.
 using System;
 using DG.Tweening.Core;
 using UnityEngine;
@@ -61,16 +61,6 @@ namespace DG.Tweening
 
     public static class BonusTweenExtensions
     {
-        public static T Play<T>(this T t) where T : Tween
-        {
-            if (t != null && t.Free)
-                t.isPlaying = true;
-            return t;
-        }
-
-        /// <summary>An independent tween runs on unscaled time.</summary>
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => t.SetUpdate(UpdateType.Normal, isIndependentUpdate);
-
         public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null && t.active)

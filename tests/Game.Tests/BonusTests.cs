@@ -4,7 +4,7 @@ using Xunit;
 
 public class BonusTests
 {
-    /// <summary>A start with the tutorial done (from a save) and the building paused, so the overlay is free for the bonus floors.</summary>
+    /// <summary>A start with the tutorial done (from a save) and the building and the boosts' drone paused, so the overlay is free for the bonus floors and the money only theirs.</summary>
     static GameController Start(bool noAds = true)
     {
         TestGame.Start(frames: 2);
@@ -13,6 +13,7 @@ public class BonusTests
         Local.SaveSettings(GameController.Instance);
         TestGame.Start(Application.persistentDataPath, 2);
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
+        UnityEngine.Object.FindObjectOfType<Drone>().gameObject.SetActive(false);
         return GameController.Instance;
     }
 
@@ -128,6 +129,7 @@ public class BonusTests
         TestGame.Start(frames: 2);
         var game = GameController.Instance;
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
+        UnityEngine.Object.FindObjectOfType<Drone>().gameObject.SetActive(false);
         Assert.Equal("A builder arrives at the first hall. Tap to go on!", Text("SpeechCloud/Text"));
         Assert.True(Shown("Canvas/Hand(Clone)"));
         Player.Tap(100, 100);
@@ -144,6 +146,7 @@ public class BonusTests
         TestGame.Start(Application.persistentDataPath, 2);
         game = GameController.Instance;
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
+        UnityEngine.Object.FindObjectOfType<Drone>().gameObject.SetActive(false);
         Assert.Equal("Tap a floor type to upgrade it.", Text("SpeechCloud/Text"));
         Player.Tap(100, 100);
         Player.Frames(2);

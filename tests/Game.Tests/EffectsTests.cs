@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,11 +7,7 @@ public class EffectsTests
 {
     static GameController Start()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "effects-" + System.Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(1);
-        Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
+        TestGame.Start();
         return GameController.Instance;
     }
 
@@ -32,9 +27,10 @@ public class EffectsTests
         game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1, 1 });
         Player.Frames(2);
         Player.Click("MilestonePopup/Claim");
-        Assert.Equal(2, Object.FindObjectsOfType<Coin>().Length);
+        var coins = Object.FindObjectsOfType<Coin>();
+        Assert.Equal(2, coins.Length);
         Player.Wait(10);
-        Assert.Empty(Object.FindObjectsOfType<Coin>());
+        Assert.All(coins, coin => Assert.True(coin == null));
         Assert.Contains("Coins text=\"<sprite=97>70\"", Player.Scene());
     }
 

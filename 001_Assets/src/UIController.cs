@@ -194,6 +194,11 @@ public class UIController : MonoBehaviour
         }
     }
 
+    public static void ClosePopup(GameObject popup)
+    {
+        popup.SetActive(false);
+    }
+
     /// <summary>
     /// Money earned: a coin flies to the coins counter, which adds its value, and a label with the coin icon rises and fades.
     /// </summary>

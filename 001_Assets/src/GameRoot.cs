@@ -30,13 +30,13 @@ public class GameRoot : MonoBehaviour
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");
         ShowLoadingScreen(true);
-        CameraController.target = transform;
-        FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
         Create<NotificationController>("NotificationController");
         Create<PromoController>("PromoController");
         new InAppPurchases();
         Create<SideButtons>("SideButtons");
         Create<Drone>("Drone");
+        CameraController.target = transform;
+        FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
         Create<TutorialController>("TutorialController");
     }
 

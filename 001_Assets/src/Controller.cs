@@ -9,7 +9,7 @@ public class Controller
     // Fields
     [FieldOffsetAttribute(Offset = "0x0")]
     [TokenAttribute(Token = "0x4000162")]
-    public static MeshController mesh;
+    public static MeshCreator mesh;
     /// <summary>
     /// Each field is null until something assigns it, so reading a field before setup gives null.
     /// </summary>

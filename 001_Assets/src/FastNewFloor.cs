@@ -11,13 +11,19 @@ public class FastNewFloor : MonoBehaviour
     
     public TypeFloor Type { get; private set; }
 
+    public int type = -1;
+    public bool fake, unlocked;
+    public GameObject visibleObject;
+    public Button onCompleteMainButton, requaredMainButton, requaredButton;
+    [SerializeField] TMPro.TextMeshProUGUI label;
+
     private Tween dragTween;
     private Sprite enabledSprite, disabledSprite;
 
     // Start is called before the first frame update
     void Start()
     {
-        // The button is wired once here, and every click is routed through Click with the Default
+        // The button is wired once here, and every click is routed through Click with the FAST
         // source.
         button.onClick.AddListener(OnButtonClick);
     }
@@ -29,8 +35,30 @@ public class FastNewFloor : MonoBehaviour
         disabledSprite = disabled;
     }
 
+    /// <summary>
+    /// An open type shows its build button, the next locked one its unlock button, later ones stay shut; the label names the
+    /// type and its price, the icon is lit while the money covers it.
+    /// </summary>
     public void UpdateCanBuy()
     {
+        unlocked = type < EcoSingletone.Shop.Opened;
+        onCompleteMainButton.gameObject.SetActive(unlocked);
+        requaredMainButton.gameObject.SetActive(!unlocked);
+        requaredMainButton.interactable = type == EcoSingletone.Shop.Opened;
+        double price = EcoSingletone.Shop.FastBy((TypeFloor)type);
+        label.text = Localization.instance.GetTypeName(type) + " " + price.ToKMB();
+        icon.sprite = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation].points >= price ? enabledSprite : disabledSprite;
+    }
+
+    internal void UpdateItem0(TypeFloor type)
+    {
+        if ((int)type == this.type)
+            UpdateCanBuy();
+    }
+
+    internal void UpdateCanBuy0(int type)
+    {
+        UpdateCanBuy();
     }
 
     public void PlayDrag()
@@ -42,10 +70,12 @@ public class FastNewFloor : MonoBehaviour
 
     public void Click(Enums.AddToQueueSource source)
     {
+        PlayDrag();
+        Analytics.AddToQueue(type, source);
     }
 
     private void OnButtonClick()
     {
-        Click(Enums.AddToQueueSource.Default);
+        Click(Enums.AddToQueueSource.FAST);
     }
 }

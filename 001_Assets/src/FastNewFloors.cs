@@ -21,6 +21,15 @@ public class FastNewFloors
 
 	private double lastLockedPrice;
 
+	internal FastNewFloors(FastNewFloor[] fastNewFloors, RectTransform price)
+	{
+		this.fastNewFloors = fastNewFloors;
+		count = fastNewFloors.Length;
+		this.price = price;
+		priceText = price.GetComponentInChildren<TextMeshProUGUI>();
+		priceGameObject = price.gameObject;
+	}
+
 	internal FastNewFloor GetByIndex(int index)
 	{
 		return fastNewFloors[index];
@@ -72,10 +81,9 @@ public class FastNewFloors
 		int num2 = 0;
 		for (int i = 0; i < count; i++)
 		{
-			// Spreads the visible buttons evenly over the sorted types. With 9 types, 4 visible
-			// and i = 2, the index is 2*8/4 = 4. num 0 on narrow screens divides by zero, and i
-			// beyond num overshoots the array.
-			TypeFloor type = types[(int)MathF.Round(i * (types.Length - 1) / num)];
+			// Spreads the buttons evenly over the sorted types. With 9 types, 4 buttons and i = 2,
+			// the index is 2*9/4 = 4.
+			TypeFloor type = types[(int)MathF.Round(i * types.Length / count)];
 			FastNewFloor fastNewFloor = fastNewFloors[i];
 			// Type -1 marks a slot not yet assigned; later calls keep the type it already has.
 			if (fastNewFloor.type == -1)
@@ -120,7 +128,7 @@ public class FastNewFloors
 		price.gameObject.SetActive(true);
 		Vector3 position = lastLocked.requaredButton.transform.gameObject.transform.position;
 		Vector3 vector = type == TypeFloor.SuperRobot ? new Vector3(90f, 0f, 0f) : new Vector3(0f, -70f, 0f);
-		priceText.text = ValueConvertation.ToString(lastLockedPrice);
+		priceText.text = lastLockedPrice.ToKMB();
 		price.position = position + vector;
 		priceGameObject.gameObject.SetActive(true);
 	}
@@ -148,7 +156,7 @@ public class FastNewFloors
 
 	private Sprite GetOddFloorIcon()
 	{
-		Vector3 position = EcoSingletone.Projector.Main.nextFloor.ToPosition();
+		Vector3 position = new Vector3(0f, UnityEngine.Object.FindObjectOfType<LevelsController>().map.height, 0f);
 		return Resources.Load<Sprite>("UI/Icons/TowerChanger/floor_" + ((int)position.y + 1));
 	}
 }

@@ -4,7 +4,6 @@ using System.Text;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Analytics;
 using TMPro;
 using UnityEngine.Purchasing;
 /// <summary>
@@ -45,9 +44,10 @@ public class FastUpgrade : MonoBehaviour
 
 	private void Awake()
 	{
-		hold = new ClickAndHold(fastUpgrade);
-		// Click-and-hold always builds Floor2, whatever type UpdateItem set.
-		hold.OnClickCallback += Clicked;
+		hold = fastUpgrade.GetComponent<ClickAndHold>();
+		// A click, and a hold every 0.33 s, upgrades the type UpdateItem set.
+		hold.onHold.AddListener(Clicked);
+		fastUpgrade.onClick.AddListener(Clicked);
 		upgradeScalers = base.transform.GetComponentsInChildren<Scaler>(true);
 		textOnButton = fastUpgrade.GetComponentInChildren<TextMeshProUGUI>();
 		sb = new StringBuilder("  ");
@@ -55,13 +55,13 @@ public class FastUpgrade : MonoBehaviour
 
 	private void Start()
 	{
-		fastUpgradeTitle.text = LocalizationManager.Get("main_Fast_Upgrade_Title");
+		fastUpgradeTitle.text = Localization.instance["main_Fast_Upgrade_Title"];
 		textOnButton.color = new Color32(254, 254, 254, byte.MaxValue);
 	}
 
 	public void Clicked()
 	{
-		EcoSingletone.Buildings.BuildBy(TypeFloor.Floor2, (GameObject)null, false, true);
+		EcoSingletone.world.upgrades.Upgrade(min);
 	}
 
 	public void UpdateItem(TypeFloor min, double pointsMultiplier, bool isAd)
@@ -82,8 +82,8 @@ public class FastUpgrade : MonoBehaviour
 			return;
 		}
 		ugradeInvalidate = false;
-		// Upgrade levels are keyed by the toolchain's min floor, not the floor that was passed in.
-		TypeFloor min = EcoSingletone.Toolchains.GetByFloor(this.min).min;
+		// Upgrade levels are kept per floor type.
+		TypeFloor min = this.min;
 		int num = EcoSingletone.world.upgrades.Get(min);
 		ConfigUpgrade configUpgrade = EcoSingletone.world.upgrades.Get(min, num + 1);
 		string text = "";
@@ -92,10 +92,10 @@ public class FastUpgrade : MonoBehaviour
 		Sprite sprite = null;
 		string asset;
 		string simpleFormat;
-		if (configUpgrade is ConfigUpgradeByMinimum)
+		if (configUpgrade is ConfigUpgradeByMinimum byMinimum)
 		{
-			double num2 = EcoSingletone.world.timing.Get(min).time / EcoSingletone.world.upgrades.speedupBy3Of5;
-			double num3 = EcoSingletone.world.timing.Get(min).time * 60.0;
+			double num2 = byMinimum.time / byMinimum.speedup;
+			double num3 = byMinimum.time * 60.0;
 			// The time is capped at 60 times the base time; a speedup of 3 with time 10 gives
 			// min(600, 3.33) = 3.33.
 			double min2 = Math.Min(num3, num2);
@@ -106,40 +106,40 @@ public class FastUpgrade : MonoBehaviour
 			fastUpgradeMoney.transform.parent.gameObject.SetActive(false);
 			// A time of zero or less shows the upgrade prompt; anything else is shown as at least
 			// 1.
-			text = ((!(min2 > 0.0)) ? (LocalizationManager.Get("AutomateUpgrade_UpgradeBuilding") + "\n" + LocalizationManager.Get("AutomateUpgrade_UpgradeBuilding2")) : LocalizationManager.GetTimeUnit(Mathf.Max((float)min2, 1f)));
-			simpleFormat = LocalizationManager.SimpleFormat(LocalizationManager.Get("Fast_Upgrade_BoostIncomeBy"), ValueConvertation.ToString(pointsMultiplier * (double)nonPermament.GetDoubleUpgradeMinRatio(min)));
+			text = ((!(min2 > 0.0)) ? (Localization.instance["AutomateUpgrade_UpgradeBuilding"] + "\n" + Localization.instance["AutomateUpgrade_UpgradeBuilding2"]) : Math.Max((float)min2, 1f).ToString("0") + Localization.instance.S_SMALL);
+			simpleFormat = string.Format(Localization.instance["Fast_Upgrade_BoostIncomeBy"], pointsMultiplier.ToKMB());
 			text2 = simpleFormat;
 		}
 		else
 		{
 			double cost = EcoSingletone.Shop.GetCost(configUpgrade);
 			fastUpgradeMoney.transform.parent.gameObject.SetActive(true);
-			double remainToTime = configUpgrade.fastupChanceMultiplier / EcoSingletone.Toolchains.GetConfigToolchain(this.min).chanceMultiplier;
+			double remainToTime = configUpgrade.fastupChanceMultiplier / EcoSingletone.world.upgrades.Get(min, num).fastupChanceMultiplier;
 			// Icon index from the two floors: for this.min 7 and min 4 it is 7%5*2 + 4%2 + 1 = 5.
 			asset = "UI/floor_" + ((int)this.min % 5 * 2 + (int)min % 2 + 1);
 			sprite = Resources.Load<Sprite>(asset);
 			fastUpgrade.gameObject.GetComponent<Image>().sprite = upgradeButtonSprites[1];
 			color = colors[1];
 			// Ratios of 0.95 or more show the drop-boost prompt instead of a time.
-			text = ((remainToTime >= 0.95) ? (LocalizationManager.Get("AutomateUpgrade_DropBoost") + "\n" + LocalizationManager.Get("AutomateUpgrade_DropBoost2")) : LocalizationManager.FormatRemainTime(remainToTime, LocalizationManager.FormatRemainTimeType.nomimal));
-			simpleFormat = LocalizationManager.SimpleFormat(LocalizationManager.Get("Fast_Upgrade_BoostDropChanceBy"), ValueConvertation.ToString(configUpgrade.fastupChanceMultiplier));
-			text2 = simpleFormat + " " + LocalizationManager.SimpleFormat(LocalizationManager.Get("Fast_Upgrade_BoostResourseBy"), ValueConvertation.ToString(configUpgrade.fastupResourseMultiplier));
+			text = ((remainToTime >= 0.95) ? (Localization.instance["AutomateUpgrade_DropBoost"] + "\n" + Localization.instance["AutomateUpgrade_DropBoost2"]) : remainToTime.ToKMB(true));
+			simpleFormat = string.Format(Localization.instance["Fast_Upgrade_BoostDropChanceBy"], configUpgrade.fastupChanceMultiplier.ToKMB(true));
+			text2 = simpleFormat + " " + string.Format(Localization.instance["Fast_Upgrade_BoostResourseBy"], configUpgrade.fastupResourseMultiplier.ToKMB(true));
 			// Max level takes priority over the free-upgrade text.
-			if (num >= Upgrades.maxUpgradeLevel(this.min))
+			if (num >= EcoSingletone.world.upgrades.maxUpgradeLevel(this.min))
 			{
-				text2 = LocalizationManager.Get("main_Fast_Upgrade_Max_Level");
+				text2 = Localization.instance["main_Fast_Upgrade_Max_Level"];
 			}
 			else if (cost == 0.0)
 			{
-				text2 = LocalizationManager.Get("main_Fast_Upgrade_Free_Upgrade");
+				text2 = Localization.instance["main_Fast_Upgrade_Free_Upgrade"];
 			}
-			fastUpgradeMoney.text = ValueConvertation.ToString(cost);
+			fastUpgradeMoney.text = cost.ToKMB();
 		}
 		fastUpgradeIcon.sprite = sprite;
 		fastUpgradeIcon.SetNativeSize();
 		fastUpgradeIcon.transform.localScale = new Vector2(0.7f, 0.7f);
 		fastUpgradeProfits.color = color;
-		fastUpgradeLevel.text = LocalizationManager.SimpleFormat(LocalizationManager.Get("main_Fast_Upgrade_Level"), num + 1);
+		fastUpgradeLevel.text = string.Format(Localization.instance["main_Fast_Upgrade_Level"], num + 1);
 		fastUpgradeProfits.text = text2;
 		fastUpgradeProfits.gameObject.SetActive(text2 != "");
 		textOnButton.text = text;

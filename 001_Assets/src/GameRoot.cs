@@ -26,6 +26,7 @@ public class GameRoot : MonoBehaviour
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");
         ShowLoadingScreen(true);
+        Create<EcoSingletone>("EcoSingletone");
     }
 
     /// <summary>

@@ -23,22 +23,22 @@ public class NotEnoughPopup : MonoBehaviour {
   public void ShowResources(int index, double count, double need) {
     // A need of positive infinity shows only the resource name. Otherwise it shows the shortfall,
     // need - count; need 150 and count 100 show 50.
-    text.SetText($"{Locations.Instance.Resources[index]}{(double.IsPositiveInfinity(need) ? "" : $": {(need - count).ToPrice()} {Locations.Instance.Icons[index]}")}");
+    text.SetText($"{Localization.instance["not_enough_" + index]}{(double.IsPositiveInfinity(need) ? "" : $": {(need - count).ToKMB()} <sprite={index}>")}");
     StartAnimationAndSound();
   }
 
   public void ShowCoins() {
-    text.SetText($"{L.Keys(L.NotEnoughCoins)}");
+    text.SetText($"{Localization.instance["not_enough_coins"]}");
     StartAnimationAndSound();
   }
 
   public void ShowQueue() {
-    text.SetText($"{L.Keys(L.NotEnoughSpace)}");
+    text.SetText($"{Localization.instance["not_enough_space"]}");
     StartAnimationAndSound();
   }
 
   public void ShowBoostActivated() {
-    text.SetText($"{L.Keys(L.BoostActivated)}");
+    text.SetText($"{Localization.instance["boost_activated"]}");
     StartAnimationAndSound();
   }
 

@@ -40,6 +40,8 @@ public partial class OfflineProgress : MonoBehaviour
     void Start()
     {
         collect.onClick.AddListener(CollectClicked);
+        collectMult.onClick.AddListener(CollectMultClicked);
+        collectGems.onClick.AddListener(CollectGemsClicked);
         Localize();
 
         Analytics.SendEvent("OfflineProfit:Opened");
@@ -49,7 +51,7 @@ public partial class OfflineProgress : MonoBehaviour
     {
         // Parks the panel one panel-height up, then tweens it to y 0. Every enable animates in
         // from the same offscreen spot.
-        transform.position = new Vector2(transform.position.x, rectTransform.GetHeight());
+        transform.position = new Vector2(transform.position.x, rectTransform.rect.height);
         transform.DOMoveY(0, 0.3f);
     }
 
@@ -66,24 +68,24 @@ public partial class OfflineProgress : MonoBehaviour
     {
         Analytics.SendEvent("OfflineProfit:Closed");
         // closed fires only after the 0.3 s slide-out completes.
-        transform.DOMoveY(rectTransform.GetHeight(), 0.3f).onComplete += () =>
+        transform.DOMoveY(rectTransform.rect.height, 0.3f).onComplete += () =>
         {
             closed?.Invoke();
         };
     }
 
     /// <summary>
-    /// Resources are added to the HUD here, when the popup is shown, whichever button is pressed
-    /// later. The array index is the ResearchType value. Entries at zero or below are skipped, and
+    /// Resources are added to the location's save here, when the popup is shown, whichever button is
+    /// pressed later. The array index is the resource's index. Entries at zero or below are skipped, and
     /// a null array adds nothing.
     /// </summary>
     void SetMoneyAndResources(double money, double[] resources, double multiplier, System.Action<ClickAction, Vector2> confirmed)
     {
         this.confirmed = confirmed;
 
-        earned.text = money.NiceMoney();
+        earned.text = money.ToKMB();
         // With money 1500 and multiplier 2, this shows the formatted money followed by " X 2".
-        earnedMult.text = money.NiceMoney() + " X " + multiplier;
+        earnedMult.text = money.ToKMB() + " X " + multiplier;
 
         if (resources != null)
         {
@@ -91,7 +93,7 @@ public partial class OfflineProgress : MonoBehaviour
             {
                 if (resources[i] > 0)
                 {
-                    HUD.Instance.AddrResource((ResearchType)i, resources[i]);
+                    GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation].resources[i] += resources[i];
                 }
             }      
         }
@@ -129,14 +131,14 @@ public partial class OfflineProgress : MonoBehaviour
 
     void CollectClicked()
     {
-        // The claim runs one frame after the click, and Hide runs two frames after that.
-        this.ExecuteFrames(1, () =>
+        // The claim runs on a frame after the click, and Hide on a frame after that.
+        this.Run(() =>
         {
             Analytics.SendEvent("OfflineProfit:Claimed");
             confirmed?.Invoke(ClickAction.NOTHING, Input.mousePosition);
-            this.ExecuteFrames(2, () => Hide());
+            this.Run(() => Hide(), 0f);
             SetButtonsEnabled(false);
-        });
+        }, 0f);
     }
 
     void SetButtonsEnabled(bool enabled)
@@ -149,7 +151,7 @@ public partial class OfflineProgress : MonoBehaviour
     IEnumerator ShowLoading()
     {
         float duration = 2f;
-        string loadingStr = LocalizationSystem.Instance.GetLocalizedValue("Loading");
+        string loadingStr = Localization.instance["Loading"];
         // The outer loop runs once. The inner loop cycles the dots for 2 s (four 0.5 s steps),
         // then reports the AD attempt as failed and re-enables the buttons.
         while (true)
@@ -171,7 +173,7 @@ public partial class OfflineProgress : MonoBehaviour
 
             Analytics.SendEvent("OfflineProfit:AD:Failed");
 
-            collectMultText.text = LocalizationSystem.Instance.GetLocalizedValue("CollectMult");
+            collectMultText.text = Localization.instance["CollectMult"];
             SetButtonsEnabled(true);
             yield break;
         }
@@ -179,9 +181,9 @@ public partial class OfflineProgress : MonoBehaviour
 
     public void Localize()
     {
-        ribbonText.text = LocalizationSystem.Instance.GetLocalizedValue("New");
-        collectGemsText.text = LocalizationSystem.Instance.GetLocalizedValue("HalfMoney");
-        collectMultText.text = LocalizationSystem.Instance.GetLocalizedValue("CollectMult");
-        collectText.text = LocalizationSystem.Instance.GetLocalizedValue("Collect");
+        ribbonText.text = Localization.instance["New"];
+        collectGemsText.text = Localization.instance["HalfMoney"];
+        collectMultText.text = Localization.instance["CollectMult"];
+        collectText.text = Localization.instance["Collect"];
     }
 }

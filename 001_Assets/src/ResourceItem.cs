@@ -9,16 +9,40 @@ public class ResourceItem
     private TMPro.TextMeshProUGUI text;
     private Scaler scaler;
 
-    internal UnityEngine.Vector3 Position => default;
+    internal ResourceItem(Image image, TMPro.TextMeshProUGUI text, Scaler scaler)
+    {
+        this.image = image;
+        this.text = text;
+        this.scaler = scaler;
+    }
 
-    internal UnityEngine.Vector2 Size => default;
+    internal UnityEngine.Vector3 Position => image.transform.position;
+
+    internal UnityEngine.Vector2 Size => image.rectTransform.sizeDelta;
 
 
-    public void Show() { }
+    public void Show() { image.gameObject.SetActive(true); }
 
-    public void Hide() { }
+    public void Hide() { image.gameObject.SetActive(false); }
 
-    public void SetText(string text) { }
+    /// <summary>
+    /// A new amount is shown with a pop.
+    /// </summary>
+    public void SetText(string text)
+    {
+        if (this.text.text == text)
+            return;
+        this.text.text = text;
+        Scal();
+    }
 
-    public void Scal() { }
+    /// <summary>
+    /// A copy of the scaler's object pops up at full size and shrinks away.
+    /// </summary>
+    public void Scal()
+    {
+        Scaler pop = UnityEngine.Object.Instantiate(scaler, scaler.transform.parent);
+        pop.gameObject.SetActive(true);
+        pop.Rebuild();
+    }
 }

@@ -24,4 +24,13 @@ public class Scaler : MonoBehaviour
         // Sets the shrink rate back to the default; it does not restore the object's size.
         scale = 0.3f;
     }
+
+    /// <summary>
+    /// Back to full size, shrinking again at the default rate.
+    /// </summary>
+    public void Rebuild()
+    {
+        transform.localScale = Vector3.one;
+        Add();
+    }
 }

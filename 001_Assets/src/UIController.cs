@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+using DG.Tweening;
 using TMPro;
 using UniRx;
 using UnityEngine;
@@ -8,7 +9,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, and the characters and map
 /// buttons with their screens; the milestone and landmark popup opens when one is reached; the settings, rate-us, consent,
-/// loading and no-internet screens.
+/// loading and no-internet screens; the fast build buttons, the fast upgrade, the offline earnings, the not-enough toast and the
+/// gems counter.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -34,6 +36,15 @@ public class UIController : MonoBehaviour
     [SerializeField] Map map;
     [SerializeField] MilestoneLandmarkPopup milestonePopup;
     [SerializeField] Button popupClose;
+    [SerializeField] FastNewFloor[] fastNewFloors;
+    [SerializeField] RectTransform unlockPrice;
+    [SerializeField] FastUpgrade fastUpgrade;
+    [SerializeField] OfflineProgress offline;
+    [SerializeField] internal NotEnoughPopup notEnough;
+    [SerializeField] Image gemsIcon;
+    [SerializeField] Scaler gemsPop;
+    FastNewFloors fastBuild;
+    ResourceItem gemsItem;
 
     /// <summary>
     /// The screens by state, and the states opened, the top one last.
@@ -86,6 +97,20 @@ public class UIController : MonoBehaviour
             Analytics.SendShowConsent();
             consent.Show(ConsentAnswered);
         }
+        // The fast build buttons over the types by price (their index), the toast that scales in and out, the earnings while away.
+        fastBuild = new FastNewFloors(fastNewFloors, unlockPrice);
+        TypeFloor[] types = new TypeFloor[FindObjectOfType<ResourcesController>().GetAllLayouts().Length];
+        for (int i = 0; i < types.Length; i++)
+            types[i] = (TypeFloor)i;
+        fastBuild.UpdateButtonsBySortedTypes(types);
+        foreach (FastNewFloor floor in fastNewFloors)
+            floor.UpdateItem((TypeFloor)floor.type, Resources.Load<Sprite>("UI/floor_" + (floor.type + 1)), Resources.Load<Sprite>("UI/floor_bw_" + (floor.type + 1)));
+        notEnough.transform.localScale = Vector3.zero;
+        Tween toast = null;
+        toast = DOTween.Sequence().Append(notEnough.transform.DOScale(1f, 0.2f)).AppendInterval(1.5f).Append(notEnough.transform.DOScale(0f, 0.2f))
+            .SetId("notenough").SetAutoKill(false).OnComplete(() => toast.Rewind()).Pause();
+        gemsItem = new ResourceItem(gemsIcon, gems, gemsPop);
+        EcoSingletone.world.ShowOffline(offline);
     }
 
     /// <summary>
@@ -109,7 +134,7 @@ public class UIController : MonoBehaviour
     {
         GameController game = GameController.Instance;
         money.text = ((double)game.settings.locations[game.settings.lastLocation].points).ToString("0");
-        gems.text = ((int)game.hard).ToString();
+        gemsItem.SetText(((int)game.hard).ToString());
         var global = game.GetGlobalProgress();
         if (global.Item2 != progress)
         {
@@ -120,6 +145,9 @@ public class UIController : MonoBehaviour
                 + Mathf.Clamp01(l.MilestoneHeight(game.milestones[2].GetMilestone(game.settings.level)))) / 3f));
             ShowReached(global.Item1);
         }
+        fastBuild.UpdateCanBuy(EcoSingletone.Shop.Opened);
+        fastBuild.UpdateNextForUnlock((TypeFloor)EcoSingletone.Shop.Opened);
+        fastUpgrade.UpdateItem((TypeFloor)(EcoSingletone.Shop.Opened - 1), 1, false);
     }
 
     public void SetState(UIStates state)

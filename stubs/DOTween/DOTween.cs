@@ -331,6 +331,9 @@ namespace DG.Tweening
             return found.Length;
         }
 
+        /// <summary>The live tweens with this id, or null when there is none, as in DOTween.</summary>
+        public static List<Tween> TweensById(object id) => TweenManager.tweens.Any(t => t.active && Equals(t.id, id)) ? TweenManager.tweens.Where(t => t.active && Equals(t.id, id)).ToList() : null;
+
         public static bool IsTweening(object targetOrId) => TweenManager.Matching(targetOrId).Any(t => t.isPlaying);
 
         /// <summary>Kills the tweens whose target or id is targetOrId (here also the tween itself when a tween is passed).</summary>

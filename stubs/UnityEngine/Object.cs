@@ -74,6 +74,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public Transform transform => transformComponent;
+        public GameObject gameObject => this;
         public int layer { get; set; }
         public bool activeInHierarchy => active && !destroyed && !isTemplate && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy);
 

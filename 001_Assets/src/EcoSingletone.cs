@@ -1,0 +1,157 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The economy of the current location in GameController's save: floors bought by type (the first of a type unlocks it), the
+/// floor types' upgrades (level = pump), the income they give and the money earned while away. Its numbers come from its prefab.
+/// </summary>
+public class EcoSingletone : MonoBehaviour
+{
+    public static EcoSingletone Buildings, Shop, world;
+    public EcoSingletone upgrades => this;
+
+    public double floorPrice, typeGrowth, upgradePrice, upgradeGrowth, upgradeBoost, income;
+    public int maxLevel, queueSize, offlineGems;
+    public float offlineHours, offlineMultiplier;
+
+    private void Awake()
+    {
+        Buildings = Shop = world = this;
+    }
+
+    /// <summary>
+    /// The time of the last save is kept fresh, once a minute, for the earnings while away.
+    /// </summary>
+    private void Update()
+    {
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        if (now - Location.lastTimestamp >= 60)
+            Save(now);
+    }
+
+    LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+
+    /// <summary>
+    /// The floor types of the location; the first type is open from the start.
+    /// </summary>
+    FloorTypeSettingsV2[] Types
+    {
+        get
+        {
+            if (Location.floorTypes == null)
+            {
+                Location.floorTypes = new FloorTypeSettingsV2[FindObjectOfType<ResourcesController>().GetAllLayouts().Length];
+                Location.floorTypes[0].isOpen = true;
+            }
+            return Location.floorTypes;
+        }
+    }
+
+    public int Opened => Array.FindAll(Types, t => t.isOpen).Length;
+
+    public double FastBy(TypeFloor type) => floorPrice * Math.Pow(typeGrowth, (int)type);
+
+    public int Get(TypeFloor type) => Types[(int)type].pump;
+
+    public ConfigUpgrade Get(TypeFloor type, int level) => new ConfigUpgrade
+    {
+        cost = upgradePrice * Math.Pow(upgradeGrowth, level - 1) * Math.Pow(typeGrowth, (int)type),
+        fastupResourseMultiplier = 1 + upgradeBoost * level,
+        fastupChanceMultiplier = 1 + upgradeBoost * level / 2
+    };
+
+    public double GetCost(ConfigUpgrade upgrade) => upgrade.cost;
+
+    public int maxUpgradeLevel(TypeFloor type) => maxLevel;
+
+    /// <summary>
+    /// Money per second: each open type's floor price over a hundred seconds, times its upgrade's multiplier.
+    /// </summary>
+    public double Income()
+    {
+        double sum = 0;
+        for (int i = 0; i < Types.Length; i++)
+            if (Types[i].isOpen)
+                sum += income * FastBy((TypeFloor)i) / 100 * Get((TypeFloor)i, Get((TypeFloor)i)).fastupResourseMultiplier;
+        return sum;
+    }
+
+    /// <summary>
+    /// Buys a floor of the type and puts it in the tower's queue; too little money or a full queue shows the toast.
+    /// </summary>
+    public void BuildBy(TypeFloor type, GameObject source, bool fake, bool hold)
+    {
+        LevelsController levels = FindObjectOfType<LevelsController>();
+        if (levels.queue.Count >= queueSize)
+        {
+            UIController.Instance.notEnough.ShowQueue();
+            return;
+        }
+        if (!Pay(FastBy(type)))
+            return;
+        Types[(int)type].isOpen = true;
+        levels.BuildBy((int)type);
+        Save(Location.lastTimestamp);
+    }
+
+    /// <summary>
+    /// The next level of the type's upgrade, paid; at the last level nothing happens.
+    /// </summary>
+    public void Upgrade(TypeFloor type)
+    {
+        int level = Get(type);
+        if (level >= maxUpgradeLevel(type) || !Pay(GetCost(Get(type, level + 1))))
+            return;
+        Types[(int)type].pump = level + 1;
+        Save(Location.lastTimestamp);
+        UIController.Instance.notEnough.ShowBoostActivated();
+    }
+
+    bool Pay(double price)
+    {
+        if (Location.points < price)
+        {
+            UIController.Instance.notEnough.ShowResources(0, Location.points, price);
+            return false;
+        }
+        Location.points -= price;
+        return true;
+    }
+
+    void Save(long timestamp)
+    {
+        Location.lastTimestamp = timestamp;
+        Local.SaveSettings(GameController.Instance);
+    }
+
+    /// <summary>
+    /// On start: the income of the time away since the last save (at most offlineHours) is shown in the popup; collect pays it,
+    /// the ad or the gems pay it offlineMultiplier times (too few gems: the toast, and the plain amount).
+    /// </summary>
+    internal void ShowOffline(OfflineProgress popup)
+    {
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        double earned = Location.lastTimestamp == 0 ? 0 : Income() * Math.Min(now - Location.lastTimestamp, offlineHours * 3600);
+        Save(now);
+        if (earned <= 0)
+            return;
+        popup.Show(earned, null, offlineMultiplier, (action, position) =>
+        {
+            if (action == OfflineProgress.ClickAction.AD)
+                Ad.PlayReward(AdPlacement.OFFLINE_PROGRESS, watched => Earn(watched ? earned * offlineMultiplier : earned));
+            else if (action == OfflineProgress.ClickAction.GEMS && !GameController.Instance.MinusGems(offlineGems))
+            {
+                UIController.Instance.notEnough.ShowCoins();
+                Earn(earned);
+            }
+            else
+                Earn(action == OfflineProgress.ClickAction.GEMS ? earned * offlineMultiplier : earned);
+        }, null);
+    }
+
+    void Earn(double money)
+    {
+        Location.points += money;
+        Save(Location.lastTimestamp);
+    }
+}

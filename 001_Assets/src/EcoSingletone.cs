@@ -13,6 +13,7 @@ public class EcoSingletone : MonoBehaviour
     public double floorPrice, typeGrowth, upgradePrice, upgradeGrowth, upgradeBoost, income;
     public int maxLevel, queueSize, offlineGems;
     public float offlineHours, offlineMultiplier;
+    bool away;
 
     private void Awake()
     {
@@ -20,12 +21,12 @@ public class EcoSingletone : MonoBehaviour
     }
 
     /// <summary>
-    /// The time of the last save is kept fresh, once a minute, for the earnings while away.
+    /// The time of the last save is kept fresh, once a minute, for the earnings while away (once they are shown).
     /// </summary>
     private void Update()
     {
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-        if (now - Location.lastTimestamp >= 60)
+        if (away && now - Location.lastTimestamp >= 60)
             Save(now);
     }
 
@@ -133,6 +134,7 @@ public class EcoSingletone : MonoBehaviour
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         double earned = Location.lastTimestamp == 0 ? 0 : Income() * Math.Min(now - Location.lastTimestamp, offlineHours * 3600);
         Save(now);
+        away = true;
         if (earned <= 0)
             return;
         popup.Show(earned, null, offlineMultiplier, (action, position) =>

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -8,11 +7,8 @@ public class EconomyTests
 {
     static GameController Start(double money = 0, string data = null)
     {
-        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "economy-" + Guid.NewGuid());
         MaxSdk.Reset();
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
-        Player.Frames(2);
+        TestGame.Start(data, 2);
         Location.points = money;
         return GameController.Instance;
     }

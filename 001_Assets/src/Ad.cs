@@ -285,6 +285,11 @@ public class Ad : MonoBehaviour
         instance.PlayInterstitialInstance(placement);
     }
 
+    public static void LoadReward()
+    {
+        instance.LoadRewardedAd();
+    }
+
     public static bool IsRewardedLoaded()
     {
         return instance.IsLoadedRewardedAd();

@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using System.Linq;
 using UnityEngine.UI;
-using Analytics;
 using DG.Tweening;
 
 public class DoubleBlockInApp : MonoBehaviour
@@ -23,18 +22,20 @@ public class DoubleBlockInApp : MonoBehaviour
 	[SerializeField] private TextMeshProUGUI[] permanentTexts;
 	[SerializeField] private TextMeshProUGUI[] doubleBlockDropTexts;
 	[SerializeField] private TextMeshProUGUI buildTwice;
-	private Sequence seq;
+	private DG.Tweening.Sequence seq;
 	private void Start()
 	{
 		Localize();
-		if (!MaxManager.IsRewardedReady(MaxManager.PlacementType.DOUBLE_BLOCK_IN_APP))
+		if (!Ad.IsRewardedLoaded())
 		{
-			MaxManager.LoadReward(MaxManager.PlacementType.DOUBLE_BLOCK_IN_APP);
+			Ad.LoadReward();
 		}
-		if (!MaxManager.IsRewardedReady(MaxManager.PlacementType.PERMAMENT_DOUBLE_CASH))
+		if (!Ad.IsRewardedLoaded())
 		{
-			MaxManager.LoadReward(MaxManager.PlacementType.PERMAMENT_DOUBLE_CASH);
+			Ad.LoadReward();
 		}
+		permanentX2Buy.onClick.AddListener(() => InAppPurchases.instance.BuyX2(bought => { if (bought) Hide(); }));
+		closePermanentX2.onClick.AddListener(Hide);
 	}
 	public void Show()
 	{
@@ -42,7 +43,7 @@ public class DoubleBlockInApp : MonoBehaviour
 		redBack.gameObject.SetActive(true);
 		inAppBlocks.SetActive(true);
 		//x2Cash
-		if(permanentCache.doubleMoney == 0)
+		if (!GameController.Instance.settings.purchases.Contains(InAppPurchases.DOUBLE_BLOCK))
 		{
 			permanentX2Image.raycastTarget = true;
 			permanentX2Image.gameObject.SetActive(true);
@@ -52,10 +53,10 @@ public class DoubleBlockInApp : MonoBehaviour
 		
 		for (int i = 0; i < texts.Length; i++)
 		{
-			texts[i].text = ValueConvertation.ToString(EcoSingletone.Shop.GetDoubleBlockItemPrice(i));
+			texts[i].text = EcoSingletone.Shop.GetDoubleBlockItemPrice(i).ToKMB();
 			scale[i].SetActive(true);
 		}
-		GameObject gameObject = EcoSingletone.Shop.GetDoubleBlockRandomItemByPrice(0.1, 0.35);
+		GameObject gameObject = blocksContainer.transform.GetChild(Random.Range(0, blocksContainer.transform.childCount)).gameObject;
 		for (int j = 0; j < blocksContainer.transform.childCount; j++)
 		{
 			blocksContainer.transform.GetChild(j).gameObject.SetActive(false);
@@ -64,8 +65,8 @@ public class DoubleBlockInApp : MonoBehaviour
 				blocksContainer.transform.GetChild(j).gameObject.SetActive(true);
 			}
 		}
-		int importance = gameObject.GetComponent<BuildingData>().importance;
-		if ((int)EcoSingletone.player.GetBuildTiming(importance) == 100000000)
+		int importance = gameObject.transform.GetSiblingIndex();
+		if (importance >= EcoSingletone.Shop.Opened)
 		{
 			another[0].color = new Color32(45, 160, 50, byte.MaxValue);
 			another[1].color = new Color32(45, 160, 50, byte.MaxValue);
@@ -94,15 +95,15 @@ public class DoubleBlockInApp : MonoBehaviour
 
 	public void Localize()
 	{
-		closeText.text = LocalizationManager.Get("ShowNearButton_Close");
-		buyText[0].text = LocalizationManager.Get("DoubleBlock_Blocks");
-		buyText[1].text = LocalizationManager.Get("DoubleBlock_Golds");
-		buyText[2].text = LocalizationManager.Get("DoubleBlock_Diamonds");
-		permanentTexts[0].text = LocalizationManager.Get("DoubleBlock_TextToVip");
-		permanentTexts[1].text = LocalizationManager.Get("DoubleBlock_Show");
-		buildTwice.text = LocalizationManager.Get("VipProgressPopup_DoubleBlocksChance");
-		doubleBlockDropTexts[0].text = LocalizationManager.Get("DoubleBlock_DropsTitle");
-		doubleBlockDropTexts[1].text = LocalizationManager.Get("DoubleBlock_DropsText");
+		closeText.text = Localization.instance["ShowNearButton_Close"];
+		buyText[0].text = Localization.instance["DoubleBlock_Blocks"];
+		buyText[1].text = Localization.instance["DoubleBlock_Golds"];
+		buyText[2].text = Localization.instance["DoubleBlock_Diamonds"];
+		permanentTexts[0].text = Localization.instance["DoubleBlock_TextToVip"];
+		permanentTexts[1].text = Localization.instance["DoubleBlock_Show"];
+		buildTwice.text = Localization.instance["VipProgressPopup_DoubleBlocksChance"];
+		doubleBlockDropTexts[0].text = Localization.instance["DoubleBlock_DropsTitle"];
+		doubleBlockDropTexts[1].text = Localization.instance["DoubleBlock_DropsText"];
 		for (int i = 0; i < scale.Length; i++)
 		{
 			Scaler component = scale[i].GetComponent<Scaler>();
@@ -119,8 +120,8 @@ public class DoubleBlockInApp : MonoBehaviour
 		string androidMultypledx10 = "1";
 		try
 		{
-			iosMultypledx10 = ((IAPManager3)EcoSingletone.shop).GetIOSMultypledx10().metadata.localizedPrice + " " + ((IAPManager3)EcoSingletone.shop).GetIOSMultypledx10().metadata.isoCurrencyCode;
-			androidMultypledx10 = ((IAPManager3)EcoSingletone.shop).GetAndroidMultypledx10().metadata.localizedPrice + " " + ((IAPManager3)EcoSingletone.shop).GetAndroidMultypledx10().metadata.isoCurrencyCode;
+			iosMultypledx10 = InAppPurchases.instance.GetProduct(InAppPurchases.DOUBLE_BLOCK).metadata.localizedPrice + " " + InAppPurchases.instance.GetProduct(InAppPurchases.DOUBLE_BLOCK).metadata.isoCurrencyCode;
+			androidMultypledx10 = InAppPurchases.instance.GetProduct(InAppPurchases.DOUBLE_BLOCK).metadata.localizedPrice + " " + InAppPurchases.instance.GetProduct(InAppPurchases.DOUBLE_BLOCK).metadata.isoCurrencyCode;
 		}
 		catch
 		{

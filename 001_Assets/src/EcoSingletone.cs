@@ -61,6 +61,11 @@ public class EcoSingletone : MonoBehaviour
         fastupChanceMultiplier = 1 + upgradeBoost * level / 2
     };
 
+    /// <summary>
+    /// A double block of a type: two floors of it.
+    /// </summary>
+    public double GetDoubleBlockItemPrice(int type) => 2 * FastBy((TypeFloor)type);
+
     public double GetCost(ConfigUpgrade upgrade) => upgrade.cost;
 
     public int maxUpgradeLevel(TypeFloor type) => maxLevel;

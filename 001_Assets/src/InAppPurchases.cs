@@ -207,6 +207,8 @@ public class InAppPurchases : IStoreListener
         }
     }
 
+    internal Product GetProduct(string id) => Array.Find(controller.all, p => p.definition.id == id);
+
     public void BuyX2(Action<bool> ended)
     {
         runtime = GameRoot.Instance;

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, and the characters and map
 /// buttons with their screens; the milestone and landmark popup opens when one is reached; the settings, rate-us, consent,
 /// loading and no-internet screens; the fast build buttons, the fast upgrade, the offline earnings, the not-enough toast and the
-/// gems counter.
+/// gems counter; the double block offer.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -43,6 +43,8 @@ public class UIController : MonoBehaviour
     [SerializeField] internal NotEnoughPopup notEnough;
     [SerializeField] Image gemsIcon;
     [SerializeField] Scaler gemsPop;
+    [SerializeField] Button doubleBlockButton;
+    [SerializeField] DoubleBlockInApp doubleBlock;
     FastNewFloors fastBuild;
     ResourceItem gemsItem;
 
@@ -110,6 +112,7 @@ public class UIController : MonoBehaviour
         toast = DOTween.Sequence().Append(notEnough.transform.DOScale(1f, 0.2f)).AppendInterval(1.5f).Append(notEnough.transform.DOScale(0f, 0.2f))
             .SetId("notenough").SetAutoKill(false).OnComplete(() => toast.Rewind()).Pause();
         gemsItem = new ResourceItem(gemsIcon, gems, gemsPop);
+        doubleBlockButton.onClick.AddListener(doubleBlock.Show);
         EcoSingletone.world.ShowOffline(offline);
     }
 

@@ -83,6 +83,7 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
         public Type type { get; set; }
+        public bool raycastTarget { get; set; } = true;
 
         public enum Type
         {

@@ -41,6 +41,7 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
         public int childCount => children.Count;
+        public int GetSiblingIndex() => parentTransform != null ? parentTransform.children.IndexOf(this) : 0;
 
         public void SetAsLastSibling()
         {

@@ -71,6 +71,22 @@ public class EconomyTests
     }
 
     [Fact]
+    public void TheDoubleBlockOfferShowsPricesAndOneBlockAndAPaidPurchaseIsKept()
+    {
+        UnityEngine.Purchasing.Default.Store.Reset();
+        Start();
+        UnityEngine.Purchasing.Default.Store.Pays = true;
+        Player.Click("DoubleBlockButton");
+        Assert.Equal(("200", "3.20 k", "0.99 USD"), (Text("Item1/Price"), Text("Item3/Price"), Text("Item3/Label")));
+        Assert.Single(Player.Scene().Split('\n'), line => line.Contains("Preview/"));
+        Player.Click("X2/Buy");
+        Player.Wait(51);
+        UnityEngine.Purchasing.Default.Store.Reset();
+        Assert.Contains(InAppPurchases.DOUBLE_BLOCK, GameController.Instance.settings.purchases);
+        Assert.Null(Player.Find("DoubleBlock/Blocks"));
+    }
+
+    [Fact]
     public void OfflineEarningsAreShownOnReturnAndAnAdPaysThemTimesThree()
     {
         Start();

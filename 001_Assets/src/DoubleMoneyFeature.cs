@@ -1,4 +1,3 @@
-using DG.Tweening;
 using System;
 using System.Text;
 
@@ -11,6 +10,8 @@ public class DoubleMoneyFeature : TimeFeature
     private float lastSeconds;
     private string lastTimeString;
     private readonly float MAX_TIME = 7200.0f;
+    public readonly float multiplier = 2.0f;
+    public float MaxTime => MAX_TIME;
     public bool isEnabled;
     public float Time => serializable != null ? serializable.duration - serializable.time : 0.0f;
     private readonly StringBuilder sb = new StringBuilder();
@@ -23,13 +24,12 @@ public class DoubleMoneyFeature : TimeFeature
             // save hooks run.
             serializable = new FeatureTimeSerializable() { time = 0.0f, duration = 7200.0f * 1.0f, isActivatedByAd = false };
             serializable.OnUpdateHandler += Update;
-            SerializationManager.AddSerializable(SerializableType.DoubleMoneyFeature, serializable);
+            GameController.Instance.settings.doubleMoney = serializable;
         }
         else if (serializable.time < MAX_TIME)
         {
-            // When a timer already exists, the remaining time becomes MAX_TIME minus the elapsed
-            // time.
-            serializable.duration = MAX_TIME - serializable.time;
+            // When a timer already exists, the remaining time goes back to MAX_TIME.
+            serializable.duration = MAX_TIME + serializable.time;
         }
     }
 
@@ -49,7 +49,7 @@ public class DoubleMoneyFeature : TimeFeature
     {
         if (serializable != null)
         {
-            SerializationManager.RemoveSerializable(serializable.type);
+            GameController.Instance.settings.doubleMoney = null;
             serializable = null;
         }
     }
@@ -77,7 +77,7 @@ public class DoubleMoneyFeature : TimeFeature
             sb.Clear();
 
             if (sec >= 60)
-                sb.AppendFormat(@"{0:mm\:ss}", TimeSpan.FromSeconds(sec));
+                sb.AppendFormat(sec >= 3600 ? @"{0:h\:mm\:ss}" : @"{0:mm\:ss}", TimeSpan.FromSeconds(sec));
             else
                 sb.AppendFormat(@"{0:ss}", TimeSpan.FromSeconds(sec));
             lastTimeString = sb.ToString();

@@ -1,5 +1,5 @@
-// Stand-in for more of DOTween (DG.Tweening): the move on y, the turn to angles, the punch of a scale, unscaled time, keeping a tween
-// once complete, playing it (forward) and rewinding it.
+// Stand-in for more of DOTween (DG.Tweening): the move on y, the turn to angles, the punch of a scale, keeping a tween once complete
+// and rewinding it.
 using System;
 using UnityEngine;
 
@@ -22,30 +22,11 @@ namespace DG.Tweening
                 t => target.localScale = start + punch * ((float)Math.Sin(t * Math.PI * vibrato) * (1 - t)), 1f, duration, target).SetEase(Ease.Linear);
         }
 
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween => t.SetUpdate(UpdateType.Normal, isIndependentUpdate);
-
-        public static T Play<T>(this T t) where T : Tween
-        {
-            if (t != null && t.Free)
-                t.isPlaying = !t.complete;
-            return t;
-        }
-
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
         {
             if (t != null && t.Free)
                 t.autoKill = autoKillOnCompletion;
             return t;
-        }
-
-        /// <summary>Plays the tween forward from where it stands; a complete one stays complete.</summary>
-        public static void PlayForward(this Tween t)
-        {
-            if (t != null && t.Free)
-            {
-                t.backwards = false;
-                t.isPlaying = !t.complete;
-            }
         }
 
         /// <summary>Goes back to the start and pauses there.</summary>

@@ -35,6 +35,8 @@ public class GameRoot : MonoBehaviour
         new InAppPurchases();
         Create<SideButtons>("SideButtons");
         Create<Drone>("Drone");
+        CameraController.target = transform;
+        FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
         Create<EcoSingletone>("EcoSingletone");
     }
 

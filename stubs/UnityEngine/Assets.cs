@@ -6,8 +6,9 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Texture texture { get; } = new Texture();
         public Vector2[] uv { get; set; } = { new Vector2(0, 1), new Vector2(1, 1), new Vector2(1, 0), new Vector2(0, 0) };
+        Texture2D blank;
+        public Texture2D texture => blank ??= new Texture2D { name = name };
     }
 
     public class Material : Object
@@ -19,6 +20,7 @@ namespace UnityEngine
         public void SetColor(string name, Color value) => colors[name] = value;
         public Color GetColor(string name) => colors.TryGetValue(name, out var value) ? value : default;
         public void SetTexture(string name, Texture value) => textures[name] = value;
+        public Texture GetTexture(string name) => textures.TryGetValue(name, out var value) ? value : null;
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
         public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var value) ? value : default;
         public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
@@ -45,9 +47,11 @@ namespace UnityEngine
         public Mesh mesh { get; private set; }
         public int materialCount { get; set; } = 1;
         public void SetMesh(Mesh mesh) => this.mesh = mesh;
-        float alpha = 1f;
-        public float GetAlpha() => alpha;
-        public void SetAlpha(float alpha) => this.alpha = alpha;
+        Color color = Color.white;
+        public Color GetColor() => color;
+        public void SetColor(Color color) => this.color = color;
+        public float GetAlpha() => color.a;
+        public void SetAlpha(float alpha) => color.a = alpha;
     }
 
     public class CanvasGroup : Behaviour

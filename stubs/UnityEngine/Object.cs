@@ -43,6 +43,7 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's skinned meshes and animation (UnityEngine, UnityEngine.Rendering): SkinnedMeshRenderer (a plain holder
-// of its mesh), Animator (its bool parameters and the state last played), Texture2D (a blank texture) and the shadow casting modes.
+// of its mesh), Animator (its bool parameters and the state last played), Texture2D (a blank texture, one pixel square) and the shadow casting modes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,6 +24,8 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        public int width { get; set; } = 1;
+        public int height { get; set; } = 1;
     }
 }
 

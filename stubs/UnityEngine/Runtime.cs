@@ -55,6 +55,11 @@ namespace UnityEngine
             if (!condition)
                 Write(LogType.Error, "Assertion failed");
         }
+        public static void Assert(bool condition, object message, Object context)
+        {
+            if (!condition)
+                Write(LogType.Error, message?.ToString());
+        }
         public static void LogError(object message) => Write(LogType.Error, message?.ToString());
         public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
@@ -70,7 +75,7 @@ namespace UnityEngine
         public static float value => (float)random.NextDouble();
     }
 
-    public static class Input
+    public static partial class Input
     {
         static bool down, held, up;
 

@@ -37,6 +37,7 @@ public class GameRoot : MonoBehaviour
         Create<Drone>("Drone");
         CameraController.target = transform;
         FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
+        Create<EcoSingletone>("EcoSingletone");
         Create<TutorialController>("TutorialController");
     }
 

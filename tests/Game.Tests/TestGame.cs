@@ -10,9 +10,9 @@ static class TestGame
 {
     public static void Start(string data = null, int frames = 1, bool reset = true)
     {
-        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
         if (reset)
             Engine.Reset();
+        Application.persistentDataPath = data ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(frames);
     }

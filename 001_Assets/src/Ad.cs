@@ -63,7 +63,7 @@ public class Ad : MonoBehaviour
     //Video reklam başladığında çalışan method.
     private void Started()
     {
-        FindObjectOfType<SoundController>().SetSoundsEnabled(false); // Sesleri kapatır
+        Controller.sound.SetSoundsEnabled(false); // Sesleri kapatır
         IsPlaying = true; // reklamın oynatılıp oynatılmadığını kontrol eder
         logger.Log("Ad playback started");
     }
@@ -71,7 +71,7 @@ public class Ad : MonoBehaviour
     //Video reklam bittiğinde çalışan method.
     private void Finished()
     {
-        FindObjectOfType<SoundController>().SetSoundsEnabled(GameController.Instance.settings.soundEnabled); // Sesleri açar
+        Controller.sound.SetSoundsEnabled(GameController.Instance.settings.soundEnabled); // Sesleri açar
         IsPlaying = false;
 
         logger.Log("Ad playback finished");

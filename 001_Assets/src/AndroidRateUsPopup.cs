@@ -43,7 +43,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
         int i2 = i;
         DOVirtual.DelayedCall(0.1f, () => {
           buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
-          FindObjectOfType<SoundController>().Play("click");
+          Controller.sound.Play("click");
         }).SetUpdate(UpdateType.Normal, true);
       }
     }
@@ -53,7 +53,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
         int i2 = i;
         DOVirtual.DelayedCall(0.1f, () => {
           buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
-          FindObjectOfType<SoundController>().Play("click");
+          Controller.sound.Play("click");
         }).SetUpdate(UpdateType.Normal, true);
       }
     }
@@ -63,7 +63,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
       }
     }
 
-    UnityEngine.Object.FindObjectOfType<SoundController>().Play("click");
+    Controller.sound.Play("click");
 
     lastNumber = number;
     button.interactable = true;
@@ -76,7 +76,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
       else {
         Application.OpenURL($"https://itunes.apple.com/app/apple-store/id{Settings.AppleID}?action=write-review");
       }
-      FindObjectOfType<SoundController>().PlayBigUnlock();
+      Controller.sound.PlayBigUnlock();
       DOVirtual.DelayedCall(0.5f, () => Hide()).SetUpdate(UpdateType.Normal, true);
     }
   }

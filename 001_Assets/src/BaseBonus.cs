@@ -40,7 +40,7 @@ public class BaseBonus : MonoBehaviour
 
     protected void Start()
     {
-        ui = FindObjectOfType<TutorialController>(true);
+        ui = Controller.tutorial;
         rays = ui.rays;
         container = ui.container;
         ribbonText = ui.ribbonText;

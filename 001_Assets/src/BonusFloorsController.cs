@@ -13,8 +13,8 @@ public class BonusFloorsController : MonoBehaviour
 
     void Start()
     {
-        ui = FindObjectOfType<TutorialController>();
-        resources = FindObjectOfType<ResourcesController>();
+        ui = Controller.tutorial;
+        resources = Controller.resources;
         characters = new HashSet<string>();
         foreach (CharacterSettings character in GameController.Instance.Location.characters ?? new CharacterSettings[0])
             characters.Add(character.name);

@@ -28,6 +28,6 @@ public class Character
 		var parts = UnityEngine.Resources.Load<UnityEngine.GameObject>("Characters/" + type.ToString().ToLower()).GetComponentsInChildren<UnityEngine.SkinnedMeshRenderer>(true);
 		HeadMesh = parts[0];
 		BodyMesh = parts[1];
-		HeadMaterial = BodyMaterial = UnityEngine.Object.FindObjectOfType<SkinsController>().GetSkin(name, type);
+		HeadMaterial = BodyMaterial = Controller.skins.GetSkin(name, type);
 	}
 }

@@ -35,7 +35,7 @@ public static class CharacterManager
 	public static bool HasCollected(string name)
 	{
 		return (Location.characters ?? new CharacterSettings[0]).Any(c => c.name == name)
-			|| UnityEngine.Object.FindObjectOfType<ResourcesController>().GetAllCharacters().Any(c => c.name == name && c.shardsPrice == 0);
+			|| Controller.resources.GetAllCharacters().Any(c => c.name == name && c.shardsPrice == 0);
 	}
 
 	public static void Choose(string name)

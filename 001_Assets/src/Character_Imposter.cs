@@ -15,7 +15,7 @@ public class Character_Imposter : Character
         BodyPrefab = body;
         HatPrefab = hat;
         this.size = size;
-        var skins = Object.FindObjectOfType<SkinsController>();
+        var skins = Controller.skins;
         HeadMaterial = skins.GetImposterHatSkin();
         BodyMaterial = MagnetMaterial = skins.GetImposterSkin(name);
     }

@@ -41,7 +41,7 @@ public class EcoSingletone : MonoBehaviour
         {
             if (Location.floorTypes == null)
             {
-                Location.floorTypes = new FloorTypeSettingsV2[FindObjectOfType<ResourcesController>().GetAllLayouts().Length];
+                Location.floorTypes = new FloorTypeSettingsV2[Controller.resources.GetAllLayouts().Length];
                 Location.floorTypes[0].isOpen = true;
             }
             return Location.floorTypes;
@@ -87,7 +87,7 @@ public class EcoSingletone : MonoBehaviour
     /// </summary>
     public void BuildBy(TypeFloor type, GameObject source, bool fake, bool hold)
     {
-        LevelsController levels = FindObjectOfType<LevelsController>();
+        LevelsController levels = Controller.levels;
         if (levels.queue.Count >= queueSize)
         {
             UIController.Instance.notEnough.ShowQueue();

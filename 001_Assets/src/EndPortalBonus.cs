@@ -49,7 +49,7 @@ public class EndPortalBonus : BaseBonus
         this.cameraSmooth.forward = cam.transform.forward;
         var characterAnimation = playerMovement.transform.GetChild(0).GetComponent<Animation>();
 
-        FindObjectOfType<AmbientMusic>().TurnDown();
+        Controller.ambient.TurnDown();
 
         UnityEngine.Vector3 startLookAt = playerMovement.transform.position;
 
@@ -185,7 +185,7 @@ public class EndPortalBonus : BaseBonus
         else
         {
             // When no other bonus is on screen, a sound effect plays instead of the fixed wait.
-            FindObjectOfType<SoundController>().PlayTaDa();
+            Controller.sound.PlayTaDa();
         }
         int coinAmount = UnityEngine.Random.Range(30, 200);
         if (FortuneWheel.Instance != null )
@@ -200,7 +200,7 @@ public class EndPortalBonus : BaseBonus
         }
 
         // Runs after end is called, so music comes back only after the caller has been notified.
-        FindObjectOfType<AmbientMusic>().TurnUp();
+        Controller.ambient.TurnUp();
 
         yield break;
     }

@@ -156,7 +156,7 @@ public class FastNewFloors
 
 	private Sprite GetOddFloorIcon()
 	{
-		Vector3 position = new Vector3(0f, UnityEngine.Object.FindObjectOfType<LevelsController>().map.height, 0f);
+		Vector3 position = new Vector3(0f, Controller.levels.map.height, 0f);
 		return Resources.Load<Sprite>("UI/Icons/TowerChanger/floor_" + ((int)position.y + 1));
 	}
 }

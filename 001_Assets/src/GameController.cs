@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour
 												location.fogColor = location.locations[index].ambientColor;
 												location.fog.SetActive(location.locations[index].isFog);
 												settings.SetCurrentLocation(index);
-												FindObjectOfType<AmbientMusic>(true).TurnLocationMusic(index);
+												Controller.ambient.TurnLocationMusic(index);
 								}
 								public void OpenLocation()
 								{
@@ -296,12 +296,12 @@ public class GameController : MonoBehaviour
 				{
 								RemoveAllNotifications();
 								for (int i = 1; i <= 3; i++)
-												FindObjectOfType<NotificationController>().ScheduleGlobalNotifications(i, i - 1);
+												Controller.notifications.ScheduleGlobalNotifications(i, i - 1);
 				}
 
 				public void RemoveAllNotifications()
 				{
-								FindObjectOfType<NotificationController>().RemoveAllNotifications();
+								Controller.notifications.RemoveAllNotifications();
 				}
 				
 				/// <summary>
@@ -327,8 +327,8 @@ public class GameController : MonoBehaviour
 				{
 								this.settings = settings;
 								_hard = settings.hard;
-								FindObjectOfType<SoundController>().SetSoundsEnabled(settings.soundEnabled);
-								FindObjectOfType<AmbientMusic>(true).SetMusic(settings.musicEnabled);
+								Controller.sound.SetSoundsEnabled(settings.soundEnabled);
+								Controller.ambient.SetMusic(settings.musicEnabled);
 								foreach (string id in settings.purchases)
 												ApplyPurchase(id);
 								if (settings.locations[settings.indexLocation - 1] == null)
@@ -364,7 +364,7 @@ public class GameController : MonoBehaviour
 				internal readonly Level Level = new Level();
 				internal readonly List<SkipButton> lootButtons = new List<SkipButton>();
 				internal LocationSettings Location => settings.locations[settings.lastLocation];
-				internal int Floor => FindObjectOfType<LevelsController>().map.height;
+				internal int Floor => Controller.levels.map.height;
 
 				/// <summary>
 				/// The money of the current location; setting it saves.

@@ -14,23 +14,26 @@ public class GameRoot : MonoBehaviour
     private void Awake()
     {
         Instance = this;
-        Create<LightController>("LightController");
-        Create<ResourcesController>("ResourcesController");
-        Create<Localization>("Localization");
-        Create<SoundController>("SoundController");
-        Create<AmbientMusic>("AmbientMusic");
-        Create<GameController>("GameController");
-        Create<UIController>("UIController");
+        Controller.light = Create<LightController>("LightController");
+        Controller.resources = Create<ResourcesController>("ResourcesController");
+        Controller.localization = Create<Localization>("Localization");
+        Controller.sound = Create<SoundController>("SoundController");
+        Controller.ambient = Create<AmbientMusic>("AmbientMusic");
+        Controller.game = Create<GameController>("GameController");
+        Controller.ui = Create<UIController>("UIController");
         Analytics.Init();
         Unity.Services.Core.Internal.CoreRegistry.Instance.RegisterServiceComponent<Unity.Services.Core.Environments.Internal.IEnvironments>(
             new Unity.Services.Core.Environments.Internal.Environments { Current = "production" });
         Leaderboards.Login();
         Create<Ad>("Ad");
-        Create<SkinsController>("SkinsController");
+        Controller.skins = Create<SkinsController>("SkinsController");
         Create<NpcController>("NpcController");
-        Create<LevelsController>("LevelsController");
+        Controller.levels = Create<LevelsController>("LevelsController");
+        Controller.map = Controller.levels.map;
+        Controller.sequence = Controller.levels.sequence;
+        Controller.mesh = new MeshCreator(Controller.sequence.cubes);
         ShowLoadingScreen(true);
-        Create<NotificationController>("NotificationController");
+        Controller.notifications = Create<NotificationController>("NotificationController");
         Create<PromoController>("PromoController");
         new InAppPurchases();
         Create<SideButtons>("SideButtons");
@@ -38,7 +41,7 @@ public class GameRoot : MonoBehaviour
         CameraController.target = transform;
         FindObjectOfType<CameraForwardSmooth>().IsRotation = true;
         Create<EcoSingletone>("EcoSingletone");
-        Create<TutorialController>("TutorialController");
+        Controller.tutorial = Create<TutorialController>("TutorialController");
     }
 
     /// <summary>

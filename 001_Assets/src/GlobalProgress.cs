@@ -77,7 +77,7 @@ public class GlobalProgress : MonoBehaviour
 		this.button = this.GetComponent<Button>();
 		this.button.onClick.AddListener(delegate
 		{
-			UnityEngine.Object.FindObjectOfType<SoundController>().Play("click");
+			Controller.sound.Play("click");
 			UIController.Instance.ShowMilestone();
 		});
 	}

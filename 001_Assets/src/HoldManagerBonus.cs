@@ -24,7 +24,7 @@ public class HoldManagerBonus : BaseBonus
         yield return this.animation.PlayWithClip(this.coinsMoney * 5);
         yield return new WaitForSeconds(1f);
 
-        FindObjectOfType<SoundController>().PlayCollectReward();
+        Controller.sound.PlayCollectReward();
 
         this.effects.Mix(
             "Effects/MoneyPouch2", 

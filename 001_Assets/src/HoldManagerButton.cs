@@ -114,23 +114,23 @@ public class HoldManagerButton : MonoBehaviour, IPointerDownHandler, IPointerUpH
 	internal void DisableAndSetTimer(float time)
 	{
 		this.button.interactable = false;
-		this.image.material = FindObjectOfType<ResourcesController>().GetGrayScale();
+		this.image.material = Controller.resources.GetGrayScale();
 		this.tween.SetUpdate(true);
 		// The button becomes usable again when this tween completes, about 1 s (20 shakes of 0.05
 		// s outlast 4 pulses of 0.2 s), not when the countdown ends.
 		this.tween = DOTween.Sequence().AppendCallback(delegate()
 		{
-			this.image.sprite = FindObjectOfType<ResourcesController>().GetTimerBackgroundDarkSprite();
+			this.image.sprite = Controller.resources.GetTimerBackgroundDarkSprite();
 			if (this.max != null)
 			{
-				this.max.sprite = FindObjectOfType<ResourcesController>().GetHoldTimerMaxSprite(true);
+				this.max.sprite = Controller.resources.GetHoldTimerMaxSprite(true);
 			}
 		}).Append(this.image.transform.DOScale(1.15f, 0.2f).SetLoops(4, LoopType.Yoyo).SetRelative(true)).Join(this.image.rectTransform.DOAnchorPosX(2f, 0.05f, false).SetRelative(true).SetLoops(20, LoopType.Yoyo)).OnComplete(delegate()
 		{
-			this.image.sprite = FindObjectOfType<ResourcesController>().GetTimerBackgroundSprite();
+			this.image.sprite = Controller.resources.GetTimerBackgroundSprite();
 			if (this.max != null)
 			{
-				this.max.sprite = FindObjectOfType<ResourcesController>().GetHoldTimerMaxSprite(false);
+				this.max.sprite = Controller.resources.GetHoldTimerMaxSprite(false);
 			}
 			this.image.material = null;
 			this.button.interactable = true;

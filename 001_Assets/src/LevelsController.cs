@@ -25,12 +25,16 @@ public class LevelsController : MonoBehaviour
 
     private FloorType building;
 
-    private void Start()
+    private void Awake()
     {
-        resources = FindObjectOfType<ResourcesController>();
+        resources = Controller.resources;
         map = new MapGenerator();
         map.SetBlocks(resources.blocks);
         sequence = new Sequence(map, visibilityCount);
+    }
+
+    private void Start()
+    {
         LocationSettings location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
         if (location.floorsHistory != null && location.floorsHistory.Count > 0)
             sequence.DrawHistory(location.floorsHistory, location.lastFloorCount);

@@ -98,7 +98,7 @@ public class MapGenerator
 
     [Token(Token = "0x60004ED")]
     [Address(Offset = "0xAFEEBC")]
-    public FloorType PrepareNextLevelSyncNotFast(FloorType t, FloorSettings settings) => Create(t, Object.FindObjectOfType<ResourcesController>().LoadFloor(settings.layoutName), settings);
+    public FloorType PrepareNextLevelSyncNotFast(FloorType t, FloorSettings settings) => Create(t, Controller.resources.LoadFloor(settings.layoutName), settings);
 
     [Token(Token = "0x60004EE")]
     [Address(Offset = "0xB0161C")]
@@ -178,7 +178,7 @@ public class MapGenerator
     [Address(Offset = "0xAFEFA8")]
     private FloorType Create(FloorType forNext, Floor types, FloorSettings floorSettings)
     {
-        Palette palette = Object.FindObjectOfType<ResourcesController>().GetPalette(floorSettings.paletteName);
+        Palette palette = Controller.resources.GetPalette(floorSettings.paletteName);
         int deg = (floorSettings.deg % 360 + 360) % 360;
         int sin = deg == 90 ? 1 : deg == 270 ? -1 : 0;
         int cos = deg == 0 ? 1 : deg == 180 ? -1 : 0;

@@ -67,7 +67,7 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
         next.sprite = previous.sprite;
         next.sprite.texture.wrapMode = TextureWrapMode.Repeat;
         next.type = Image.Type.Tiled;
-        current.material = FindObjectOfType<ResourcesController>().light;
+        current.material = Controller.resources.light;
         next.gameObject.SetActive(true);
       }
       else {
@@ -82,7 +82,7 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
       if (GameController.Instance.milestones.Length > milestone.id - 1 && GameController.Instance.milestones[milestone.id - 1].Completed) {
         previous.sprite.texture.wrapMode = TextureWrapMode.Repeat;
         previous.type = Image.Type.Tiled;
-        current.material = FindObjectOfType<ResourcesController>().light;
+        current.material = Controller.resources.light;
         previous.gameObject.SetActive(true);
       }
       else {

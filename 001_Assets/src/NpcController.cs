@@ -804,7 +804,7 @@ public class NpcController : MonoBehaviour
     public void SpawnOnFloor(int level, int offset, string layout, params string[] names)
     {
         EndOfTheFloor(level, offset);
-        var skinsController = FindObjectOfType<SkinsController>();
+        var skinsController = Controller.skins;
         foreach (var name in names)
         {
             if (cells.Count == 0)

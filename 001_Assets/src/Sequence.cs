@@ -231,7 +231,7 @@ public class Sequence
     private string Label(FloorSettings settings, int floor, int count, int length)
     {
         Localization lang = Localization.instance;
-        string tier = UnityEngine.Object.FindObjectOfType<ResourcesController>().GetTierNameByPalette(settings.paletteName);
+        string tier = Controller.resources.GetTierNameByPalette(settings.paletteName);
         return lang.FLOOR + " " + floor + ": " + lang.GetLayout(settings.layoutName) + ", " + lang.GetTier(tier) + " " + count + "/" + length + " " + lang.GetPlural("block", length);
     }
 

@@ -120,7 +120,7 @@ public class SettingsPopup : MonoBehaviour
         GameController.Instance.settings.soundEnabled = enabled;
         soundImage.sprite = buttons[enabled ? 0 : 1];
         // Sound mutes the sound controller's effects. Music turns the ambient music on or off.
-        FindObjectOfType<SoundController>().SetSoundsEnabled(enabled);
+        Controller.sound.SetSoundsEnabled(enabled);
     }
 
     void SetVibration(bool enabled)
@@ -133,7 +133,7 @@ public class SettingsPopup : MonoBehaviour
     {
         GameController.Instance.settings.musicEnabled = enabled;
         musicImage.sprite = buttons[enabled ? 0 : 1];
-        FindObjectOfType<AmbientMusic>(true).SetMusic(enabled);
+        Controller.ambient.SetMusic(enabled);
     }
 
     void OpenLeaders()

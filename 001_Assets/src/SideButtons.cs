@@ -104,8 +104,8 @@ public class SideButtons : MonoBehaviour
 	/// </summary>
 	private void SpeedLight(bool on)
 	{
-		LightController light = FindObjectOfType<LightController>();
-		AmbientMusic music = FindObjectOfType<AmbientMusic>();
+		LightController light = Controller.light;
+		AmbientMusic music = Controller.ambient;
 		if (on)
 		{
 			light.SpeedOn();

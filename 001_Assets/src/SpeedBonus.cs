@@ -25,7 +25,7 @@ public class SpeedBonus : BaseBonus
 
         yield return this.animation.PlayWithClip(this.coinsMoney * 5);
         yield return new WaitForSeconds(1f);
-        FindObjectOfType<SoundController>().PlayCollectReward();
+        Controller.sound.PlayCollectReward();
 
         this.effects.Mix(
             "Effects/MoneyPouch2", 

@@ -24,7 +24,7 @@ public class TextPointIcon : MonoBehaviour
     /// </summary>
     public void SetSprite(int index)
     {
-		var sprites = Object.FindObjectOfType<ResourcesController>().icons;
+		var sprites = Controller.resources.icons;
 		if (sprites.Length <= index)
 			return;
 

@@ -173,7 +173,7 @@ public class TutorialController : MonoBehaviour
         Action end = () => ended = true;
         if (step == FIRST_HALL)
         {
-            CharacterInfo builder = Array.Find(FindObjectOfType<ResourcesController>().GetAllCharacters(), c => c.floor == 0);
+            CharacterInfo builder = Array.Find(Controller.resources.GetAllCharacters(), c => c.floor == 0);
             StartCoroutine(newCharacterBonus.Execute(builder, 0, end));
             while (!ended)
                 yield return null;
@@ -233,7 +233,7 @@ public class TutorialController : MonoBehaviour
     /// </summary>
     private void DropGift()
     {
-        FloorType floor = FindObjectOfType<LevelsController>().map.cur;
+        FloorType floor = Controller.levels.map.cur;
         Bounce gift = new GameObject("Gift").AddComponent<Bounce>();
         gift.transform.SetParent(canvas.transform, false);
         gift.type = new BlockInfo { name = floor.settings.layoutName, level = floor.index };

@@ -80,14 +80,14 @@ public class UIController : MonoBehaviour
 
     void Start()
     {
-        SoundController sound = FindObjectOfType<SoundController>();
+        SoundController sound = Controller.sound;
         earthButton.onClick.AddListener(() => sound.Play("click"));
         moonButton.onClick.AddListener(() => sound.Play("click"));
         earthButton.onClick.AddListener(GameController.Instance.EarthClicked);
         moonButton.onClick.AddListener(GameController.Instance.MoonClicked);
         States[UIStates.CHARACTERS] = characters.gameObject;
         States[UIStates.MAP] = map.gameObject;
-        characters.Init(FindObjectOfType<ResourcesController>().GetAllCharacters());
+        characters.Init(Controller.resources.GetAllCharacters());
         characters.close.onClick.AddListener(characters.Close);
         charactersButton.onClick.AddListener(() => sound.Play("click"));
         charactersButton.onClick.AddListener(() => SetState(UIStates.CHARACTERS));
@@ -108,7 +108,7 @@ public class UIController : MonoBehaviour
         }
         // The fast build buttons over the types by price (their index), the toast that scales in and out, the earnings while away.
         fastBuild = new FastNewFloors(fastNewFloors, unlockPrice);
-        TypeFloor[] types = new TypeFloor[FindObjectOfType<ResourcesController>().GetAllLayouts().Length];
+        TypeFloor[] types = new TypeFloor[Controller.resources.GetAllLayouts().Length];
         for (int i = 0; i < types.Length; i++)
             types[i] = (TypeFloor)i;
         fastBuild.UpdateButtonsBySortedTypes(types);

@@ -25,25 +25,37 @@ public class MissionCompletedToast : MonoBehaviour
     private Tween tween;
     private void Awake()
     {
+        rectTransform = transform as RectTransform;
     }
 
     private void Start()
     {
     }
 
+    /// <summary>
+    /// Shows for two seconds.
+    /// </summary>
     public void Show()
     {
+        gameObject.SetActive(true);
+        tween?.Kill();
+        tween = DOVirtual.DelayedCall(2f, Hide);
+        FindObjectOfType<SoundController>().PlayMissionCompleted();
     }
 
     public void Hide()
     {
+        tween?.Kill();
+        gameObject.SetActive(false);
     }
 
     private void OnEnable()
     {
+        Localize();
     }
 
     public void Localize()
     {
+        text.text = Localization.instance["mission_completed"];
     }
 }

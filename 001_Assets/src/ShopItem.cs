@@ -21,6 +21,7 @@ public class ShopItem : MonoBehaviour
     /// </summary>
     public void SetTopText(System.Text.StringBuilder sb)
     {
+        topText.text = sb.ToString();
     }
 
     /// <summary>

@@ -12,18 +12,29 @@ public class Sliders : MonoBehaviour
     [SerializeField] private TextMeshProUGUI timeText;
     [SerializeField] private TextMeshProUGUI tapsText;
 
+    /// <summary>
+    /// The time slider sets the tap challenge's time and the taps slider the taps it needs.
+    /// </summary>
     private void Start()
     {
-
+        TapChallenge challenge = FindObjectOfType<TapChallenge>();
+        time.value = challenge.time;
+        taps.value = challenge.taps;
+        time.onValueChanged.AddListener(SaturationChanged);
+        taps.onValueChanged.AddListener(GammaChanged);
+        SaturationChanged(time.value);
+        GammaChanged(taps.value);
     }
 
     private void SaturationChanged(float value)
     {
-        
+        FindObjectOfType<TapChallenge>().time = value;
+        timeText.text = value.ToString("0.#") + " s";
     }
 
     private void GammaChanged(float value)
     {
-
+        FindObjectOfType<TapChallenge>().taps = (int)value;
+        tapsText.text = (int)value + " taps";
     }
 }

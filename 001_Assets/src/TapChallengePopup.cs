@@ -101,6 +101,8 @@ public class TapChallengePopup : MonoBehaviour
 
 	private void Awake()
 	{
+		topButton.onClick.AddListener(TopClicked);
+		bottomButton.onClick.AddListener(BottomClicked);
 	}
 
 	/// <summary>
@@ -109,10 +111,27 @@ public class TapChallengePopup : MonoBehaviour
 	/// </summary>
 	public void Show(bool win, double reward, CharacterInfo character, int level, Action<Vector2> top, Action<Vector2> bottom, Action closed)
 	{
+		topAction = top;
+		bottomAction = bottom;
+		this.closed = closed;
+		gameObject.SetActive(true);
+		Localization l = Localization.instance;
+		topText.text = win ? l["you_won"] : l.TAP_FASTER;
+		text.text = l.CHALLENGE;
+		bonusText.text = win ? "+" + reward.ToKMB() : "";
+		nameText.text = character.displayedName;
+		levelText.text = l.LEVEL + " " + level;
+		topButtonText.text = win ? l["claim"] : l["try_again"];
+		bottomButtonText.text = l.NO_THANKS;
+		if (bottomButtonCoroutine != null)
+			StopCoroutine(bottomButtonCoroutine);
+		bottomButtonCoroutine = StartCoroutine(ShowBottomButtonAfterDelay(1f));
 	}
 
 	public void Hide()
 	{
+		gameObject.SetActive(false);
+		closed?.Invoke();
 	}
 
 	private void OnEnable()
@@ -133,14 +152,20 @@ public class TapChallengePopup : MonoBehaviour
 	/// </summary>
 	private IEnumerator ShowBottomButtonAfterDelay(float delay)
 	{
-		return null;
+		bottomButton.gameObject.SetActive(false);
+		yield return new WaitForSeconds(delay);
+		bottomButton.gameObject.SetActive(true);
 	}
 
 	private void TopClicked()
 	{
+		Hide();
+		topAction?.Invoke(topButton.transform.position);
 	}
 
 	private void BottomClicked()
 	{
+		Hide();
+		bottomAction?.Invoke(bottomButton.transform.position);
 	}
 }

@@ -27,18 +27,24 @@ public class TapProgress : MonoBehaviour
 
     private void Awake()
     {
+        rectTransform = transform as RectTransform;
+        fullWidth = fill.rectTransform.sizeDelta.x;
     }
 
     private void OnEnable()
     {
+        SetProgress(0f);
+        SetTimerProgress(0f);
     }
 
     public void SetProgress(float progress)
     {
+        fill.rectTransform.sizeDelta = new Vector2(fullWidth * Mathf.Clamp01(progress), fill.rectTransform.sizeDelta.y);
     }
 
     private void SetTimerProgress(float progress)
     {
+        timerFill.fillAmount = 1f - progress;
     }
 
     /// <summary>
@@ -46,14 +52,31 @@ public class TapProgress : MonoBehaviour
     /// </summary>
     public void Show(float time, float delay)
     {
+        gameObject.SetActive(true);
+        ellapsedTime = 0f;
+        if (timerCoroutine != null)
+            StopCoroutine(timerCoroutine);
+        timerCoroutine = StartCoroutine(StartTimer(time, delay));
     }
 
     IEnumerator StartTimer(float fullTime, float delay)
     {
-        yield break;
+        timer.text = System.Math.Ceiling(fullTime).ToString();
+        yield return new WaitForSeconds(delay);
+        while (ellapsedTime < fullTime)
+        {
+            yield return null;
+            if (!isPaused)
+                ellapsedTime += Time.deltaTime;
+            SetTimerProgress(ellapsedTime / fullTime);
+            timer.text = System.Math.Ceiling(System.Math.Max(0f, fullTime - ellapsedTime)).ToString();
+        }
     }
 
     public void Hide()
     {
+        if (timerCoroutine != null)
+            StopCoroutine(timerCoroutine);
+        gameObject.SetActive(false);
     }
 }

@@ -16,5 +16,17 @@ public class TaskInfo
     public bool isCompleted;
     public bool isClaimed;
 
-    public void FillFrom(TaskSettings task) { }
+    public void FillFrom(TaskSettings task)
+    {
+        type = task.type;
+        intStart = task.intStart;
+        intCurrent = task.intCurrent;
+        intGoal = task.intGoal;
+        extra = task.extra;
+        doubleStart = task.doubleStart;
+        doubleCurrent = task.doubleCurrent;
+        doubleGoal = task.doubleGoal;
+        isCompleted = task.isCompleted;
+        isClaimed = task.isClaimed;
+    }
 }

@@ -10,6 +10,7 @@ public class TasksAlert : MonoBehaviour
     private Tween tween;
     private void Awake()
     {
+        rectTransform = transform as RectTransform;
     }
 
     private void Start()
@@ -18,21 +19,29 @@ public class TasksAlert : MonoBehaviour
 
     private void OnEnable()
     {
+        StartLooping();
     }
 
     public void Show()
     {
+        gameObject.SetActive(true);
     }
 
     public void Hide()
     {
+        StopTween();
+        gameObject.SetActive(false);
     }
 
     private void StartLooping()
     {
+        StopTween();
+        tween = rectTransform.DOScale(1.2f, 0.5f).SetLoops(-1, LoopType.Yoyo);
     }
 
     private void StopTween()
     {
+        tween?.Kill();
+        tween = null;
     }
 }

@@ -26,6 +26,13 @@ public class TasksPopup : MonoBehaviour
 
 	private void Awake()
 	{
+		rectTransform = transform as RectTransform;
+		close.onClick.AddListener(Hide);
+		for (int i = 0; i < items.Length; i++)
+		{
+			int index = i;
+			items[i].onClick = () => onClick?.Invoke(index, items[index].GetButtonPosition());
+		}
 	}
 
 	private void Start()
@@ -34,14 +41,22 @@ public class TasksPopup : MonoBehaviour
 
 	private void OnEnable()
 	{
+		Localize();
 	}
 
 	public void Show(Action closed)
 	{
+		this.closed = closed;
+		gameObject.SetActive(true);
+		UpdateTasks(Tasks.Get());
+		Analytics.SendShowTasksPopup();
 	}
 
 	public void Hide()
 	{
+		gameObject.SetActive(false);
+		Analytics.SendHideTasksPopup();
+		closed?.Invoke();
 	}
 
 	/// <summary>
@@ -49,9 +64,18 @@ public class TasksPopup : MonoBehaviour
 	/// </summary>
 	internal void UpdateTasks(TaskInfo[] tasks)
 	{
+		for (int i = 0; i < items.Length; i++)
+		{
+			items[i].gameObject.SetActive(i < tasks.Length);
+			if (i < tasks.Length)
+				items[i].SetTask(tasks[i]);
+		}
 	}
 
 	private void Localize()
 	{
+		missions.text = Localization.instance["missions"];
+		foreach (TasksPopupItem item in items)
+			item.Localize(Localization.instance["claim"], Localization.instance["reward"]);
 	}
 }

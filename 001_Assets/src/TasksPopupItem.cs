@@ -56,6 +56,7 @@ public class TasksPopupItem : MonoBehaviour
 
 	private void Awake()
 	{
+		button.onClick.AddListener(() => onClick?.Invoke());
 	}
 
 	private void Start()
@@ -64,10 +65,15 @@ public class TasksPopupItem : MonoBehaviour
 
 	public void Localize(string claim, string reward)
 	{
+		buttonText.text = claim;
 	}
 
 	public void SetTask(TaskInfo info)
 	{
+		task = info;
+		UpdateType();
+		UpdateCompleted();
+		UpdateFill();
 	}
 
 	/// <summary>
@@ -75,23 +81,39 @@ public class TasksPopupItem : MonoBehaviour
 	/// </summary>
 	public Vector2 GetButtonPosition()
 	{
-		return default(Vector2);
+		return button.transform.position;
 	}
 
 	private void UpdateType()
 	{
+		title.text = string.Format(Localization.instance["task_" + task.type.ToString().ToLower()], (task.doubleGoal - task.doubleStart).ToKMB());
+		rewardText.text = "+" + task.extra + " <sprite=32>";
 	}
 
+	/// <summary>
+	/// States: 0 in progress, 1 ready to claim, 2 claimed.
+	/// </summary>
 	private void UpdateCompleted()
 	{
+		int state = task.isClaimed ? 2 : task.isCompleted ? 1 : 0;
+		button.interactable = state == 1;
+		button.image.color = buttonStates[state];
+		background.color = backgroundStates[state];
+		circleIcon.sprite = circleIconStates[state];
 	}
 
 	private void UpdateFill()
 	{
+		if (task.type == TaskType.MONEY)
+			UpdateFillDouble();
+		else
+			UpdateFillInt();
 	}
 
 	private void UpdateFillInt()
 	{
+		progressText.text = $"{task.intCurrent - task.intStart}/{task.intGoal - task.intStart}";
+		ChangeFill((float)(task.intCurrent - task.intStart) / (task.intGoal - task.intStart));
 	}
 
 	private void UpdateFillInt01()
@@ -100,10 +122,13 @@ public class TasksPopupItem : MonoBehaviour
 
 	private void UpdateFillDouble()
 	{
+		progressText.text = $"{(task.doubleCurrent - task.doubleStart).ToKMB()}/{(task.doubleGoal - task.doubleStart).ToKMB()}";
+		ChangeFill((float)((task.doubleCurrent - task.doubleStart) / (task.doubleGoal - task.doubleStart)));
 	}
 
 	private void ChangeFill(float progress)
 	{
+		progressFill.fillAmount = Mathf.Clamp01(progress);
 	}
 
 	private void ChangeFillToZero()

@@ -32,29 +32,40 @@ public class TournamentButton : MonoBehaviour
     private Tween spinTween;
     private void Awake()
     {
+        showX = rectTransform.anchoredPosition.x;
+        hidedX = showX + rectTransform.rect.width;
     }
 
     internal void Init(UnityAction p)
     {
+        button.onClick.AddListener(p);
     }
 
     internal void Show()
     {
+        gameObject.SetActive(true);
+        rectTransform.DOAnchorPosX(showX, 0.3f);
     }
 
     public void Hide()
     {
+        rectTransform.DOAnchorPosX(hidedX, 0.3f).OnComplete(() => gameObject.SetActive(false));
     }
 
     private void OnEnable()
     {
+        spinTween = rays.DOLocalRotate(new Vector3(0f, 0f, -360f), 4f, RotateMode.FastBeyond360).SetLoops(-1);
+        FindObjectOfType<TournamentFeature>().onTime += OnTime;
     }
 
     private void OnTime(string time)
     {
+        timer.text = time;
     }
 
     private void OnDisable()
     {
+        spinTween.Kill();
+        FindObjectOfType<TournamentFeature>().onTime -= OnTime;
     }
 }

@@ -9,30 +9,111 @@ using UnityEngine.UI;
 /// </summary>
 public class TournamentPopup : MonoBehaviour
 {
-	private void Awake() { }
+	private void Awake()
+	{
+		close.onClick.AddListener(Hide);
+		bottomButton.onClick.AddListener(BottomButtonClicked);
+	}
 	private void Start() { }
-	private void OnEnable() { }
-	private void OnDisable() { }
+	private void OnEnable()
+	{
+		Localize();
+		FindObjectOfType<TournamentFeature>().onTime += UpdateTime;
+	}
+	private void OnDisable()
+	{
+		FindObjectOfType<TournamentFeature>().onTime -= UpdateTime;
+	}
 
-	public void Show(Action closed) { }
+	public void Show(Action closed)
+	{
+		this.closed = closed;
+		gameObject.SetActive(true);
+		TournamentFeature feature = FindObjectOfType<TournamentFeature>();
+		UpdateRating(feature.Players());
+		UpdatePrizes();
+		ShowRating();
+	}
 
-	public void Hide() { }
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+		closed?.Invoke();
+	}
 
-	public void UpdateRating(TournamentFeature.Player[] players) { }
+	/// <summary>
+	/// The rows show the top of the rating; the player's own row is checked there, and the stripe below shows the player's
+	/// place when it is out of the rows.
+	/// </summary>
+	public void UpdateRating(TournamentFeature.Player[] players)
+	{
+		checkedItem = Array.FindIndex(players, player => player.isPlayer);
+		for (int i = 0; i < ratingItems.Length; i++)
+		{
+			ratingItems[i].gameObject.SetActive(i < players.Length);
+			if (i >= players.Length)
+				continue;
+			ratingItems[i].UpdateNumber(i + 1);
+			ratingItems[i].UpdatePlayer(players[i]);
+			if (i == checkedItem)
+				ratingItems[i].Check();
+			else
+				ratingItems[i].Uncheck();
+		}
+		checkedPlayerOutsiderBackground.gameObject.SetActive(checkedItem >= ratingItems.Length);
+		placeText.text = (checkedItem + 1).ToString();
+		usernameText.text = players[checkedItem].name;
+		floorText.text = players[checkedItem].floors.ToString();
+	}
 
-	private void BottomButtonClicked() { }
+	private void BottomButtonClicked()
+	{
+		if (isRating)
+			ShowPrizes();
+		else
+			ShowRating();
+	}
 
-	private void ShowRating() { }
+	private void ShowRating()
+	{
+		isRating = true;
+		ratingContent.gameObject.SetActive(true);
+		prizesContent.gameObject.SetActive(false);
+		bottomButtonImage.sprite = prizesSprite;
+		bottomButtonText.text = Localization.instance["prizes"];
+	}
 
-	private void ShowPrizes() { }
+	private void ShowPrizes()
+	{
+		isRating = false;
+		ratingContent.gameObject.SetActive(false);
+		prizesContent.gameObject.SetActive(true);
+		bottomButtonImage.sprite = ratingSprite;
+		bottomButtonText.text = Localization.instance["rating"];
+	}
 
-	private void UpdateTime(string time) { }
+	private void UpdateTime(string time)
+	{
+		timeToEnd.text = time;
+	}
 
-	internal void SetOffline(bool offline) { }
+	internal void SetOffline(bool offline)
+	{
+		offlineForeground.SetActive(offline);
+	}
 
-	private void UpdatePrizes() { }
+	private void UpdatePrizes()
+	{
+		int[] prizes = FindObjectOfType<TournamentFeature>().prizes;
+		for (int i = 0; i < rewardText.Length; i++)
+			rewardText[i].text = "+" + prizes[i] + " <sprite=32>";
+	}
 
-	private void Localize() { }
+	private void Localize()
+	{
+		stripeText.text = Localization.instance["tournament"];
+		offlineText.text = Localization.instance["offline"];
+	}
 
 	[SerializeField] private TextMeshProUGUI placeText;
 	[SerializeField] private TextMeshProUGUI usernameText;

@@ -23,11 +23,28 @@ public class TournamentRatingItem : MonoBehaviour
 
 	private void Update() { }
 
-	internal void UpdatePlayer(TournamentFeature.Player player) { }
+	internal void UpdatePlayer(TournamentFeature.Player player)
+	{
+		name.text = player.name;
+		floor.text = player.floors.ToString();
+	}
 
-	public void UpdateNumber(int number) { }
+	public void UpdateNumber(int number)
+	{
+		place.text = number.ToString();
+	}
 
-	public void Check() { }
+	public void Check()
+	{
+		place.color = checkedNumberColor;
+		name.color = checkedNameColor;
+		floor.color = checkedFloorsColor;
+	}
 
-	public void Uncheck() { }
+	public void Uncheck()
+	{
+		place.color = numberColor;
+		name.color = nameColor;
+		floor.color = floorsColor;
+	}
 }

@@ -17,17 +17,55 @@ public class TournamentWinPopup : MonoBehaviour
 		public Sprite medal;
 	}
 
-	private void Start() { }
+	private void Start()
+	{
+		claimButton.onClick.AddListener(() =>
+		{
+			Hide();
+			claimButtonClick?.Invoke(claimButton.transform.position);
+		});
+	}
 
-	private void OnEnable() { }
+	private void OnEnable()
+	{
+		Localize();
+	}
 
-	public void SetPlace(int place) { }
+	/// <summary>
+	/// The last PlaceSprites serve every place after it.
+	/// </summary>
+	public void SetPlace(int place)
+	{
+		PlaceSprites sprites = placeSprites[Math.Min(place, placeSprites.Length) - 1];
+		back.sprite = sprites.back;
+		stripe.sprite = sprites.stripe;
+		medal.sprite = sprites.medal;
+		medalText.text = place.ToString();
+		stripePlaceText.text = place.ToString();
+		int[] prizes = FindObjectOfType<TournamentFeature>().prizes;
+		rewardText.text = place <= prizes.Length ? "+" + prizes[place - 1] : "";
+		for (int i = 0; i < rewardPlaceIcons.Length; i++)
+			rewardPlaceIcons[i].SetActive(i == place - 1);
+	}
 
-	public void Show(Action closed, Action<Vector2> claimButtonClick) { }
+	public void Show(Action closed, Action<Vector2> claimButtonClick)
+	{
+		this.closed = closed;
+		this.claimButtonClick = claimButtonClick;
+		gameObject.SetActive(true);
+	}
 
-	public void Hide() { }
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+		closed?.Invoke();
+	}
 
-	private void Localize() { }
+	private void Localize()
+	{
+		stripeNameText.text = Localization.instance["tournament"];
+		claimButtonText.text = Localization.instance["claim"];
+	}
 
 	[SerializeField] private Image raysBack;
 	[SerializeField] private Image raysMedal;

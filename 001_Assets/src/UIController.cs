@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, and the characters and map
 /// buttons with their screens; the milestone and landmark popup opens when one is reached; the settings, rate-us, consent,
-/// loading and no-internet screens.
+/// loading and no-internet screens; the shop, the tasks with their alert and toast, the tournament and the tap challenge.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -34,6 +34,16 @@ public class UIController : MonoBehaviour
     [SerializeField] Map map;
     [SerializeField] MilestoneLandmarkPopup milestonePopup;
     [SerializeField] Button popupClose;
+    [SerializeField] Button shopButton;
+    [SerializeField] Shop shop;
+    [SerializeField] Button tasksButton;
+    [SerializeField] TasksPopup tasksPopup;
+    [SerializeField] TasksAlert tasksAlert;
+    [SerializeField] MissionCompletedToast missionCompleted;
+    [SerializeField] TournamentButton tournamentButton;
+    [SerializeField] TournamentPopup tournamentPopup;
+    [SerializeField] TournamentWinPopup tournamentWin;
+    [SerializeField] Button tapChallengeButton;
 
     /// <summary>
     /// The screens by state, and the states opened, the top one last.
@@ -80,6 +90,23 @@ public class UIController : MonoBehaviour
         settingsClose.onClick.AddListener(() => settingsPopup.gameObject.SetActive(false));
         rateUsButton.gameObject.SetActive(!GameController.Instance.settings.rated);
         rateUsButton.onClick.AddListener(() => rateUs.Show(RateUsClosed));
+        States[UIStates.STORE] = shop.gameObject;
+        shopButton.onClick.AddListener(() => shop.Open(Shop.ScrollToPlace.MAIN));
+        tasksButton.onClick.AddListener(() => tasksPopup.Show(null));
+        tasksPopup.onClick = (index, position) => { if (Tasks.Claim(index)) tasksPopup.UpdateTasks(Tasks.Get()); };
+        tournamentButton.Init(() =>
+        {
+            Analytics.SendTournamentClicked(false);
+            tournamentPopup.Show(null);
+            tournamentPopup.SetOffline(Application.internetReachability == NetworkReachability.NotReachable);
+        });
+        TournamentFeature tournament = GetComponent<TournamentFeature>();
+        tournament.onEnded = place =>
+        {
+            tournamentWin.SetPlace(place);
+            tournamentWin.Show(null, position => { if (place <= tournament.prizes.Length) GameController.Instance.hard += tournament.prizes[place - 1]; });
+        };
+        tapChallengeButton.onClick.AddListener(FindObjectOfType<TapChallenge>().Begin);
         GameRoot.Instance.ShowLoadingScreen(false);
         if (!GameController.Instance.settings.consentAccepted)
         {
@@ -110,6 +137,10 @@ public class UIController : MonoBehaviour
         GameController game = GameController.Instance;
         money.text = ((double)game.settings.locations[game.settings.lastLocation].points).ToString("0");
         gems.text = ((int)game.hard).ToString();
+        if (System.Array.Exists(Tasks.Get(missionCompleted.Show), task => task.isCompleted && !task.isClaimed))
+            tasksAlert.Show();
+        else
+            tasksAlert.Hide();
         var global = game.GetGlobalProgress();
         if (global.Item2 != progress)
         {

@@ -119,8 +119,4 @@ namespace UnityEngine.UI
                 onClick.Invoke();
         }
     }
-
-    public class Slider : Selectable
-    {
-    }
 }

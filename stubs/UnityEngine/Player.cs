@@ -103,7 +103,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, network on|off, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, slide NAME V, network on|off, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -129,6 +129,12 @@ namespace UnityEngine
                     return Hold(Name(1, 1), Number(words.Length - 1)) ? "" : "no active object " + Name(1, 1) + "\n";
                 case "tap":
                     Tap(Number(1), Number(2));
+                    return "";
+                case "slide":
+                    var slider = Find(Name(1, 1))?.GetComponent<UI.Slider>();
+                    if (slider == null)
+                        return "no active slider " + Name(1, 1) + "\n";
+                    slider.value = Number(words.Length - 1);
                     return "";
                 case "network":
                     Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;

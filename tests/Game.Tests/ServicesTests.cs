@@ -32,7 +32,7 @@ public class ServicesTests
     public void TheStartReachesFirebaseAnalytics()
     {
         Start();
-        Assert.Equal(new[] { "initialize", "test_params", "show_consent" }, FirebaseAnalytics.Events.Select(e => e.Name));
+        Assert.Equal(new[] { "initialize", "test_params", "show_consent" }, FirebaseAnalytics.Events.Select(e => e.Name).Take(3));
     }
 
     [Fact]

@@ -26,6 +26,9 @@ public class GameRoot : MonoBehaviour
         Create<NpcController>("NpcController");
         Create<LevelsController>("LevelsController");
         ShowLoadingScreen(true);
+        Create<NotificationController>("NotificationController");
+        Create<PromoController>("PromoController");
+        new InAppPurchases();
     }
 
     /// <summary>

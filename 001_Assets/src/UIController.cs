@@ -206,6 +206,11 @@ public class UIController : MonoBehaviour
         }
     }
 
+    public static void ClosePopup(GameObject popup)
+    {
+        popup.SetActive(false);
+    }
+
     /// <summary>
     /// Only a reached milestone pays, and only once.
     /// </summary>

@@ -86,6 +86,7 @@ public class InAppPurchases : IStoreListener
         this.controller = controller;
         this.extensions = extensions;
         isInitialized = true;
+        Localization.instance.OnReceivedLocalizedPrices(controller.all);
 
         if (!isInitByUser)
             return;

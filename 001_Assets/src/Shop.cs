@@ -59,6 +59,11 @@ public class Shop : MonoBehaviour
     {
         close.onClick.AddListener(Close);
         freeGems.onClick.AddListener(() => Ad.PlayReward(AdPlacement.FREE_GEMS, watched => { if (watched) GameController.Instance.hard += freeGemsReward; }));
+        for (int i = 0; i < buyGemsPack.Length; i++)
+        {
+            int pack = i + 1;
+            buyGemsPack[i].onClick.AddListener(() => InAppPurchases.instance.BuyGemsPack(pack, null));
+        }
         for (int i = 0; i < buyInstantCoins.Length; i++)
         {
             int index = i;
@@ -150,7 +155,7 @@ public class Shop : MonoBehaviour
     public void UpdatePrices()
     {
         for (int i = 0; i < buyGemsPack.Length; i++)
-            buyGemsPack[i].GetComponentInChildren<TextMeshProUGUI>().text = Localization.instance.prices.TryGetValue("towercraft_gems_pack_" + (i + 1), out string price) ? price : "";
+            buyGemsPack[i].GetComponentInChildren<TextMeshProUGUI>().text = Localization.instance.prices.TryGetValue(InAppPurchases.GEMS_PACK_ + (i + 1), out string price) ? price : "";
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         for (int i = 0; i < buyInstantCoins.Length; i++)
             SetPrice(buyInstantCoins[i], sb.Clear().Append('+').Append(coins[i].ToKMB()), coinsPrices[i]);

@@ -1,0 +1,107 @@
+using GooglePlayGames;
+using UnityEngine;
+using UnityEngine.Purchasing.Default;
+using Xunit;
+
+public class ShopTasksTests
+{
+    static LocationSettings Location => GameController.Instance.settings.locations[0];
+
+    [Fact]
+    public void TheShopSellsForGemsAdsAndTheStoreAndRefusesTooFewGems()
+    {
+        Store.Reset();
+        TestGame.Start(frames: 2);
+        Player.Click("ShopButton");
+        Player.Wait(1f);
+        Assert.Contains("Gems1/Text text=\"$0.99\"", Player.Scene());
+        Player.Click("Coins1/Buy");
+        Assert.Equal(0, (double)Location.points);
+        Player.Click("Shop/freeGems");
+        Player.Wait(8f);
+        Player.Click("Booster1/Buy");
+        Player.Wait(8f);
+        Assert.Equal(10, (int)GameController.Instance.hard);
+        Assert.Equal(1, GameController.Instance.settings.boosters[0].value);
+        Player.Click("Coins1/Buy");
+        Assert.Equal(1000, (double)Location.points);
+        Store.Pays = true;
+        Player.Click("Gems1");
+        Player.Wait(51f);
+        Assert.Equal(500, (int)GameController.Instance.hard);
+        Player.Click("Shop/close");
+        Player.Frames(1);
+        Assert.DoesNotContain("Shop/Content", Player.Scene());
+    }
+
+    [Fact]
+    public void ACompletedTaskShowsTheAlertAndToastAndIsClaimedForItsReward()
+    {
+        TestGame.Start(frames: 2);
+        Player.Click("TasksButton");
+        Player.Frames(1);
+        Assert.Contains("Task2/title text=\"Earn 1.00 k coins\"", Player.Scene());
+        Assert.Contains("Task2/progressText text=\"0/1.00 k\"", Player.Scene());
+        Location.points += 1000;
+        Player.Frames(1);
+        Assert.Contains("MissionCompleted/text text=\"Mission completed!\"", Player.Scene());
+        Assert.Contains("TasksButton/Alert", Player.Scene());
+        Player.Click("Tasks/close");
+        Player.Click("TasksButton");
+        Player.Click("Task2/Claim");
+        Player.Frames(1);
+        Assert.Equal(5, (int)GameController.Instance.hard);
+        Assert.Contains("Task2/title text=\"Earn 2.00 k coins\"", Player.Scene());
+        Assert.DoesNotContain("TasksButton/Alert", Player.Scene());
+    }
+
+    [Fact]
+    public void ATaskNotYetCompleteCannotBeClaimed()
+    {
+        TestGame.Start(frames: 2);
+        Assert.False(Tasks.Claim(0));
+        Assert.Equal(0, (int)GameController.Instance.hard);
+    }
+
+    [Fact]
+    public void TheTournamentRatesThePlayerAmongTheLeaderboardAndPaysThePlaceAtItsEnd()
+    {
+        var scores = PlayGamesPlatform.Instance.Scores(GPGSIds.leaderboard_highest_towers);
+        scores.Clear();
+        scores["Ann"] = 7;
+        TestGame.Start(frames: 0);
+        PlayerPrefs.SetInt("tournament_end", 1);
+        Player.Frames(2);
+        Assert.Contains("TournamentWin/stripePlaceText text=\"2\"", Player.Scene());
+        Player.Click("TournamentWin/Claim");
+        Assert.Equal(300, (int)GameController.Instance.hard);
+        Player.Click("TournamentButton");
+        Player.Frames(1);
+        string scene = Player.Scene();
+        Assert.Contains("TournamentButton/timer text=\"2", scene);
+        Assert.Contains("Item1/name text=\"Ann\"", scene);
+        Assert.Contains("Item2/name text=\"You\"", scene);
+        Player.Click("Tournament/Bottom");
+        Assert.Contains("Prize1 text=\"+500 <sprite=32>\"", Player.Scene());
+        Player.Click("Tournament/close");
+        Assert.DoesNotContain("Tournament/Prizes", Player.Scene());
+        scores.Clear();
+    }
+
+    [Fact]
+    public void TapsFillTheBarBeforeTheTimerForTheRewardAndTooFewLose()
+    {
+        TestGame.Start(frames: 2);
+        Player.Run("slide Taps 5");
+        Assert.Contains("tapsText text=\"5 taps\"", Player.Scene());
+        Player.Click("TapChallengeButton");
+        for (int i = 0; i < 5; i++)
+            Player.Tap(1, 1);
+        Assert.Contains("Result/topText text=\"You won!\"", Player.Scene());
+        Player.Click("Result/topButton");
+        Assert.True((double)Location.points > 0);
+        Player.Click("TapChallengeButton");
+        Player.Wait(11f);
+        Assert.Contains("Result/topText text=\"Tap faster!\"", Player.Scene());
+    }
+}

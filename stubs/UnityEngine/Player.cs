@@ -66,6 +66,13 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause to each active behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var b in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).ToArray())
+                Engine.Call(b, "OnApplicationPause", paused);
+        }
+
         public static void Tap(float x, float y)
         {
             Input.Press(x, y);
@@ -103,7 +110,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, slide NAME V, network on|off, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, slide NAME V, pause on|off, network on|off, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -135,6 +142,9 @@ namespace UnityEngine
                     if (slider == null)
                         return "no active slider " + Name(1, 1) + "\n";
                     slider.value = Number(words.Length - 1);
+                    return "";
+                case "pause":
+                    Pause(words[1] == "on");
                     return "";
                 case "network":
                     Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -119,7 +119,7 @@ public class TapChallengePopup : MonoBehaviour
 		topText.text = win ? l["you_won"] : l.TAP_FASTER;
 		text.text = l.CHALLENGE;
 		bonusText.text = win ? "+" + reward.ToKMB() : "";
-		nameText.text = character.displayedName;
+		nameText.text = l.GetCharacterDisplayedName(character.name);
 		levelText.text = l.LEVEL + " " + level;
 		topButtonText.text = win ? l["claim"] : l["try_again"];
 		bottomButtonText.text = l.NO_THANKS;

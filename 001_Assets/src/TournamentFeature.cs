@@ -20,7 +20,6 @@ public class TournamentFeature : MonoBehaviour
     public int[] prizes;
     public Action<string> onTime;
     public Action<int> onEnded;
-    string time;
     long end;
 
     public Player[] Players()
@@ -55,8 +54,6 @@ public class TournamentFeature : MonoBehaviour
             return;
         }
         long left = end - now;
-        string text = $"{left / 3600:00}:{left / 60 % 60:00}:{left % 60:00}";
-        if (text != time)
-            onTime?.Invoke(time = text);
+        onTime?.Invoke($"{left / 3600:00}:{left / 60 % 60:00}:{left % 60:00}");
     }
 }

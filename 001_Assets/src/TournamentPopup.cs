@@ -100,6 +100,7 @@ public class TournamentPopup : MonoBehaviour
 	internal void SetOffline(bool offline)
 	{
 		offlineForeground.SetActive(offline);
+		offlineText.gameObject.SetActive(offline);
 	}
 
 	private void UpdatePrizes()

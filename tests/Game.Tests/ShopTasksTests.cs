@@ -95,7 +95,9 @@ public class ShopTasksTests
         Player.Run("slide Taps 5");
         Assert.Contains("tapsText text=\"5 taps\"", Player.Scene());
         Player.Click("TapChallengeButton");
-        for (int i = 0; i < 5; i++)
+        Player.Tap(1, 1);
+        Assert.Equal(60f, Player.Find("Progress/Fill").GetComponent<RectTransform>().sizeDelta.x);
+        for (int i = 0; i < 4; i++)
             Player.Tap(1, 1);
         Assert.Contains("Result/topText text=\"You won!\"", Player.Scene());
         Player.Click("Result/topButton");

@@ -7,8 +7,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, and the characters and map
-/// buttons with their screens; the milestone and landmark popup opens when one is reached; the settings, rate-us, consent,
-/// loading and no-internet screens; the shop, the tasks with their alert and toast, the tournament and the tap challenge.
+/// buttons with their screens; the milestone and landmark popup opens when one is reached; the coins and value labels of money
+/// earned and the new-level label; the settings, rate-us, consent, loading and no-internet screens; the shop, the tasks with
+/// their alert and toast, the tournament and the tap challenge.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -34,6 +35,10 @@ public class UIController : MonoBehaviour
     [SerializeField] Map map;
     [SerializeField] MilestoneLandmarkPopup milestonePopup;
     [SerializeField] Button popupClose;
+    [SerializeField] Coin coin;
+    [SerializeField] TextPoint textPoint;
+    [SerializeField] CounterTextInt coins;
+    [SerializeField] NewLevel newLevel;
     [SerializeField] Button shopButton;
     [SerializeField] Shop shop;
     [SerializeField] Button tasksButton;
@@ -62,6 +67,9 @@ public class UIController : MonoBehaviour
 
     readonly StringBuilder sb = new StringBuilder();
     float progress = -1f;
+    LocationSettings location;
+    double earned;
+    int level = -1;
 
     void Awake()
     {
@@ -135,7 +143,19 @@ public class UIController : MonoBehaviour
     void Update()
     {
         GameController game = GameController.Instance;
-        money.text = ((double)game.settings.locations[game.settings.lastLocation].points).ToString("0");
+        LocationSettings current = game.settings.locations[game.settings.lastLocation];
+        double points = current.points;
+        money.text = points.ToString("0");
+        if (current == location && points > earned)
+            Earned(points - earned);
+        location = current;
+        earned = points;
+        if (level >= 0 && game.settings.level > level)
+        {
+            newLevel.gameObject.SetActive(true);
+            newLevel.Show(sb.Clear().Append(Localization.instance.LEVEL).Append(' ').Append(game.settings.level), 50);
+        }
+        level = game.settings.level;
         gems.text = ((int)game.hard).ToString();
         if (System.Array.Exists(Tasks.Get(missionCompleted.Show), task => task.isCompleted && !task.isClaimed))
             tasksAlert.Show();
@@ -209,6 +229,19 @@ public class UIController : MonoBehaviour
     public static void ClosePopup(GameObject popup)
     {
         popup.SetActive(false);
+    }
+
+    /// <summary>
+    /// Money earned: a coin flies to the coins counter, which adds its value, and a label with the coin icon rises and fades.
+    /// </summary>
+    void Earned(double value)
+    {
+        Coin flying = Instantiate(coin, transform);
+        flying.value = value;
+        flying.target = coins.transform.position;
+        TextPoint label = Instantiate(textPoint, transform);
+        label.Setup(value, 0);
+        Destroy(label.gameObject, 3.5f);
     }
 
     /// <summary>

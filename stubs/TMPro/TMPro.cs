@@ -9,6 +9,9 @@ namespace TMPro
         string value = "";
 
         public virtual string text { get => value; set => this.value = value ?? ""; }
+        public float alpha { get => color.a; set => color = new UnityEngine.Color(color.r, color.g, color.b, value); }
+        public TMP_FontAsset font { get; set; } = new TMP_FontAsset();
+        public float fontSize { get; set; } = 36f;
 
         public void SetText(string text) => this.text = text;
     }
@@ -21,5 +24,9 @@ namespace TMPro
         public void SetMaterialDirty() { }
         public void SetLayoutDirty() { }
         public void SetVerticesDirty() { }
+    }
+
+    public class TMP_FontAsset : UnityEngine.Object
+    {
     }
 }

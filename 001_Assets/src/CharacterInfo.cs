@@ -38,4 +38,8 @@ public class CharacterInfo
 	public string codeName;
 	public int shardsPrice;
 	public float cashPrice;
+	public UnityEngine.GameObject prefab;
+	public System.Collections.Generic.List<CharacterLevelInfo> SubInformation;
+	public UnityEngine.AudioClip Boom;
+	public string Name => name;
 }

@@ -58,7 +58,7 @@ namespace UnityEngine
     {
     }
 
-    public class Animation : Behaviour
+    public partial class Animation : Behaviour
     {
     }
 
@@ -67,7 +67,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    public class ParticleSystem : Component
+    public partial class ParticleSystem : Component
     {
     }
 

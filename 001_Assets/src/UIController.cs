@@ -10,7 +10,8 @@ using UnityEngine.UI;
 /// The HUD: the money and gems counters, the Earth and Moon buttons, the global progress bar, and the characters and map
 /// buttons with their screens; the milestone and landmark popup opens when one is reached; the coins and value labels of money
 /// earned and the new-level label; the settings, rate-us, consent, loading and no-internet screens; the fast build buttons, the
-/// fast upgrade, the offline earnings, the not-enough toast and the gems counter; the double block offer.
+/// fast upgrade, the offline earnings, the not-enough toast and the gems counter; the double block offer; the shop, the tasks
+/// with their alert and toast, the tournament and the tap challenge.
 /// </summary>
 public class UIController : MonoBehaviour
 {
@@ -51,6 +52,16 @@ public class UIController : MonoBehaviour
     [SerializeField] DoubleBlockInApp doubleBlock;
     FastNewFloors fastBuild;
     ResourceItem gemsItem;
+    [SerializeField] Button shopButton;
+    [SerializeField] Shop shop;
+    [SerializeField] Button tasksButton;
+    [SerializeField] TasksPopup tasksPopup;
+    [SerializeField] TasksAlert tasksAlert;
+    [SerializeField] MissionCompletedToast missionCompleted;
+    [SerializeField] TournamentButton tournamentButton;
+    [SerializeField] TournamentPopup tournamentPopup;
+    [SerializeField] TournamentWinPopup tournamentWin;
+    [SerializeField] Button tapChallengeButton;
 
     /// <summary>
     /// The screens by state, and the states opened, the top one last.
@@ -100,6 +111,23 @@ public class UIController : MonoBehaviour
         settingsClose.onClick.AddListener(() => settingsPopup.gameObject.SetActive(false));
         rateUsButton.gameObject.SetActive(!GameController.Instance.settings.rated);
         rateUsButton.onClick.AddListener(() => rateUs.Show(RateUsClosed));
+        States[UIStates.STORE] = shop.gameObject;
+        shopButton.onClick.AddListener(() => shop.Open(Shop.ScrollToPlace.MAIN));
+        tasksButton.onClick.AddListener(() => tasksPopup.Show(null));
+        tasksPopup.onClick = (index, position) => { if (Tasks.Claim(index)) tasksPopup.UpdateTasks(Tasks.Get()); };
+        tournamentButton.Init(() =>
+        {
+            Analytics.SendTournamentClicked(false);
+            tournamentPopup.Show(null);
+            tournamentPopup.SetOffline(Application.internetReachability == NetworkReachability.NotReachable);
+        });
+        TournamentFeature tournament = GetComponent<TournamentFeature>();
+        tournament.onEnded = place =>
+        {
+            tournamentWin.SetPlace(place);
+            tournamentWin.Show(null, position => { if (place <= tournament.prizes.Length) GameController.Instance.hard += tournament.prizes[place - 1]; });
+        };
+        tapChallengeButton.onClick.AddListener(FindObjectOfType<TapChallenge>().Begin);
         GameRoot.Instance.ShowLoadingScreen(false);
         if (!GameController.Instance.settings.consentAccepted)
         {
@@ -157,6 +185,11 @@ public class UIController : MonoBehaviour
         }
         level = game.settings.level;
         gemsItem.SetText(((int)game.hard).ToString());
+        gems.text = ((int)game.hard).ToString();
+        if (System.Array.Exists(Tasks.Get(missionCompleted.Show), task => task.isCompleted && !task.isClaimed))
+            tasksAlert.Show();
+        else
+            tasksAlert.Hide();
         var global = game.GetGlobalProgress();
         if (global.Item2 != progress)
         {

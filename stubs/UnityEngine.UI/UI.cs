@@ -121,8 +121,4 @@ namespace UnityEngine.UI
                 onClick.Invoke();
         }
     }
-
-    public class Slider : Selectable
-    {
-    }
 }

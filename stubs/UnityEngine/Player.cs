@@ -131,7 +131,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, pause on|off, network on|off, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, slide NAME V, pause on|off, network on|off, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -157,6 +157,12 @@ namespace UnityEngine
                     return Hold(Name(1, 1), Number(words.Length - 1)) ? "" : "no active object " + Name(1, 1) + "\n";
                 case "tap":
                     Tap(Number(1), Number(2));
+                    return "";
+                case "slide":
+                    var slider = Find(Name(1, 1))?.GetComponent<UI.Slider>();
+                    if (slider == null)
+                        return "no active slider " + Name(1, 1) + "\n";
+                    slider.value = Number(words.Length - 1);
                     return "";
                 case "drag":
                     Drag(Number(1), Number(2), Number(3), Number(4), Number(5));

@@ -70,6 +70,8 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
 
+        public static void InitState(int seed) => random = new System.Random(seed);
+
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
         public static float value => (float)random.NextDouble();

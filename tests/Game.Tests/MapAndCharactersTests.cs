@@ -5,11 +5,7 @@ using Xunit;
 
 public class MapAndCharactersTests
 {
-    static GameController Start(string data = null)
-    {
-        TestGame.Start(data, 3);
-        return GameController.Instance;
-    }
+    static GameController Start(string data = null) => TestGame.Start(data, 3);
 
     static string Text(string name) => Player.Find(name).GetComponent<TMPro.TMP_Text>().text;
 

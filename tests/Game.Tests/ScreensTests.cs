@@ -11,11 +11,7 @@ using Object = UnityEngine.Object;
 
 public class ScreensTests
 {
-    static GameController Start(string data = null)
-    {
-        TestGame.Start(data, 3);
-        return GameController.Instance;
-    }
+    static GameController Start(string data = null) => TestGame.Start(data, 3);
 
     static bool Shown(string name) => Player.Find(name) != null;
 

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 static class TestGame
 {
-    public static void Start(string data = null, int frames = 1, bool reset = true)
+    public static GameController Start(string data = null, int frames = 1, bool reset = true)
     {
         if (reset)
             Engine.Reset();
@@ -17,5 +17,6 @@ static class TestGame
         UnityEngine.Random.InitState(1);
         new GameObject("GameRoot", typeof(GameRoot));
         Player.Frames(frames);
+        return GameController.Instance;
     }
 }

@@ -70,8 +70,7 @@ public class Shop : MonoBehaviour
             Hook(buyInstantCoins[i], coinsPrices[i], () =>
             {
                 GameController game = GameController.Instance;
-                game.settings.locations[game.settings.lastLocation].points += coins[index];
-                Local.SaveSettings(game);
+                game.money += coins[index];
                 Analytics.SendUserBoughtCoins(index);
             });
         }

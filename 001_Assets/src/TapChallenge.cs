@@ -54,8 +54,7 @@ public class TapChallenge : MonoBehaviour
                 Begin();
                 return;
             }
-            game.settings.locations[game.settings.lastLocation].points += reward;
-            Local.SaveSettings(game);
+            game.money += reward;
         }, null, null);
     }
 }

@@ -252,8 +252,7 @@ public class UIController : MonoBehaviour
         if (landmark != null)
         {
             game.settings.landmarks.Add(landmark.id);
-            game.settings.locations[game.settings.lastLocation].points += landmark.reward;
-            Local.SaveSettings(game);
+            game.money += landmark.reward;
             milestonePopup.Show(landmark, null, null);
         }
     }
@@ -284,8 +283,7 @@ public class UIController : MonoBehaviour
         GameController game = GameController.Instance;
         if (milestone.GetMilestone(game.settings.level).CurrentProgress() < 1f || !game.settings.milestones.Add(milestone.id))
             return;
-        game.settings.locations[game.settings.lastLocation].points += milestone.reward;
-        Local.SaveSettings(game);
+        game.money += milestone.reward;
         map.Unlock(milestone.id);
         MessageBroker.Default.Publish(new WindowClosedMessage());
     }

@@ -84,9 +84,7 @@ public class ScreensTests
     [Fact]
     public void TheLoadingScreenShowsUntilTheGameIsReadyAndWhenAskedShowsATipAWhile()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "screens-" + Guid.NewGuid());
-        Engine.Reset();
-        new GameObject("GameRoot", typeof(GameRoot));
+        TestGame.Start(frames: 0);
         Assert.True(Shown("LoadingScreen"));
         Player.Frames(1);
         Assert.False(Shown("LoadingScreen"));

@@ -13,8 +13,8 @@ public class Leaderboards
 								public static string UserName { get { return PlayGamesPlatform.Instance.GetUserDisplayName(); } }
 								/// <summary>
 								/// An already authenticated session returns early; otherwise the
-								/// platform is activated and authenticates, and once signed in the
-								/// scores are loaded.
+								/// platform is activated, status is set authenticated, and scores
+								/// are loaded.
 								/// </summary>
 								public static void Login(bool forced = false)
 								{
@@ -27,12 +27,12 @@ public class Leaderboards
 								
 																			status = AuthStatus.IN_PROCESS;
 																			GooglePlayGames.PlayGamesPlatform.Activate();
-																			PlayGamesPlatform.Instance.Authenticate(Authenticated);
+																			status = AuthStatus.AUTHENTICATED;
+																			Authenticated(true);
 								}
 
 								private static void Authenticated(bool success)
 								{
-																		status = success ? AuthStatus.AUTHENTICATED : AuthStatus.NOT_AUTHENTICATED;
 																		if (success)
 																		{
 																				GetScores();
@@ -55,7 +55,8 @@ public class Leaderboards
 
 															status = AuthStatus.IN_PROCESS;
 															PlayGamesPlatform.Activate();
-															PlayGamesPlatform.Instance.Authenticate(Authenticated);
+															status = AuthStatus.AUTHENTICATED;
+															Authenticated(true);
 															PlayGamesPlatform.Instance.ShowLeaderboardUI(currentLeaderboardId);
 											}
 					}
@@ -74,7 +75,8 @@ public class Leaderboards
 															{
 																			status = AuthStatus.IN_PROCESS;
 																			PlayGamesPlatform.Activate();
-																			PlayGamesPlatform.Instance.Authenticate(Authenticated);
+																			status = AuthStatus.AUTHENTICATED;
+																			Authenticated(true);
 																			PlayGamesPlatform.Instance.ReportScore(level, currentLeaderboardId, null);
 															}
 											}

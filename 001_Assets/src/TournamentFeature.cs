@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using GooglePlayGames;
+using GooglePlayGames.BasicApi;
 using UnityEngine;
 
 /// <summary>
@@ -27,8 +28,12 @@ public class TournamentFeature : MonoBehaviour
         GameController game = GameController.Instance;
         string board = game.settings.lastLocation == 0 ? GPGSIds.leaderboard_highest_towers : GPGSIds.leaderboard_moonest_towers;
         Player own = new Player { name = Leaderboards.UserName == "" ? Localization.instance["you"] : Leaderboards.UserName, floors = game.GetGlobalProgress().Item1, isPlayer = true };
-        return PlayGamesPlatform.Instance.Scores(board).Where(score => score.Key != Leaderboards.UserName)
-            .Select(score => new Player { name = score.Key, floors = (int)score.Value }).Append(own).OrderByDescending(player => player.floors).ToArray();
+        Player[] players = new Player[0];
+        PlayGamesPlatform.Instance.LoadScores(board, LeaderboardStart.TopScores, 100, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (data) =>
+        {
+            players = data.Scores.Where(score => score.userID != Leaderboards.UserName).Select(score => new Player { name = score.userID, floors = (int)score.value }).ToArray();
+        });
+        return players.Append(own).OrderByDescending(player => player.floors).ToArray();
     }
 
     private void Start()

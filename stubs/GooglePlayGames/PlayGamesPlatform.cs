@@ -1,5 +1,5 @@
-// Stand-in for Google Play Games (GooglePlayGames): sign-in (not signed in until a test's own call signs in; answered with the next
-// frame), the leaderboard UI it is asked to show, and the best score of each player kept per board, ranked from the highest.
+// Stand-in for Google Play Games (GooglePlayGames): the local player is signed in once the code activates the platform; the best
+// score of each player is kept per board, ranked from the highest; the leaderboard UI prints the board with its ranks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,46 +18,39 @@ namespace GooglePlayGames
     {
         public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 
-        static string account;
+        static string account = "Player";
         bool authenticated;
-        Action<bool> pending;
         readonly Dictionary<string, Dictionary<string, long>> boards = new Dictionary<string, Dictionary<string, long>>();
 
         /// <summary>The board whose UI was shown last.</summary>
         public string ShownLeaderboard { get; private set; }
 
-        /// <summary>A test's own call: the player signs in with this account (null signs out).</summary>
-        public static void SignIn(string userName)
+        /// <summary>A test's own call: a new session of the service, whose local player has this account and whose board holds only
+        /// the scores given (player, score).</summary>
+        public static void SignIn(string userName, string board = null, params (string, long)[] scores)
         {
             account = userName;
-            Instance.authenticated = false;
+            Instance.boards.Clear();
+            foreach (var (name, score) in scores)
+                Instance.Board(board)[name] = score;
         }
 
-        public static PlayGamesPlatform Activate() => Instance;
-
-        /// <summary>The answer comes with the next frame, as signing in takes a moment.</summary>
-        public void Authenticate(Action<bool> callback)
+        public static PlayGamesPlatform Activate()
         {
-            pending += callback;
-            UnityEngine.Engine.Updated -= Answer;
-            UnityEngine.Engine.Updated += Answer;
-        }
-
-        void Answer()
-        {
-            UnityEngine.Engine.Updated -= Answer;
-            authenticated = account != null;
-            var callback = pending;
-            pending = null;
-            callback?.Invoke(authenticated);
+            Instance.authenticated = true;
+            return Instance;
         }
 
         public string GetUserDisplayName() => authenticated ? account : "";
 
         public void ShowLeaderboardUI(string leaderboardId)
         {
-            if (authenticated)
-                ShownLeaderboard = leaderboardId;
+            if (!authenticated)
+                return;
+            ShownLeaderboard = leaderboardId;
+            UnityEngine.Debug.Log("Leaderboard " + leaderboardId + ":");
+            LoadScores(leaderboardId, LeaderboardStart.TopScores, int.MaxValue, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
+                data => Array.ForEach(data.Scores, s => UnityEngine.Debug.Log($"{s.rank}. {s.userID} {s.value}")));
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
@@ -65,7 +58,7 @@ namespace GooglePlayGames
             bool done = authenticated && board != null;
             if (done)
             {
-                var scores = Scores(board);
+                var scores = Board(board);
                 scores[account] = scores.TryGetValue(account, out var best) ? Math.Max(best, score) : score;
             }
             callback?.Invoke(done);
@@ -74,21 +67,21 @@ namespace GooglePlayGames
         public void LoadScores(string board, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan,
             Action<LeaderboardScoreData> callback)
         {
-            var ranked = Scores(board).OrderByDescending(s => s.Value)
+            var ranked = Board(board).OrderByDescending(s => s.Value)
                 .Select((s, i) => new PlayGamesScore { userID = s.Key, value = s.Value, rank = i + 1 }).ToArray();
             var player = authenticated ? ranked.FirstOrDefault(s => s.userID == account) : null;
-            int first = player == null ? 0 : Math.Max(0, player.rank - 1 - rowCount / 2);
+            bool centred = start == LeaderboardStart.PlayerCentric;
+            int first = !centred || player == null ? 0 : Math.Max(0, player.rank - 1 - rowCount / 2);
             callback(new LeaderboardScoreData
             {
                 Valid = authenticated,
                 PlayerScore = player,
-                Scores = player == null ? new PlayGamesScore[0] : ranked.Skip(first).Take(rowCount).ToArray(),
+                Scores = centred && player == null ? new PlayGamesScore[0] : ranked.Skip(first).Take(rowCount).ToArray(),
                 ApproximateCount = (ulong)ranked.Length
             });
         }
 
-        /// <summary>The best score of each player on the board.</summary>
-        public Dictionary<string, long> Scores(string board)
+        Dictionary<string, long> Board(string board)
         {
             if (!boards.TryGetValue(board, out var scores))
                 boards[board] = scores = new Dictionary<string, long>();

@@ -20,9 +20,6 @@ public class ScreensTests
     [Fact]
     public void SettingsChangeTheSaveAndWhatItDrivesOpenTheirLinksAndClose()
     {
-        var status = typeof(Leaderboards).GetField("status", BindingFlags.NonPublic | BindingFlags.Static);
-        status.SetValue(null, Enum.ToObject(status.FieldType, 1));
-        PlayGamesPlatform.SignIn("ann");
         var game = Start();
         Player.Click("Accept");
         Player.Click("SettingsButton");
@@ -38,7 +35,6 @@ public class ScreensTests
         Player.Wait(0.5f);
         Assert.False(Shown("Settings/Credits"));
         Player.Click("Settings/Leaderboard");
-        PlayGamesPlatform.SignIn(null);
         Assert.Equal(GPGSIds.leaderboard_highest_towers, PlayGamesPlatform.Instance.ShownLeaderboard);
         Assert.False(Shown("Settings"));
 

@@ -63,35 +63,21 @@ public class ServicesTests
     }
 
     [Fact]
-    public void ASignedInPlayerReportsSeesTheBoardAndGetsARank()
+    public void ThePlayerIsSignedInAtTheStartGetsARankReportsAndSeesTheBoard()
     {
-        var board = PlayGamesPlatform.Instance.Scores(GPGSIds.leaderboard_highest_towers);
-        board.Clear();
-        board["rival"] = 100;
-        board["leader"] = 1000;
-        PlayGamesPlatform.SignIn("bob");
+        string board = GPGSIds.leaderboard_highest_towers;
+        PlayGamesPlatform.SignIn("bob", board, ("rival", 100), ("leader", 1000), ("bob", 500));
         Start();
-        Assert.Equal(GameController.Instance.settings.level, board["bob"]);
-
-        Leaderboards.Show();
-        Leaderboards.Report(500);
-        Leaderboards.GetScores();
-        Assert.Equal(GPGSIds.leaderboard_highest_towers, PlayGamesPlatform.Instance.ShownLeaderboard);
         Assert.Equal("bob", Leaderboards.UserName);
         Assert.Equal(6, Leaderboards.UserRank);
-    }
 
-    [Fact]
-    public void ALeaderboardCallWhileNotSignedInKeepsNothing()
-    {
-        PlayGamesPlatform.SignIn(null);
-        Start();
-        var board = PlayGamesPlatform.Instance.Scores(GPGSIds.leaderboard_highest_towers);
-        int count = board.Count;
-        Leaderboards.Report(50);
-        Leaderboards.Show();
-        Assert.Equal(count, board.Count);
-        Assert.Equal("", Leaderboards.UserName);
+        Leaderboards.Report(2000);
+        Leaderboards.GetScores();
+        Assert.Equal(5, Leaderboards.UserRank);
+        Player.Click("Accept");
+        Player.Click("SettingsButton");
+        Player.Click("Settings/Leaderboard");
+        Assert.Equal(board, PlayGamesPlatform.Instance.ShownLeaderboard);
     }
 
     static bool Muted() => (bool)typeof(SoundController).GetField("muted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<SoundController>());

@@ -66,9 +66,7 @@ public class ShopTasksTests
     [Fact]
     public void TheTournamentRatesThePlayerAmongTheLeaderboardAndPaysThePlaceAtItsEnd()
     {
-        var scores = PlayGamesPlatform.Instance.Scores(GPGSIds.leaderboard_highest_towers);
-        scores.Clear();
-        scores["Ann"] = 7;
+        PlayGamesPlatform.SignIn("Player", GPGSIds.leaderboard_highest_towers, ("Ann", 7));
         TestGame.Start(frames: 0);
         PlayerPrefs.SetInt("tournament_end", 1);
         Player.Frames(2);
@@ -80,12 +78,11 @@ public class ShopTasksTests
         string scene = Player.Scene();
         Assert.Contains("TournamentButton/timer text=\"2", scene);
         Assert.Contains("Item1/name text=\"Ann\"", scene);
-        Assert.Contains("Item2/name text=\"You\"", scene);
+        Assert.Contains("Item2/name text=\"Player\"", scene);
         Player.Click("Tournament/Bottom");
         Assert.Contains("Prize1 text=\"+500 <sprite=32>\"", Player.Scene());
         Player.Click("Tournament/close");
         Assert.DoesNotContain("Tournament/Prizes", Player.Scene());
-        scores.Clear();
     }
 
     [Fact]

@@ -11,6 +11,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             Console.Write(Player.Run(line));
+        Player.Quit();
         return 0;
     }
 }

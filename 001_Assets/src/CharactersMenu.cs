@@ -107,6 +107,7 @@ public class CharactersMenu : MonoBehaviour
 			else
 				tile.tile.GetComponent<Image>().material = grayscaleMaterial;
 		}
+		Click(tiles.Where(a => a.info.name == GameController.Instance.Location.character).FirstOrDefault());
 	}
 
 	private void OnDisable()

@@ -47,7 +47,7 @@ public class Drone : MonoBehaviour
         transform.DOMoveX(-transform.position.x, flightTime).SetEase(Ease.Linear).OnComplete(() =>
         {
             GameController game = GameController.Instance;
-            game.settings.locations[game.settings.lastLocation].points += value;
+            game.money += value;
             textPoint.gameObject.SetActive(false);
             gameObject.SetActive(false);
             owner.feature.StartNextTime(owner);

@@ -159,6 +159,7 @@ public class EcoSingletone : MonoBehaviour
     void Earn(double money)
     {
         Location.points += money;
+        Location.earned += money;
         Save(Location.lastTimestamp);
     }
 }

@@ -87,6 +87,13 @@ public class GameController : MonoBehaviour
 								settings.hard = hard;
 								DOVirtual.DelayedCall(0.5f, () => Local.SaveSettings(this));
 				}
+				/// <summary>
+				/// A change still waiting for its delayed save is kept when the app quits.
+				/// </summary>
+				void OnApplicationQuit()
+				{
+								Local.SaveSettings(this);
+				}
 				private LocationSettings CreateEmptyLocation(int index)
 				{
 								int level = settings.level;
@@ -372,7 +379,7 @@ public class GameController : MonoBehaviour
 				internal double money
 				{
 								get => Location.points;
-								set { Location.points = value; Local.SaveSettings(this); }
+								set { if (value > Location.points) Location.earned += value - Location.points; Location.points = value; Local.SaveSettings(this); }
 				}
 
 				/// <summary>

@@ -66,6 +66,14 @@ public class LevelsController : MonoBehaviour
     }
 
     /// <summary>
+    /// The ordered floors are built at once, the current one finished first.
+    /// </summary>
+    public void BuildNow(int floors)
+    {
+        sequence.DrawCount(int.MaxValue, floors, NextSettings, null, FloorBuilt);
+    }
+
+    /// <summary>
     /// Scroll mode: the building pauses and the view moves down along the built floors, drawing the older ones from the history.
     /// </summary>
     public void Scroll(ScrollMode mode)

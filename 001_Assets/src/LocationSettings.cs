@@ -69,4 +69,8 @@ public class LocationSettings
     /// The chosen character's name.
     /// </summary>
     public string character;
+    /// <summary>
+    /// The coins earned in the location; bought ones do not count.
+    /// </summary>
+    public double earned;
 }

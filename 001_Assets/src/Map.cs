@@ -81,6 +81,7 @@ public class Map : MonoBehaviour {
     }
     else {
       gameObject.SetActive(true);
+      rectTransform.DOAnchorPosY(0, 0.5f).SetUpdate(UpdateType.Normal, true);
     }
   }
 
@@ -179,6 +180,11 @@ public class Map : MonoBehaviour {
 
   public void Unlock(int id) {
     milestones[id].state = MapMilestoneItem.State.Completed;
+    milestones[id].indicator.SetActive(false);
+    MapMilestoneItem next = milestones[GameController.Instance.settings.NextMilestoneIndex - 1];
+    next.state = MapMilestoneItem.State.Current;
+    next.indicator.SetActive(true);
+    next.visual.color = Complement.SkyBlue;
   }
 
   public void Localize() {

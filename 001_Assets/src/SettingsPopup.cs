@@ -192,7 +192,7 @@ public class SettingsPopup : MonoBehaviour
     /// value uses index 0 at 30 fps. The label key is "QualitySettingsOption" plus the level, e.g.
     /// QualitySettingsOption2.
     /// </summary>
-    void SetQuality(int quality)
+    internal void SetQuality(int quality)
     {
         GameController.Instance.settings.qualityLevel = quality;
         if (quality == 0)

@@ -71,6 +71,7 @@ public class Shop : MonoBehaviour
             {
                 GameController game = GameController.Instance;
                 game.money += coins[index];
+                game.Location.earned -= coins[index];
                 Analytics.SendUserBoughtCoins(index);
             });
         }
@@ -83,6 +84,7 @@ public class Shop : MonoBehaviour
                 int types = Controller.resources.GetAllLayouts().Length;
                 for (int n = 0; n < floors[index]; n++)
                     levels.BuildBy(Random.Range(0, types));
+                levels.BuildNow(floors[index]);
                 Analytics.SendUserBoughtInstantFloors(index);
             });
         }
@@ -95,6 +97,10 @@ public class Shop : MonoBehaviour
                 game.settings.boosters ??= new BoosterSettings[buyBooster.Length];
                 game.settings.boosters[index].index = index;
                 game.settings.boosters[index].value++;
+                if (index == 0)
+                    GameRoot.Instance.doubleMoney.Activate();
+                else
+                    GameRoot.Instance.speed.Enable();
                 Local.SaveSettings(game);
                 Analytics.SendUserBoughtBooster(index);
             });

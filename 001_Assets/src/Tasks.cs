@@ -8,7 +8,7 @@ public static class Tasks
 {
     static LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
 
-    static double Current(TaskType type) => type == TaskType.MONEY ? (double)Location.points : GameController.Instance.GetGlobalProgress().Item1;
+    static double Current(TaskType type) => type == TaskType.MONEY ? Location.earned : GameController.Instance.GetGlobalProgress().Item1;
 
     public static TaskInfo[] Get(Action completed = null)
     {

@@ -109,6 +109,7 @@ public class UIController : MonoBehaviour
         popupClose.onClick.AddListener(() => MessageBroker.Default.Publish(new WindowClosedMessage()));
         settingsButton.onClick.AddListener(() => settingsPopup.gameObject.SetActive(true));
         settingsClose.onClick.AddListener(() => settingsPopup.gameObject.SetActive(false));
+        settingsPopup.SetQuality(GameController.Instance.settings.qualityLevel);
         rateUsButton.gameObject.SetActive(!GameController.Instance.settings.rated);
         rateUsButton.onClick.AddListener(() => rateUs.Show(RateUsClosed));
         States[UIStates.STORE] = shop.gameObject;
@@ -276,15 +277,16 @@ public class UIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only a reached milestone pays, and only once.
+    /// Only a reached milestone pays, and only once; the popup closes either way.
     /// </summary>
     void Pay(Milestones.Milestone milestone)
     {
         GameController game = GameController.Instance;
-        if (milestone.GetMilestone(game.settings.level).CurrentProgress() < 1f || !game.settings.milestones.Add(milestone.id))
-            return;
-        game.money += milestone.reward;
-        map.Unlock(milestone.id);
+        if (milestone.GetMilestone(game.settings.level).CurrentProgress() >= 1f && game.settings.milestones.Add(milestone.id))
+        {
+            game.money += milestone.reward;
+            map.Unlock(milestone.id);
+        }
         MessageBroker.Default.Publish(new WindowClosedMessage());
     }
 }

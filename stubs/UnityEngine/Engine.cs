@@ -35,6 +35,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Application.targetFrameRate = -1;
         }
 
         /// <summary>Runs one frame of deltaTime seconds.</summary>

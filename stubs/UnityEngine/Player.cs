@@ -73,6 +73,13 @@ namespace UnityEngine
                 Engine.Call(b, "OnApplicationPause", paused);
         }
 
+        /// <summary>The app quits: OnApplicationQuit to each active behaviour.</summary>
+        public static void Quit()
+        {
+            foreach (var b in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).ToArray())
+                Engine.Call(b, "OnApplicationQuit", null);
+        }
+
         public static void Tap(float x, float y)
         {
             Input.Press(x, y);

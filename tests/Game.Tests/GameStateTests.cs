@@ -28,6 +28,9 @@ public class GameStateTests
         Assert.Contains("pack", game.settings.purchases);
         Assert.Equal("7", Text("UIController(Clone)/Gems"));
         Assert.Equal("12", Text("UIController(Clone)/Money"));
+        game.hard = 8;
+        Player.Quit();
+        Assert.Equal(8, (int)Start(data).hard);
 
         Cloud.SignIn("{\"hard\": 9, \"indexLocation\": 1, \"locations\": [null, null], \"purchases\": []}");
         game = Start(data);

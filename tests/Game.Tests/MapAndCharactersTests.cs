@@ -36,6 +36,10 @@ public class MapAndCharactersTests
 
         Player.Click("CharactersMenu/Close");
         Assert.Null(Player.Find("CharactersMenu"));
+
+        Start(Application.persistentDataPath);
+        Player.Click("CharactersButton");
+        Assert.Equal("Brings more coins.", Text("CharactersMenu/Description"));
     }
 
     [Fact]
@@ -76,6 +80,20 @@ public class MapAndCharactersTests
     }
 
     [Fact]
+    public void EarlyInTheGameTheMapComesBackAfterBack()
+    {
+        Start();
+        for (int i = 0; i < 2; i++)
+        {
+            Player.Click("MapButton");
+            Player.Wait(1f);
+            Assert.Equal(0f, Player.Find("UIController(Clone)/Map").GetComponent<RectTransform>().anchoredPosition.y);
+            Player.Click("Map/Back");
+            Player.Wait(1f);
+        }
+    }
+
+    [Fact]
     public void AReachedLandmarkAndMilestoneShowAndPayOnce()
     {
         var game = Start();
@@ -97,11 +115,18 @@ public class MapAndCharactersTests
         Player.Wait(0.6f);
         Assert.Equal(70d, (double)game.settings.locations[0].points);
         Assert.Null(Player.Find("MilestonePopup"));
+        var items = Player.Find("UIController(Clone)").GetComponentsInChildren<MapMilestoneItem>(true);
+        Assert.Equal((MapMilestoneItem.State.Current, true, false), (items[1].state, items[1].indicator.activeSelf, items[0].indicator.activeSelf));
 
         Player.Click("UIController(Clone)/GlobalProgress");
         Assert.Equal("100", Text("MilestonePopup/Coins"));
         Player.Click("MilestonePopup/Claim");
         Assert.Equal(70d, (double)game.settings.locations[0].points);
         Assert.Equal(new[] { 0 }, game.settings.milestones);
+        Player.Wait(0.6f);
+        game.settings.floors.AddRange(System.Linq.Enumerable.Repeat(1, 14));
+        Player.Frames(2);
+        Player.Click("MilestonePopup/Claim");
+        Assert.Equal(170d, (double)game.settings.locations[0].points);
     }
 }

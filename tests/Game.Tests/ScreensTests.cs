@@ -44,6 +44,7 @@ public class ScreensTests
 
         game = Start(Application.persistentDataPath);
         Assert.False(game.settings.soundEnabled);
+        Assert.Equal(30, Application.targetFrameRate);
         Assert.Null(Object.FindObjectOfType<AmbientMusic>());
     }
 

@@ -23,12 +23,17 @@ public class ShopTasksTests
         Player.Wait(8f);
         Assert.Equal(10, (int)GameController.Instance.hard);
         Assert.Equal(1, GameController.Instance.settings.boosters[0].value);
+        Assert.NotNull(GameController.Instance.settings.doubleMoney);
         Player.Click("Coins1/Buy");
         Assert.Equal(1000, (double)Location.points);
         Store.Pays = true;
         Player.Click("Gems1");
         Player.Wait(51f);
         Assert.Equal(500, (int)GameController.Instance.hard);
+        int built = GameController.Instance.settings.floors.Count;
+        Player.Click("Floors1/Buy");
+        Player.Frames(2);
+        Assert.Equal(built + 4, GameController.Instance.settings.floors.Count);
         Player.Click("Shop/close");
         Player.Frames(1);
         Assert.DoesNotContain("Shop/Content", Player.Scene());
@@ -42,7 +47,7 @@ public class ShopTasksTests
         Player.Frames(1);
         Assert.Contains("Task2/title text=\"Earn 1.00 k coins\"", Player.Scene());
         Assert.Contains("Task2/progressText text=\"0/1.00 k\"", Player.Scene());
-        Location.points += 1000;
+        GameController.Instance.money += 1000;
         Player.Frames(1);
         Assert.Contains("MissionCompleted/text text=\"Mission completed!\"", Player.Scene());
         Assert.Contains("TasksButton/Alert", Player.Scene());
@@ -53,6 +58,25 @@ public class ShopTasksTests
         Assert.Equal(5, (int)GameController.Instance.hard);
         Assert.Contains("Task2/title text=\"Earn 2.00 k coins\"", Player.Scene());
         Assert.DoesNotContain("TasksButton/Alert", Player.Scene());
+    }
+
+    [Fact]
+    public void TheEarnCoinsTaskCountsCoinsEarnedNotBoughtOrSpent()
+    {
+        TestGame.Start(frames: 2);
+        GameController.Instance.hard = 10;
+        Player.Run("slide Taps 5");
+        Player.Click("TapChallengeButton");
+        for (int i = 0; i < 5; i++)
+            Player.Tap(1, 1);
+        Player.Click("Result/topButton");
+        Player.Click("ShopButton");
+        Player.Click("Coins1/Buy");
+        Player.Click("Shop/close");
+        Player.Click("FastBuild/Floor1/Visible/Build");
+        Player.Click("TasksButton");
+        Assert.Equal(905d, (double)Location.points);
+        Assert.Contains("Task2/progressText text=\"5/1.00 k\"", Player.Scene());
     }
 
     [Fact]

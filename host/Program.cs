@@ -1,5 +1,5 @@
 // The start: plays the engine's part. It creates GameRoot through the engine stand-in, then passes each command read from
-// standard input (frames N, wait S, click NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, pause on/off, network on/off, scene, quit) to the player driver.
+// standard input (frames N, wait S, click NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, pinch X Y D1 D2 S, pause on/off, network on/off, scene, quit) to the player driver.
 using System;
 using UnityEngine;
 

@@ -60,6 +60,7 @@ public class CameraForwardSmooth : MonoBehaviour
     [NonSerialized] public bool autoRotate = false;
     [NonSerialized] public Vector3 localOffset, forward, offset;
     private bool isUserInput;
+    private bool isUserInputY;
     private bool manual;
 
     private void Awake()
@@ -258,12 +259,18 @@ public class CameraForwardSmooth : MonoBehaviour
         target = vector3;
     }
 
+    /// <summary>
+    /// A vertical drag raises or lowers the target height; the tower scrolls by how far it is from the smoothed one.
+    /// </summary>
     public void ChangeY(float offset)
     {
+        if (isUserInputY)
+            target.y += offset;
     }
 
     public void TurnUserInputY(bool enabled)
     {
+        isUserInputY = enabled;
     }
 
     /// <summary>
@@ -276,6 +283,7 @@ public class CameraForwardSmooth : MonoBehaviour
 
     public void SetY(float y)
     {
+        target.y = smoothTarget.y = y;
     }
 
     public void TurnManualInput(bool enabled)
@@ -283,7 +291,11 @@ public class CameraForwardSmooth : MonoBehaviour
         manual = enabled;
     }
 
+    /// <summary>
+    /// In scroll mode a drag does not turn the tower.
+    /// </summary>
     public void SetScrollModeInput(bool enabled)
     {
+        IsRotation = !enabled;
     }
 }

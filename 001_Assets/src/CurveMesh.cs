@@ -20,6 +20,21 @@ public class CurveMesh : MonoBehaviour
     private float ky;
     private float offset;
     private List<Vector2> uvs;
+
+    /// <summary>
+    /// The map's marks: a path passed (hit) or some of its points, its grey start and end, its colour.
+    /// </summary>
+    public bool hit;
+    public Point[] indices;
+    public bool greyFromTheBeginning;
+    public bool greyFromTheEnd;
+    public Color color = Color.white;
+
+    [System.Serializable]
+    public struct Point
+    {
+        public bool hit;
+    }
     
     void Awake()
     {
@@ -35,6 +50,23 @@ public class CurveMesh : MonoBehaviour
 
         // Every UV keeps the first base UV's height, so the fill varies only along x.
         ky = baseUVs[0].y;
+    }
+
+    /// <summary>
+    /// Shown in its colour, sky blue once passed, filled as far as Recreate found it passed.
+    /// </summary>
+    void OnEnable()
+    {
+        canvasRenderer.SetColor(hit ? Complement.SkyBlue : color);
+        SetFill(targetOffset);
+    }
+
+    /// <summary>
+    /// A passed path is filled to its end, another as far as its passed points go.
+    /// </summary>
+    public void Recreate()
+    {
+        targetOffset = hit ? 1f : (float)System.Array.FindAll(indices, p => p.hit).Length / indices.Length;
     }
 
     void Update()

@@ -25,12 +25,15 @@ public class LevelsController : MonoBehaviour
 
     private FloorType building;
 
+    private CameraForwardSmooth cameraSmooth;
+
     private void Awake()
     {
         resources = Controller.resources;
         map = new MapGenerator();
         map.SetBlocks(resources.blocks);
         sequence = new Sequence(map, visibilityCount);
+        cameraSmooth = GetComponentInChildren<CameraForwardSmooth>();
     }
 
     private void Start()
@@ -47,8 +50,21 @@ public class LevelsController : MonoBehaviour
         sequence.SetCameraToUp();
     }
 
+    /// <summary>
+    /// A vertical drag of 20 or more scrolls: down enters scroll mode, then draws older floors; up takes them off again, and at
+    /// the top leaves scroll mode. Then the building goes on unless in scroll mode.
+    /// </summary>
     private void Update()
     {
+        float drag = cameraSmooth.TargetYDelta();
+        if (drag <= -20f || (drag >= 20f && sequence.isInScroll))
+        {
+            Scroll(drag < 0 ? (sequence.isInScroll ? ScrollMode.SCROLL_DOWN : ScrollMode.ENTER) : sequence.levelsHeights.Count > visibilityCount ? ScrollMode.SCROLL_UP : ScrollMode.UP_TO_TOP);
+            if (!sequence.isInScroll)
+                Scroll(ScrollMode.EXIT);
+        }
+        if (Mathf.Abs(drag) >= 20f)
+            cameraSmooth.SetY(Camera.main.transform.position.y);
         if (sequence.isInScroll)
             return;
         blocks += blocksPerSecond * Time.deltaTime;
@@ -82,6 +98,8 @@ public class LevelsController : MonoBehaviour
         }
         else if (mode == ScrollMode.UP_TO_TOP || mode == ScrollMode.EXIT)
             sequence.SetScrolling(false);
+        cameraSmooth.SetScrollModeInput(sequence.isInScroll);
+        Analytics.SendScrollMode(mode, sequence.levelsHeights.Count);
     }
 
     /// <summary>

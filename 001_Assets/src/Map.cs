@@ -175,6 +175,78 @@ public class Map : MonoBehaviour {
     if (settings.NextMilestoneIndex - 2 >= 0) {
       milestones[settings.NextMilestoneIndex - 2].state = MapMilestoneItem.State.Completed;
     }
+    var hitPaths = (path: 0, index: 0);
+    // Distance bands: above 300 the first path is marked hit; above 400 the first index of the
+    // second path is also hit. At 190 or below, the finder covers only the first third of paths.
+    if (settings.Distance > 190) {
+      content.GetComponent<ClosestElementFinder>().endIndex = paths.Length / 2;
+      hitPaths.path = 0;
+      hitPaths.index = 0;
+      if (settings.Distance > 300) {
+        hitPaths.path = 1;
+        hitPaths.index = 0;
+        if (settings.Distance > 400) {
+          hitPaths.path = 1;
+          hitPaths.index = 1;
+        }
+      }
+    }
+    else {
+      content.GetComponent<ClosestElementFinder>().endIndex = paths.Length / 3;
+    }
+    for (int i = 0; i < hitPaths.path; i++) {
+      paths[i].hit = true;
+      paths[i].Recreate();
+    }
+    for (int i = 0; i < hitPaths.index; i++) {
+      paths[hitPaths.path].indices[i].hit = true;
+      paths[hitPaths.path].Recreate();
+    }
+    if (settings.Distance > 190) {
+      // At 400 or more the greying starts at the first third of paths, otherwise at the half; 400
+      // itself counts here but not in the band above 400.
+      int maxPathNumber = settings.Distance >= 400 ? 3 : 2;
+      int j = 0;
+      for (int i = paths.Length / maxPathNumber; i < paths.Length; i++) {
+        if (settings.Distance > 400) {
+          paths[i].greyFromTheBeginning = hitPaths.path > 1;
+          paths[i].greyFromTheEnd = hitPaths.path > 1;
+          if (hitPaths.path == 1) {
+            paths[i].greyFromTheBeginning = hitPaths.index > j;
+            paths[i].greyFromTheEnd = hitPaths.index > j + 1;
+          }
+          j += 2;
+        }
+        else if (settings.Distance > 300) {
+          paths[i].greyFromTheBeginning = hitPaths.path > 1;
+          paths[i].greyFromTheEnd = hitPaths.path > 1;
+        }
+        else {
+          paths[i].greyFromTheBeginning = true;
+          paths[i].greyFromTheEnd = true;
+        }
+        paths[i].color = Complement.Gray;
+        if (Application.platform == RuntimePlatform.Android && settings.Distance == 125) {
+          paths[i].hit = true;
+        }
+      }
+      // Stops one before the end because each path looks at its successor; the last path keeps
+      // plain gray.
+      for (int i = paths.Length / maxPathNumber; i < paths.Length - 1; i++) {
+        if (paths[i + 1].greyFromTheEnd && !paths[i].greyFromTheBeginning) {
+          paths[i].color = new Color(0.485f, 0.737f, 0.729f, 0.733f);
+        }
+        else if (paths[i + 1].greyFromTheEnd && paths[i].greyFromTheBeginning) {
+          paths[i].color = new Color(0.6f, 0.6f, 0.6f, 0.98f);
+        }
+      }
+    }
+    // The threshold is 185, not 190, so distances from 186 to 190 show the model map but keep the
+    // finder off.
+    if (settings.Distance > 185) {
+      TheModel.Instance.Map.SetActive(true);
+    }
+    content.GetComponent<ClosestElementFinder>().enabled = settings.Distance > 190;
   }
 
   public void Unlock(int id) {

@@ -76,6 +76,10 @@ public class SettingsV2
     /// The milestone worked towards, counted from 1; the last one stays once all are paid.
     /// </summary>
     public int NextMilestoneIndex => System.Math.Min(milestones.Count, GameController.Instance.milestones.Length - 1) + 1;
+    /// <summary>
+    /// How far the map's journey has come: the floors built.
+    /// </summary>
+    public int Distance => GameController.Instance.GetGlobalProgress().Item1;
 
     public void SetCurrentLocation(int index)
     {

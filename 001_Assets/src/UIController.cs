@@ -128,6 +128,7 @@ public class UIController : MonoBehaviour
             tournamentWin.Show(null, position => { if (place <= tournament.prizes.Length) GameController.Instance.hard += tournament.prizes[place - 1]; });
         };
         tapChallengeButton.onClick.AddListener(FindObjectOfType<TapChallenge>().Begin);
+        newLevel.GetComponentInChildren<Rotator>(true).SetSpeed(90);
         GameRoot.Instance.ShowLoadingScreen(false);
         if (!GameController.Instance.settings.consentAccepted)
         {
@@ -178,12 +179,13 @@ public class UIController : MonoBehaviour
             Earned(points - earned);
         location = current;
         earned = points;
-        if (level >= 0 && game.settings.level > level)
+        int upgrade = EcoSingletone.world.upgrades.Get((TypeFloor)(EcoSingletone.Shop.Opened - 1)) + 1;
+        if (level >= 0 && upgrade > level)
         {
             newLevel.gameObject.SetActive(true);
-            newLevel.Show(sb.Clear().Append(Localization.instance.LEVEL).Append(' ').Append(game.settings.level), 50);
+            newLevel.Show(sb.Clear().Append(Localization.instance.LEVEL).Append(' ').Append(upgrade), 50);
         }
-        level = game.settings.level;
+        level = upgrade;
         gemsItem.SetText(((int)game.hard).ToString());
         gems.text = ((int)game.hard).ToString();
         if (System.Array.Exists(Tasks.Get(missionCompleted.Show), task => task.isCompleted && !task.isClaimed))

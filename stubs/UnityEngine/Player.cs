@@ -96,7 +96,23 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a light's colour.</summary>
+        /// <summary>Puts two fingers down D1 apart across x,y, spreads or closes them to D2 over S seconds, then lifts them.</summary>
+        public static void Pinch(float x, float y, float d1, float d2, float seconds)
+        {
+            Input.SetTouches(new Vector2(x - d1 / 2, y), new Vector2(x + d1 / 2, y));
+            Frames(1);
+            int n = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+            for (int i = 1; i <= n; i++)
+            {
+                float d = d1 + (d2 - d1) * i / n;
+                Input.SetTouches(new Vector2(x - d / 2, y), new Vector2(x + d / 2, y));
+                Frames(1);
+            }
+            Input.SetTouches();
+            Frames(1);
+        }
+
+        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a turned UI object's roll, a drawn mesh's colour, a light's colour.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -120,6 +136,12 @@ namespace UnityEngine
                 var camera = go.GetComponent<Camera>();
                 if (camera != null)
                     sb.Append(" fov=").Append(camera.fieldOfView.ToString("0.0", CultureInfo.InvariantCulture)).Append(" yaw=").Append(go.transform.rotation.eulerAngles.y.ToString("0.0", CultureInfo.InvariantCulture));
+                float roll = go.transform.rotation.eulerAngles.z;
+                if (go.transform is RectTransform && Math.Abs(roll) > 0.05f && Math.Abs(roll - 360f) > 0.05f)
+                    sb.Append(" roll=").Append(roll.ToString("0.0", CultureInfo.InvariantCulture));
+                var canvas = go.GetComponent<CanvasRenderer>();
+                if (canvas != null && go.GetComponent<Image>() == null && !canvas.GetColor().Equals(Color.white))
+                    sb.Append(" color=").Append(canvas.GetColor());
                 var light = go.GetComponent<Light>();
                 if (light != null)
                     sb.Append(" light=").Append(light.color);
@@ -131,7 +153,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, slide NAME V, pause on|off, network on|off, scene.</summary>
+        /// <summary>Runs one command: frames N, wait S, click NAME, press NAME, release NAME, hold NAME S, tap X Y, drag X1 Y1 X2 Y2 S, pinch X Y D1 D2 S, slide NAME V, pause on|off, network on|off, scene.</summary>
         public static string Run(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -166,6 +188,9 @@ namespace UnityEngine
                     return "";
                 case "drag":
                     Drag(Number(1), Number(2), Number(3), Number(4), Number(5));
+                    return "";
+                case "pinch":
+                    Pinch(Number(1), Number(2), Number(3), Number(4), Number(5));
                     return "";
                 case "pause":
                     Pause(words[1] == "on");

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Resources (UnityEngine): text assets are read from the game's Resources folder, prefabs are built from
-// Resources/NAME.json (components and the serialized values the jobs use), and art comes back as a blank placeholder named by its path.
+// Resources/NAME.json (components and the serialized values the jobs use), a mesh from its JSON (vertices, uv) where one is written,
+// and other art comes back as a blank placeholder named by its path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +36,13 @@ namespace UnityEngine
             }
             if (type == typeof(TextAsset) || (type == typeof(Object) && file != null))
                 return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            if (type == typeof(Mesh) && file != null)
+            {
+                var data = JObject.Parse(File.ReadAllText(file));
+                var mesh = new Mesh { name = path, vertices = data["vertices"].Select(v => new Vector3((float)v[0], (float)v[1], (float)v[2])).ToArray() };
+                mesh.SetUVs(0, data["uv"].Select(v => new Vector2((float)v[0], (float)v[1])).ToArray());
+                return mesh;
+            }
             if (type.IsAbstract)
                 return null;
             var asset = (Object)Activator.CreateInstance(type, true);

@@ -110,6 +110,7 @@ namespace UnityEngine
         {
             down = held = up = false;
             mousePosition = Vector3.zero;
+            SetTouches();
         }
     }
 

@@ -17,6 +17,13 @@ public class EffectsTests
         Player.Frames(2);
     }
 
+    /// <summary>The player has 50 and upgrades the fast upgrade to level 2.</summary>
+    static void Upgrade(GameController game)
+    {
+        game.settings.locations[0].points += 30;
+        Player.Click("FastUpgrade/Upgrade");
+    }
+
     [Fact]
     public void EarnedMoneyFliesCoinsToTheCounterWhichAddsTheirValues()
     {
@@ -51,13 +58,12 @@ public class EffectsTests
     {
         var game = Start();
         ReachPisa(game);
-        game.settings.level++;
-        Player.Frames(1);
+        Upgrade(game);
         var label = Object.FindObjectOfType<TextPoint>();
         var icon = label.transform.GetChild(0).GetComponent<TextPointIcon>();
         Assert.Equal("Icons/coin", icon.GetComponent<Image>().material.GetTexture("_TextureSampleAdd").name);
         Assert.Contains("TextPoint(Clone) text=\"+20\"", Player.Scene());
-        Assert.Contains("NewLevel text=\"" + Localization.instance.LEVEL + " " + game.settings.level + "\"", Player.Scene());
+        Assert.Contains("NewLevel text=\"" + Localization.instance.LEVEL + " 2\"", Player.Scene());
         Player.Wait(3.1f);
         Assert.Equal(200f, label.transform.localPosition.y);
         Assert.Equal(0f, icon.GetComponent<CanvasRenderer>().GetColor().a);
@@ -70,18 +76,17 @@ public class EffectsTests
     {
         var game = Start();
         ReachPisa(game);
-        game.settings.level++;
         var coin = Object.FindObjectOfType<Coin>().GetComponent<Image>();
         var shown = Enumerable.Range(0, 15).Select(_ => { Player.Frames(1); return coin.sprite?.name; }).Where(n => n != null).Distinct();
         Assert.Equal(new[] { "Sprites/coin_0", "Sprites/coin_1", "Sprites/coin_2", "Sprites/coin_3" }, shown);
+        Upgrade(game);
         var shine = Player.Find("Shine");
         var material = shine.GetComponent<Image>().material;
         float scrolled = material.GetTextureOffset("_MainTex").x;
         var icon = Player.Find("TextPointIcon(Clone)").transform;
-        float spun = icon.rotation.eulerAngles.y;
-        shine.GetComponent<Rotator>().SetSpeed(90);
+        float spun = icon.rotation.eulerAngles.y, turned = shine.transform.rotation.eulerAngles.z;
         Player.Wait(0.5f);
-        Assert.Equal(45f, shine.transform.rotation.eulerAngles.z, 0);
+        Assert.Equal(45f, shine.transform.rotation.eulerAngles.z - turned, 0);
         Assert.Equal(0.5f, (material.GetTextureOffset("_MainTex").x - scrolled + 1f) % 1f, 3);
         Assert.Equal(90f, icon.rotation.eulerAngles.y - spun, 0);
     }
@@ -129,7 +134,7 @@ public class EffectsTests
         Assert.Equal(0.4f, Turn(() => Player.Frames(1)), 2);
         Assert.InRange(Turn(() => Player.Drag(700, 500, 100, 500, 0.2f)), -30f, -10f);
         Assert.InRange(Turn(() => Player.Frames(1)), -10f, -5f);
-        camera.GetComponent<CameraForwardSmooth>().Scale(2);
+        Player.Pinch(540, 900, 100, 200, 0.5f);
         Player.Wait(3);
         Assert.Equal(90f, camera.fieldOfView, 0);
     }

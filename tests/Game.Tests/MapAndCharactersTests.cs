@@ -58,11 +58,14 @@ public class MapAndCharactersTests
         var game = Start();
         string data = Application.persistentDataPath;
         game.settings.milestones.Add(0);
+        game.settings.floors.AddRange(Array.ConvertAll(new int[310], _ => 1));
         Local.SaveSettings(game);
         Start(data);
 
         Player.Click("MapButton");
         Player.Wait(1f);
+        Assert.Contains("Map/Content/Path1 color=" + Complement.SkyBlue, Player.Scene());
+        Assert.Contains("Map/Content/Path4 color=" + Complement.Gray, Player.Scene());
         Assert.Equal(0f, Player.Find("UIController(Clone)/Map").GetComponent<RectTransform>().anchoredPosition.y);
         Assert.Equal(-400f, Player.Find("Map/Content").GetComponent<RectTransform>().anchoredPosition.y);
         var items = Player.Find("Map/Content").GetComponentsInChildren<MapMilestoneItem>();

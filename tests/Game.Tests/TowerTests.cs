@@ -1,5 +1,6 @@
 using System.Linq;
 using Assets.App.Scripts.Model;
+using Firebase.Analytics;
 using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
@@ -82,28 +83,30 @@ public class TowerTests
     }
 
     [Fact]
-    public void ScrollModePausesTheBuildingAndDrawsOlderFloorsFromTheHistory()
+    public void AVerticalDragEntersScrollModePausesTheBuildingDrawsOlderFloorsAndLeavesAtTheTop()
     {
         var levels = Start();
         levels.blocksPerSecond = 3000;
         Player.Wait(1);
-        int lowest = levels.map.height - levels.sequence.levelsHeights.Count, index = levels.sequence.GetIndex();
+        levels.blocksPerSecond = 20;
+        int lowest = levels.map.height - levels.sequence.levelsHeights.Count, seen = FirebaseAnalytics.Events.Count;
         float top = Camera.main.transform.position.y;
 
-        levels.Scroll(ScrollMode.SCROLL_DOWN);
+        Player.Drag(540, 1200, 540, 600, 0.5f);
         Assert.DoesNotContain($"Floor {lowest} ", Player.Scene());
-        levels.Scroll(ScrollMode.ENTER);
-        levels.Scroll(ScrollMode.SCROLL_DOWN);
-        levels.Scroll(ScrollMode.SCROLL_DOWN);
+        Player.Drag(540, 600, 540, 1200, 0.5f);
+        int index = levels.sequence.GetIndex();
         Player.Wait(1);
 
         Assert.Equal(index, levels.sequence.GetIndex());
         Assert.True(Camera.main.transform.position.y < top);
         Assert.Contains($"Floor {lowest - 1} text=\"Floor {lowest - 1}: ", Player.Scene());
-        levels.Scroll(ScrollMode.EXIT);
+        Player.Drag(540, 1200, 540, 0, 1f);
         Player.Wait(1);
         Assert.DoesNotContain($"Floor {lowest} ", Player.Scene());
         Assert.NotEqual(index, levels.sequence.GetIndex());
+        Assert.Equal(new[] { "ENTER", "SCROLL_DOWN", "SCROLL_DOWN", "SCROLL_UP", "SCROLL_UP", "UP_TO_TOP", "EXIT" },
+            FirebaseAnalytics.Events.Skip(seen).Where(e => e.Name == "scroll_mode").Select(e => (string)e.Parameters[0].Value));
     }
 
     [Fact]

@@ -61,7 +61,14 @@ public class FastUpgrade : MonoBehaviour
 
 	public void Clicked()
 	{
+		int level = EcoSingletone.world.upgrades.Get(min);
 		EcoSingletone.world.upgrades.Upgrade(min);
+		if (EcoSingletone.world.upgrades.Get(min) == level)
+			return;
+		if (level + 1 >= EcoSingletone.world.upgrades.maxUpgradeLevel(min))
+			Controller.light.EvolveLight();
+		else
+			Controller.light.LightOn();
 	}
 
 	public void UpdateItem(TypeFloor min, double pointsMultiplier, bool isAd)

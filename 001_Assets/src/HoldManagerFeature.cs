@@ -33,6 +33,8 @@ public class HoldManagerFeature : TimeFeature
         GameController.Instance.activeFeatures.Add("HOLD");
         var bonus = GameController.Instance.GetBonus();
         GameController.Instance.SetBonus(bonus + 1.0f);
+        Controller.light.HoldOn();
+        Controller.ambient.HoldOn();
     }
 
     public void OnClick()
@@ -63,6 +65,8 @@ public class HoldManagerFeature : TimeFeature
         GameController.Instance.activeFeatures.Remove("HOLD");
         var bonus = GameController.Instance.GetBonus();
         GameController.Instance.SetBonus(bonus - 1.0f);
+        Controller.light.HoldOff();
+        Controller.ambient.HoldOff();
     }
 
     public override void Pause()

@@ -45,6 +45,19 @@ public class NotificationController : MonoBehaviour
         CheckIfAppWasOpenedFromNotification();
     }
 
+    private void OnApplicationPause(bool pause)
+    {
+        if (!pause)
+        {
+            RemoveAllNotifications();
+            return;
+        }
+        GameController.Instance.UpdateNotifications();
+        LevelsController levels = Controller.levels;
+        if (!levels.queue.Empty())
+            ScheduleQueueEndNotification((levels.sequence.GetCountToEnd() + levels.queue.Count * levels.sequence.GetSequenceLength()) / levels.blocksPerSecond);
+    }
+
     public void ScheduleQueueEndNotification(float seconds)
     {
         if (configNotifications.IsNullOrEmpty()) return;

@@ -56,5 +56,8 @@ public class TapChallenge : MonoBehaviour
             }
             game.money += reward;
         }, null, null);
+        Enums.InterstitialType interstitial = RemoteConfig.GetInterstitialType();
+        if (interstitial == Enums.InterstitialType.ALWAYS || interstitial == Enums.InterstitialType.EVERYWHERE || win && interstitial == Enums.InterstitialType.ONLY_AFTER_WIN)
+            Ad.PlayInterstitial(AdPlacement.TAP_CHALLENGE);
     }
 }

@@ -41,7 +41,11 @@ namespace UnityEngine.Audio
     {
         public AudioMixer audioMixer { get; internal set; }
 
-        public void TransitionTo(float timeToReach) => audioMixer.snapshot = this;
+        public void TransitionTo(float timeToReach)
+        {
+            audioMixer.snapshot = this;
+            Debug.Log("Mixer snapshot: " + name);
+        }
     }
 
     public class AudioMixer : Object

@@ -96,7 +96,7 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a light's colour.</summary>
+        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a light's colour; then the ambient light.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -128,6 +128,7 @@ namespace UnityEngine
                     sb.Append(" audio=").Append(audio.clip.name).Append(audio.isPlaying ? " [playing]" : "");
                 sb.AppendLine();
             }
+            sb.Append("RenderSettings ambient=").Append(RenderSettings.ambientLight).AppendLine();
             return sb.ToString();
         }
 

@@ -59,11 +59,16 @@ namespace Unity.Notifications.Android
             }
             CancelNotification(id);
             Scheduled.Add(new AndroidNotificationIntentData { Id = id, Channel = channelId, Notification = notification });
+            Debug.Log("Notification scheduled: " + notification.Title + " in " + Math.Round((notification.FireTime - DateTime.Now).TotalSeconds) + " s");
         }
 
         public static void CancelNotification(int id) => Scheduled.RemoveAll(n => n.Id == id);
 
-        public static void CancelAllScheduledNotifications() => Scheduled.Clear();
+        public static void CancelAllScheduledNotifications()
+        {
+            Debug.Log("Notifications cancelled: " + Scheduled.Count);
+            Scheduled.Clear();
+        }
 
         public static void CancelAllDisplayedNotifications() => Scheduled.RemoveAll(n => n.Notification.FireTime <= DateTime.Now);
 

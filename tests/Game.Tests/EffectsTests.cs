@@ -89,26 +89,33 @@ public class EffectsTests
     [Fact]
     public void HoldSpeedAndDialogSetTheLightAndEachFlashGivesThemBack()
     {
-        Start();
-        var light = Object.FindObjectOfType<LightController>();
+        var game = Start();
         var directional = Player.Find("directional").GetComponent<Light>();
+        Assert.Equal(new Color(1f, 0f, 0.8f), RenderSettings.ambientLight);
+        Player.Click("Consent/Accept");
         Assert.Equal(new Color(0.75f, 0.75f, 0.75f), RenderSettings.ambientLight);
-        light.HoldOn();
-        light.SpeedOn();
+        Player.Wait(11f);
+        Player.Click("Speed");
+        Player.Wait(8f);
+        Player.Click("HoldManager");
+        Player.Wait(8f);
+        Player.Click("MilestonePopup/Close");
+        Player.Wait(1f);
         Assert.Equal((new Color(0f, 0f, 0f), new Color(0.65f, 0.3f, 0f)), (RenderSettings.ambientLight, directional.color));
-        light.DialogOn();
+        Player.Click("SettingsButton");
         Assert.Equal((new Color(1f, 0f, 0.8f), new Color(0.85f, 0.85f, 0.85f)), (RenderSettings.ambientLight, directional.color));
-        light.DialogOff();
-        light.HoldOff();
-        Assert.Equal((new Color(0.85f, 1.5f, 0.4f), new Color(0.3f, 0.3f, 0.7f)), (RenderSettings.ambientLight, directional.color));
-        light.StartTapChallenge();
+        Player.Click("Settings/Close");
+        Assert.Equal((new Color(0f, 0f, 0f), new Color(0.65f, 0.3f, 0f)), (RenderSettings.ambientLight, directional.color));
+        game.money += 6000;
+        Player.Click("FastUpgrade/Upgrade");
+        Assert.NotEqual(new Color(0f, 0f, 0f), RenderSettings.ambientLight);
+        Player.Wait(0.7f);
+        Assert.Equal((new Color(0f, 0f, 0f), new Color(0.65f, 0.3f, 0f)), (RenderSettings.ambientLight, directional.color));
+        for (int i = 0; i < 9; i++)
+            Player.Click("FastUpgrade/Upgrade");
+        Assert.Equal(new Color(0.3f, 1.3f, 1.5f), RenderSettings.ambientLight);
+        Player.Click("TapChallengeButton");
         Assert.Equal((new Color(0.2f, 1.4f, 0.2f), new Color(1.4f, 0.2f, 0.2f)), (RenderSettings.ambientLight, directional.color));
-        Player.Wait(0.7f);
-        light.LightOn();
-        Player.Frames(2);
-        Assert.NotEqual(new Color(0.85f, 1.5f, 0.4f), RenderSettings.ambientLight);
-        Player.Wait(0.7f);
-        Assert.Equal((new Color(0.85f, 1.5f, 0.4f), new Color(0.3f, 0.3f, 0.7f)), (RenderSettings.ambientLight, directional.color));
     }
 
     [Fact]

@@ -126,10 +126,17 @@ public class ServicesTests
         Player.Wait(4f);
         Assert.True(Ad.IsRewardedLoaded());
 
-        Ad.PlayInterstitial(AdPlacement.EVERYWHERE);
+        void Win()
+        {
+            Player.Click("TapChallengeButton");
+            for (int i = 0; i < 30; i++)
+                Player.Tap(100, 100);
+        }
+        Win();
         Assert.False(Ad.IsPlaying);
+        Player.Click("Result/topButton");
         Player.Wait(Ad.INTERSTITIAL_TIME_GAP);
-        Ad.PlayInterstitial(AdPlacement.EVERYWHERE);
+        Win();
         Assert.True(Ad.IsPlaying && Muted());
     }
 
@@ -137,8 +144,9 @@ public class ServicesTests
     public void RemindersAndTheQueueEndAreScheduledAndRemovedAndAnOpenFromOneIsReported()
     {
         Start();
-        GameController.Instance.UpdateNotifications();
-        UnityEngine.Object.FindObjectOfType<NotificationController>().ScheduleQueueEndNotification(600);
+        GameController.Instance.money += 100;
+        Player.Click("FastBuild/Floor1/Visible/Build");
+        Player.Pause(true);
         var titles = AndroidNotificationCenter.Scheduled.Select(n => n.Notification.Title);
         Assert.Equal(new[] { "Your tower misses you", "Money is piling up", "Time to build!", "The queue is done" }, titles);
 
@@ -147,7 +155,7 @@ public class ServicesTests
         var opened = FirebaseAnalytics.Events.Single(e => e.Name == "opened_from_notification").Parameters[0];
         Assert.Equal("end_of_the_queue", opened.Value);
         Assert.Equal(3, AndroidNotificationCenter.Scheduled.Count);
-        GameController.Instance.RemoveAllNotifications();
+        Player.Pause(false);
         Assert.Empty(AndroidNotificationCenter.Scheduled);
     }
 

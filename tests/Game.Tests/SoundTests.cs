@@ -72,7 +72,9 @@ public class SoundTests
         Player.Wait(0.5f);
         Mixer(music).GetFloat("Volume", out volume);
         Assert.Equal(-32f, volume, 2);
-        music.HoldOn();
+        Player.Wait(9f);
+        Player.Click("HoldManager");
+        Player.Wait(8f);
         Assert.Equal("Hold", Mixer(music).snapshot.name);
         var source = music.GetComponent<AudioSource>();
         music.TurnLocationMusic(1);

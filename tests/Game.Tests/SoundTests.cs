@@ -88,10 +88,11 @@ public class SoundTests
     public void SnapshotsFollowHoldThenSpeedThenGoldenThenTapThenNormal()
     {
         var music = Start<AmbientMusic>();
+        var snapshot = Mixer(music).snapshot;
         music.SpeedOn();
         music.SetGoldenAmbient(true);
         music.SetTap(true);
-        Assert.Null(Mixer(music).snapshot);
+        Assert.Same(snapshot, Mixer(music).snapshot);
         var seen = new[] { music.HoldOn, music.HoldOff, music.SpeedOff, music.HoldOff, () => music.SetGoldenAmbient(false), music.HoldOff, () => music.SetTap(false), music.HoldOff }
             .Select(step => { step(); return Mixer(music).snapshot.name; }).ToArray();
         Assert.Equal(new[] { "Hold", "Speed", "Speed", "GoldenAmbient", "GoldenAmbient", "Tap", "Tap", "Normal" }, seen);

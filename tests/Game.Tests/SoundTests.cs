@@ -72,7 +72,9 @@ public class SoundTests
         Player.Wait(0.5f);
         Mixer(music).GetFloat("Volume", out volume);
         Assert.Equal(-32f, volume, 2);
-        music.HoldOn();
+        Player.Wait(9f);
+        Player.Click("HoldManager");
+        Player.Wait(8f);
         Assert.Equal("Hold", Mixer(music).snapshot.name);
         var source = music.GetComponent<AudioSource>();
         music.TurnLocationMusic(1);
@@ -86,10 +88,11 @@ public class SoundTests
     public void SnapshotsFollowHoldThenSpeedThenGoldenThenTapThenNormal()
     {
         var music = Start<AmbientMusic>();
+        var snapshot = Mixer(music).snapshot;
         music.SpeedOn();
         music.SetGoldenAmbient(true);
         music.SetTap(true);
-        Assert.Null(Mixer(music).snapshot);
+        Assert.Same(snapshot, Mixer(music).snapshot);
         var seen = new[] { music.HoldOn, music.HoldOff, music.SpeedOff, music.HoldOff, () => music.SetGoldenAmbient(false), music.HoldOff, () => music.SetTap(false), music.HoldOff }
             .Select(step => { step(); return Mixer(music).snapshot.name; }).ToArray();
         Assert.Equal(new[] { "Hold", "Speed", "Speed", "GoldenAmbient", "GoldenAmbient", "Tap", "Tap", "Normal" }, seen);

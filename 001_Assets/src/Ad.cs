@@ -64,6 +64,7 @@ public class Ad : MonoBehaviour
     private void Started()
     {
         Controller.sound.SetSoundsEnabled(false); // Sesleri kapatır
+        Controller.ambient.SetMusic(false);
         IsPlaying = true; // reklamın oynatılıp oynatılmadığını kontrol eder
         logger.Log("Ad playback started");
     }
@@ -72,6 +73,7 @@ public class Ad : MonoBehaviour
     private void Finished()
     {
         Controller.sound.SetSoundsEnabled(GameController.Instance.settings.soundEnabled); // Sesleri açar
+        Controller.ambient.SetMusic(GameController.Instance.settings.musicEnabled);
         IsPlaying = false;
 
         logger.Log("Ad playback finished");
@@ -172,6 +174,7 @@ public class Ad : MonoBehaviour
     //Reklam oynatmadan önce hata olursa
     private void OnRewardedAdFailedToDisplayEvent(string adUnitId, int errorCode)
     {
+        Cancel();
         isInitialized = false;
         retryAttemptRewarded++;
         double retryDelay = Math.Pow(2, Math.Min(6, retryAttemptRewarded));
@@ -197,6 +200,7 @@ public class Ad : MonoBehaviour
         // away is already waiting on a fresh load.
         LoadRewardedAd();
         Finished();
+        isPending = false;
 
         // The callback runs once per dismissal and is then dropped; a dismissal without a stored
         // callback does nothing here.
@@ -328,6 +332,12 @@ public class Ad : MonoBehaviour
         //Eğer callback ALL_FAILED ise lastPlacement.None atılır
         lastPlacement = callback == UIButton.ALL_FAILED ? AdPlacement.None : placement;
 
+        if (isPending || !IsLoadedRewardedAd())
+        {
+            error?.Invoke();
+            return;
+        }
+
         //Eğer callback varsa atanır Başka bir işlem için gerekebilir
         if (callback != null)
         {
@@ -338,6 +348,7 @@ public class Ad : MonoBehaviour
 
         // Reset before showing, so a reward from an earlier showing is not reported for this one.
         isRewardReceived = false;
+        isPending = true;
 
         ShowRewardedAd();
     }

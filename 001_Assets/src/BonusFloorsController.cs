@@ -35,12 +35,12 @@ public class BonusFloorsController : MonoBehaviour
     }
 
     /// <summary>
-    /// A character not met yet whose floor this is arrives in its scene; else the floor's layout has its scene: the chest, the
-    /// cake or the imposters' wheel on the viewpoint.
+    /// A character not met yet whose floor this is or has passed arrives in its scene (the builder comes with the tutorial); else the
+    /// floor's layout has its scene: the chest, the cake or the imposters' wheel on the viewpoint.
     /// </summary>
     void Play((BonusLayout layout, int floor) bonus)
     {
-        CharacterInfo info = System.Array.Find(resources.GetAllCharacters(), c => c.floor == bonus.floor && !characters.Contains(c.name));
+        CharacterInfo info = System.Array.Find(resources.GetAllCharacters(), c => 0 < c.floor && c.floor <= bonus.floor && !characters.Contains(c.name));
         if (info != null)
         {
             characters.Add(info.name);

@@ -10,7 +10,7 @@ public class CakeBonus : BaseBonus
     [SerializeField]
     private Image cake;
     /// <summary>
-    /// Shows the floor's cake and its coins, waits for the tap and confirms.
+    /// Shows the floor's cake and its coins, kept in coinsMoney for the pay, waits for the tap and confirms.
     /// </summary>
     public IEnumerator Execute(OddFloor floor, Action<bool> confirm)
     {
@@ -18,7 +18,8 @@ public class CakeBonus : BaseBonus
         cake.gameObject.SetActive(true);
         ribbonText.text = lang[floor.translationKey ?? "cake"];
         topText.transform.parent.gameObject.SetActive(true);
-        topText.text = $"{GameController.Instance.BonusReward(GameController.Instance.Floor).ToKMB()} {lang["coins"]}!";
+        coinsMoney = (int)GameController.Instance.BonusReward(GameController.Instance.Floor);
+        topText.text = $"{((double)coinsMoney).ToKMB()} {lang["coins"]}!";
         yield return new WaitForSeconds(1f);
         while (!Input.GetMouseButtonDown(0))
             yield return null;

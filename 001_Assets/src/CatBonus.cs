@@ -277,6 +277,7 @@ public class CatBonus : BaseBonus
         Scene.scene.floorsCollider.goldenBackTween.Kill();
         
         yield return new WaitForSeconds(1f);
+        Destroy(cage);
         end(true);
     }
 }

@@ -188,6 +188,7 @@ public class EndPortalBonus : BaseBonus
             Controller.sound.PlayTaDa();
         }
         int coinAmount = UnityEngine.Random.Range(30, 200);
+        this.coinsMoney = coinAmount;
         if (FortuneWheel.Instance != null )
             FortuneWheel.Instance.Hide();
         yield return this.effects.Dmg("Effects/NewGoldParticles", 25, this.coin, Vector3.up * 2f, null, null, PlaybackType.OneShot);

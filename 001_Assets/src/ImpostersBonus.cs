@@ -41,6 +41,7 @@ public class ImpostersBonus : BaseBonus
         yield return new WaitForSeconds(5f);
 
 		this.onEnd = end;
+		this.gestureReceiver.enabled = true;
 		playerMovement.StopInputWalking();
 		playerMovement.StopRunning();
 
@@ -90,6 +91,7 @@ public class ImpostersBonus : BaseBonus
 										}
 										this.gestureReceiver.OnNewGesture = null;
 										this.gestureReceiver.enabled = false;
+										this.particlesSmall.SetActive(false);
 										this.OnTouch();
 									};
 									// The no button and its pulsing punch are only set up when the

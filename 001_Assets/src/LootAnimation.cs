@@ -27,13 +27,13 @@ public class LootAnimation
     }
 
     /// <summary>
-    /// Counts the amount up on the text, a tenth a frame.
+    /// Plays the clip, driven by five a coin, and counts the coins up on the text, a tenth a frame.
     /// </summary>
     public IEnumerator PlayWithClip(int amount)
     {
         for (int i = 1; i <= 10; i++)
         {
-            text.text = (amount * i / 10).ToString();
+            text.text = (amount / 5 * i / 10).ToString();
             yield return null;
         }
     }

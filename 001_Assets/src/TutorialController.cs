@@ -210,7 +210,7 @@ public class TutorialController : MonoBehaviour
         actions.Enqueue(() => StartCoroutine(cakeBonus.Execute(floor, eaten =>
         {
             if (eaten)
-                Pay(GameController.Instance.BonusReward(GameController.Instance.Floor));
+                Pay(cakeBonus.coinsMoney);
             Done();
         })));
     }
@@ -229,7 +229,7 @@ public class TutorialController : MonoBehaviour
     }
 
     /// <summary>
-    /// A gift block of the floor falls and bounces; the wheel's fortune says whether it gives the block or the floor's bonus blocks.
+    /// A gift block of the floor falls, bounces and is gone after; the wheel's fortune says whether it gives the block or the floor's bonus blocks.
     /// </summary>
     private void DropGift()
     {
@@ -238,7 +238,8 @@ public class TutorialController : MonoBehaviour
         gift.transform.SetParent(canvas.transform, false);
         gift.type = new BlockInfo { name = floor.settings.layoutName, level = floor.index };
         gift.types = new List<BlockInfo>(floor.bonus) { gift.type };
-        gift.Fall(true, 0.1f);
+        gift.Fall(true, gift.time);
+        Destroy(gift.gameObject, 2f);
     }
 
     /// <summary>
@@ -250,6 +251,7 @@ public class TutorialController : MonoBehaviour
         {
             if (joined)
                 GameController.Instance.AddCharacter(info.name, level);
+            Destroy(floor);
             Done();
         };
         if (info.name == "cat")

@@ -1,6 +1,6 @@
 // Stand-in for AppLovin MAX (MaxSdk, MaxSdkCallbacks, MaxSdkBase), with no account: an ad loads a second after it is asked for,
-// shows, and plays for five seconds to its end (a rewarded one then rewards), all through the SDK's callbacks. A test's own call
-// makes loads fail or closes the ad before its end.
+// shows, and plays for five seconds to its end (a rewarded one then rewards), all through the SDK's callbacks. Loads fail while the
+// network is off; a test's own call makes loads fail or closes the ad before its end.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -81,7 +81,7 @@ public static class MaxSdk
 
     static void Load(string id, MaxSdkCallbacks.Ads ads) => After(LoadTime, () =>
     {
-        if (LoadsFail)
+        if (LoadsFail || Application.internetReachability == NetworkReachability.NotReachable)
             ads.OnAdLoadFailedEvent?.Invoke(id, NoFill);
         else
         {

@@ -63,7 +63,15 @@ public class BonusTests
         Assert.Equal(money, game.money);
         Assert.Equal(reward + " coins!", Text("Top/Text"));
         Player.Tap(100, 100);
+        Player.Run("network off");
         Player.Wait(MaxSdk.AdTime + 1);
+        Assert.Equal(money + reward, game.money);
+        Assert.False(Shown("TutorialController(Clone)/Foreground"));
+
+        Floor("chest_room", 4);
+        Player.Wait(8);
+        Player.Tap(100, 100);
+        Player.Wait(1);
         Assert.Equal(money + reward, game.money);
         Assert.False(Shown("TutorialController(Clone)/Foreground"));
     }
@@ -76,6 +84,10 @@ public class BonusTests
         Floor("cake", 5);
         Player.Wait(2);
         Assert.Equal(reward + " coins!", Text("Top/Text"));
+        Assert.Equal("Cake floor", Text("Ribbon/Text"));
+        UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 3000;
+        Player.Frames(2);
+        UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         Player.Tap(100, 100);
         Assert.Equal(money + reward, game.money);
     }
@@ -91,9 +103,16 @@ public class BonusTests
         Player.Tap(100, 100);
         Assert.False(Shown("Canvas/Wheel"));
         var gift = UnityEngine.Object.FindObjectOfType<Bounce>();
+        Assert.True(gift.transform.localPosition.y > -0.4f);
         Player.Wait(1);
         Assert.Equal(money + game.BonusReward(game.Floor), game.money);
-        Assert.Equal(-0.5f, gift.transform.localPosition.y, 3);
+        Player.Wait(1.5f);
+        Assert.False(Shown("Canvas/Gift") || Shown("ImpostersBonus/particlesSmall"));
+
+        Floor("viewpoint", 5);
+        Player.Wait(16);
+        Player.Tap(100, 100);
+        Assert.False(Shown("Canvas/Wheel"));
     }
 
     [Fact]
@@ -101,7 +120,7 @@ public class BonusTests
     {
         var game = Start();
         double money = game.money;
-        Floor("chest_room", 10);
+        Floor("chest_room", 15);
         Player.Wait(50);
         Assert.Equal("cat", game.Location.characters.Single().name);
         Assert.Equal(Scene.scene.catCage.transform, Scene.scene.catTemplate.transform.parent);
@@ -110,12 +129,14 @@ public class BonusTests
         Player.Wait(25);
         Assert.Equal(new[] { "cat", "duckgirl" }, game.Location.characters.Select(c => c.name));
         Assert.InRange(game.money - money, 125, 299);
+        Assert.False(Shown("Duckgirl(Clone)") || Shown("CatCage(Clone)"));
 
         money = game.money;
         Floor("viewpoint", 50);
         Player.Wait(25);
         Assert.Equal("robot", game.Location.characters.Last().name);
         Assert.InRange(game.money - money, 30, 199);
+        Assert.Equal((game.money - money).ToString(), Text("Coins/Text"));
         Assert.Equal(2, Handheld.vibrations);
 
         Floor("chest_room", 10);
@@ -142,6 +163,7 @@ public class BonusTests
         Player.Wait(10);
         Assert.Equal(3, game.settings.tutorialSteps);
         Assert.InRange(game.money - money, 125, 299);
+        Assert.Equal((game.money - money).ToString(), Text("Coins/Text"));
 
         TestGame.Start(Application.persistentDataPath, 2);
         game = GameController.Instance;
@@ -158,6 +180,7 @@ public class BonusTests
         Player.Wait(10);
         Assert.Equal(31, game.settings.tutorialSteps);
         Assert.InRange(game.money - money, 50, 89);
+        Assert.Equal((game.money - money).ToString(), Text("Coins/Text"));
         Assert.Equal("Here is a free drone!", Text("SpeechCloud/Text"));
         money = game.money;
         Player.Tap(100, 100);

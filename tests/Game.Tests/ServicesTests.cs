@@ -100,14 +100,19 @@ public class ServicesTests
     public void ARewardedAdPaysOnlyWhenWatchedToTheEndWithSoundMutedWhileItPlays()
     {
         Start();
-        Player.Wait(1f);
-        bool? paid = null;
-        Ad.PlayReward(AdPlacement.SPEED_X4, result => paid = result);
-        Assert.True(Muted() && Ad.IsPlaying);
-        Player.Wait(6f);
-        Assert.True(paid);
+        Player.Wait(11f);
+        Player.Click("Speed");
+        Assert.True(Muted() && Ad.IsPlaying && Player.Find("AmbientMusic(Clone)") == null);
+        Player.Click("ShopButton");
+        Player.Click("Shop/freeGems");
+        Player.Wait(MaxSdk.AdTime);
+        Assert.True(GameRoot.Instance.speed.isEnabled);
+        Assert.Equal(0, (int)GameController.Instance.hard);
         Assert.False(Muted() || Ad.IsPlaying);
+        Assert.NotNull(Player.Find("AmbientMusic(Clone)"));
+        Player.Click("Shop/freeGems");
 
+        bool? paid = null;
         Player.Wait(1f);
         Ad.PlayReward(AdPlacement.DRONE, result => paid = result);
         Player.Wait(2f);

@@ -43,6 +43,7 @@ public class GameController : MonoBehaviour
 												location.fogColor = location.locations[index].ambientColor;
 												location.fog.SetActive(location.locations[index].isFog);
 												settings.SetCurrentLocation(index);
+												Controller.levels.ChangeLocation();
 												Controller.ambient.TurnLocationMusic(index);
 								}
 								public void OpenLocation()

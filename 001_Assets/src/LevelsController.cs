@@ -25,6 +25,8 @@ public class LevelsController : MonoBehaviour
 
     private FloorType building;
 
+    private LocationSettings location;
+
     private void Awake()
     {
         resources = Controller.resources;
@@ -35,7 +37,24 @@ public class LevelsController : MonoBehaviour
 
     private void Start()
     {
-        LocationSettings location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+        Draw();
+    }
+
+    /// <summary>
+    /// Once the tower is up, a switch of location draws the new location's own tower in place of the old one and saves the switch.
+    /// </summary>
+    internal void ChangeLocation()
+    {
+        if (location == null || location == GameController.Instance.Location)
+            return;
+        sequence.Clear();
+        Draw();
+        Local.SaveSettings(GameController.Instance);
+    }
+
+    private void Draw()
+    {
+        location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
         if (location.floorsHistory != null && location.floorsHistory.Count > 0)
             sequence.DrawHistory(location.floorsHistory, location.lastFloorCount);
         else
@@ -55,6 +74,7 @@ public class LevelsController : MonoBehaviour
         int count = (int)blocks;
         blocks -= count;
         sequence.DrawCount(count, 1, NextSettings, null, FloorBuilt);
+        location.lastFloorCount = sequence.GetIndex();
     }
 
     /// <summary>

@@ -46,14 +46,19 @@ public class GameStateTests
         Assert.InRange(record.obstacles.Length, 2, 4);
         Assert.True(record.obstacles[1].offset > record.obstacles[0].offset);
         Assert.NotNull(Player.Find("Location/EarthSky(Clone)"));
+        Player.Wait(Controller.sequence.GetSequenceLength() / Controller.levels.blocksPerSecond + 1);
 
         game.UnlockMoon();
         Player.Click("UIController(Clone)/Moon");
+        Assert.Equal(1, Controller.levels.map.height);
+        Assert.Equal(1, Local.GetSettings(null).lastLocation);
         Assert.Null(Player.Find("Location/EarthSky(Clone)"));
         Assert.NotNull(Player.Find("Location/MoonSky(Clone)"));
         Assert.Null(Player.Find("Location/Fog"));
         Assert.Equal(new Color(0.7f, 0.75f, 0.9f), Player.Find("Location/Light").GetComponent<Light>().color);
         Assert.Equal(1, game.settings.lastLocation);
+        Player.Click("UIController(Clone)/Earth");
+        Assert.Equal(2, Controller.levels.map.height);
     }
 
     [Fact]

@@ -34,11 +34,14 @@ public class TowerTests
         Assert.Equal(2, settings.locations[settings.lastLocation].floorsHistory.Count);
         Assert.Equal(1, GameController.Instance.GetGlobalProgress().Item1);
         Assert.NotEmpty(Object.FindObjectsOfType<Npc>());
+        int index = levels.sequence.GetIndex();
+        Player.Pause(true);
 
         TestGame.Start(Application.persistentDataPath);
         levels = Object.FindObjectOfType<LevelsController>();
         Assert.Single(levels.sequence.GetFloorsHistory());
         Assert.Equal(2, levels.map.height);
+        Assert.InRange(levels.sequence.GetIndex(), index, index + 1);
     }
 
     [Fact]

@@ -27,6 +27,8 @@ public class LevelsController : MonoBehaviour
 
     private LocationSettings location;
 
+    private Room room;
+
     private void Awake()
     {
         resources = Controller.resources;
@@ -121,8 +123,18 @@ public class LevelsController : MonoBehaviour
         GameData.Map.list.Clear();
         foreach (Dict blocks in new[] { building.floor, building.outerWalls, building.innerWalls, building.furniture, building.doors, building.stairs })
             foreach (BlockInfo info in blocks.Values)
-                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y, z = info.parameters.z }, blocks == building.floor ? -1 : 1));
-        FindObjectOfType<NpcController>().SpawnOnFloor(map.height - 1, 0, building.settings.layoutName, "human", "cat", "cow");
+                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y + (blocks == building.doors ? 1 : 0), z = info.parameters.z }, blocks == building.floor ? -1 : blocks == building.doors ? 2 : 1));
+        if (room != null)
+            Destroy(room.gameObject);
+        room = new GameObject("Room", typeof(Room)).GetComponent<Room>();
+        room.transform.position = new Vector3(0, sequence.CurrentLevelHeight() - building.size.y, 0);
+        foreach (BlockInfo info in building.doors.Values)
+        {
+            Transform door = new GameObject("Door", typeof(Door)).transform;
+            door.SetParent(room.transform);
+            door.localPosition = new Vector3(info.parameters.x, info.parameters.y, info.parameters.z);
+        }
+        FindObjectOfType<NpcController>().SpawnOnFloor(map.height - 1, 0, room, building.settings.layoutName, "human", "cat", "cow", "imposter");
         building = map.cur;
     }
 

@@ -367,7 +367,7 @@ public class NpcController : MonoBehaviour
     /// <summary>
     /// Unknown names fall through to "human". Each NPC is placed at the cell centre, one unit above
     /// y. A pool's factory captures the skin of the call that first created the pool, so later NPCs
-    /// from that pool use that skin.
+    /// from that pool use that skin until EndOfTheFloor drops the pools.
     /// </summary>
     public Npc GenerateNpcInRandomPlaceWithTarget(int x, int y, int z, string name, string skin = null)
     {
@@ -511,16 +511,19 @@ public class NpcController : MonoBehaviour
         return npc;
     }
     /// <summary>
-    /// Empties the pools, then rebuilds the map for a strip 24 wide, starting at offset, 5 high and
-    /// 24 deep. For example, offset 48 covers x 48 to 71. Blocks in the strip must have y in 0..4
-    /// and z in 0..23, or indexing throws.
+    /// Empties and drops the pools and the imposters, then rebuilds the map for a strip 24 wide,
+    /// starting at offset, 5 high and 24 deep. For example, offset 48 covers x 48 to 71. Blocks in
+    /// the strip must have y in 0..4 and z in 0..23, or indexing throws.
     /// </summary>
     public void EndOfTheFloor(int level, int offset)
     {
         humanPool?.Clear();
         cowPool?.Clear();
         catPool?.Clear();
+        foreach (var imposter in impostersPool?.Values ?? Enumerable.Empty<Npc>())
+            Destroy(imposter.gameObject);
         impostersPool?.Clear();
+        humanPool = cowPool = catPool = null;
 
         UnityEngine.Debug.LogFormat($"MAP {level} {offset} {offset + 24}");
         var list = GameData.Map.list;
@@ -798,10 +801,11 @@ public class NpcController : MonoBehaviour
 
     /// <summary>
     /// Builds the map of the floor strip at offset, then puts one NPC of each name (human, cat,
-    /// cow, imposter) on a random free cell, in a skin SkinsController gives for its type and the
-    /// floor's layout, and sends it on a path. A floor with no free cell gets none.
+    /// cow, imposter) on a random free cell at the room's height, in a skin SkinsController gives
+    /// for its type and the floor's layout, and sends it on a path through the room's doors. A
+    /// floor with no free cell gets none.
     /// </summary>
-    public void SpawnOnFloor(int level, int offset, string layout, params string[] names)
+    public void SpawnOnFloor(int level, int offset, Room room, string layout, params string[] names)
     {
         EndOfTheFloor(level, offset);
         var skinsController = Controller.skins;
@@ -812,7 +816,8 @@ public class NpcController : MonoBehaviour
             Enum.TryParse(name, true, out Npc.NpcType type);
             var kinds = skinsController.GetForLayout((int)type, layout);
             var cell = cells[UnityEngine.Random.Range(0, cells.Count)];
-            var npc = GenerateNpcInRandomPlaceWithTarget((int)cell.x, 0, (int)cell.y, name, kinds[UnityEngine.Random.Range(0, kinds.Length)]);
+            var npc = GenerateNpcInRandomPlaceWithTarget((int)cell.x, (int)room.transform.position.y, (int)cell.y, name, kinds[UnityEngine.Random.Range(0, kinds.Length)]);
+            npc.GetAsDoor = room.GetAsDoor;
             npc.gameObject.SetActive(true);
             RegenerateNewPath(npc, cell);
         }

@@ -112,7 +112,7 @@ public class SkinsController : MonoBehaviour
 	[Address(RVA = "0x80292C", Offset = "0x80292C", VA = "0x80292C")]
 	internal string[] GetForLayout(int index, string name)
 	{
-		return layoutSkins.layouts.TryGetValue(name, out string[] names) ? names : layoutSkins.types[index];
+		return layoutSkins.layouts.TryGetValue(name, out string[] names) && names.All(layoutSkins.types[index].Contains) ? names : layoutSkins.types[index];
 	}
 
 	[Token(Token = "0x600023C")]

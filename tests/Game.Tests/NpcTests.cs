@@ -30,16 +30,22 @@ public class NpcTests
     {
         Engine.Reset();
         var controller = Start();
+        var room = new GameObject("room", typeof(Room)).GetComponent<Room>();
+        room.transform.position = new Vector3(0, 8, 0);
         Floor(false);
-        controller.SpawnOnFloor(0, 0, "apartments_1", "human", "cat", "cow", "imposter");
+        controller.SpawnOnFloor(0, 0, room, "shop_1", "human");
+        Floor(false);
+        controller.SpawnOnFloor(1, 0, room, "office_1", "human", "cat", "cow", "imposter");
+        Player.Frames(1);
 
         var npcs = Object.FindObjectsOfType<Npc>();
         Assert.Equal(new[] { Npc.NpcType.HUMAN, Npc.NpcType.CAT, Npc.NpcType.COW, Npc.NpcType.IMPOSTER }, npcs.Select(n => n.type).OrderBy(t => t));
-        Assert.All(npcs, n => Assert.True(Free(n.transform.position)));
+        Assert.All(npcs, n => Assert.True(Free(n.transform.position) && n.transform.position.y == 9));
+        Assert.Matches("^Skins/0/(ginger|black)$", npcs.First(n => n.type == Npc.NpcType.CAT).GetComponentsInChildren<SkinnedMeshRenderer>()[1].sharedMaterial.name);
         var human = npcs.First(n => n.type == Npc.NpcType.HUMAN);
         var parts = human.GetComponentsInChildren<SkinnedMeshRenderer>();
         Assert.Equal("Meshes/human_head", parts[0].sharedMesh.name);
-        Assert.Matches("^Skins/0/(worker|doctor|chef)$", parts[1].sharedMaterial.name);
+        Assert.Matches("^Skins/0/(worker|doctor)$", parts[1].sharedMaterial.name);
         Assert.True(human.Path.Length > 1);
 
         var first = human.Path;
@@ -47,6 +53,16 @@ public class NpcTests
             Player.Frames(1);
         Assert.Equal(first[first.Length - 1], human.Path[0]);
         Assert.True(Free(human.transform.position));
+    }
+
+    [Fact]
+    public void TheNpcsOfABuiltFloorOpenItsDoors()
+    {
+        TestGame.Start();
+        for (int i = 0; i < 30 && !Object.FindObjectsOfType<Door>().Any(d => d.isOpen); i++)
+            Player.Wait(1);
+
+        Assert.Contains(Object.FindObjectsOfType<Door>(), d => d.isOpen);
     }
 
     [Fact]
@@ -64,7 +80,7 @@ public class NpcTests
         GameData.Map.list.Clear();
         for (int x = 2; x <= 4; x++)
             GameData.Map.list.Add((new Vector3Int(x, 0, 2), -1));
-        controller.SpawnOnFloor(0, 0, "apartments_1");
+        controller.SpawnOnFloor(0, 0, room, "apartments_1");
 
         Assert.Equal(2, Object.FindObjectsOfType<Npc>().Count(n => n.type == Npc.NpcType.CAT));
         Assert.False(door.isOpen);
@@ -77,10 +93,11 @@ public class NpcTests
     {
         Engine.Reset();
         var controller = Start();
+        var room = new GameObject("room", typeof(Room)).GetComponent<Room>();
         Floor(false);
-        controller.SpawnOnFloor(0, 0, "apartments_1", "human", "cat");
+        controller.SpawnOnFloor(0, 0, room, "apartments_1", "human", "cat", "imposter");
         Floor(true);
-        controller.SpawnOnFloor(1, 0, "apartments_1", "human", "cat");
+        controller.SpawnOnFloor(1, 0, room, "apartments_1", "human", "cat");
         Player.Frames(1);
 
         Assert.Empty(Object.FindObjectsOfType<Npc>());

@@ -33,7 +33,7 @@ public class TowerTests
         var settings = GameController.Instance.settings;
         Assert.Equal(2, settings.locations[settings.lastLocation].floorsHistory.Count);
         Assert.Equal(1, GameController.Instance.GetGlobalProgress().Item1);
-        Assert.NotEmpty(Object.FindObjectsOfType<Npc>());
+        Assert.Contains(Object.FindObjectsOfType<Npc>(), n => n.type == Npc.NpcType.IMPOSTER);
         int index = levels.sequence.GetIndex();
         Player.Pause(true);
 

@@ -126,7 +126,13 @@ public class Localization : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
+		Enum.TryParse(Application.systemLanguage == SystemLanguage.Portuguese ? "PORTUGESE" : Application.systemLanguage.ToString(), true, out language);
 		Init();
+	}
+
+	private void Start()
+	{
+		Analytics.SendLang(Application.systemLanguage.ToString(), language.ToString());
 	}
 
 	public void Init()

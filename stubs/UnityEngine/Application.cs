@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's application services (UnityEngine): Application (the platform the program runs on, frame rate,
-// the folder that persists between runs; not the editor; the network reachability a test or the player driver sets; URLs asked to
-// open are kept in a list), PlayerPrefs (kept in a JSON file in that folder), SceneManager (records the scene asked for) and Renderer
-// (a plain holder of its materials).
+// the system language from the SYSTEM_LANGUAGE variable, the folder that persists between runs; not the editor; the network
+// reachability a test or the player driver sets; URLs asked to open are kept in a list), PlayerPrefs (kept in a JSON file in that
+// folder), SceneManager (records the scene asked for) and Renderer (a plain holder of its materials).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +16,20 @@ namespace UnityEngine
         IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13
+    }
+
+    public enum SystemLanguage
+    {
+        English = 10,
+        French = 14,
+        Indonesian = 20,
+        Italian = 21,
+        Polish = 27,
+        Portuguese = 28,
+        Russian = 30,
+        Spanish = 34,
+        Ukrainian = 38,
+        Unknown = 42
     }
 
     public static class Application
@@ -42,6 +56,10 @@ namespace UnityEngine
 
         /// <summary>The PERSISTENT_DATA_PATH variable, else PersistentData beside the program; tests set their own.</summary>
         public static string persistentDataPath { get; set; } = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "PersistentData");
+
+        /// <summary>The SYSTEM_LANGUAGE variable (a language name, such as Russian), else English; a name not listed is Unknown.</summary>
+        public static SystemLanguage systemLanguage { get; set; } = Environment.GetEnvironmentVariable("SYSTEM_LANGUAGE") is string name
+            ? Enum.TryParse(name, true, out SystemLanguage language) ? language : SystemLanguage.Unknown : SystemLanguage.English;
 
         public static bool isEditor => false;
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -32,6 +33,20 @@ public class LocalizationTests
         Assert.Equal("Лунный домик", lang.GetTierName(0));
         Player.Frames(2);
         Assert.Matches("Floor 1 text=\"Этаж 1: .+ Лунный .+ (блок|блока|блоков)\"", Player.Scene());
+    }
+
+    [Fact]
+    public void TheSystemLanguagePicksTheLanguageAndIsReported()
+    {
+        Application.systemLanguage = SystemLanguage.Portuguese;
+        Firebase.Analytics.FirebaseAnalytics.Events.Clear();
+        var lang = Start();
+        Application.systemLanguage = SystemLanguage.English;
+        Player.Frames(2);
+
+        Assert.Equal(Lang.PORTUGESE, lang.language);
+        Assert.Contains("Floor 1 text=\"Andar 1: ", Player.Scene());
+        Assert.Contains(Firebase.Analytics.FirebaseAnalytics.Events, e => e.Name == "language" && e.Parameters.Select(p => p.Value).SequenceEqual(new object[] { "Portuguese", "PORTUGESE" }));
     }
 
     [Theory]

@@ -31,7 +31,7 @@ public class ServicesTests
     public void TheStartReachesFirebaseAnalytics()
     {
         Start();
-        Assert.Equal(new[] { "initialize", "test_params", "show_consent" }, FirebaseAnalytics.Events.Select(e => e.Name).Take(3));
+        Assert.Equal(new[] { "initialize", "test_params", "language", "show_consent" }, FirebaseAnalytics.Events.Select(e => e.Name).Take(4));
     }
 
     [Fact]

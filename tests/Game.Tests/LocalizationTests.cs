@@ -49,6 +49,24 @@ public class LocalizationTests
         Assert.Contains(Firebase.Analytics.FirebaseAnalytics.Events, e => e.Name == "language" && e.Parameters.Select(p => p.Value).SequenceEqual(new object[] { "Portuguese", "PORTUGESE" }));
     }
 
+    [Fact]
+    public void NoTextOnTheScreenIsShownAsItsKeyInAnyLanguage()
+    {
+        try
+        {
+            foreach (SystemLanguage language in System.Enum.GetValues<SystemLanguage>())
+            {
+                Application.systemLanguage = language;
+                TestGame.Start();
+                Assert.DoesNotMatch("text=\"[A-Za-z]+_\\w+", Player.Scene());
+            }
+        }
+        finally
+        {
+            Application.systemLanguage = SystemLanguage.English;
+        }
+    }
+
     [Theory]
     [InlineData(Lang.ENGLISH, 1, "floor")]
     [InlineData(Lang.ENGLISH, 0, "floors")]

@@ -27,6 +27,10 @@ public class LevelsController : MonoBehaviour
 
     private CameraForwardSmooth cameraSmooth;
 
+    private LocationSettings location;
+
+    private Room room;
+
     private void Awake()
     {
         resources = Controller.resources;
@@ -38,7 +42,24 @@ public class LevelsController : MonoBehaviour
 
     private void Start()
     {
-        LocationSettings location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+        Draw();
+    }
+
+    /// <summary>
+    /// Once the tower is up, a switch of location draws the new location's own tower in place of the old one and saves the switch.
+    /// </summary>
+    internal void ChangeLocation()
+    {
+        if (location == null || location == GameController.Instance.Location)
+            return;
+        sequence.Clear();
+        Draw();
+        Local.SaveSettings(GameController.Instance);
+    }
+
+    private void Draw()
+    {
+        location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
         if (location.floorsHistory != null && location.floorsHistory.Count > 0)
             sequence.DrawHistory(location.floorsHistory, location.lastFloorCount);
         else
@@ -71,6 +92,7 @@ public class LevelsController : MonoBehaviour
         int count = (int)blocks;
         blocks -= count;
         sequence.DrawCount(count, 1, NextSettings, null, FloorBuilt);
+        location.lastFloorCount = sequence.GetIndex();
     }
 
     /// <summary>
@@ -127,8 +149,18 @@ public class LevelsController : MonoBehaviour
         GameData.Map.list.Clear();
         foreach (Dict blocks in new[] { building.floor, building.outerWalls, building.innerWalls, building.furniture, building.doors, building.stairs })
             foreach (BlockInfo info in blocks.Values)
-                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y, z = info.parameters.z }, blocks == building.floor ? -1 : 1));
-        FindObjectOfType<NpcController>().SpawnOnFloor(map.height - 1, 0, building.settings.layoutName, "human", "cat", "cow");
+                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y + (blocks == building.doors ? 1 : 0), z = info.parameters.z }, blocks == building.floor ? -1 : blocks == building.doors ? 2 : 1));
+        if (room != null)
+            Destroy(room.gameObject);
+        room = new GameObject("Room", typeof(Room)).GetComponent<Room>();
+        room.transform.position = new Vector3(0, sequence.CurrentLevelHeight() - building.size.y, 0);
+        foreach (BlockInfo info in building.doors.Values)
+        {
+            Transform door = new GameObject("Door", typeof(Door)).transform;
+            door.SetParent(room.transform);
+            door.localPosition = new Vector3(info.parameters.x, info.parameters.y, info.parameters.z);
+        }
+        FindObjectOfType<NpcController>().SpawnOnFloor(map.height - 1, 0, room, building.settings.layoutName, "human", "cat", "cow", "imposter");
         building = map.cur;
     }
 

@@ -14,6 +14,8 @@ public class EcoSingletone : MonoBehaviour
     public int maxLevel, queueSize, offlineGems;
     public float offlineHours, offlineMultiplier;
     bool away;
+    float second;
+    OfflineProgress popup;
 
     private void Awake()
     {
@@ -21,13 +23,31 @@ public class EcoSingletone : MonoBehaviour
     }
 
     /// <summary>
-    /// The time of the last save is kept fresh, once a minute, for the earnings while away (once they are shown).
+    /// The time of the last save is kept fresh, once a minute, for the earnings while away (once they are shown); each second
+    /// pays the income, times the boosts' bonus and double money's multiplier while it runs.
     /// </summary>
     private void Update()
     {
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         if (away && now - Location.lastTimestamp >= 60)
             Save(now);
+        second += Time.deltaTime;
+        if (second < 1f)
+            return;
+        second -= 1f;
+        DoubleMoneyFeature doubleMoney = GameRoot.Instance.doubleMoney;
+        Location.points += Income() * (1 + GameController.Instance.GetBonus()) * (doubleMoney.Time > 0 ? doubleMoney.multiplier : 1);
+    }
+
+    /// <summary>
+    /// Going to the background keeps the time; coming back shows what was earned while away.
+    /// </summary>
+    private void OnApplicationPause(bool pause)
+    {
+        if (pause)
+            Save(DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+        else if (away)
+            ShowOffline(popup);
     }
 
     LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
@@ -131,11 +151,13 @@ public class EcoSingletone : MonoBehaviour
     }
 
     /// <summary>
-    /// On start: the income of the time away since the last save (at most offlineHours) is shown in the popup; collect pays it,
-    /// the ad or the gems pay it offlineMultiplier times (too few gems: the toast, and the plain amount).
+    /// On start and on return: the income of the time away since the last save (at most offlineHours) is shown in the popup;
+    /// collect pays it, the ad or the gems pay it offlineMultiplier times (no ad to show or too few gems: the plain amount, and
+    /// for the gems the toast); the popup goes once it has slid out.
     /// </summary>
     internal void ShowOffline(OfflineProgress popup)
     {
+        this.popup = popup;
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         double earned = Location.lastTimestamp == 0 ? 0 : Income() * Math.Min(now - Location.lastTimestamp, offlineHours * 3600);
         Save(now);
@@ -144,8 +166,8 @@ public class EcoSingletone : MonoBehaviour
             return;
         popup.Show(earned, null, offlineMultiplier, (action, position) =>
         {
-            if (action == OfflineProgress.ClickAction.AD)
-                Ad.PlayReward(AdPlacement.OFFLINE_PROGRESS, watched => Earn(watched ? earned * offlineMultiplier : earned));
+            if (action == OfflineProgress.ClickAction.AD && Ad.IsRewardedLoaded())
+                Ad.PlayReward(AdPlacement.OFFLINE_PROGRESS, watched => Earn(watched ? earned * offlineMultiplier : earned), () => Earn(earned));
             else if (action == OfflineProgress.ClickAction.GEMS && !GameController.Instance.MinusGems(offlineGems))
             {
                 UIController.Instance.notEnough.ShowCoins();
@@ -153,7 +175,7 @@ public class EcoSingletone : MonoBehaviour
             }
             else
                 Earn(action == OfflineProgress.ClickAction.GEMS ? earned * offlineMultiplier : earned);
-        }, null);
+        }, () => popup.gameObject.SetActive(false));
     }
 
     void Earn(double money)

@@ -4,10 +4,9 @@ using DG.Tweening;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class HoldManagerButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+public class HoldManagerButton : MonoBehaviour
 {
 	[SerializeField]
 	private TextMeshProUGUI timer;
@@ -163,21 +162,6 @@ public class HoldManagerButton : MonoBehaviour, IPointerDownHandler, IPointerUpH
 	internal void ResumeTimer()
 	{
 		this.isPaused = false;
-	}
-
-	/// <summary>
-	/// The hold boost runs while the button is held down and stops when it is let go.
-	/// </summary>
-	public void OnPointerDown(PointerEventData eventData)
-	{
-		if (GameRoot.Instance.hold.IsOn)
-			GameRoot.Instance.hold.UnPause();
-	}
-
-	public void OnPointerUp(PointerEventData eventData)
-	{
-		if (GameRoot.Instance.hold.IsOn)
-			GameRoot.Instance.hold.Pause();
 	}
 
 	private void DisableTextAnimation()

@@ -70,7 +70,7 @@ public class HoldManagerFeature : TimeFeature
         isPaused = true;
 
         UnityEngine.PlayerPrefs.SetInt("holdboost_pending_isPaused", isPaused ? 1 : 0);
-        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_time", UnityEngine.Mathf.CeilToInt(time));
+        UnityEngine.PlayerPrefs.SetInt("holdboost_pending_time", (int)time);
         Paused?.Invoke();
     }
 

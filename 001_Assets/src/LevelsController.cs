@@ -51,7 +51,7 @@ public class LevelsController : MonoBehaviour
     {
         if (sequence.isInScroll)
             return;
-        blocks += blocksPerSecond * Time.deltaTime;
+        blocks += blocksPerSecond * (GameRoot.Instance.doubleSpeed.isEnabled ? 2 : 1) * Time.deltaTime;
         int count = (int)blocks;
         blocks -= count;
         sequence.DrawCount(count, 1, NextSettings, null, FloorBuilt);

@@ -61,6 +61,7 @@ public partial class OfflineProgress : MonoBehaviour
         // filled.
         gameObject.SetActive(true);
         SetMoneyAndResources(money, resources, multiplier, confirmed);
+        SetButtonsEnabled(true);
         this.closed = closed;
     }
 

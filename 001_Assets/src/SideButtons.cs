@@ -28,7 +28,8 @@ public class SideButtons : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lays out the stack, joins the buttons to their boosts, takes back a double money timer from the save and starts the promo timers.
+	/// Lays out the stack, joins the buttons to their boosts (the double money button comes back when its run ends), takes back a
+	/// double money timer from the save and starts the promo timers.
 	/// </summary>
 	private void Start()
 	{
@@ -37,6 +38,7 @@ public class SideButtons : MonoBehaviour
 		speedButton.Init(root.speed.OnClick);
 		holdManagerButton.Init(root.hold.OnClick);
 		permanentX2.GetComponent<DoubleMoneyButton>().Init(() => doubleMoneyPopup.Show(null));
+		root.doubleMoney.OnTime += (progress, time) => { if (progress == 0f) permanentX2.GetComponent<DoubleMoneyButton>().Show(); };
 		speedButton.Hide();
 		holdManagerButton.Hide();
 		doubleSpeedTimer.Hide();

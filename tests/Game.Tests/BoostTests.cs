@@ -14,6 +14,15 @@ public class BoostTests
 
     static float Y(string name) => Player.Find(name).transform.position.y;
 
+    /// <summary>The money earned in the given wait.</summary>
+    static double Earned(float seconds)
+    {
+        LocationSettings location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+        double money = location.points;
+        Player.Wait(seconds);
+        return location.points - money;
+    }
+
     [Fact]
     public void SpeedPromoComesAfterTenSecondsAndTheWatchedAdGivesHalfABonusForAMinuteThatStandsStillInThePause()
     {
@@ -31,7 +40,8 @@ public class BoostTests
         Assert.Equal(0.5f, game.GetBonus());
         Player.Pause(false);
         Assert.Equal("00:58", Text("DoubleSpeedTimer/Text"));
-        Player.Wait(60f);
+        Assert.Equal(15d, Earned(10f));
+        Player.Wait(50f);
         Assert.Equal(0f, game.GetBonus());
         Assert.Empty(game.activeFeatures);
     }
@@ -50,21 +60,23 @@ public class BoostTests
     }
 
     [Fact]
-    public void DoubleSpeedLabelCountsTheBoostDownInMinutesAndSecondsAndGoesAtTheEnd()
+    public void DoubleSpeedLabelCountsTheBoostDownInMinutesAndSecondsWhileTheTowerBuildsTwiceAsFastAndGoesAtTheEnd()
     {
-        Start();
+        var game = Start();
         Player.Wait(11f);
         Player.Click("Speed");
         Player.Wait(6f);
         Assert.Equal("00:58", Text("DoubleSpeedTimer/Text"));
+        int floors = game.settings.floors.Count;
         Player.Wait(50f);
         Assert.Equal("00:08", Text("DoubleSpeedTimer/Text"));
+        Assert.InRange(game.settings.floors.Count - floors, 14, 20);
         Player.Wait(10f);
         Assert.Null(Player.Find("DoubleSpeedTimer"));
     }
 
     [Fact]
-    public void DoubleMoneyPopupShowsTheBonusTheAdStartsTwoHoursKeptAcrossARestartAndTheButtonGoesAtTheEnd()
+    public void DoubleMoneyPopupShowsTheBonusTheAdStartsTwoHoursThatDoubleTheIncomeKeptAcrossARestartAndTheButtonComesBackAtTheEnd()
     {
         Start();
         Player.Wait(1f);
@@ -75,6 +87,7 @@ public class BoostTests
         Player.Wait(6f);
         Assert.Null(Player.Find("DoubleMoneyPopup"));
         Assert.StartsWith("1:59:5", Text("DoubleMoney/Timer"));
+        Assert.Equal(10d, Earned(5f));
 
         var game = Start(Application.persistentDataPath);
         Player.Frames(1);
@@ -82,27 +95,24 @@ public class BoostTests
         Player.Frames(3, 1800f);
         Assert.Equal("29:5", Text("DoubleMoney/Timer").Substring(0, 4));
         Player.Frames(2, 1800f);
-        Assert.Null(Player.Find("DoubleMoney"));
+        Assert.Equal("x2", Text("DoubleMoney/Timer"));
         Assert.Null(game.settings.doubleMoney);
     }
 
     [Fact]
-    public void HoldBoostCountsDownWhileHeldStopsWhenLetGoEarlyAndTheAppPauseKeepsWhatIsLeftAcrossARestart()
+    public void HoldBoostDoublesTheIncomeAndCountsDownFromItsStartHeldOrNotEndsAfterAMinuteAndTheAppPauseKeepsWhatIsLeftAcrossARestart()
     {
         var game = Start();
         Player.Wait(11f);
         Player.Click("HoldManager");
         Player.Wait(6f);
         Assert.Equal(1f, game.GetBonus());
+        Assert.Equal(10d, Earned(5f));
         Player.Hold("HoldManager", 5f);
-        string left = Text("HoldManager/Timer");
-        Assert.Equal("55", left);
+        Assert.Equal("50", Text("HoldManager/Timer"));
         Player.Wait(30f);
-        Assert.Equal(left, Text("HoldManager/Timer"));
-        Assert.True(GameRoot.Instance.hold.IsOn);
-
-        Player.Press("HoldManager");
-        Player.Wait(56f);
+        Assert.Equal("20", Text("HoldManager/Timer"));
+        Player.Wait(20f);
         Assert.False(GameRoot.Instance.hold.IsOn);
         Assert.Equal(0f, game.GetBonus());
 
@@ -121,7 +131,7 @@ public class BoostTests
         double money = game.settings.locations[game.settings.lastLocation].points;
         Player.Wait(1f);
         Assert.Null(Player.Find("DroneFly(Clone)"));
-        Assert.Equal(money + 100, (double)game.settings.locations[game.settings.lastLocation].points);
+        Assert.Equal(money + 101, (double)game.settings.locations[game.settings.lastLocation].points);
         Player.Wait(141f);
         Assert.NotNull(Player.Find("DroneFly(Clone)/Income"));
     }

@@ -16,13 +16,13 @@ public class EconomyTests
     static LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
 
     /// <summary>Starts again after the given time away since the last save.</summary>
-    static void Away(double seconds, int gems = 0)
+    static void Away(double seconds, int gems = 0, float wait = 2)
     {
         Location.lastTimestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - (long)seconds;
         GameController.Instance.settings.hard = gems;
         Local.SaveSettings(GameController.Instance);
         Start(0, Application.persistentDataPath);
-        Player.Wait(2);
+        Player.Wait(wait);
     }
 
     static string Text(string name) => Player.Find(name).GetComponent<TMPro.TMP_Text>().text;
@@ -54,8 +54,8 @@ public class EconomyTests
         Assert.Equal(("50", "Level 1", "Drop chance x1.12 Income x1.25"), (Text("fastUpgradeMoney"), Text("fastUpgradeLevel"), Text("fastUpgradeProfits")));
         Player.Click("FastUpgrade/Upgrade");
         Player.Hold("FastUpgrade/Upgrade", 1.5f);
-        Assert.Equal((2, 75d), ((int)Location.floorTypes[0].pump, (double)Location.points));
-        Assert.Equal("Not enough money: 37.5 <sprite=0>", Text("NotEnough/text"));
+        Assert.Equal((2, 78.5d), ((int)Location.floorTypes[0].pump, (double)Location.points));
+        Assert.Equal("Not enough money: 34 <sprite=0>", Text("NotEnough/text"));
     }
 
     [Fact]
@@ -87,14 +87,44 @@ public class EconomyTests
     }
 
     [Fact]
-    public void OfflineEarningsAreShownOnReturnAndAnAdPaysThemTimesThree()
+    public void OfflineEarningsAreShownOnReturnAndAnAdPaysThemTimesThreeOrThePlainAmountBeforeItHasLoaded()
     {
         Start();
+        Away(3600, 0, 0.5f);
+        Player.Click("collectMult");
+        Assert.InRange((double)Location.points, 3599, 3602);
         Away(3600);
         Assert.Equal("3.60 k X 3", Text("Offline/earnedMult"));
         Player.Click("collectMult");
         Player.Wait(5);
-        Assert.InRange((double)Location.points, 3 * 3599, 3 * 3601);
+        Assert.InRange((double)Location.points, 3 * 3599, 3 * 3601 + 6);
+        Assert.Null(Player.Find("Offline"));
+    }
+
+    [Fact]
+    public void ComingBackFromThePauseShowsAndPaysWhatWasEarnedWhileAway()
+    {
+        Start();
+        Away(100);
+        Player.Click("collect");
+        Player.Wait(1);
+        Player.Pause(true);
+        Location.lastTimestamp -= 600;
+        Player.Pause(false);
+        Assert.True(Player.Click("collect"));
+        Player.Wait(1);
+        Assert.InRange((double)Location.points, 703, 706);
+    }
+
+    [Fact]
+    public void TheTowerEarnsItsIncomeEverySecondAndTheFastUpgradeRaisesIt()
+    {
+        Start(50);
+        Player.Wait(10);
+        Assert.Equal(60d, (double)Location.points);
+        Player.Click("FastUpgrade/Upgrade");
+        Player.Wait(10);
+        Assert.Equal(22.5d, (double)Location.points);
     }
 
     [Fact]
@@ -104,7 +134,7 @@ public class EconomyTests
         Away(100, 9);
         Player.Click("collectGems");
         Assert.Equal(("Not enough gems", 9), (Text("NotEnough/text"), (int)GameController.Instance.hard));
-        Assert.InRange((double)Location.points, 99, 101);
+        Assert.InRange((double)Location.points, 99, 103);
         Away(100, 10);
         Player.Click("collectGems");
         Assert.Equal(0, (int)GameController.Instance.hard);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class BonusTests
 {
-    /// <summary>A start with the tutorial done (from a save) and the building and the boosts' drone paused, so the overlay is free for the bonus floors and the money only theirs.</summary>
+    /// <summary>A start with the tutorial done (from a save) and the building, the boosts' drone and the income paused, so the overlay is free for the bonus floors and the money only theirs.</summary>
     static GameController Start(bool noAds = true)
     {
         TestGame.Start(frames: 2);
@@ -14,6 +14,7 @@ public class BonusTests
         TestGame.Start(Application.persistentDataPath, 2);
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         UnityEngine.Object.FindObjectOfType<Drone>().gameObject.SetActive(false);
+        UnityEngine.Object.FindObjectOfType<EcoSingletone>().enabled = false;
         return GameController.Instance;
     }
 
@@ -147,6 +148,7 @@ public class BonusTests
         game = GameController.Instance;
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         UnityEngine.Object.FindObjectOfType<Drone>().gameObject.SetActive(false);
+        UnityEngine.Object.FindObjectOfType<EcoSingletone>().enabled = false;
         Assert.Equal("Tap a floor type to upgrade it.", Text("SpeechCloud/Text"));
         Player.Tap(100, 100);
         Player.Frames(2);

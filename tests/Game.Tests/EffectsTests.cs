@@ -8,6 +8,7 @@ public class EffectsTests
     static GameController Start()
     {
         TestGame.Start();
+        Object.FindObjectOfType<EcoSingletone>().enabled = false;
         return GameController.Instance;
     }
 

@@ -79,6 +79,7 @@ public class MapAndCharactersTests
     public void AReachedLandmarkAndMilestoneShowAndPayOnce()
     {
         var game = Start();
+        UnityEngine.Object.FindObjectOfType<EcoSingletone>().enabled = false;
         game.settings.floors.AddRange(new[] { 1, 1, 1, 1, 1 });
         Player.Wait(0.6f);
         Assert.Equal("Pisa", Text("MilestonePopup/LandmarkTexts/Name"));

@@ -12,6 +12,7 @@ public class ShopTasksTests
     {
         Store.Reset();
         TestGame.Start(frames: 2);
+        Object.FindObjectOfType<EcoSingletone>().enabled = false;
         Player.Click("ShopButton");
         Player.Wait(1f);
         Assert.Contains("Gems1/Text text=\"$0.99\"", Player.Scene());

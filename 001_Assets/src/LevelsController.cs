@@ -88,7 +88,7 @@ public class LevelsController : MonoBehaviour
             cameraSmooth.SetY(Camera.main.transform.position.y);
         if (sequence.isInScroll)
             return;
-        blocks += blocksPerSecond * Time.deltaTime;
+        blocks += blocksPerSecond * (GameRoot.Instance.doubleSpeed.isEnabled ? 2 : 1) * Time.deltaTime;
         int count = (int)blocks;
         blocks -= count;
         sequence.DrawCount(count, 1, NextSettings, null, FloorBuilt);

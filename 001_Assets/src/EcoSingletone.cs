@@ -36,7 +36,7 @@ public class EcoSingletone : MonoBehaviour
             return;
         second -= 1f;
         DoubleMoneyFeature doubleMoney = GameRoot.Instance.doubleMoney;
-        Location.points += Income() * (1 + GameController.Instance.GetBonus()) * (doubleMoney.Time > 0 ? doubleMoney.multiplier : 1);
+        Earn(Income() * (1 + GameController.Instance.GetBonus()) * (doubleMoney.Time > 0 ? doubleMoney.multiplier : 1));
     }
 
     /// <summary>

@@ -152,6 +152,7 @@ public class BonusTests
         var game = GameController.Instance;
         UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
         UnityEngine.Object.FindObjectOfType<Drone>().gameObject.SetActive(false);
+        UnityEngine.Object.FindObjectOfType<EcoSingletone>().enabled = false;
         Assert.Equal("A builder arrives at the first hall. Tap to go on!", Text("SpeechCloud/Text"));
         Assert.True(Shown("Canvas/Hand(Clone)"));
         Player.Tap(100, 100);

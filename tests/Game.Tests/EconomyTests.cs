@@ -90,15 +90,16 @@ public class EconomyTests
     public void OfflineEarningsAreShownOnReturnAndAnAdPaysThemTimesThreeOrThePlainAmountBeforeItHasLoaded()
     {
         Start();
+        Player.Click("Consent/Accept");
         Away(3600, 0, 0.5f);
         Player.Click("collectMult");
         Assert.InRange((double)Location.points, 3599, 3602);
         Away(3600);
-        Assert.Equal("3.60 k X 3", Text("Offline/earnedMult"));
+        Assert.Equal(("3.60 k X 3", new Color(1f, 0f, 0.8f)), (Text("Offline/earnedMult"), RenderSettings.ambientLight));
         Player.Click("collectMult");
         Player.Wait(5);
         Assert.InRange((double)Location.points, 3 * 3599, 3 * 3601 + 6);
-        Assert.Null(Player.Find("Offline"));
+        Assert.Equal((null, new Color(0.75f, 0.75f, 0.75f)), (Player.Find("Offline"), RenderSettings.ambientLight));
     }
 
     [Fact]
@@ -121,7 +122,7 @@ public class EconomyTests
     {
         Start(50);
         Player.Wait(10);
-        Assert.Equal(60d, (double)Location.points);
+        Assert.Equal((60d, 10d), ((double)Location.points, Location.earned));
         Player.Click("FastUpgrade/Upgrade");
         Player.Wait(10);
         Assert.Equal(22.5d, (double)Location.points);

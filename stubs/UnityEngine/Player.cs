@@ -119,7 +119,7 @@ namespace UnityEngine
             Frames(1);
         }
 
-        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a turned UI object's roll, a drawn mesh's colour, a light's colour; then the ambient light.</summary>
+        /// <summary>The screen: each active object's path, with its text, its image's sprite and material, its button's interactable flag, its audio clip, a camera's field of view and yaw, a turned UI object's roll, a drawn mesh's colour, a light's colour; then the ambient light and the frame rate.</summary>
         public static string Scene()
         {
             var sb = new StringBuilder();
@@ -158,6 +158,7 @@ namespace UnityEngine
                 sb.AppendLine();
             }
             sb.Append("RenderSettings ambient=").Append(RenderSettings.ambientLight).AppendLine();
+            sb.Append("Application targetFrameRate=").Append(Application.targetFrameRate).AppendLine();
             return sb.ToString();
         }
 

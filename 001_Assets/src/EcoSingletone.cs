@@ -24,7 +24,7 @@ public class EcoSingletone : MonoBehaviour
 
     /// <summary>
     /// The time of the last save is kept fresh, once a minute, for the earnings while away (once they are shown); each second
-    /// pays the income, times the boosts' bonus and double money's multiplier while it runs.
+    /// pays the income, times the boosts' bonus and double money's multiplier while it runs (saved with the next save).
     /// </summary>
     private void Update()
     {
@@ -36,7 +36,9 @@ public class EcoSingletone : MonoBehaviour
             return;
         second -= 1f;
         DoubleMoneyFeature doubleMoney = GameRoot.Instance.doubleMoney;
-        Earn(Income() * (1 + GameController.Instance.GetBonus()) * (doubleMoney.Time > 0 ? doubleMoney.multiplier : 1));
+        double income = Income() * (1 + GameController.Instance.GetBonus()) * (doubleMoney.Time > 0 ? doubleMoney.multiplier : 1);
+        Location.points += income;
+        Location.earned += income;
     }
 
     /// <summary>
@@ -180,8 +182,6 @@ public class EcoSingletone : MonoBehaviour
 
     void Earn(double money)
     {
-        Location.points += money;
-        Location.earned += money;
-        Save(Location.lastTimestamp);
+        GameController.Instance.money += money;
     }
 }

@@ -67,17 +67,15 @@ namespace UnityEngine
         }
 
         /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause to each active behaviour.</summary>
-        public static void Pause(bool paused)
-        {
-            foreach (var b in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).ToArray())
-                Engine.Call(b, "OnApplicationPause", paused);
-        }
+        public static void Pause(bool paused) => SendToActive("OnApplicationPause", paused);
 
         /// <summary>The app quits: OnApplicationQuit to each active behaviour.</summary>
-        public static void Quit()
+        public static void Quit() => SendToActive("OnApplicationQuit", null);
+
+        static void SendToActive(string message, object argument)
         {
             foreach (var b in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).ToArray())
-                Engine.Call(b, "OnApplicationQuit", null);
+                Engine.Call(b, message, argument);
         }
 
         public static void Tap(float x, float y)

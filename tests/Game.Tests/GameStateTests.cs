@@ -19,7 +19,7 @@ public class GameStateTests
         game.settings.locations[0].points = 12;
         game.TutorialStepDone(2);
         game.AddAndApplyPurchase("pack");
-        Player.Wait(0.6f);
+        Player.Wait(1f);
 
         game = Start(data);
         Assert.Equal(7, (int)game.hard);

@@ -103,6 +103,14 @@ public static class Extensions
     }
 
     /// <summary>
+    /// A price or a shortfall in whole coins, as the money counter shows the money.
+    /// </summary>
+    public static string ToPrice(this double num)
+    {
+        return num.ToString("0");
+    }
+
+    /// <summary>
     /// A floor count as shown on the map and in the characters menu, shortened like money.
     /// </summary>
     public static string GetFloors(int floors)

@@ -66,6 +66,7 @@ public class LevelsController : MonoBehaviour
         {
             map.PrepareNextLevelSync(NextSettings());
             sequence.DrawFloor();
+            location.floorsHistory = new List<FloorSettings> { map.cur.settings };
         }
         building = map.cur;
         sequence.SetCameraToUp();

@@ -23,7 +23,7 @@ public class NotEnoughPopup : MonoBehaviour {
   public void ShowResources(int index, double count, double need) {
     // A need of positive infinity shows only the resource name. Otherwise it shows the shortfall,
     // need - count; need 150 and count 100 show 50.
-    text.SetText($"{Localization.instance["not_enough_" + index]}{(double.IsPositiveInfinity(need) ? "" : $": {(need - count).ToKMB()} <sprite={index}>")}");
+    text.SetText($"{Localization.instance["not_enough_" + index]}{(double.IsPositiveInfinity(need) ? "" : $": {(need - count).ToPrice()} <sprite={index}>")}");
     StartAnimationAndSound();
   }
 

@@ -100,7 +100,10 @@ public class Shop : MonoBehaviour
                 if (index == 0)
                     GameRoot.Instance.doubleMoney.Activate();
                 else
+                {
                     GameRoot.Instance.speed.Enable();
+                    SideButtons.Instance.SpeedOn(GameRoot.Instance.speed);
+                }
                 Local.SaveSettings(game);
                 Analytics.SendUserBoughtBooster(index);
             });

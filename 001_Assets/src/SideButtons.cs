@@ -90,15 +90,23 @@ public class SideButtons : MonoBehaviour
 			}
 			reward();
 			if (speed)
-			{
-				speedButton.DisableAndSetTimer(feature.Left);
-				GameRoot.Instance.doubleSpeed.AppendTime(Mathf.CeilToInt(feature.Left));
-				doubleSpeedTimer.Show();
-				SpeedLight(true);
-			}
+				SpeedOn(feature);
 			else
 				holdManagerButton.DisableAndSetTimer(feature.Left);
 		});
+	}
+
+	/// <summary>
+	/// The speed boost runs, for its ad or a booster: its button counts down, and the tower builds at double speed as long, with
+	/// its timer, light and music.
+	/// </summary>
+	internal void SpeedOn(TimeFeature feature)
+	{
+		speedButton.Show();
+		speedButton.DisableAndSetTimer(feature.Left);
+		GameRoot.Instance.doubleSpeed.AppendTime(Mathf.CeilToInt(feature.Left - GameRoot.Instance.doubleSpeed.Time));
+		doubleSpeedTimer.Show();
+		SpeedLight(true);
 	}
 
 	/// <summary>

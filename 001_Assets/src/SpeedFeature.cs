@@ -34,10 +34,13 @@ public class SpeedFeature : TimeFeature
 
     public void Enable()
     {
+        bool running = isEnabled;
         isEnabled = true;
 
         Cancel();
         RunAfterDelay(ENABLED_TIME, Disable);
+        if (running)
+            return;
 
         GameController.Instance.activeFeatures.Add("SPEED");
         var bonus = GameController.Instance.GetBonus();

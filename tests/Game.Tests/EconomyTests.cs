@@ -154,7 +154,7 @@ public class EconomyTests
         Assert.Equal(1f, toast.localScale.x, 3);
         Player.Wait(1.5f);
         Assert.Equal(0f, toast.localScale.x, 3);
-        Location.points = 0;
+        Location.points = 0.25;
         Player.Click("FastUpgrade/Upgrade");
         Player.Wait(1);
         Assert.Equal(("Not enough money: 50 <sprite=0>", 1f), (Text("NotEnough/text"), toast.localScale.x));

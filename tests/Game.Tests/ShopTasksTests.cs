@@ -35,6 +35,16 @@ public class ShopTasksTests
         Player.Click("Floors1/Buy");
         Player.Frames(2);
         Assert.Equal(built + 4, GameController.Instance.settings.floors.Count);
+        Player.Click("Booster2/Buy");
+        Player.Wait(20f);
+        Player.Click("Booster2/Buy");
+        Player.Wait(1f);
+        Assert.Contains("Speed/Timer text=\"59\"", Player.Scene());
+        Assert.Contains("DoubleSpeedTimer/Text text=\"00:59\"", Player.Scene());
+        Assert.Equal(0.5f, GameController.Instance.GetBonus());
+        Player.Wait(60f);
+        Assert.Equal(0f, GameController.Instance.GetBonus());
+        Assert.False(GameRoot.Instance.doubleSpeed.isEnabled);
         Player.Click("Shop/close");
         Player.Frames(1);
         Assert.DoesNotContain("Shop/Content", Player.Scene());

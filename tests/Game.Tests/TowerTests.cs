@@ -30,6 +30,13 @@ public class TowerTests
     public void AFinishedFloorIsSavedCountedAndPeopledAndTheTowerComesBackAfterARestart()
     {
         var levels = Start();
+        Player.Wait(2);
+        (string layout, int built) = (levels.map.cur.settings.layoutName, levels.sequence.GetIndex());
+        Player.Pause(true);
+        TestGame.Start(Application.persistentDataPath);
+        levels = Object.FindObjectOfType<LevelsController>();
+        Assert.Equal(layout, levels.map.cur.settings.layoutName);
+        Assert.InRange(levels.sequence.GetIndex(), built, built + 1);
         Player.Wait(levels.sequence.GetSequenceLength() / levels.blocksPerSecond + 1);
         var settings = GameController.Instance.settings;
         Assert.Equal(2, settings.locations[settings.lastLocation].floorsHistory.Count);

@@ -11,7 +11,7 @@ public static class CharacterManager
 {
 	static readonly Dictionary<string, List<Delegate>> listeners = new Dictionary<string, List<Delegate>>();
 
-	static LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+	static LocationSettings Location => GameController.Instance.Location;
 
 	public static void On<T>(string name, Action<T> action)
 	{

@@ -52,7 +52,7 @@ public class EcoSingletone : MonoBehaviour
             ShowOffline(popup);
     }
 
-    LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+    LocationSettings Location => GameController.Instance.Location;
 
     /// <summary>
     /// The floor types of the location; the first type is open from the start.

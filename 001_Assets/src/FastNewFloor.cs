@@ -47,7 +47,7 @@ public class FastNewFloor : MonoBehaviour
         requaredMainButton.interactable = type == EcoSingletone.Shop.Opened;
         double price = EcoSingletone.Shop.FastBy((TypeFloor)type);
         label.text = Localization.instance.GetTypeName(type) + " " + price.ToKMB();
-        icon.sprite = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation].points >= price ? enabledSprite : disabledSprite;
+        icon.sprite = GameController.Instance.Location.points >= price ? enabledSprite : disabledSprite;
     }
 
     internal void UpdateItem0(TypeFloor type)

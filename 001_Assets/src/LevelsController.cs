@@ -59,7 +59,7 @@ public class LevelsController : MonoBehaviour
 
     private void Draw()
     {
-        location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+        location = GameController.Instance.Location;
         if (location.floorsHistory != null && location.floorsHistory.Count > 0)
             sequence.DrawHistory(location.floorsHistory, location.lastFloorCount);
         else
@@ -140,7 +140,7 @@ public class LevelsController : MonoBehaviour
     {
         sequence.SetCameraToUp();
         GameController game = GameController.Instance;
-        LocationSettings location = game.settings.locations[game.settings.lastLocation];
+        LocationSettings location = game.Location;
         location.floorsHistory = new List<FloorSettings>(sequence.GetFloorsHistory()) { map.cur.settings };
         location.lastFloorCount = 0;
         game.settings.floors.Add(resources.GetIndexByLayoutName(building.settings.layoutName) + 1);

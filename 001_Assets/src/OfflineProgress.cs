@@ -94,7 +94,7 @@ public partial class OfflineProgress : MonoBehaviour
             {
                 if (resources[i] > 0)
                 {
-                    GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation].resources[i] += resources[i];
+                    GameController.Instance.Location.resources[i] += resources[i];
                 }
             }      
         }

@@ -6,7 +6,7 @@ using System;
 /// </summary>
 public static class Tasks
 {
-    static LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+    static LocationSettings Location => GameController.Instance.Location;
 
     static double Current(TaskType type) => type == TaskType.MONEY ? Location.earned : GameController.Instance.GetGlobalProgress().Item1;
 

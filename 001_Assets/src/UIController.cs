@@ -173,7 +173,7 @@ public class UIController : MonoBehaviour
     void Update()
     {
         GameController game = GameController.Instance;
-        LocationSettings current = game.settings.locations[game.settings.lastLocation];
+        LocationSettings current = game.Location;
         double points = current.points;
         money.text = points.ToString("0");
         if (current == location && points > earned)

@@ -17,7 +17,7 @@ public class BoostTests
     /// <summary>The money earned in the given wait.</summary>
     static double Earned(float seconds)
     {
-        LocationSettings location = GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+        LocationSettings location = GameController.Instance.Location;
         double money = location.points;
         Player.Wait(seconds);
         return location.points - money;
@@ -128,10 +128,10 @@ public class BoostTests
         Player.Wait(26.5f);
         Assert.Equal("100   <sprite name=\"Icons/coin_icon\">", Text("DroneFly(Clone)/Income"));
         Player.Wait(5f);
-        double money = game.settings.locations[game.settings.lastLocation].points;
+        double money = game.Location.points;
         Player.Wait(1f);
         Assert.Null(Player.Find("DroneFly(Clone)"));
-        Assert.Equal(money + 101, (double)game.settings.locations[game.settings.lastLocation].points);
+        Assert.Equal(money + 101, (double)game.Location.points);
         Player.Wait(141f);
         Assert.NotNull(Player.Find("DroneFly(Clone)/Income"));
     }

@@ -13,7 +13,7 @@ public class EconomyTests
         return GameController.Instance;
     }
 
-    static LocationSettings Location => GameController.Instance.settings.locations[GameController.Instance.settings.lastLocation];
+    static LocationSettings Location => GameController.Instance.Location;
 
     /// <summary>Starts again after the given time away since the last save.</summary>
     static void Away(double seconds, int gems = 0, float wait = 2)

@@ -15,6 +15,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
   private Action closed;
 
   private int lastNumber = 0;
+  private Tween hiding;
 
   private void Start() {
     for (int i = 0; i < buttons.Length; i++) {
@@ -58,7 +59,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
       }
     }
     else {
-      for (int i = number; i < lastNumber; i++) {
+      for (int i = number; i < buttons.Length; i++) {
         buttons[i].gameObject.GetComponent<Image>().sprite = rateUsSprite;
       }
     }
@@ -68,8 +69,8 @@ public class AndroidRateUsPopup : MonoBehaviour {
     lastNumber = number;
     button.interactable = true;
 
-    // Three stars or more sends the player to the store review, then closes after half a second.
-    if (number >= 3) {
+    // Three stars or more sends the player to the store review once, then closes after half a second.
+    if (number >= 3 && hiding == null) {
       if (Application.platform != RuntimePlatform.IPhonePlayer) {
         Application.OpenURL("market://details?id=" + Application.identifier);
       }
@@ -77,7 +78,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
         Application.OpenURL($"https://itunes.apple.com/app/apple-store/id{Settings.AppleID}?action=write-review");
       }
       Controller.sound.PlayBigUnlock();
-      DOVirtual.DelayedCall(0.5f, () => Hide()).SetUpdate(UpdateType.Normal, true);
+      hiding = DOVirtual.DelayedCall(0.5f, () => Hide()).SetUpdate(UpdateType.Normal, true);
     }
   }
 
@@ -86,6 +87,7 @@ public class AndroidRateUsPopup : MonoBehaviour {
   /// hidden.
   /// </summary>
   public void Hide() {
+    hiding.Kill();
     gameObject.SetActive(false);
     Analytics.SendRateApp(lastNumber);
     try {

@@ -43,6 +43,8 @@ public class CurveMesh : MonoBehaviour
         editableMesh = new Mesh();
         editableMesh.name = "Editable Mesh " + name;
         editableMesh.MarkDynamic();
+        editableMesh.SetVertices(mesh.vertices);
+        editableMesh.triangles = mesh.triangles;
         
         baseUVs = new List<Vector2>();
         mesh.GetUVs(0, baseUVs);

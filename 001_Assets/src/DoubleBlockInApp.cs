@@ -70,8 +70,9 @@ public class DoubleBlockInApp : MonoBehaviour
 		{
 			another[0].color = new Color32(45, 160, 50, byte.MaxValue);
 			another[1].color = new Color32(45, 160, 50, byte.MaxValue);
+			seq?.Kill();
 			seq = DOTween.Sequence();
-			seq.Append(texts[0].transform.DOMove(texts[0].transform.position - new Vector3(0f, 25f, 0f), 0.85f).SetUpdate(isIndependentUpdate: true)).Join(texts[0].transform.DORotate(new Vector3(texts[0].transform.rotation.x, texts[0].transform.rotation.y, 15f), 0.85f).SetUpdate(isIndependentUpdate: true)).Append(texts[0].transform.DORotate(new Vector3(texts[0].transform.rotation.x, texts[0].transform.rotation.y, -15f), 0.85f).SetUpdate(isIndependentUpdate: true)).Append(texts[0].transform.DORotate(new Vector3(texts[0].transform.rotation.x, texts[0].transform.rotation.y, 0f), 0.85f).SetUpdate(isIndependentUpdate: true))
+			seq.Append(texts[0].transform.DOMove(texts[0].transform.position - new Vector3(0f, 25f, 0f), 0.85f).SetUpdate(isIndependentUpdate: true)).Join(texts[0].transform.DORotate(new Vector3(texts[0].transform.eulerAngles.x, texts[0].transform.eulerAngles.y, 15f), 0.85f).SetUpdate(isIndependentUpdate: true)).Append(texts[0].transform.DORotate(new Vector3(texts[0].transform.eulerAngles.x, texts[0].transform.eulerAngles.y, -15f), 0.85f).SetUpdate(isIndependentUpdate: true)).Append(texts[0].transform.DORotate(new Vector3(texts[0].transform.eulerAngles.x, texts[0].transform.eulerAngles.y, 0f), 0.85f).SetUpdate(isIndependentUpdate: true))
 				.AppendInterval(4f)
 				.SetLoops(-1, LoopType.Restart);
 			seq.Play();

@@ -316,9 +316,7 @@ public static class Extensions
     // https://stackoverflow.com/questions/273313/randomize-a-listt
     public static void Shuffle<T>(this List<T> array)
     {
-        // A new unseeded Random on each call. Calls made close together can receive the same seed
-        // and produce the same order.
-        System.Random rng = new System.Random();
+        System.Random rng = random;
             
         var n = array.Count;
         while (n > 1)
@@ -416,9 +414,9 @@ public static class Extensions
         // Makes b at least a, so the range is never inverted.
         b = a + Mathf.Abs(b - a);
         
-        // Example: a=0, b=10, t=1 gives |sin 1|*10, about 8.41. The t%2 wrap restarts the phase
-        // every 2 units.
-        return Mathf.Abs(Mathf.Sin( t % 2 ) * (b - a)) + a;
+        // Example: a=0, b=10, t=1 gives |sin 1|*10, about 8.41. The wrap restarts the phase
+        // every pi units, where the sine is back at zero.
+        return Mathf.Abs(Mathf.Sin( t % Mathf.PI ) * (b - a)) + a;
     }
         
     public static float Exp(float a, float b, float t)

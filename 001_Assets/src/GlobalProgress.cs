@@ -122,15 +122,15 @@ public class GlobalProgress : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The bar, fill and icons are killed by target; the landmark and badge fades are killed by
-	/// reference.
+	/// The bar, fill and icons are killed by target; the landmark and badge fades are killed
+	/// themselves, completed so that they do not stop half faded.
 	/// </summary>
 	private void InterruptAnimation()
 	{
 		DOTween.Kill(this.rectTransform, false);
 		DOTween.Kill(this.fill, false);
-		DOTween.Kill(this.landmarkTween, false);
-		DOTween.Kill(this.badgeTween, false);
+		this.landmarkTween?.Kill(true);
+		this.badgeTween?.Kill(true);
 		DOTween.Kill(this.nextImage, false);
 		DOTween.Kill(this.currentImage, false);
 		DOTween.Kill(this.landmark, false);

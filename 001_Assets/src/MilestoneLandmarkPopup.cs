@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using DG.Tweening;
 using TMPro;
@@ -24,6 +25,7 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
   private Action<Vector3> clicked;
   private Action closed;
   private RectTransform rectTransform;
+  private readonly CompositeDisposable subscriptions = new CompositeDisposable();
 
   private void Awake() {
     rectTransform = GetComponent<RectTransform>();
@@ -35,19 +37,23 @@ public class MilestoneLandmarkPopup : MonoBehaviour {
   }
 
   /// <summary>
-  /// Each enable takes one matching button completion and one close message. AddTo ties both to
-  /// this object's lifetime.
+  /// Each enable takes one matching button completion and one close message. Both end when the
+  /// popup is disabled, and AddTo ties them to this object's lifetime.
   /// </summary>
   private void OnEnable() {
-    MessageBroker.Default.Receive<ButtonCompletedMessage>()
+    subscriptions.Add(MessageBroker.Default.Receive<ButtonCompletedMessage>()
       .Where(message => message.Button == button.transform)
       .Take(1)
       .Subscribe(message => clicked?.Invoke(message.Button.position))
-      .AddTo(this);
-    MessageBroker.Default.Receive<WindowClosedMessage>()
+      .AddTo(this));
+    subscriptions.Add(MessageBroker.Default.Receive<WindowClosedMessage>()
       .Take(1)
       .Subscribe(message => Hide())
-      .AddTo(this);
+      .AddTo(this));
+  }
+
+  private void OnDisable() {
+    subscriptions.Clear();
   }
 
   public void Show(Milestones.Milestone milestone, Action<Vector3> clicked, Action closed) {

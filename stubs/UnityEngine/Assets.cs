@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's assets and scene components (UnityEngine): sprites, materials, meshes, canvas renderers, lights and
-// the render settings are plain holders of what the code sets on them; nothing is drawn.
+// the render settings are plain holders of what the code sets on them (a mesh's uv, as in Unity, only as many as its vertices); nothing
+// is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,8 +37,14 @@ namespace UnityEngine
         public int subMeshCount { get; set; } = 1;
         public int[] triangles { get; set; } = new int[0];
         public void SetVertices(Vector3[] inVertices) => vertexList = new List<Vector3>(inVertices);
-        public void SetUVs(int channel, List<Vector2> uvs) => uvList = new List<Vector2>(uvs);
-        public void SetUVs(int channel, Vector2[] uvs) => uvList = new List<Vector2>(uvs);
+        public void SetUVs(int channel, List<Vector2> uvs) => SetUVs(channel, uvs.ToArray());
+        public void SetUVs(int channel, Vector2[] uvs)
+        {
+            if (uvs.Length == vertexList.Count)
+                uvList = new List<Vector2>(uvs);
+            else
+                Debug.LogError("Mesh.uv is out of bounds. The supplied array needs to be the same size as the Mesh.vertices array.");
+        }
         public void GetUVs(int channel, List<Vector2> uvs) { uvs.Clear(); uvs.AddRange(uvList); }
         public void MarkDynamic() { }
     }

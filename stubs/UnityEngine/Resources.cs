@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Resources (UnityEngine): text assets are read from the game's Resources folder, prefabs are built from
-// Resources/NAME.json (components and the serialized values the jobs use), a mesh from its JSON (vertices, uv) where one is written,
-// and other art comes back as a blank placeholder named by its path.
+// Resources/NAME.json (components and the serialized values the jobs use), a mesh from its JSON (vertices, triangles, uv) where one is
+// written, and other art comes back as a blank placeholder named by its path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +39,7 @@ namespace UnityEngine
             if (type == typeof(Mesh) && file != null)
             {
                 var data = JObject.Parse(File.ReadAllText(file));
-                var mesh = new Mesh { name = path, vertices = data["vertices"].Select(v => new Vector3((float)v[0], (float)v[1], (float)v[2])).ToArray() };
+                var mesh = new Mesh { name = path, vertices = data["vertices"].Select(v => new Vector3((float)v[0], (float)v[1], (float)v[2])).ToArray(), triangles = data["triangles"].Select(v => (int)v).ToArray() };
                 mesh.SetUVs(0, data["uv"].Select(v => new Vector2((float)v[0], (float)v[1])).ToArray());
                 return mesh;
             }

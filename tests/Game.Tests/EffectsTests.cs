@@ -93,6 +93,19 @@ public class EffectsTests
     }
 
     [Fact]
+    public void AMapPathHandsItsMeshOnWithTrianglesAndUVs()
+    {
+        Start();
+        Player.Click("MapButton");
+        Player.Frames(2);
+        var mesh = Player.Find("Map/Content/Path1").GetComponent<CanvasRenderer>().mesh;
+        var uvs = new System.Collections.Generic.List<Vector2>();
+        mesh.GetUVs(0, uvs);
+        Assert.Equal(new[] { 0, 1, 2, 0, 2, 3 }, mesh.triangles);
+        Assert.Equal(4, uvs.Count);
+    }
+
+    [Fact]
     public void HoldSpeedAndDialogSetTheLightAndEachFlashGivesThemBack()
     {
         var game = Start();

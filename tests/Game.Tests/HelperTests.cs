@@ -28,6 +28,13 @@ public class HelperTests
     }
 
     [Fact]
+    public void CircularGoesFromAToBAndBackWithoutAJump()
+    {
+        Assert.InRange(Extensions.Circular(2, 12, 2.001f) - Extensions.Circular(2, 12, 1.999f), -0.1f, 0.1f);
+        Assert.Equal(12f, Extensions.Circular(2, 12, 1.5708f), 3);
+    }
+
+    [Fact]
     public void SetLayerRecursivelyReachesEveryChild()
     {
         Engine.Reset();

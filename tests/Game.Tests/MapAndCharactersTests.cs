@@ -133,4 +133,18 @@ public class MapAndCharactersTests
         Player.Click("MilestonePopup/Claim");
         Assert.Equal(170d, (double)game.settings.locations[0].points);
     }
+
+    [Fact]
+    public void APopupClosedWithoutItsButtonAndShownAgainCallsBackOnceForAClick()
+    {
+        var game = Start();
+        var popup = UnityEngine.Object.FindObjectOfType<MilestoneLandmarkPopup>(true);
+        int clicks = 0;
+        popup.Show(game.milestones[0], position => clicks++, null);
+        Player.Click("MilestonePopup/Close");
+        Player.Wait(1f);
+        popup.Show(game.milestones[0], position => clicks++, null);
+        Player.Click("MilestonePopup/Claim");
+        Assert.Equal(1, clicks);
+    }
 }

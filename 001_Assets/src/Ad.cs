@@ -37,6 +37,7 @@ public class Ad : MonoBehaviour
     public static bool IsPlaying; //Bu, diğer sınıflarde erişilebilir.
 
     private bool isInitialized;
+    private bool isRewardedLoaded;
 
     public GameObject appsFlyer;
 
@@ -81,12 +82,12 @@ public class Ad : MonoBehaviour
 
     private bool IsLoadedRewardedAd()
     {
-        return isInitialized;
+        return isRewardedLoaded;
     }
 
     private void ShowRewardedAd()
     {
-        if (isInitialized)
+        if (isRewardedLoaded)
         {
             MaxSdk.ShowRewardedAd(rewardedAdUnitId);
         }
@@ -147,9 +148,7 @@ public class Ad : MonoBehaviour
     //Event reklam başarıyla yüklendiği zaman çalışır
     private void OnRewardedAdLoadedEvent(string adUnitId)
     {
-        // Any successful load, rewarded or interstitial, sets the shared flag that gates both Show
-        // methods.
-        isInitialized = true;
+        isRewardedLoaded = true;
         logger.Log("Rewarded_Loaded");
         retryAttemptRewarded = 0; //Tekrar denenme sayısı 0'lanır
     }
@@ -157,9 +156,7 @@ public class Ad : MonoBehaviour
     //Rewarded Reklam yüklenmesi başarısız olursa çalışır.
     private void OnRewardedAdFailedEvent(string adUnitId, int errorCode)
     {
-        // One flag is shared by both ad types, so a failure of either type makes both IsLoaded
-        // checks false until the next successful load of either type.
-        isInitialized = false;
+        isRewardedLoaded = false;
         retryAttemptRewarded++;
         // Delay doubles per failed attempt and is capped at 2^6. Example: attempts 1, 2, 3 wait 2,
         // 4, 8 seconds; attempt 6 and later always wait 64 seconds.
@@ -175,7 +172,7 @@ public class Ad : MonoBehaviour
     private void OnRewardedAdFailedToDisplayEvent(string adUnitId, int errorCode)
     {
         Cancel();
-        isInitialized = false;
+        isRewardedLoaded = false;
         retryAttemptRewarded++;
         double retryDelay = Math.Pow(2, Math.Min(6, retryAttemptRewarded));
         logger.LogError("Rewarded_Listener_Failed_Display", $"error: {errorCode} time: {retryDelay}");
@@ -362,7 +359,7 @@ public class Ad : MonoBehaviour
         Adjust.trackEvent(adjustEvent);
         appsFlyer.GetComponent<AppsFlyerObjectScript>().appsFlyerInitializer(AppsFlyerTokens.INTERSTITIAL_PLAYED);
 
-        // Shows only when the time gap has passed and the shared loaded flag is set; otherwise the
+        // Shows only when the time gap has passed and an interstitial is loaded; otherwise the
         // request is dropped without any callback.
         if (IsLoadedInterstitialAd()) // will return if we have a Video ad
         {

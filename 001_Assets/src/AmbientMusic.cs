@@ -67,8 +67,8 @@ public class AmbientMusic : MonoBehaviour
         
         // Maps the fade level to decibels: each halving of commonVolume lowers the level by 6 dB,
         // from a base of -20 dB. Example: 0.5 gives -20 + (-1 × 6) = -26 dB. At 0 the log is
-        // negative infinity, so the value handed to the mixer is not finite.
-        mixer.SetFloat("Volume", -20 + Mathf.Log(commonVolume, 2) * 6);
+        // negative infinity, so the level stops at the mixer's floor of -80 dB.
+        mixer.SetFloat("Volume", Mathf.Max(-80f, -20 + Mathf.Log(commonVolume, 2) * 6));
         
     }
 

@@ -13,8 +13,8 @@ public class Leaderboards
 								public static string UserName { get { return PlayGamesPlatform.Instance.GetUserDisplayName(); } }
 								/// <summary>
 								/// An already authenticated session returns early; otherwise the
-								/// platform is activated, status is set authenticated, and scores
-								/// are loaded.
+								/// platform is activated and authenticates, and once signed in the
+								/// scores are loaded.
 								/// </summary>
 								public static void Login(bool forced = false)
 								{
@@ -27,12 +27,12 @@ public class Leaderboards
 								
 																			status = AuthStatus.IN_PROCESS;
 																			GooglePlayGames.PlayGamesPlatform.Activate();
-																			status = AuthStatus.AUTHENTICATED;
-																			Authenticated(true);
+																			PlayGamesPlatform.Instance.Authenticate(Authenticated);
 								}
 
 								private static void Authenticated(bool success)
 								{
+																		status = success ? AuthStatus.AUTHENTICATED : AuthStatus.NOT_AUTHENTICATED;
 																		if (success)
 																		{
 																				GetScores();
@@ -55,8 +55,7 @@ public class Leaderboards
 
 															status = AuthStatus.IN_PROCESS;
 															PlayGamesPlatform.Activate();
-															status = AuthStatus.AUTHENTICATED;
-															Authenticated(true);
+															PlayGamesPlatform.Instance.Authenticate(Authenticated);
 															PlayGamesPlatform.Instance.ShowLeaderboardUI(currentLeaderboardId);
 											}
 					}
@@ -75,8 +74,7 @@ public class Leaderboards
 															{
 																			status = AuthStatus.IN_PROCESS;
 																			PlayGamesPlatform.Activate();
-																			status = AuthStatus.AUTHENTICATED;
-																			Authenticated(true);
+																			PlayGamesPlatform.Instance.Authenticate(Authenticated);
 																			PlayGamesPlatform.Instance.ReportScore(level, currentLeaderboardId, null);
 															}
 											}

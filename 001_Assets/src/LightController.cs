@@ -217,24 +217,24 @@ public class LightController : MonoBehaviour
 				public void HoldOn()
 				{
 								isHold = true;
-								UpdateAmbientColor();
+								ChangeColor();
 				}
 
 				public void HoldOff()
 				{
 								isHold = false;
-								UpdateAmbientColor();
+								ChangeColor();
 				}
 
 				public void SpeedOn()
 				{
 								isSpeed = true;
-								UpdateAmbientColor();
+								ChangeColor();
 				}
 
 				public void SpeedOff()
 				{
 								isSpeed = false;
-								UpdateAmbientColor();
+								ChangeColor();
 				}
 }

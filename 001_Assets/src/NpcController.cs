@@ -555,12 +555,15 @@ public class NpcController : MonoBehaviour
         }
         cells = new List<Vector2>();
 
-        var map = new int[x, z];
+        // map is indexed by world x, as cells and NPCs are; cells before the strip stay blocked.
+        var map = new int[offset + x, z];
+        for (int i = 0; i < offset; i++)
+            for (int k = 0; k < z; k++)
+                map[i, k] = NOT_ENABLED;
         for (int i = 0; i < x; i++)
         {
             for (int k = 0; k < z; k++)
             {
-                // map is indexed by local i, but cells stores the world x, offset + i.
                 var pos = new Vector2(offset + i, k);
                 // A cell is walkable when its floor block is negative, the layer above is empty,
                 // and the next layer is empty or 2.
@@ -569,7 +572,7 @@ public class NpcController : MonoBehaviour
                     if (arr[i, 1, k] == 0 && (arr[i, 2, k] == 0 || arr[i, 2, k] == 2))
                     {
                         cells.Add(pos);
-                        map[i, k] = POSSIBLE;
+                        map[offset + i, k] = POSSIBLE;
                         // Keeps executor.NotEnabled in step with the map. Walkable cells are
                         // removed, and blocked cells are added once thanks to the Contains check.
                         if (executor != null)
@@ -579,7 +582,7 @@ public class NpcController : MonoBehaviour
                         continue;
                     }
                 }
-                map[i, k] = NOT_ENABLED;
+                map[offset + i, k] = NOT_ENABLED;
                 if (executor != null && !executor.NotEnabled.Contains(pos))
                 {
                     executor.NotEnabled.Add(pos);

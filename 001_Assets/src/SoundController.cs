@@ -63,6 +63,7 @@ public class SoundController : MonoBehaviour
 			return;
 		}
 		AudioSource audioSourceFromPool = this.GetAudioSourceFromPool();
+		audioSourceFromPool.loop = false;
 		audioSourceFromPool.clip = clip;
 		audioSourceFromPool.pitch = (float.IsNaN(pitch) ? 1f : pitch);
 		audioSourceFromPool.transform.localPosition = position;
@@ -227,8 +228,9 @@ public class SoundController : MonoBehaviour
 	public void PlayDialog()
 	{
 		// The dialogue loop takes a pooled source like any other sound and holds it until
-		// StopDialog. Any tween left on that source is killed first, so it cannot change the new
-		// volume.
+		// StopDialog; a dialogue still playing is stopped first. Any tween left on that source is
+		// killed first, so it cannot change the new volume.
+		this.StopDialog();
 		this.dialogPlayer = this.GetAudioSourceFromPool();
 		this.dialogPlayer.DOKill(false);
 		this.dialogPlayer.clip = this.empty;

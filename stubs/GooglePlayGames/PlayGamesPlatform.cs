@@ -1,5 +1,6 @@
-// Stand-in for Google Play Games (GooglePlayGames): the local player is signed in once the code activates the platform; the best
-// score of each player is kept per board, ranked from the highest; the leaderboard UI prints the board with its ranks.
+// Stand-in for Google Play Games (GooglePlayGames): the local player is signed in once the code activates the platform or
+// authenticates, unless a test's own call signed the player out; the best score of each player is kept per board, ranked from the
+// highest; the leaderboard UI prints the board with its ranks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,10 +27,11 @@ namespace GooglePlayGames
         public string ShownLeaderboard { get; private set; }
 
         /// <summary>A test's own call: a new session of the service, whose local player has this account and whose board holds only
-        /// the scores given (player, score).</summary>
+        /// the scores given (player, score). A null account signs the player out.</summary>
         public static void SignIn(string userName, string board = null, params (string, long)[] scores)
         {
             account = userName;
+            Instance.authenticated &= userName != null;
             Instance.boards.Clear();
             foreach (var (name, score) in scores)
                 Instance.Board(board)[name] = score;
@@ -37,9 +39,12 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Activate()
         {
-            Instance.authenticated = true;
+            Instance.authenticated = account != null;
             return Instance;
         }
+
+        /// <summary>Answers at once whether the local player is signed in.</summary>
+        public void Authenticate(Action<bool> callback) => callback(authenticated = account != null);
 
         public string GetUserDisplayName() => authenticated ? account : "";
 

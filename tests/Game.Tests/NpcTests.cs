@@ -10,16 +10,16 @@ public class NpcTests
         return Object.FindObjectOfType<NpcController>();
     }
 
-    /// <summary>A 24 x 24 strip: floor blocks (-1) under x 2..5, z 2..4, a wall (1) above x 4, z 2..4.</summary>
-    static void Floor(bool walled)
+    /// <summary>A 24 x 24 strip at offset: floor blocks (-1) under x 2..5, z 2..4, a wall (1) above x 4, z 2..4.</summary>
+    static void Floor(bool walled, int offset = 0)
     {
         GameData.Map.list.Clear();
         for (int x = 2; x <= 5; x++)
             for (int z = 2; z <= 4; z++)
             {
-                GameData.Map.list.Add((new Vector3Int(x, 0, z), -1));
+                GameData.Map.list.Add((new Vector3Int(offset + x, 0, z), -1));
                 if (walled || x == 4)
-                    GameData.Map.list.Add((new Vector3Int(x, 1, z), 1));
+                    GameData.Map.list.Add((new Vector3Int(offset + x, 1, z), 1));
             }
     }
 
@@ -53,6 +53,22 @@ public class NpcTests
             Player.Frames(1);
         Assert.Equal(first[first.Length - 1], human.Path[0]);
         Assert.True(Free(human.transform.position));
+    }
+
+    [Fact]
+    public void TheNpcsOfAStripAwayFromTheOriginWalkItsFreeCells()
+    {
+        Engine.Reset();
+        var controller = Start();
+        Floor(false, 24);
+        controller.SpawnOnFloor(0, 24, new GameObject("room", typeof(Room)).GetComponent<Room>(), "shop_1", "human");
+        var human = Object.FindObjectsOfType<Npc>().Single();
+        var first = human.Path;
+        Assert.True(first.Length > 1);
+        for (int i = 0; i < 300 && human.Path == first; i++)
+            Player.Frames(1);
+        Assert.Equal(first[first.Length - 1], human.Path[0]);
+        Assert.True(Free(human.transform.position - new Vector3(24, 0, 0)));
     }
 
     [Fact]

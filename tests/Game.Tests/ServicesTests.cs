@@ -80,6 +80,23 @@ public class ServicesTests
         Assert.Equal(board, PlayGamesPlatform.Instance.ShownLeaderboard);
     }
 
+    [Fact]
+    public void ASignInThatFailsAtTheStartIsTriedAgainByTheNextReport()
+    {
+        string board = GPGSIds.leaderboard_highest_towers;
+        PlayGamesPlatform.SignIn(null);
+        Start();
+        Assert.Equal("", Leaderboards.UserName);
+
+        PlayGamesPlatform.SignIn("bob", board, ("rival", 100));
+        Leaderboards.Report(500);
+        Assert.Equal("bob", Leaderboards.UserName);
+        long kept = 0;
+        PlayGamesPlatform.Instance.LoadScores(board, GooglePlayGames.BasicApi.LeaderboardStart.TopScores, 10, default, default,
+            data => kept = data.Scores.Single(s => s.userID == "bob").value);
+        Assert.Equal(500, kept);
+    }
+
     static bool Muted() => (bool)typeof(SoundController).GetField("muted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<SoundController>());
 
     [Fact]
@@ -129,6 +146,22 @@ public class ServicesTests
         Player.Wait(Ad.INTERSTITIAL_TIME_GAP);
         Win();
         Assert.True(Ad.IsPlaying && Muted());
+    }
+
+    [Fact]
+    public void AFailedRewardedLoadNeitherBlocksTheInterstitialNorIsTakenForLoadedByIt()
+    {
+        Start();
+        Player.Wait(1.5f);
+        Ad.PlayReward(AdPlacement.DRONE);
+        MaxSdk.LoadsFail = true;
+        Player.Wait(MaxSdk.AdTime + 40f);
+        MaxSdk.LoadsFail = false;
+        Player.Wait(15f);
+        Ad.PlayInterstitial(AdPlacement.TAP_CHALLENGE);
+        Assert.True(Ad.IsPlaying);
+        Player.Wait(MaxSdk.AdTime + 1.5f);
+        Assert.False(Ad.IsPlaying || Ad.IsRewardedLoaded());
     }
 
     [Fact]

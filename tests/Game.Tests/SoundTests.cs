@@ -43,20 +43,16 @@ public class SoundTests
     }
 
     [Fact]
-    public void LoopingDialogsHoldTheirSourcesSoTheTwentyFirstCueGrowsThePool()
+    public void ADialogStartedAgainStopsTheLastOneAndACueOnItsSourceAfterTheMenuClosesDoesNotLoop()
     {
         var sound = Start<SoundController>();
-        for (int i = 0; i < 20; i++)
-            sound.PlayDialog();
-        sound.Play("click");
+        sound.PlayDialog();
+        sound.PlayDialog();
         var pool = Pool();
-        Assert.Equal(21, pool.Length);
-        Assert.StartsWith("Sounds/click_", pool[20].clip.name);
-        sound.StopDialog();
-        Assert.True(pool[18].isPlaying);
-        Assert.False(pool[19].isPlaying);
-        sound.Play("wood");
-        Assert.StartsWith("Sounds/wood_", pool[19].clip.name);
+        Assert.Single(pool, s => s.isPlaying);
+        sound.PlayCloseMenu();
+        sound.Play("click");
+        Assert.DoesNotContain(pool, s => s.isPlaying);
     }
 
     static AudioMixer Mixer(AmbientMusic music) => (AudioMixer)typeof(AmbientMusic).GetField("mixer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(music);

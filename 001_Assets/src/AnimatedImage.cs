@@ -25,7 +25,7 @@ public class AnimatedImage : MonoBehaviour
 		oneFrameTime = 1f / frameRate;
 		lastSpriteIndex = -1;
 
-		Debug.Assert(oneFrameTime > Mathf.Epsilon, "Frame Rate Can Not Be 0!", this);
+		Debug.Assert(frameRate > 0, "Frame Rate Can Not Be 0!", this);
 	}
 
 	void Update()

@@ -147,7 +147,7 @@ public class Coin : MonoBehaviour
  
         //calculate the distance between the linePoint and the line-plane intersection point
         
-        lineVec = new Vector3(0.1f, 0.8f, 0);
+        lineVec = new Vector3(0.1f, 0.8f, 0).normalized;
         
         float dotNumerator = Vector3.Dot(planePoint - linePoint, planeNormal);
         float dotDenominator = Vector3.Dot(lineVec, planeNormal);

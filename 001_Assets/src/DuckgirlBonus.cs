@@ -47,7 +47,7 @@ public class DuckgirlBonus : BaseBonus
 
         // The chest ends just in front of the character and 1.15 units up. The "Chest" id lets
         // other code find or kill this tween.
-        chest.transform.DOMove(Vector3.Scale(duckgirl.transform.forward, Vector3.forward * 0.5f) +
+        chest.transform.DOMove(duckgirl.transform.forward * 0.5f +
             duckgirl.transform.position + Vector3.up * 1.15f, 1f).SetId("Chest");
 
 

@@ -52,6 +52,7 @@ public class EndPortalBonus : BaseBonus
         Controller.ambient.TurnDown();
 
         UnityEngine.Vector3 startLookAt = playerMovement.transform.position;
+        float startYaw = playerMovement._controller.transform.eulerAngles.y;
 
         yield return new WaitForSeconds(0.4f);
 
@@ -167,9 +168,10 @@ public class EndPortalBonus : BaseBonus
             this.cameraSmooth.enabled = true;
             this.playerMovement.enabled = true;
             this.anchor.SetActive(false);
+            AudioListener.volume = 1f;
             this.cameraSmooth.offset = this.cameraSmooth.localOffset - this.playerMovement.transform.localPosition;
-            // The stored start position's x is used as the yaw angle here.
-            this.playerMovement._controller.transform.rotation = Quaternion.Euler(0, startLookAt.x, 0);
+            // The body turns back to the yaw it had before the scene.
+            this.playerMovement._controller.transform.rotation = Quaternion.Euler(0, startYaw, 0);
             this.playerMovement.transform.position = new UnityEngine.Vector3(
                 playerMovement.transform.position.x,
                 startLookAt.y,

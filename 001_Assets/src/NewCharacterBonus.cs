@@ -26,8 +26,8 @@ public class NewCharacterBonus : BaseBonus
         UIController.Instance.bonusButton.gameObject.SetActive(false);
         this.playerMovement.StopMovingImmediatly();
         var audioListener = Camera.main.GetComponent<AudioListener>();
-        // An AudioListener is added if the camera has none. The global volume is then set to 0,
-        // and it is not restored in this method.
+        // An AudioListener is added if the camera has none. The global volume is then set to 0
+        // until the scene ends.
         if (audioListener == null) audioListener = Camera.main.gameObject.AddComponent<AudioListener>();
         if (audioListener != null) AudioListener.volume = 0;
 
@@ -47,8 +47,8 @@ public class NewCharacterBonus : BaseBonus
             {
                 this.playerMovement.transform.LookAt(this.anchor.transform.position);
             }, 2f, 0.8f);
-            // Target height is the anchor's height minus the NPC's height.
-            var nonNalizedY = this.anchor.transform.position.y - enderdude.transform.position.y;
+            // Target height is the anchor's height.
+            var nonNalizedY = this.anchor.transform.position.y;
             var anchorPos = this.anchor.transform.position;
             anchorPos.y = nonNalizedY;
 
@@ -86,6 +86,7 @@ public class NewCharacterBonus : BaseBonus
             this.playerMovement.transform.LookAt(this.anchor.transform.position);
         }, 2f, 0.8f);
 
+        AudioListener.volume = 1;
         if (end != null)
             end();
 

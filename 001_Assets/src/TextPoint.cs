@@ -78,6 +78,8 @@ public class TextPoint : MonoBehaviour
 	{
 		this.time = 0f;
 		this.step = Enums.CoinAnimationStep.ScaleUp;
+		this.alpha = 1f;
+		this.SetAlphaDirty();
 	}
 
 	private void OnDisable()

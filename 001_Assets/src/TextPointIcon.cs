@@ -25,7 +25,7 @@ public class TextPointIcon : MonoBehaviour
     public void SetSprite(int index)
     {
 		var sprites = Controller.resources.icons;
-		if (sprites.Length <= index)
+		if (index < 0 || sprites.Length <= index)
 			return;
 
 		if (image.material is Material material && lastIndex != index)

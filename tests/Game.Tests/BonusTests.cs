@@ -133,16 +133,36 @@ public class BonusTests
         Assert.False(Shown("Duckgirl(Clone)") || Shown("CatCage(Clone)"));
 
         money = game.money;
+        var body = Player.Find("EndPortalBonus/Player/Body").transform;
+        body.rotation = Quaternion.Euler(0f, 90f, 0f);
         Floor("viewpoint", 50);
+        Player.Frames(2);
+        UnityEngine.Object.FindObjectsOfType<Transform>().Single(t => t.name == "robot" && t.parent == null).position = Vector3.up * 50f;
         Player.Wait(25);
         Assert.Equal("robot", game.Location.characters.Last().name);
         Assert.InRange(game.money - money, 30, 199);
         Assert.Equal((game.money - money).ToString(), Text("Coins/Text"));
         Assert.Equal(2, Handheld.vibrations);
+        Assert.Equal(90f, body.eulerAngles.y, 2);
+        Assert.Equal(1f, AudioListener.volume);
 
         Floor("chest_room", 10);
         Player.Wait(7);
         Assert.Equal(game.BonusReward(game.Floor) + " coins!", Text("Top/Text"));
+    }
+
+    [Fact]
+    public void TheNewCharacterSceneTakesThePlayerUpToItsAnchorAndGivesTheSoundBack()
+    {
+        TestGame.Start(frames: 2);
+        UnityEngine.Object.FindObjectOfType<LevelsController>().blocksPerSecond = 0;
+        var player = Player.Find("NewCharacterBonus/playerMovement").transform;
+        Player.Find("NewCharacterBonus/anchor").transform.position = new Vector3(1f, 5f, 2f);
+        Player.Tap(100, 100);
+        float top = Enumerable.Range(0, 450).Max(_ => { Player.Frames(1); return player.position.y; });
+        Assert.Equal("builder", GameController.Instance.Location.characters.Single().name);
+        Assert.Equal(5f, top, 2);
+        Assert.Equal(1f, AudioListener.volume);
     }
 
     [Fact]

@@ -68,6 +68,10 @@ public class EffectsTests
         Player.Wait(3.1f);
         Assert.Equal(200f, label.transform.localPosition.y);
         Assert.Equal(0f, icon.GetComponent<CanvasRenderer>().GetColor().a);
+        label.gameObject.SetActive(false);
+        label.gameObject.SetActive(true);
+        Player.Frames(1);
+        Assert.Equal((1f, 1f), (label.GetComponent<TMPro.TextMeshProUGUI>().alpha, icon.GetComponent<CanvasRenderer>().GetColor().a));
         Player.Wait(0.4f);
         Assert.Null(Object.FindObjectOfType<TextPoint>());
     }

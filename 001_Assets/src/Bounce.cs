@@ -57,7 +57,7 @@ public class Bounce : MonoBehaviour
         // ampl uses the previous h, before h is recomputed below.
         this.ampl = 1f + 0.5f * this.h;
         this.speedX = UnityEngine.Random.Range(-15f, 15f);
-        this.speedY -= UnityEngine.Random.Range(-360f, 360f);
+        this.speedY = UnityEngine.Random.Range(-360f, 360f);
         this.speedZ = UnityEngine.Random.Range(-30f, 30f);
         // startTime 0 makes h infinite; startTime 0.1 gives h = 3.
         this.h = 0.3f / startTime;

@@ -96,18 +96,16 @@ public class CatBonus : BaseBonus
         }
         cageRenderers[cageRenderers.Length - 1].material.SetColor("_BaseColor", backColor);
 
-        if (oldCage) Destroy(oldCage);
         yield return null;
         
-        // These lines act on subInfo.gameObject, the source object, not on the spawned newCat.
-        cat.transform.localRotation = cat.transform.localRotation.multiplyQuaternion(Quaternion.AngleAxis(5, new Vector3(0, 180, 0)));
+        newCat.transform.localRotation = newCat.transform.localRotation.multiplyQuaternion(Quaternion.AngleAxis(5, new Vector3(0, 180, 0)));
         GameObject invis = new GameObject();
-        invis.transform.parent = cat.transform;
+        invis.transform.parent = newCat.transform;
         invis.transform.position = new Vector3(0, -0.8f, 0);
         
         yield return new WaitForSeconds(1);
-        cat.transform.localPosition = new Vector3(-1.56f, 0.82f, 0f);
-        cat.transform.localRotation = invis.transform.rotation;
+        newCat.transform.localPosition = new Vector3(-1.56f, 0.82f, 0f);
+        newCat.transform.localRotation = invis.transform.rotation;
         Destroy(invis);
 
         var catBoomParticles = Instantiate(Scene.scene.mainParticleSystemPrefab, cage.transform);
@@ -136,7 +134,7 @@ public class CatBonus : BaseBonus
             new Vector3(0f, 360f + newCat.transform.localEulerAngles.y, -90f), 50f).OnComplete(() => DOTween.Goto("golden", 100));
         
         cage.transform.DORotateQuaternion(cage.transform.localRotation.multiplyQuaternion(Quaternion.Euler(-10, 0, 0)), 5f);
-        cat.GetComponent<Animator>().SetBool("boom", true);
+        newCat.GetComponent<Animator>().SetBool("boom", true);
         for (int i = 0; i < 10; i++)
         {
             var particle = GameObject.Instantiate(Scene.scene.mainParticleSystemPrefab, cage.transform);
@@ -182,15 +180,15 @@ public class CatBonus : BaseBonus
         {
             if (subInfo.MainSex == Gender.Male)
             {
-                cat.GetComponent<KingCat>().prefab[1].SetActive(false);
-                GameObject catPrefab = cat.GetComponent<KingCat>().prefab[0];
+                newCat.GetComponent<KingCat>().prefab[1].SetActive(false);
+                GameObject catPrefab = newCat.GetComponent<KingCat>().prefab[0];
                 catPrefab.transform.localScale = new Vector3(1.05f, 1.05f, 1.05f) * 0.036f;
                 catPrefab.transform.localPosition = new Vector3(0, 1.38f, 0);
             }
             else
             {
-                cat.GetComponent<KingCat>().prefab[0].SetActive(false);
-                GameObject catPrefab = cat.GetComponent<KingCat>().prefab[1];
+                newCat.GetComponent<KingCat>().prefab[0].SetActive(false);
+                GameObject catPrefab = newCat.GetComponent<KingCat>().prefab[1];
                 catPrefab.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f) * 0.036f;
                 catPrefab.transform.localPosition = new Vector3(0, 1.25f, 0);
             }
@@ -231,7 +229,7 @@ public class CatBonus : BaseBonus
             float height = maxY / 2 + speed * (time - start);
             float y = height * 20;
             newCat.transform.localPosition += new Vector3(Mathf.Sin(time) * 0.1f, y + 23, 0);
-            newCat.transform.localRotation.multiplyQuaternion(Quaternion.Euler(0, 0, -y));
+            newCat.transform.localRotation = newCat.transform.localRotation.multiplyQuaternion(Quaternion.Euler(0, 0, -y));
             yield return null;
         }
         yield return null;
@@ -258,6 +256,7 @@ public class CatBonus : BaseBonus
         
 
         Destroy(mr.gameObject);
+        if (oldCage) Destroy(oldCage);
         Destroy(newCat.gameObject);
         
         // Detaches each floor's golden fill into the shared collider and empties it over 0.5 s,

@@ -101,7 +101,7 @@ public class ChestBonus : BaseBonus
         
         // Kills the infinite rays spin, since SetLoops(-1) would otherwise keep it running after
         // hiding.
-        DOTween.Kill(raysRotation);
+        raysRotation.Kill();
         container.transform.parent.gameObject.SetActive(false);
         topText.transform.parent.gameObject.SetActive(false);
         rays.gameObject.SetActive(false);

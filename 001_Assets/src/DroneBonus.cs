@@ -104,7 +104,7 @@ public class DroneBonus : BaseBonus
         rays.DOFade(0, 0.5f).SetUpdate(true);
         
         // The looping spin has to be killed explicitly before the rays are hidden.
-        DOTween.Kill(raysRotation);
+        raysRotation.Kill();
         container.transform.parent.gameObject.SetActive(false);
         topText.transform.parent.gameObject.SetActive(false);
         rays.gameObject.SetActive(false);

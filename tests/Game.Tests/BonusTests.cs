@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -78,6 +79,25 @@ public class BonusTests
     }
 
     [Fact]
+    public void AnAdDronePaysOnlyForAWatchedAdAndEndsEitherWay()
+    {
+        Start(noAds: false);
+        var drone = UnityEngine.Object.FindObjectOfType<DroneBonus>();
+        int paid = 0, ended = 0;
+        for (int i = 0; i < 2; i++)
+        {
+            drone.StartCoroutine(drone.Execute(Resources.Load<GameObject>("Prefabs/BonusDrone"), () => paid++, () => ended++, "5", false));
+            Player.Wait(6);
+            Player.Tap(100, 100);
+            Player.Wait(1);
+            if (i == 0)
+                MaxSdk.CloseAd();
+            Player.Wait(MaxSdk.AdTime);
+            Assert.Equal((i, i + 1), (paid, ended));
+        }
+    }
+
+    [Fact]
     public void TheCakeFloorShowsItsCoinsAndPaysThemOnTheTap()
     {
         var game = Start();
@@ -125,6 +145,8 @@ public class BonusTests
         Player.Wait(50);
         Assert.Equal("cat", game.Location.characters.Single().name);
         Assert.Equal(Scene.scene.catCage.transform, Scene.scene.catTemplate.transform.parent);
+        Assert.True(Scene.scene.catTemplate != null);
+        Assert.Equal(Vector3.zero, Resources.Load<GameObject>("Prefabs/Characters/catModel").transform.localPosition);
 
         Floor("cake", 25);
         Player.Wait(25);
@@ -143,6 +165,24 @@ public class BonusTests
         Floor("chest_room", 10);
         Player.Wait(7);
         Assert.Equal(game.BonusReward(game.Floor) + " coins!", Text("Top/Text"));
+    }
+
+    [Fact]
+    public void AKingCatsSceneShowsOneOfItsModelsOnTheCatItSpawnsAndLeavesItsModelAsItWas()
+    {
+        Start();
+        var king = new GameObject("King", typeof(Animator), typeof(KingCat));
+        king.SetActive(false);
+        var models = king.GetComponent<KingCat>().prefab = new[] { new GameObject("Male"), new GameObject("Female") };
+        foreach (var model in models)
+            model.transform.SetParent(king.transform);
+        var info = new KingCatInfo { name = "cat", prefab = Resources.Load<GameObject>("Prefabs/Characters/catModel"),
+            SubInformation = new List<CharacterLevelInfo> { new CharacterLevelInfo { gameObject = king, MainSex = Gender.Male } } };
+        Controller.tutorial.Character(UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Characters/cat"), Controller.tutorial.transform), info, 0);
+        Player.Wait(5);
+        Assert.True(Shown("King(Clone)/Male"));
+        Assert.False(Shown("King(Clone)/Female"));
+        Assert.True(models[1].activeSelf);
     }
 
     [Fact]

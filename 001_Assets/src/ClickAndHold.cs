@@ -36,16 +36,14 @@ public class ClickAndHold : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     }
 
     /// <summary>
-    /// While held, onHold fires once every 0.33 seconds of fixed-step time, starting after the
+    /// While held, onHold fires once every 0.33 seconds, starting after the
     /// first interval, not on the press.
     /// </summary>
     void Update()
     {
         if (isHold)
         {
-            // Counting fixedDeltaTime per rendered frame makes the repeat rate follow the frame
-            // rate.
-            time += Time.fixedDeltaTime;
+            time += Time.deltaTime;
             if (time > 0.33f)
             {
                 onHold.Invoke();

@@ -26,7 +26,7 @@ public class DoubleMoneyFeature : TimeFeature
             serializable.OnUpdateHandler += Update;
             GameController.Instance.settings.doubleMoney = serializable;
         }
-        else if (serializable.time < MAX_TIME)
+        else if (Time < MAX_TIME)
         {
             // When a timer already exists, the remaining time goes back to MAX_TIME.
             serializable.duration = MAX_TIME + serializable.time;

@@ -46,7 +46,7 @@ public class HoldManagerButton : MonoBehaviour
 	{
 		if (this.timerCoroutine != null)
 		{
-			base.StartCoroutine(this.StartTimer(this.tween.Duration()));
+			this.timerCoroutine = base.StartCoroutine(this.StartTimer(GameRoot.Instance.hold.Left));
 		}
 		if (this.tween != null && this.tween.IsPlaying())
 		{
@@ -77,7 +77,7 @@ public class HoldManagerButton : MonoBehaviour
 		s.Append(this.rectTransform.DOAnchorPosX(this.showX, 0.3f, false));
 		if (this.timerCoroutine != null)
 		{
-			this.timerCoroutine = base.StartCoroutine(this.StartTimer(this.tween.Duration()));
+			this.timerCoroutine = base.StartCoroutine(this.StartTimer(GameRoot.Instance.hold.Left));
 		}
 		// The text tween resumes only after the slide-in and only while not paused.
 		s.AppendCallback(delegate()
@@ -114,10 +114,9 @@ public class HoldManagerButton : MonoBehaviour
 	{
 		this.button.interactable = false;
 		this.image.material = Controller.resources.GetGrayScale();
-		this.tween.SetUpdate(true);
 		// The button becomes usable again when this tween completes, about 1 s (20 shakes of 0.05
 		// s outlast 4 pulses of 0.2 s), not when the countdown ends.
-		this.tween = DOTween.Sequence().AppendCallback(delegate()
+		this.tween = DOTween.Sequence().SetUpdate(true).AppendCallback(delegate()
 		{
 			this.image.sprite = Controller.resources.GetTimerBackgroundDarkSprite();
 			if (this.max != null)

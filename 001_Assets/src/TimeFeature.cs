@@ -14,12 +14,14 @@ public class TimeFeature
         if (isPaused)
             return;
 
-        if (time > 0)
+        if (action != null)
         {
             time -= UnityEngine.Time.deltaTime;
             if (time <= 0)
             {
-                action?.Invoke();
+                Action run = action;
+                action = null;
+                run();
             }
         }
     }

@@ -100,6 +100,19 @@ public class BoostTests
     }
 
     [Fact]
+    public void DoubleMoneyActivatedAgainGoesBackToTwoHoursAlsoAfterMoreThanTwoHoursRun()
+    {
+        Start();
+        DoubleMoneyFeature feature = GameRoot.Instance.doubleMoney;
+        feature.Activate();
+        Player.Frames(3, 1800f);
+        feature.Activate();
+        Player.Frames(2, 1800f);
+        feature.Activate();
+        Assert.InRange(feature.Time, 7199f, 7200f);
+    }
+
+    [Fact]
     public void HoldBoostDoublesTheIncomeAndCountsDownFromItsStartHeldOrNotEndsAfterAMinuteAndTheAppPauseKeepsWhatIsLeftAcrossARestart()
     {
         var game = Start();
@@ -119,6 +132,45 @@ public class BoostTests
         Player.Pause(true);
         Start(Application.persistentDataPath);
         Assert.InRange(GameRoot.Instance.hold.Left, 18f, 20f);
+    }
+
+    [Fact]
+    public void HoldBoostPausedInItsLastSecondStillEnds()
+    {
+        var game = Start();
+        Player.Wait(11f);
+        Player.Click("HoldManager");
+        Player.Wait(6f);
+        Player.Wait(GameRoot.Instance.hold.Left - 0.5f);
+        Player.Pause(true);
+        Player.Pause(false);
+        Player.Wait(1f);
+        Assert.Equal(0f, game.GetBonus());
+    }
+
+    [Fact]
+    public void HoldButtonCountsOnWhenHiddenAndShownOrDisabledAndEnabledAndIsUsableAgainWithTimeStopped()
+    {
+        Start();
+        Player.Wait(11f);
+        Player.Click("HoldManager");
+        Player.Wait(6f);
+        var button = Player.Find("HoldManager").GetComponent<HoldManagerButton>();
+        button.Hide();
+        Player.Wait(1f);
+        button.Show();
+        Player.Wait(1f);
+        Assert.Equal(Mathf.CeilToInt(GameRoot.Instance.hold.Left).ToString(), Text("HoldManager/Timer"));
+        button.gameObject.SetActive(false);
+        Player.Wait(1f);
+        button.gameObject.SetActive(true);
+        Player.Wait(1f);
+        Assert.Equal(Mathf.CeilToInt(GameRoot.Instance.hold.Left).ToString(), Text("HoldManager/Timer"));
+
+        Time.timeScale = 0f;
+        button.DisableAndSetTimer(10f);
+        Player.Wait(2f);
+        Assert.True(button.GetComponent<UnityEngine.UI.Button>().interactable);
     }
 
     [Fact]

@@ -38,7 +38,7 @@ public class Hand : MonoBehaviour
 	private void OnDisable()
 	{
 		// Killed so each enable starts fresh sequences instead of stacking them.
-		DOTween.Kill(this.seq1, false);
-		DOTween.Kill(this.seq2, false);
+		this.seq1.Kill(false);
+		this.seq2.Kill(false);
 	}
 }

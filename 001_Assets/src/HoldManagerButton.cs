@@ -114,6 +114,7 @@ public class HoldManagerButton : MonoBehaviour
 	{
 		this.button.interactable = false;
 		this.image.material = Controller.resources.GetGrayScale();
+		this.tween.SetUpdate(true);
 		// The button becomes usable again when this tween completes, about 1 s (20 shakes of 0.05
 		// s outlast 4 pulses of 0.2 s), not when the countdown ends.
 		this.tween = DOTween.Sequence().SetUpdate(true).AppendCallback(delegate()

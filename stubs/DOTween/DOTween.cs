@@ -308,7 +308,7 @@ namespace DG.Tweening
         }
 
         internal static IEnumerable<Tween> Matching(object targetOrId) =>
-            targetOrId == null ? Enumerable.Empty<Tween>() : tweens.Where(t => t.active && (ReferenceEquals(t, targetOrId) || ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId))).ToArray();
+            targetOrId == null ? Enumerable.Empty<Tween>() : tweens.Where(t => t.active && (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId))).ToArray();
     }
 
     public static class DOVirtual
@@ -336,7 +336,7 @@ namespace DG.Tweening
 
         public static bool IsTweening(object targetOrId) => TweenManager.Matching(targetOrId).Any(t => t.isPlaying);
 
-        /// <summary>Kills the tweens whose target or id is targetOrId (here also the tween itself when a tween is passed).</summary>
+        /// <summary>Kills the tweens whose target or id is targetOrId; a tween passed here is neither, as in DOTween.</summary>
         public static int Kill(object targetOrId, bool complete = false) => Each(targetOrId, t => true, t => t.Kill(complete));
     }
 

@@ -42,12 +42,14 @@ public class BonusTests
         Player.Wait(6);
         Assert.Equal(reward + " coins!", Text("Top/Text"));
         Assert.Equal("Bonus revealed", Text("Ribbon/Text"));
+        var rays = Player.Find("Canvas/Rays").transform;
         Player.Wait(3);
         Assert.Equal(money, game.money);
         Player.Tap(100, 100);
         Player.Wait(1);
         Assert.Equal(money + reward, game.money);
         Assert.False(Shown("TutorialController(Clone)/Foreground"));
+        Assert.False(DG.Tweening.DOTween.IsTweening(rays));
     }
 
     [Fact]
@@ -95,6 +97,7 @@ public class BonusTests
             Player.Wait(MaxSdk.AdTime);
             Assert.Equal((i, i + 1), (paid, ended));
         }
+        Assert.False(DG.Tweening.DOTween.IsTweening(Player.Find("TutorialController(Clone)/Canvas").transform.Find("Rays")));
     }
 
     [Fact]

@@ -367,7 +367,8 @@ public class NpcController : MonoBehaviour
     /// <summary>
     /// Unknown names fall through to "human". Each NPC is placed at the cell centre, one unit above
     /// y. A pool's factory captures the skin of the call that first created the pool, so later NPCs
-    /// from that pool use that skin until EndOfTheFloor drops the pools.
+    /// from that pool use that skin (for a player's skin or none, a random default one each) until
+    /// EndOfTheFloor drops the pools.
     /// </summary>
     public Npc GenerateNpcInRandomPlaceWithTarget(int x, int y, int z, string name, string skin = null)
     {
@@ -383,13 +384,14 @@ public class NpcController : MonoBehaviour
                             var go = Instantiate(npcPrefab, Vector3.zero, Quaternion.identity, npcContainer);
 
                             // Player skins are swapped for a random default skin.
-                            if (skin == null || skin.Contains("player"))
+                            var npcSkin = skin;
+                            if (npcSkin == null || npcSkin.Contains("player"))
                             {
-                                skin = skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)];
+                                npcSkin = skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)];
                             }
                             var npcc = go.GetComponent<Npc>();
                             npcc.controller = this;
-                            npcc.SetSkin(skin, Npc.NpcType.HUMAN);
+                            npcc.SetSkin(npcSkin, Npc.NpcType.HUMAN);
 
                             go.AddComponent<SkinnedMeshRenderer_Ex>();
 

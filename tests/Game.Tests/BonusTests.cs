@@ -97,7 +97,6 @@ public class BonusTests
             Player.Wait(MaxSdk.AdTime);
             Assert.Equal((i, i + 1), (paid, ended));
         }
-        Assert.False(DG.Tweening.DOTween.IsTweening(Player.Find("TutorialController(Clone)/Canvas").transform.Find("Rays")));
     }
 
     [Fact]

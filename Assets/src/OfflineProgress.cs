@@ -10,8 +10,15 @@ using System;
 /// Slide-in popup for offline earnings. The caller decides what each ClickAction pays out through
 /// the confirmed callback, which also gets the pointer position.
 /// </summary>
-public partial class OfflineProgress : MonoBehaviour
+public class OfflineProgress : MonoBehaviour
 {
+    public enum ClickAction
+    {
+        AD,
+        GEMS,
+        NOTHING
+    }
+
     [SerializeField] TextMeshProUGUI earned;
 
     [SerializeField] TextMeshProUGUI earnedMult;

@@ -145,8 +145,7 @@ public class AmbientMusic : MonoBehaviour
         // locationsMusic.
         if (platform != RuntimePlatform.Android && platform != RuntimePlatform.IPhonePlayer)
         {
-            AudioClip clip = locationsMusic[index];
-            GetComponent<AudioSource>().clip = clip;
+            GetComponent<AudioSource>().clip = locationsMusic[index];
             GetComponent<AudioSource>().Play();
         }
     }

@@ -92,14 +92,14 @@ public class Bounce : MonoBehaviour
         Transform transform = this.cachedTransform;
         // The blend toward the curve grows with the square of the elapsed frames times deltaTime,
         // capped at 1.
-        float t = Mathf.Min(1f, Mathf.Pow((float)this.count * Time.deltaTime, 2f));
+        float t = Mathf.Min(1f, Mathf.Pow(this.count * Time.deltaTime, 2f));
         Vector3 localPosition = transform.localPosition;
-        localPosition.y = Mathf.Lerp(localPosition.y, Mathf.Cos((float)this.count * this.h) / (float)this.count * this.ampl + this.originalPosition.y - 0.5f, t);
+        localPosition.y = Mathf.Lerp(localPosition.y, Mathf.Cos(this.count * this.h) / this.count * this.ampl + this.originalPosition.y - 0.5f, t);
         transform.localPosition = localPosition;
         transform.Rotate(Vector3.right * this.speedX * Time.deltaTime);
         // Ends once count*h passes 2.5; for example, with h = 3 that happens on the first frame.
         // It then snaps to half a unit below the rest point.
-        if ((float)this.count * this.h > 2.5f)
+        if (this.count * this.h > 2.5f)
         {
             this.step = BounceAnimation.NONE;
             localPosition.y = this.originalPosition.y - 0.5f;

@@ -199,7 +199,7 @@ public class CharactersMenu : MonoBehaviour
 
 			nameText.text = Localization.instance.GetCharacterDisplayedName(tile.info.name);
 			// The rank sprite is the content's rank sprite at the rank's index.
-			rank.sprite = Controller.resources.characterRank.ElementAt((int)tile.info.rank);
+			rank.sprite = Controller.resources.characterRank.ElementAt(tile.info.rank);
 			descriptionText.text = Localization.instance.GetCharacterDescription(tile.info.name);
 			levelText.text = Localization.instance.FLOOR + ": " + tile.info.floor;
 			if (tile.info.merchandising)
@@ -337,8 +337,7 @@ public class CharactersMenu : MonoBehaviour
 					}
 					else
 					{
-						var parent = UIController.Instance;
-						parent.SetState(UIController.UIStates.STORE);
+						UIController.Instance.SetState(UIController.UIStates.STORE);
 					}
 				});
 			}

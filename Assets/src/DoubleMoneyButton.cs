@@ -44,8 +44,7 @@ public class DoubleMoneyButton : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		DoubleMoneyFeature serverTimeScheduler = GameRoot.Instance.doubleMoney;
-		serverTimeScheduler.OnTime += OnTime;
+		GameRoot.Instance.doubleMoney.OnTime += OnTime;
 	}
 
 	private void OnTime(float progress, string time)
@@ -62,8 +61,7 @@ public class DoubleMoneyButton : MonoBehaviour
 
 	private void OnDisable()
 	{
-		DoubleMoneyFeature serverTimeScheduler = GameRoot.Instance.doubleMoney;
-		serverTimeScheduler.OnTime -= OnTime;
+		GameRoot.Instance.doubleMoney.OnTime -= OnTime;
 	}
 
 	internal void Show()

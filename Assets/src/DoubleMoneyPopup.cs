@@ -45,8 +45,7 @@ public class DoubleMoneyPopup : MonoBehaviour
 
 	private void OnEnable()
 	{
-		DoubleMoneyFeature serverTimeScheduler = GameRoot.Instance.doubleMoney;
-		serverTimeScheduler.OnTime += UpdateTime;
+		GameRoot.Instance.doubleMoney.OnTime += UpdateTime;
 		button.gameObject.SetActive(true);
 	}
 	private void UpdateTime(float progress, string time)
@@ -59,8 +58,7 @@ public class DoubleMoneyPopup : MonoBehaviour
 
 	private void OnDisable()
 	{
-		DoubleMoneyFeature serverTimeScheduler = GameRoot.Instance.doubleMoney;
-		serverTimeScheduler.OnTime -= UpdateTime;
+		GameRoot.Instance.doubleMoney.OnTime -= UpdateTime;
 		button.gameObject.SetActive(false);
 		// The close callback fires on every disable, whether from Hide or from a parent being
 		// deactivated.
@@ -70,16 +68,16 @@ public class DoubleMoneyPopup : MonoBehaviour
 	public void Show(Action closed)
 	{
 		this.closed = closed;
-		DoubleMoneyFeature permanentBonus = GameRoot.Instance.doubleMoney;
+		DoubleMoneyFeature doubleMoney = GameRoot.Instance.doubleMoney;
 		// The percentage is the income added, so a multiplier of 2 displays "+ 100%".
-		double num = (permanentBonus.multiplier - 1.0) * 100.0;
+		double percent = (doubleMoney.multiplier - 1.0) * 100.0;
 		SetDoubleMoneyTalkText(RemoteConfig.GetDoubleMoneyTalk());
-		text.text = string.Format(Localization.instance["DoubleMoneyPopup_Text"], TimeSpan.FromSeconds(permanentBonus.MaxTime).TotalHours);
+		text.text = string.Format(Localization.instance["DoubleMoneyPopup_Text"], TimeSpan.FromSeconds(doubleMoney.MaxTime).TotalHours);
 		// maxFill must be read before UpdateTime uses it, which can happen once the object is
 		// enabled.
 		maxFill = fill.rectTransform.sizeDelta.x;
-		doubleRevenueText.text = "+ " + num.ToKMB() + "%";
-		maxTimeText.text = TimeSpan.FromSeconds(permanentBonus.MaxTime).ToString(@"h\:mm\:ss");
+		doubleRevenueText.text = "+ " + percent.ToKMB() + "%";
+		maxTimeText.text = TimeSpan.FromSeconds(doubleMoney.MaxTime).ToString(@"h\:mm\:ss");
 		gameObject.SetActive(true);
 	}
 

@@ -21,13 +21,11 @@ public class DoubleSpeedTimer : MonoBehaviour
 	}
 	private void OnEnable()
 	{
-		DoubleSpeedFeature serverTimeScheduler = GameRoot.Instance.doubleSpeed;
-		serverTimeScheduler.OnTime += OnTime;
+		GameRoot.Instance.doubleSpeed.OnTime += OnTime;
 	}
 	private void OnDisable()
 	{
-		DoubleSpeedFeature serverTimeScheduler = GameRoot.Instance.doubleSpeed;
-		serverTimeScheduler.OnTime -= OnTime;
+		GameRoot.Instance.doubleSpeed.OnTime -= OnTime;
 	}
 	private void OnTime(string time)
 	{

@@ -46,8 +46,7 @@ public class Drone : MonoBehaviour
         textPoint.gameObject.SetActive(true);
         transform.DOMoveX(-transform.position.x, flightTime).SetEase(Ease.Linear).OnComplete(() =>
         {
-            GameController game = GameController.Instance;
-            game.money += value;
+            GameController.Instance.money += value;
             textPoint.gameObject.SetActive(false);
             gameObject.SetActive(false);
             owner.feature.StartNextTime(owner);

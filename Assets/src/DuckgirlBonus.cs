@@ -77,8 +77,7 @@ public class DuckgirlBonus : BaseBonus
         }
 
         yield return this.CountCoins();
-        GameController profile = GameController.Instance;
-        profile.money += this.coinsMoney;
+        GameController.Instance.money += this.coinsMoney;
         if (end != null)
         {
             end.Invoke(true);

@@ -536,8 +536,7 @@ public static class Extensions
     {
         float GetFadeAlpha() { return target.GetAlpha(); }
         void SetFadeAlpha(float x) { target.SetAlpha(x); }
-        var t = DOTween.To(GetFadeAlpha, SetFadeAlpha, endValue, duration);
-        return t;
+        return DOTween.To(GetFadeAlpha, SetFadeAlpha, endValue, duration);
     }
 
     public static double Lerp(double a, double b, float t)

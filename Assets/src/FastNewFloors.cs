@@ -107,12 +107,12 @@ public class FastNewFloors
 			fastNewFloor.onCompleteMainButton.onClick.AddListener(delegate
 			{
 				// Reads fastNewFloor.type when clicked, not when the listener is added.
-				EcoSingletone.Buildings.BuildBy((TypeFloor)fastNewFloor.type, (GameObject)null, fake: false, fastNewFloor.onCompleteMainButton.GetComponent<ClickAndHold>() != null);
+				EcoSingletone.Buildings.BuildBy((TypeFloor)fastNewFloor.type, null, fake: false, fastNewFloor.onCompleteMainButton.GetComponent<ClickAndHold>() != null);
 			});
 			fastNewFloor.requaredMainButton.onClick.RemoveAllListeners();
 			fastNewFloor.requaredMainButton.onClick.AddListener(delegate
 			{
-				EcoSingletone.Buildings.BuildBy((TypeFloor)fastNewFloor.type, (GameObject)null, fake: false, fastNewFloor.onCompleteMainButton.GetComponent<ClickAndHold>() != null);
+				EcoSingletone.Buildings.BuildBy((TypeFloor)fastNewFloor.type, null, fake: false, fastNewFloor.onCompleteMainButton.GetComponent<ClickAndHold>() != null);
 			});
 		}
 	}

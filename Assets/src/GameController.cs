@@ -117,8 +117,7 @@ public class GameController : MonoBehaviour
 								else
 								{
 												string skin = BlocksManager.GetPlatformAtlas(level);
-												string name = skin;
-												Debug.Log("на подходе: " + name + "    " + this.location.locations[indexBackground].platformsLeft);
+												Debug.Log("на подходе: " + skin + "    " + this.location.locations[indexBackground].platformsLeft);
 
 												location.platformsLeft = this.location.locations[indexBackground].platformsLeft;
 												location.platformsCenter = this.location.locations[indexBackground].platformsCenter;
@@ -142,8 +141,7 @@ public class GameController : MonoBehaviour
 								if (level == 0)
 								{
 												Debug.LogError("wtf? -> level = 0");
-												int random = UnityEngine.Random.Range(1, settings.levelsCount);
-												settings.level = random;
+												settings.level = UnityEngine.Random.Range(1, settings.levelsCount);
 								}
 								set.platformSkins[set.level] = BlocksManager.levels[set.level];
 								set.animateSkins[set.level] = index;
@@ -169,7 +167,7 @@ public class GameController : MonoBehaviour
 												// differs.
 												movement.angles = new Vector3[UnityEngine.Random.Range(0, 2) > 0 ? 1 : 2];
 												for (int j = 0; j < movement.angles.Length; j++)
-																movement.angles[j] = new Vector3(0, 0, (int)Random.Range(0, 4) * 90);
+																movement.angles[j] = new Vector3(0, 0, Random.Range(0, 4) * 90);
 
 												if (movement.angles.Length > 1)
 												{
@@ -291,7 +289,7 @@ public class GameController : MonoBehaviour
 																location.platforms[0].sections.Add((block.GetComponent<Block>(), CameraController.target.position + Vector3.right * Random.Range(-5, 5), Vector3.zero));
 												}
 								}
-								PlayerPrefs.SetInt("Floors pack 2", (int)(k / 60));
+								PlayerPrefs.SetInt("Floors pack 2", k / 60);
 								Debug.LogError("FPS " + k);
 								UnityEngine.SceneManagement.SceneManager.LoadScene("Loader");
 				}
@@ -328,7 +326,7 @@ public class GameController : MonoBehaviour
 								{
 												progress += milestones[i].GetMilestone(settings.level).CurrentProgress()/3;
 								}
-								return new Tuple<int, float>(count, progress);;
+								return new Tuple<int, float>(count, progress);
 				}
 
 				public void LoadedCloudSaving(SettingsV2 settings) 

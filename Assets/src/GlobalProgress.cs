@@ -216,7 +216,7 @@ public class GlobalProgress : MonoBehaviour
 		{
 			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.dashPrefab, this.nextImage.transform);
 			Image component = gameObject2.GetComponent<Image>();
-			(gameObject2.transform as RectTransform).sizeDelta = new Vector2((float)(1 - order) * -0.5f * 16f * 0.25f, 59f);
+			(gameObject2.transform as RectTransform).sizeDelta = new Vector2((1 - order) * -0.5f * 16f * 0.25f, 59f);
 			component.sprite = this.nextImage.sprite;
 			this.dashes.Add(component);
 		}

@@ -13,7 +13,6 @@ public class HoldManagerBonus : BaseBonus
         this.puffCount = UnityEngine.Random.Range(25, 50);
         this.coinsMoney = UnityEngine.Random.Range(125, 300);
         this.launchCoinsCount = 0;      
-        bool isFaded = false;
         Tween goldenBackTween = AddLootIndicator();
         yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(this.puffCount));
 

@@ -38,8 +38,8 @@ public class HoldManagerButton : MonoBehaviour
 		this.showX = this.rectTransform.anchoredPosition.x;
 		// The hidden position is 164 units left of wherever the button sat at Awake.
 		this.hidedX = this.showX - 164f;
-		GameRoot.Instance.hold.Paused += new Action(this.PauseTimer);
-		GameRoot.Instance.hold.Resumed += new Action(this.ResumeTimer);
+		GameRoot.Instance.hold.Paused += this.PauseTimer;
+		GameRoot.Instance.hold.Resumed += this.ResumeTimer;
 	}
 
 	private void OnEnable()

@@ -23,12 +23,10 @@ public class Landmark
     public static Landmark[][] all;
     
     /// <summary>
-    /// Returns a float height tied to the given milestone; the shown body returns the default zero.
+    /// Returns a float height tied to the given milestone.
     /// </summary>
     public float MilestoneHeight(Milestones.Milestone milestone)
     {
-        float h = (height - milestone.start) / (float)(milestone.end - milestone.start);
-       
-        return h;
+        return (height - milestone.start) / (float)(milestone.end - milestone.start);
     }
 }

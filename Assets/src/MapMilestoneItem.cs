@@ -67,8 +67,7 @@ public class MapMilestoneItem : MonoBehaviour
 	/// </summary>
 	public void Setup(int floors, string name, Sprite enabled, Sprite disabled)
 	{
-		var span = floors + " " + Localization.instance.GetPlural("floor", floors);
-		text.text = span;
+		text.text = floors + " " + Localization.instance.GetPlural("floor", floors);
 
 		sprites = new Sprite[2];
 		sprites[0] = enabled;

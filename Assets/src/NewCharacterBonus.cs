@@ -48,11 +48,7 @@ public class NewCharacterBonus : BaseBonus
                 this.playerMovement.transform.LookAt(this.anchor.transform.position);
             }, 2f, 0.8f);
             // Target height is the anchor's height.
-            var nonNalizedY = this.anchor.transform.position.y;
-            var anchorPos = this.anchor.transform.position;
-            anchorPos.y = nonNalizedY;
-
-            DOTween.Sequence().Append(this.playerMovement.transform.DOMoveY(anchorPos.y, 0.8f)).Insert(0f, this.playerMovement.transform.DORotate(this.anchor.transform.eulerAngles, 0.8f, RotateMode.WorldAxisAdd)).OnComplete(delegate
+            DOTween.Sequence().Append(this.playerMovement.transform.DOMoveY(this.anchor.transform.position.y, 0.8f)).Insert(0f, this.playerMovement.transform.DORotate(this.anchor.transform.eulerAngles, 0.8f, RotateMode.WorldAxisAdd)).OnComplete(delegate
             {
                 DOTween.To(() => 1f, delegate (float x)
                 {

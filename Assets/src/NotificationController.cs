@@ -79,8 +79,7 @@ public class NotificationController : MonoBehaviour
         
         if (index >= configNotifications.Length)
         {
-            var diff = (index - configNotifications.Length) % configNotifications.Length;
-            index = diff;
+            index = (index - configNotifications.Length) % configNotifications.Length;
         }
         
         

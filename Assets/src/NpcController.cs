@@ -549,9 +549,7 @@ public class NpcController : MonoBehaviour
             }
             int X = value.position.x - offset;
             int Y = value.position.y;
-            int Z = 0;
-
-            Z = value.position.z;
+            int Z = value.position.z;
 
             arr[X, Y, Z] = (int)value.element;
         }
@@ -752,8 +750,7 @@ public class NpcController : MonoBehaviour
                     uint h2 = (uint)k * p2;
                     uint h3 = (uint)m[2] * p3;
 
-                    var hu = h1 ^ h2 ^ h3;
-                    hash = (int)hu;
+                    hash = (int)(h1 ^ h2 ^ h3);
                 }
 
                 if (isPossible || cellsSet.Contains(hash))

@@ -12,16 +12,16 @@ public struct ManagedDouble
 
     public double value
     {
-        get { double val = _value; return val; }
+        get { return _value; }
         set { _value = value; hash = (uint)value.GetHashCode(); }
     }
     
     
-    public static double operator +(ManagedDouble a, double b) { double c = a.value + b; return c; }
-    public static double operator -(ManagedDouble a, double b) { double c = a.value - b; return c; }
+    public static double operator +(ManagedDouble a, double b) { return a.value + b; }
+    public static double operator -(ManagedDouble a, double b) { return a.value - b; }
     
-    public static double operator *(ManagedDouble a, double b) { double c = a.value * b; return c; }
-    public static implicit operator double(ManagedDouble d){ double a = d.value; return a; }
+    public static double operator *(ManagedDouble a, double b) { return a.value * b; }
+    public static implicit operator double(ManagedDouble d){ return d.value; }
     /// <summary>
     /// Implicit conversion from double, so ordinary numbers can be assigned to this type directly.
     /// </summary>
@@ -40,14 +40,14 @@ public struct ManagedInt
     
     public int value
     {
-        get { int val = _value; return val; }
+        get { return _value; }
         set { _value = value; hash = (uint)value.GetHashCode(); }
     }
     
-    public static int operator +(ManagedInt a, int b) { int c = a.value + b; return c; }
-    public static int operator -(ManagedInt a, int b) { int c = a.value - b; return c; }
+    public static int operator +(ManagedInt a, int b) { return a.value + b; }
+    public static int operator -(ManagedInt a, int b) { return a.value - b; }
     
     
-    public static implicit operator int(ManagedInt d){ int a = d.value; return a; }
+    public static implicit operator int(ManagedInt d){ return d.value; }
     public static implicit operator ManagedInt(int b) { return new ManagedInt(b); }
 }

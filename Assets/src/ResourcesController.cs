@@ -431,9 +431,7 @@ public class ResourcesController : MonoBehaviour
 	[Address(RVA = "0x7F4694", Offset = "0x7F4694", VA = "0x7F4694")]
 	public int GetIndexByLayoutName(string layout)
 	{
-		int result;
-		result = Array.FindIndex(allLayouts.order, type => allLayouts.types[type].Contains(layout));
-		return result;
+		return Array.FindIndex(allLayouts.order, type => allLayouts.types[type].Contains(layout));
 	}
 
 	/// <summary>

@@ -9,14 +9,13 @@ using Random = UnityEngine.Random;
 public class SpeedBonus : BaseBonus
 {
     /// <summary>
-    /// isFree and isFaded are unused. Coins are drawn from 50 to 89; confirm credits them.
+    /// isFree is unused. Coins are drawn from 50 to 89; confirm credits them.
     /// </summary>
     public IEnumerator Execute(Action confirm, bool isFree)
     {
         this.puffCount = UnityEngine.Random.Range(10, 30);
         this.coinsMoney = UnityEngine.Random.Range(50, 90);
 
-        bool isFaded = false;
         Tween goldenBackTween = AddLootIndicator();
         yield return new WaitForSeconds(this.animation.PlayWithClipWaitEnded(this.puffCount));
         yield return new WaitForSeconds(1f);

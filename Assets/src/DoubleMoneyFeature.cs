@@ -22,7 +22,7 @@ public class DoubleMoneyFeature : TimeFeature
         {
             // A new timer starts at the full 7200 seconds and is registered so that its update and
             // save hooks run.
-            serializable = new FeatureTimeSerializable() { time = 0.0f, duration = 7200.0f * 1.0f, isActivatedByAd = false };
+            serializable = new FeatureTimeSerializable() { time = 0.0f, duration = MAX_TIME, isActivatedByAd = false };
             serializable.OnUpdateHandler += Update;
             GameController.Instance.settings.doubleMoney = serializable;
         }
@@ -39,8 +39,8 @@ public class DoubleMoneyFeature : TimeFeature
 
         // Adds whole 7200-second blocks while the remaining time is below 14400. Example: 1000
         // remaining becomes 15400.
-        while (time + 7200.0f < 7200.0f * 3.0f)
-            time += 7200.0f;
+        while (time + MAX_TIME < MAX_TIME * 3.0f)
+            time += MAX_TIME;
 
         serializable.duration = time;
     }

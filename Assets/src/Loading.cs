@@ -52,7 +52,7 @@ public class Loading : MonoBehaviour
 			this.block.gameObject.SetActive(false);
 			return;
 		}
-		if (this.time > 10f)
+		if (this.time > this.maxTime)
 		{
 			this.Hide();
 			return;
@@ -89,7 +89,7 @@ public class Loading : MonoBehaviour
 	public void Hide()
 	{
 		// External calls hide only after 10 s or when the label is not exactly "loading".
-		if (this.time > 10f || this.text.text != "loading")
+		if (this.time > this.maxTime || this.text.text != "loading")
 		{
 			base.transform.parent.gameObject.SetActive(false);
 			this.time = 0f;
@@ -117,11 +117,11 @@ public class Loading : MonoBehaviour
 		{
 			return;
 		}
-		int num;
+		int index;
 		for (;;)
 		{
-			num = UnityEngine.Random.Range(0, this.blocks.Length);
-			if (num != this.lastBlockIndex)
+			index = UnityEngine.Random.Range(0, this.blocks.Length);
+			if (index != this.lastBlockIndex)
 			{
 				break;
 			}
@@ -129,17 +129,17 @@ public class Loading : MonoBehaviour
 			// shown.
 			if (UnityEngine.Random.Range(0, 2) == 0)
 			{
-				num = this.blocks.Length - 1;
+				index = this.blocks.Length - 1;
 				break;
 			}
 		}
-		this.lastBlockIndex = num;
+		this.lastBlockIndex = index;
 		// With time at 8, Update calls Hide about 2 s after each tip change.
 		this.time = 8f;
 		// This adds whole 10 s steps, so -0.3 becomes 9.7.
 		while (this.timeToNextBlock < 0f)
 		{
-			this.timeToNextBlock += 10f;
+			this.timeToNextBlock += this.maxTimeToNextBlock;
 		}
 		this.text.text = this.blocks[this.lastBlockIndex];
 	}

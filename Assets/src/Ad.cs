@@ -36,7 +36,7 @@ public class Ad : MonoBehaviour
     //Ad playback status.
     public static bool IsPlaying; //Bu, diğer sınıflarde erişilebilir.
 
-    private bool isInitialized;
+    private bool isInterstitialLoaded;
     private bool isRewardedLoaded;
 
     public GameObject appsFlyer;
@@ -95,12 +95,12 @@ public class Ad : MonoBehaviour
 
     private bool IsLoadedInterstitialAd()
     {
-        return IsItTimeForInterstitial() && isInitialized && !GameController.Instance.settings.noAdsBought;
+        return IsItTimeForInterstitial() && isInterstitialLoaded && !GameController.Instance.settings.noAdsBought;
     }
 
     private void ShowInterstitialAd()
     {
-        if (isInitialized)
+        if (isInterstitialLoaded)
         {
             MaxSdk.ShowInterstitial(interstitialAdUnitId);
         }
@@ -222,7 +222,7 @@ public class Ad : MonoBehaviour
 
     private void OnInterstitialLoadedEvent(string adUnitId)
     {
-        isInitialized = true;
+        isInterstitialLoaded = true;
         logger.Log("Interstitial_Loaded");
         // Restarts the interstitial gap on every successful load, so one can be shown only once
         // INTERSTITIAL_TIME_GAP seconds have passed since the last load, not since the last
@@ -236,7 +236,7 @@ public class Ad : MonoBehaviour
 
     private void OnInterstitialFailedEvent(string adUnitId, int errorCode)
     {
-        isInitialized = false;
+        isInterstitialLoaded = false;
         retryAttemptInterstitial++;
         double retryDelay = Math.Pow(2, Math.Min(6, retryAttemptInterstitial));
         logger.LogError("Interstitial_Loaded_Failed", $"error: {errorCode} time: {retryDelay}");
@@ -245,7 +245,7 @@ public class Ad : MonoBehaviour
 
     private void InterstitialFailedToDisplayEvent(string adUnitId, int errorCode)
     {
-        isInitialized = false;
+        isInterstitialLoaded = false;
         retryAttemptInterstitial++;
         double retryDelay = Math.Pow(2, Math.Min(6, retryAttemptInterstitial));
         logger.LogError("Interstitial_Listener_Failed_Display", $"error: {errorCode} time: {retryDelay}");
@@ -324,7 +324,7 @@ public class Ad : MonoBehaviour
         AdjustEvent adjustEvent = new AdjustEvent(AdjustTokens.REWARD_WATCHED);
         // Tracking is sent on every request, even when no ad is shown afterward.
         Adjust.trackEvent(adjustEvent);
-        appsFlyer.GetComponent<AppsFlyerObjectScript>().appsFlyerInitializer(AppsFlyerTokens.REWARD_WATCHED);
+        appsFlyer.GetComponent<AppsFlyerObjectScript>().SendEvent(AppsFlyerTokens.REWARD_WATCHED);
 
         //Eğer callback ALL_FAILED ise lastPlacement.None atılır
         lastPlacement = callback == UIButton.ALL_FAILED ? AdPlacement.None : placement;
@@ -357,7 +357,7 @@ public class Ad : MonoBehaviour
         // Tracking
         AdjustEvent adjustEvent = new AdjustEvent(AdjustTokens.INTERSTITIAL_PLAYED);
         Adjust.trackEvent(adjustEvent);
-        appsFlyer.GetComponent<AppsFlyerObjectScript>().appsFlyerInitializer(AppsFlyerTokens.INTERSTITIAL_PLAYED);
+        appsFlyer.GetComponent<AppsFlyerObjectScript>().SendEvent(AppsFlyerTokens.INTERSTITIAL_PLAYED);
 
         // Shows only when the time gap has passed and an interstitial is loaded; otherwise the
         // request is dropped without any callback.

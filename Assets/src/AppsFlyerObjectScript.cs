@@ -16,7 +16,7 @@ public class AppsFlyerObjectScript : MonoBehaviour, IAppsFlyerConversionData
         AppsFlyer.startSDK();
     }
 
-    public void appsFlyerInitializer(string eventName)
+    public void SendEvent(string eventName)
     {
         AppsFlyer.sendEvent(eventName, new Dictionary<string, string>());
     }

@@ -24,9 +24,9 @@ public class DoubleMoneyButton : MonoBehaviour
 		Localize();
 	}
 
-	internal void Init(Action p)
+	internal void Init(Action onClick)
 	{
-		click = p;
+		click = onClick;
 	}
 	/// <summary>
 	/// Does nothing until Init has supplied an action.

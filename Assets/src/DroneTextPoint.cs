@@ -11,7 +11,7 @@ public class DroneTextPoint : MonoBehaviour
 
 	private void OnEnable()
 	{
-		StartCoroutine(Start1());
+		StartCoroutine(RequestOfflineIncome());
 	}
 
 	public void Setup(double value, int sprite = 0, string asset = "coin_icon")
@@ -23,7 +23,7 @@ public class DroneTextPoint : MonoBehaviour
 		this.text.text = string.Format("{0}   <sprite name=\"{1}\">", text, asset2);
 	}
 
-	private IEnumerator Start1()
+	private IEnumerator RequestOfflineIncome()
 	{
 		Analytics.SendEvent("offline_income_request");
 		// Waits a frame at a time until a connection exists.

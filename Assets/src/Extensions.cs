@@ -141,11 +141,11 @@ public static class Extensions
         image.color = color;
     }
         
-    public static void SetAlpha(this TextMeshProUGUI image, float alpha)
+    public static void SetAlpha(this TextMeshProUGUI text, float alpha)
     {
-        Color color = image.color;
+        Color color = text.color;
         color.a = alpha;
-        image.color = color;
+        text.color = color;
     }
 
     public static void Run(this MonoBehaviour script, System.Action action, float delay)
@@ -360,11 +360,11 @@ public static class Extensions
         return new Quaternion(Result.x, Result.y, Result.z, Result.w);
     }
 
-    public static float Damp(float source, float smoothing, float dt)
+    public static float Damp(float source, float target, float dt)
     {
         // Mathf.Epsilon is tiny, so Pow(Epsilon, dt) is near 0 for any ordinary dt, and this
-        // returns almost exactly smoothing.
-        return Mathf.Lerp(source, smoothing, 1 - Mathf.Pow(Mathf.Epsilon, dt));
+        // returns almost exactly target.
+        return Mathf.Lerp(source, target, 1 - Mathf.Pow(Mathf.Epsilon, dt));
     }
 
     public static void SendEmail(string email, string subject, string body)

@@ -50,13 +50,13 @@ public class FastNewFloor : MonoBehaviour
         icon.sprite = GameController.Instance.Location.points >= price ? enabledSprite : disabledSprite;
     }
 
-    internal void UpdateItem0(TypeFloor type)
+    internal void UpdateItem(TypeFloor type)
     {
         if ((int)type == this.type)
             UpdateCanBuy();
     }
 
-    internal void UpdateCanBuy0(int type)
+    internal void UpdateCanBuy(int type)
     {
         UpdateCanBuy();
     }

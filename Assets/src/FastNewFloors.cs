@@ -49,7 +49,7 @@ public class FastNewFloors
 	{
 		for (int i = 0; i < count; i++)
 		{
-			fastNewFloors[i].UpdateItem0(type);
+			fastNewFloors[i].UpdateItem(type);
 		}
 		UpdateLastLocked();
 	}
@@ -58,7 +58,7 @@ public class FastNewFloors
 	{
 		for (int i = 0; i < count; i++)
 		{
-			fastNewFloors[i].UpdateCanBuy0(type);
+			fastNewFloors[i].UpdateCanBuy(type);
 		}
 		UpdateLastLocked();
 	}

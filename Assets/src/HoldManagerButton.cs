@@ -60,9 +60,9 @@ public class HoldManagerButton : MonoBehaviour
 		this.DisableTextAnimation();
 	}
 
-	internal void Init(UnityAction p)
+	internal void Init(UnityAction onClick)
 	{
-		this.button.onClick.AddListener(p);
+		this.button.onClick.AddListener(onClick);
 	}
 
 	internal void Show()

@@ -313,7 +313,7 @@ public class NpcController : MonoBehaviour
         containerGo.transform.SetParent(transform);
         npcContainer = containerGo.transform;
 
-        map = Grid2D.Test00();
+        map = Grid2D.AllBlocked();
         algorithm = new Algorithm(map);
 
         var r = FindObjectsOfType<Room>().ToList();

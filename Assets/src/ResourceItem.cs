@@ -33,13 +33,13 @@ public class ResourceItem
         if (this.text.text == text)
             return;
         this.text.text = text;
-        Scal();
+        Scale();
     }
 
     /// <summary>
     /// A copy of the scaler's object pops up at full size and shrinks away.
     /// </summary>
-    public void Scal()
+    public void Scale()
     {
         Scaler pop = UnityEngine.Object.Instantiate(scaler, scaler.transform.parent);
         pop.gameObject.SetActive(true);

@@ -19,7 +19,7 @@ public class Scaler : MonoBehaviour
             Destroy(gameObject);
     }
 
-    public void Add()
+    public void ResetShrinkRate()
     {
         // Sets the shrink rate back to the default; it does not restore the object's size.
         scale = 0.3f;
@@ -31,6 +31,6 @@ public class Scaler : MonoBehaviour
     public void Rebuild()
     {
         transform.localScale = Vector3.one;
-        Add();
+        ResetShrinkRate();
     }
 }

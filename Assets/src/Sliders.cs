@@ -20,19 +20,19 @@ public class Sliders : MonoBehaviour
         TapChallenge challenge = FindObjectOfType<TapChallenge>();
         time.value = challenge.time;
         taps.value = challenge.taps;
-        time.onValueChanged.AddListener(SaturationChanged);
-        taps.onValueChanged.AddListener(GammaChanged);
-        SaturationChanged(time.value);
-        GammaChanged(taps.value);
+        time.onValueChanged.AddListener(TimeChanged);
+        taps.onValueChanged.AddListener(TapsChanged);
+        TimeChanged(time.value);
+        TapsChanged(taps.value);
     }
 
-    private void SaturationChanged(float value)
+    private void TimeChanged(float value)
     {
         FindObjectOfType<TapChallenge>().time = value;
         timeText.text = value.ToString("0.#") + " s";
     }
 
-    private void GammaChanged(float value)
+    private void TapsChanged(float value)
     {
         FindObjectOfType<TapChallenge>().taps = (int)value;
         tapsText.text = (int)value + " taps";

@@ -47,9 +47,9 @@ public class SpeedButton : MonoBehaviour
 	/// <summary>
 	/// Takes the click action the button will run.
 	/// </summary>
-	internal void Init(UnityEngine.Events.UnityAction p)
+	internal void Init(UnityEngine.Events.UnityAction onClick)
 	{
-		button.onClick.AddListener(p);
+		button.onClick.AddListener(onClick);
 	}
 
 	internal void Show()

@@ -36,9 +36,9 @@ public class TournamentButton : MonoBehaviour
         hidedX = showX + rectTransform.rect.width;
     }
 
-    internal void Init(UnityAction p)
+    internal void Init(UnityAction onClick)
     {
-        button.onClick.AddListener(p);
+        button.onClick.AddListener(onClick);
     }
 
     internal void Show()

@@ -8,7 +8,7 @@ namespace Assets.App.Scripts.Core
         /// <summary>
         /// The map before any floor is built: one floor strip, 24 by 24 cells, all blocked.
         /// </summary>
-        public static int[,] Test00()
+        public static int[,] AllBlocked()
         {
             var map = new int[24, 24];
             for (int x = 0; x < map.GetLength(0); x++)

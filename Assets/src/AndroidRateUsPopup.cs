@@ -41,9 +41,9 @@ public class AndroidRateUsPopup : MonoBehaviour {
   private void ClickStar(int number) {
     if (lastNumber < number) {
       for (int i = lastNumber; i < number; i++) {
-        int i2 = i;
+        int star = i;
         DOVirtual.DelayedCall(0.1f, () => {
-          buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
+          buttons[star].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
           Controller.sound.Play("click");
         }).SetUpdate(UpdateType.Normal, true);
       }
@@ -51,9 +51,9 @@ public class AndroidRateUsPopup : MonoBehaviour {
     else if (lastNumber == number) {
       // Clicking the same count again lights up to two more stars, capped at the fifth.
       for (int i = number; i < Math.Min(lastNumber + 2, 5); i++) {
-        int i2 = i;
+        int star = i;
         DOVirtual.DelayedCall(0.1f, () => {
-          buttons[i2].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
+          buttons[star].gameObject.GetComponent<Image>().sprite = rateUsBlackSprite;
           Controller.sound.Play("click");
         }).SetUpdate(UpdateType.Normal, true);
       }

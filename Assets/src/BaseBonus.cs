@@ -138,10 +138,10 @@ public class BaseBonus : MonoBehaviour
         }
     }
 
-    protected IEnumerator TransformTo(Transform t, Vector3 postion, Quaternion rotation, Vector3 scale, float time)
+    protected IEnumerator TransformTo(Transform t, Vector3 position, Quaternion rotation, Vector3 scale, float time)
     {
         Vector3 start = t.localPosition,
-            end = postion,
+            end = position,
             startingScale = t.localScale;
 
         Quaternion startingRotation = t.localRotation;
@@ -161,10 +161,10 @@ public class BaseBonus : MonoBehaviour
         }
     }
     
-    protected IEnumerator TransformTo(Transform t, Vector3 postion, Vector3 scale, float time)
+    protected IEnumerator TransformTo(Transform t, Vector3 position, Vector3 scale, float time)
     {
         Vector3 start = t.localPosition,
-            end = postion,
+            end = position,
             startingScale = t.localScale;
 
         float duration = time,

@@ -108,12 +108,12 @@ public class CameraForwardSmooth : MonoBehaviour
                 // Inertia is the delta passed to TurnOffUserInputRotation, scaled by
                 // fixedDeltaTime squared; with a 0.02 step a delta of 200 gives 0.08 and turns 6.4
                 // degrees.
-                float uir = Mathf.Lerp(0,
+                float inertia = Mathf.Lerp(0,
                     intertiaRotationDelta * (1 >= 1 || Time.timeScale <= 0 ? 1 : 1 / Time.timeScale),
                     Mathf.Pow(Time.fixedDeltaTime, 2));
-                if (Math.Abs(uir) > 0.05f)
+                if (Math.Abs(inertia) > 0.05f)
                 {
-                    transform.RotateAround(Vector3.zero, new Vector3(0, 1f, 0), uir * 80);
+                    transform.RotateAround(Vector3.zero, new Vector3(0, 1f, 0), inertia * 80);
                     intertiaRotationDelta = Mathf.Lerp(intertiaRotationDelta, 0, 0.1f);
                     isAfterUserIntertia = true;
                 }

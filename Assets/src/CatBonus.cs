@@ -31,21 +31,21 @@ public class CatBonus : BaseBonus
         GameObject oldCat = Instantiate(catInfo.prefab, oldCage.transform.GetChild(6));
         oldCat.GetComponent<Animator>().enabled = false;
         
-        CatCage cat1 = oldCat.GetComponent<CatCage>();
-        cat1.enabled = false;
+        CatCage oldCatCage = oldCat.GetComponent<CatCage>();
+        oldCatCage.enabled = false;
         var subInfo = catInfo.SubInformation[level];
 
-        cat1.gravity = false;
-        cat1.moveCoroutine = StartCoroutine(cat1.StopMoveCoroutine());
+        oldCatCage.gravity = false;
+        oldCatCage.moveCoroutine = StartCoroutine(oldCatCage.StopMoveCoroutine());
         // Dual-gender variants show only the main-sex model. The female model's weapon is removed.
         if (subInfo.SecondName != null)
         {
             bool mainSex = subInfo.MainSex == Gender.Male;
-            cat1.prefab[0].SetActive(mainSex);
-            cat1.prefab[1].SetActive(!mainSex);
+            oldCatCage.prefab[0].SetActive(mainSex);
+            oldCatCage.prefab[1].SetActive(!mainSex);
 
             if(!mainSex)
-                cat1.prefab[1].GetComponent<GirlCat>().DestroyWeapon();
+                oldCatCage.prefab[1].GetComponent<GirlCat>().DestroyWeapon();
         }
 
         oldCat.transform.Reverse(true);
@@ -112,11 +112,11 @@ public class CatBonus : BaseBonus
         
         PutIntoCameraLayer(catBoomParticles.gameObject);
         catBoomParticles.transform.localPosition = new Vector3(-20, 2.325f, 0f);
-        var stp = catBoomParticles.main;
-        stp.startColor = ParticleSystemColors.instance.catColor;
+        var main = catBoomParticles.main;
+        main.startColor = ParticleSystemColors.instance.catColor;
         
-        var sh = catBoomParticles.shape;
-        sh.rotation = new Vector3(-200f, 20f, -140);
+        var shape = catBoomParticles.shape;
+        shape.rotation = new Vector3(-200f, 20f, -140);
 
 
         catBoomParticles.GetComponent<AudioSource>().clip = catInfo.Boom;
@@ -156,8 +156,8 @@ public class CatBonus : BaseBonus
         PutIntoCameraLayer(body);
         
         Material currentMaterial = Scene.scene.timersMaterial;
-        var mr = cageRenderers[cageRenderers.Length - 1];
-        mr.material = currentMaterial;
+        var backdrop = cageRenderers[cageRenderers.Length - 1];
+        backdrop.material = currentMaterial;
         var originalColor = currentMaterial.color;
         
         // Fades the shared timersMaterial to 90% opaque black over 1 s, and this changes every
@@ -214,14 +214,14 @@ public class CatBonus : BaseBonus
         yield return TransformTo(cage.transform, cage.transform.localPosition, cage.transform.localRotation * Quaternion.Euler(10, 0, 0),
             new Vector3(1, 1, 1), 5);
 
-        var postion = newCat.transform.localPosition;
+        var position = newCat.transform.localPosition;
         yield return TransformTo(newCat.transform, new Vector3(0, 23, 0), Quaternion.Euler(0, 0, -90),
             new Vector3(2, 2, 2) * 0.036f,
             10);
 
         // Drift loop that runs for 20 s. Each frame adds (height × 20) + 23 to y, where height =
         // 12.5 + 0.016 × (time − start), so the cat leaves the view quickly.
-        float maxY = 25, speed = 0.016f, start = postion.y, time = 0;
+        float maxY = 25, speed = 0.016f, start = position.y, time = 0;
 
         while(time < 20)
         {
@@ -255,7 +255,7 @@ public class CatBonus : BaseBonus
         
         
 
-        Destroy(mr.gameObject);
+        Destroy(backdrop.gameObject);
         if (oldCage) Destroy(oldCage);
         Destroy(newCat.gameObject);
         

@@ -56,17 +56,17 @@ public class DoubleBlockInApp : MonoBehaviour
 			texts[i].text = EcoSingletone.Shop.GetDoubleBlockItemPrice(i).ToKMB();
 			scale[i].SetActive(true);
 		}
-		GameObject gameObject = blocksContainer.transform.GetChild(Random.Range(0, blocksContainer.transform.childCount)).gameObject;
+		GameObject block = blocksContainer.transform.GetChild(Random.Range(0, blocksContainer.transform.childCount)).gameObject;
 		for (int j = 0; j < blocksContainer.transform.childCount; j++)
 		{
 			blocksContainer.transform.GetChild(j).gameObject.SetActive(false);
-			if (gameObject.Equals(blocksContainer.transform.GetChild(j).gameObject))
+			if (block.Equals(blocksContainer.transform.GetChild(j).gameObject))
 			{
 				blocksContainer.transform.GetChild(j).gameObject.SetActive(true);
 			}
 		}
-		int importance = gameObject.transform.GetSiblingIndex();
-		if (importance >= EcoSingletone.Shop.Opened)
+		int type = block.transform.GetSiblingIndex();
+		if (type >= EcoSingletone.Shop.Opened)
 		{
 			another[0].color = new Color32(45, 160, 50, byte.MaxValue);
 			another[1].color = new Color32(45, 160, 50, byte.MaxValue);

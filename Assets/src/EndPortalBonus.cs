@@ -75,22 +75,22 @@ public class EndPortalBonus : BaseBonus
         {
             this.playerMovement._controller.transform.Rotate(0f, 0f, 70f * Time.deltaTime);
             enderdude.transform.Rotate(0f, 70f * Time.deltaTime, 0f);
-            float num = 3f;
-            float num2 = Quaternion.Angle(this.anchor.transform.rotation, this.playerMovement._controller.transform.rotation);
+            float minAccel = 3f;
+            float angle = Quaternion.Angle(this.anchor.transform.rotation, this.playerMovement._controller.transform.rotation);
             if (!isRotated)
             {
                     
-                float num3 = 360f - num2;
-                float num4 = Math.Abs(this.playerMovement._controller.transform.eulerAngles.z - 360);
+                float remainingAngle = 360f - angle;
+                float zTilt = Math.Abs(this.playerMovement._controller.transform.eulerAngles.z - 360);
                 // Remaining angle plus two extra turns plus how far the z tilt is from 360. For
                 // example, an angle of 90 and a z of 350 give 270 + 720 + 10 = 1000.
-                rotation = (int)((num3 + 360* 2) + num4);
+                rotation = (int)((remainingAngle + 360* 2) + zTilt);
                 isRotated = true;
             }
             // Clamped to 0..255 and then mapped from 3..1080 onto the clip time 0..2, so the clip
             // only moves through its early part.
             float accel = Mathf.Clamp(rotation / (0.097f*2), 0f, 255f);
-            float time = Mathf.Lerp(0, 2f, Mathf.InverseLerp(num, 360f*3, accel));
+            float time = Mathf.Lerp(0, 2f, Mathf.InverseLerp(minAccel, 360f*3, accel));
 
             if (characterAnimation.isPlaying == false)
                 characterAnimation.Play();

@@ -73,12 +73,12 @@ public class FastNewFloors
 	{
 		// Number of visible buttons: one per 214 px of screen width, at most count. Screen.width /
 		// 214 is integer division.
-		int num = Mathf.RoundToInt(Screen.width / 214);
-		if (num > count)
+		int visibleCount = Mathf.RoundToInt(Screen.width / 214);
+		if (visibleCount > count)
 		{
-			num = count;
+			visibleCount = count;
 		}
-		int num2 = 0;
+		int shownCount = 0;
 		for (int i = 0; i < count; i++)
 		{
 			// Spreads the buttons evenly over the sorted types. With 9 types, 4 buttons and i = 2,
@@ -92,10 +92,10 @@ public class FastNewFloors
 				fastNewFloor.fake = false;
 				fastNewFloor.gameObject.SetActive(value: true);
 			}
-			if (num2 < num)
+			if (shownCount < visibleCount)
 			{
 				fastNewFloor.visibleObject.SetActive(value: true);
-				num2++;
+				shownCount++;
 			}
 			try
 			{
@@ -142,11 +142,11 @@ public class FastNewFloors
 	{
 		// Looks from the end for the last locked button; unlocked ones passed on the way hide the
 		// price.
-		for (int num = count - 1; num >= 0; num--)
+		for (int i = count - 1; i >= 0; i--)
 		{
-			if (!fastNewFloors[num].unlocked)
+			if (!fastNewFloors[i].unlocked)
 			{
-				lastLocked = fastNewFloors[num];
+				lastLocked = fastNewFloors[i];
 				lastLockedPrice = EcoSingletone.Shop.FastBy((TypeFloor)lastLocked.type);
 				break;
 			}

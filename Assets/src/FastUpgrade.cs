@@ -91,21 +91,21 @@ public class FastUpgrade : MonoBehaviour
 		ugradeInvalidate = false;
 		// Upgrade levels are kept per floor type.
 		TypeFloor min = this.min;
-		int num = EcoSingletone.world.upgrades.Get(min);
-		ConfigUpgrade configUpgrade = EcoSingletone.world.upgrades.Get(min, num + 1);
-		string text = "";
-		string text2 = "";
+		int level = EcoSingletone.world.upgrades.Get(min);
+		ConfigUpgrade configUpgrade = EcoSingletone.world.upgrades.Get(min, level + 1);
+		string buttonText = "";
+		string profitsText = "";
 		Color color = default(Color);
 		Sprite sprite = null;
 		string asset;
 		string simpleFormat;
 		if (configUpgrade is ConfigUpgradeByMinimum byMinimum)
 		{
-			double num2 = byMinimum.time / byMinimum.speedup;
-			double num3 = byMinimum.time * 60.0;
+			double spedUpTime = byMinimum.time / byMinimum.speedup;
+			double maxTime = byMinimum.time * 60.0;
 			// The time is capped at 60 times the base time; a speedup of 3 with time 10 gives
 			// min(600, 3.33) = 3.33.
-			double min2 = Math.Min(num3, num2);
+			double shownTime = Math.Min(maxTime, spedUpTime);
 			asset = "Icons/CardsMachine/ic_machine_10";
 			sprite = Resources.Load<Sprite>(asset);
 			fastUpgrade.gameObject.GetComponent<Image>().sprite = upgradeButtonSprites[0];
@@ -113,32 +113,32 @@ public class FastUpgrade : MonoBehaviour
 			fastUpgradeMoney.transform.parent.gameObject.SetActive(false);
 			// A time of zero or less shows the upgrade prompt; anything else is shown as at least
 			// 1.
-			text = ((!(min2 > 0.0)) ? (Localization.instance["AutomateUpgrade_UpgradeBuilding"] + "\n" + Localization.instance["AutomateUpgrade_UpgradeBuilding2"]) : Math.Max((float)min2, 1f).ToString("0") + Localization.instance.S_SMALL);
+			buttonText = ((!(shownTime > 0.0)) ? (Localization.instance["AutomateUpgrade_UpgradeBuilding"] + "\n" + Localization.instance["AutomateUpgrade_UpgradeBuilding2"]) : Math.Max((float)shownTime, 1f).ToString("0") + Localization.instance.S_SMALL);
 			simpleFormat = string.Format(Localization.instance["Fast_Upgrade_BoostIncomeBy"], pointsMultiplier.ToKMB());
-			text2 = simpleFormat;
+			profitsText = simpleFormat;
 		}
 		else
 		{
 			double cost = EcoSingletone.Shop.GetCost(configUpgrade);
 			fastUpgradeMoney.transform.parent.gameObject.SetActive(true);
-			double remainToTime = configUpgrade.fastupChanceMultiplier / EcoSingletone.world.upgrades.Get(min, num).fastupChanceMultiplier;
+			double remainToTime = configUpgrade.fastupChanceMultiplier / EcoSingletone.world.upgrades.Get(min, level).fastupChanceMultiplier;
 			// Icon index from the two floors: for this.min 7 and min 4 it is 7%5*2 + 4%2 + 1 = 5.
 			asset = "UI/floor_" + ((int)this.min % 5 * 2 + (int)min % 2 + 1);
 			sprite = Resources.Load<Sprite>(asset);
 			fastUpgrade.gameObject.GetComponent<Image>().sprite = upgradeButtonSprites[1];
 			color = colors[1];
 			// Ratios of 0.95 or more show the drop-boost prompt instead of a time.
-			text = ((remainToTime >= 0.95) ? (Localization.instance["AutomateUpgrade_DropBoost"] + "\n" + Localization.instance["AutomateUpgrade_DropBoost2"]) : remainToTime.ToKMB(true));
+			buttonText = ((remainToTime >= 0.95) ? (Localization.instance["AutomateUpgrade_DropBoost"] + "\n" + Localization.instance["AutomateUpgrade_DropBoost2"]) : remainToTime.ToKMB(true));
 			simpleFormat = string.Format(Localization.instance["Fast_Upgrade_BoostDropChanceBy"], configUpgrade.fastupChanceMultiplier.ToKMB(true));
-			text2 = simpleFormat + " " + string.Format(Localization.instance["Fast_Upgrade_BoostResourseBy"], configUpgrade.fastupResourseMultiplier.ToKMB(true));
+			profitsText = simpleFormat + " " + string.Format(Localization.instance["Fast_Upgrade_BoostResourseBy"], configUpgrade.fastupResourseMultiplier.ToKMB(true));
 			// Max level takes priority over the free-upgrade text.
-			if (num >= EcoSingletone.world.upgrades.maxUpgradeLevel(this.min))
+			if (level >= EcoSingletone.world.upgrades.maxUpgradeLevel(this.min))
 			{
-				text2 = Localization.instance["main_Fast_Upgrade_Max_Level"];
+				profitsText = Localization.instance["main_Fast_Upgrade_Max_Level"];
 			}
 			else if (cost == 0.0)
 			{
-				text2 = Localization.instance["main_Fast_Upgrade_Free_Upgrade"];
+				profitsText = Localization.instance["main_Fast_Upgrade_Free_Upgrade"];
 			}
 			fastUpgradeMoney.text = cost.ToKMB();
 		}
@@ -146,10 +146,10 @@ public class FastUpgrade : MonoBehaviour
 		fastUpgradeIcon.SetNativeSize();
 		fastUpgradeIcon.transform.localScale = new Vector2(0.7f, 0.7f);
 		fastUpgradeProfits.color = color;
-		fastUpgradeLevel.text = string.Format(Localization.instance["main_Fast_Upgrade_Level"], num + 1);
-		fastUpgradeProfits.text = text2;
-		fastUpgradeProfits.gameObject.SetActive(text2 != "");
-		textOnButton.text = text;
+		fastUpgradeLevel.text = string.Format(Localization.instance["main_Fast_Upgrade_Level"], level + 1);
+		fastUpgradeProfits.text = profitsText;
+		fastUpgradeProfits.gameObject.SetActive(profitsText != "");
+		textOnButton.text = buttonText;
 		sb.Clear();
 		// The position is built as text and parsed with the invariant culture so "." stays the
 		// decimal point; visible profits give (0.4, 0.9), hidden ones (0.45, 0).

@@ -170,7 +170,7 @@ public class GlobalProgress : MonoBehaviour
 		this.InterruptAnimation();
 		// This is read after the interrupt, so the landmark and badge fade in only if they were
 		// not already showing.
-		bool flag = !this.isLandmarkShown;
+		bool showLandmark = !this.isLandmarkShown;
 		if (progress < 0.5f)
 		{
 			this.tween = this.fill.DOFillAmount(progress, 0.4666667f);
@@ -189,13 +189,13 @@ public class GlobalProgress : MonoBehaviour
 		sb.Append(Mathf.RoundToInt(progress * 100f));
 		sb.Append('%');
 		this.text.text = sb.ToString();
-		float num = (this.fill.transform as RectTransform).sizeDelta.x - 7f;
+		float barWidth = (this.fill.transform as RectTransform).sizeDelta.x - 7f;
 		// Width 207 leaves 200, and progress 0.25 gives 50, so the size delta is -150 and the
 		// label goes to min(-5, 50 - 136) = -86.
-		float num2 = Mathf.Lerp(0f, num, progress);
-		(this.fill.transform as RectTransform).DOSizeDelta(new Vector2(num2 - num, 0f), 0.4666667f, false);
-		(this.text.transform as RectTransform).DOAnchorPos(new Vector2(Mathf.Min(-5f, num2 - 136f), 0f), 0.4666667f, false);
-		if (flag)
+		float filledWidth = Mathf.Lerp(0f, barWidth, progress);
+		(this.fill.transform as RectTransform).DOSizeDelta(new Vector2(filledWidth - barWidth, 0f), 0.4666667f, false);
+		(this.text.transform as RectTransform).DOAnchorPos(new Vector2(Mathf.Min(-5f, filledWidth - 136f), 0f), 0.4666667f, false);
+		if (showLandmark)
 		{
 			this.ShowLandmarkAndBadge();
 		}
@@ -205,20 +205,20 @@ public class GlobalProgress : MonoBehaviour
 	{
 		for (int i = 0; i < this.dashes.Count; i++)
 		{
-			GameObject gameObject = this.dashes[i].gameObject;
-			gameObject.SetActive(false);
+			GameObject dash = this.dashes[i].gameObject;
+			dash.SetActive(false);
 			// The dash is deactivated first because Destroy only takes effect at the end of the
 			// frame.
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(dash);
 		}
 		this.dashes.Clear();
 		for (int j = 0; j < order; j++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.dashPrefab, this.nextImage.transform);
-			Image component = gameObject2.GetComponent<Image>();
-			(gameObject2.transform as RectTransform).sizeDelta = new Vector2((1 - order) * -0.5f * 16f * 0.25f, 59f);
-			component.sprite = this.nextImage.sprite;
-			this.dashes.Add(component);
+			GameObject newDash = UnityEngine.Object.Instantiate<GameObject>(this.dashPrefab, this.nextImage.transform);
+			Image dashImage = newDash.GetComponent<Image>();
+			(newDash.transform as RectTransform).sizeDelta = new Vector2((1 - order) * -0.5f * 16f * 0.25f, 59f);
+			dashImage.sprite = this.nextImage.sprite;
+			this.dashes.Add(dashImage);
 		}
 	}
 
@@ -226,11 +226,11 @@ public class GlobalProgress : MonoBehaviour
 	{
 		// Landmark x is half-width * (1 - 2 * height), so height 0 puts it at +half, 0.5 at 0 and
 		// 1 at -half. The fill stops 0.01 past it, capped at 1.
-		float num = (this.nearestLandmark.transform as RectTransform).rect.width * 0.5f;
+		float halfWidth = (this.nearestLandmark.transform as RectTransform).rect.width * 0.5f;
 		DOTween.Sequence().Append(DOTween.To(() => this.fill.fillAmount, delegate(float x)
 		{
 			this.fill.fillAmount = x;
-		}, Mathf.Min(height + 0.01f, 1f), 1f)).Insert(0f, (this.nearestLandmark.transform as RectTransform).DOAnchorPosX(2f * num * (1f - height) - num, 1f, false));
+		}, Mathf.Min(height + 0.01f, 1f), 1f)).Insert(0f, (this.nearestLandmark.transform as RectTransform).DOAnchorPosX(2f * halfWidth * (1f - height) - halfWidth, 1f, false));
 	}
 
 	public void SetLandmarkText(StringBuilder text)
@@ -245,13 +245,13 @@ public class GlobalProgress : MonoBehaviour
 
 	internal void UpdateLandmarks(float[] heights)
 	{
-		float num = GameController.Instance.GetGlobalProgress().Item2;
+		float progress = GameController.Instance.GetGlobalProgress().Item2;
 		// This takes the first height above the current maze progress, in array order; if there is
 		// none, the landmark is hidden.
-		int num2 = Array.FindIndex<float>(heights, (float height) => height > num);
-		if (num2 != -1)
+		int next = Array.FindIndex<float>(heights, (float height) => height > progress);
+		if (next != -1)
 		{
-			this.SetLandmarkIcon(num2, heights[num2]);
+			this.SetLandmarkIcon(next, heights[next]);
 			return;
 		}
 		this.HideLandmarkIcon();

@@ -71,14 +71,14 @@ public class ImpostersBonus : BaseBonus
 									tapToSpinTween.SetLoops(-1, LoopType.Yoyo);
 									// SetAutoKill(false) keeps the scale tween alive after it
 									// completes, so it can be added to wheelTween below.
-									Tweener tweenerCore = this.tapToSpin.transform.DOScale(0f, 0.25f).SetEase(Ease.Linear).SetDelay(1.501f);
-									tweenerCore.OnComplete(delegate
+									Tweener scaleTween = this.tapToSpin.transform.DOScale(0f, 0.25f).SetEase(Ease.Linear).SetDelay(1.501f);
+									scaleTween.OnComplete(delegate
 									{
 										this.tapToSpin.gameObject.SetActive(false);
 									});
-									tweenerCore.SetAutoKill(false);
+									scaleTween.SetAutoKill(false);
 									DG.Tweening.Sequence wheelSequence = this.wheelTween.Insert(0f, tapToSpinTween);
-									wheelSequence.Insert(0f, tweenerCore);
+									wheelSequence.Insert(0f, scaleTween);
 									// While firstTime is set, a gesture only switches the
 									// animation. Otherwise the handler clears all subscribers and
 									// disables the receiver, so OnTouch runs once.
@@ -144,11 +144,11 @@ public class ImpostersBonus : BaseBonus
 		// deltaTime at that moment.
 		if (!this.imposterWalking)
 		{
-			BaseBonus.Track component = this.imposter.GetComponent<BaseBonus.Track>();
-			component.Target = this.player;
-			component.Step = Time.deltaTime * 2f;
-			component.Turn = Time.deltaTime * 3.5f;
-			component.Transform = this.imposter.transform.parent;
+			BaseBonus.Track track = this.imposter.GetComponent<BaseBonus.Track>();
+			track.Target = this.player;
+			track.Step = Time.deltaTime * 2f;
+			track.Turn = Time.deltaTime * 3.5f;
+			track.Transform = this.imposter.transform.parent;
 		}
 	}
 

@@ -148,9 +148,9 @@ public class LevelsController : MonoBehaviour
         Analytics.EndOfTheLevel(map.height - 1, game.settings.indexLocation.ToString());
         Leaderboards.Report(map.height - 1);
         GameData.Map.list.Clear();
-        foreach (Dict blocks in new[] { building.floor, building.outerWalls, building.innerWalls, building.furniture, building.doors, building.stairs })
-            foreach (BlockInfo info in blocks.Values)
-                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y + (blocks == building.doors ? 1 : 0), z = info.parameters.z }, blocks == building.floor ? -1 : blocks == building.doors ? 2 : 1));
+        foreach (Dict part in new[] { building.floor, building.outerWalls, building.innerWalls, building.furniture, building.doors, building.stairs })
+            foreach (BlockInfo info in part.Values)
+                GameData.Map.list.Add((new Vector3Int { x = info.parameters.x, y = info.parameters.y + (part == building.doors ? 1 : 0), z = info.parameters.z }, part == building.floor ? -1 : part == building.doors ? 2 : 1));
         if (room != null)
             Destroy(room.gameObject);
         room = new GameObject("Room", typeof(Room)).GetComponent<Room>();

@@ -69,11 +69,11 @@ public class NewLevel : MonoBehaviour
         var rect = gameObject.GetComponent<RectTransform>();
         var worldPos = CameraController.target.position;
         var viewportPos = Camera.main.WorldToViewportPoint(worldPos);
-        var canvasPos = UIController.Instance.GetComponent<RectTransform>().sizeDelta;
+        var canvasSize = UIController.Instance.GetComponent<RectTransform>().sizeDelta;
         // Viewport coordinates run from 0 to 1 starting at the bottom-left, while the canvas local
         // origin is its centre. For example, a width of 1080 and viewport x 0.5 give x = 0.
-        var x = canvasPos.x * viewportPos.x - canvasPos.x / 2f;
-        var y = canvasPos.y * viewportPos.y - canvasPos.y / 2f;
+        var x = canvasSize.x * viewportPos.x - canvasSize.x / 2f;
+        var y = canvasSize.y * viewportPos.y - canvasSize.y / 2f;
         position = new Vector3(x, y, 0);
         p = position;
         rect.localPosition = position;
@@ -89,9 +89,9 @@ public class NewLevel : MonoBehaviour
         var rect = gameObject.GetComponent<RectTransform>();
         var worldPos = CameraController.target.position;
         var viewportPos = Camera.main.WorldToViewportPoint(worldPos);
-        var canvasPos = UIController.Instance.GetComponent<RectTransform>().sizeDelta;
-        var x = canvasPos.x * viewportPos.x - canvasPos.x / 2f;
-        var y = canvasPos.y * viewportPos.y - canvasPos.y / 2f;
+        var canvasSize = UIController.Instance.GetComponent<RectTransform>().sizeDelta;
+        var x = canvasSize.x * viewportPos.x - canvasSize.x / 2f;
+        var y = canvasSize.y * viewportPos.y - canvasSize.y / 2f;
         position = new Vector3(x, y, 0);
         p = position;
         rect.localPosition = position;

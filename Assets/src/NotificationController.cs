@@ -108,10 +108,10 @@ public class NotificationController : MonoBehaviour
         this.configNotifications = notifications;
     }
 
-    private void ScheduleNotification(string identified, string title, string body, string subtitle, float seconds)
+    private void ScheduleNotification(string identifier, string title, string body, string subtitle, float seconds)
     {
 #if UNITY_ANDROID
-        AndroidNotificationCenter.CancelNotification(identified.GetHashCode());
+        AndroidNotificationCenter.CancelNotification(identifier.GetHashCode());
         
         var notification = new AndroidNotification();
         
@@ -120,14 +120,14 @@ public class NotificationController : MonoBehaviour
         notification.Text = body;
         notification.Title = title;
         
-        AndroidNotificationCenter.SendNotificationWithExplicitID(notification, CHANNEL_ID, identified.GetHashCode());
+        AndroidNotificationCenter.SendNotificationWithExplicitID(notification, CHANNEL_ID, identifier.GetHashCode());
 #endif
 
 #if UNITY_IOS
         // You can specify a custom identifier which can be used to cancel or replace notifications later.
         // You can also use it as a group identifier when creating a notification group.
-        if (identified.Equals(REMINDER_NOTIFICATION) || identified.Equals(QUEUE_END_NOTIFICATION))
-            identified += Random.Range(0, 100000);
+        if (identifier.Equals(REMINDER_NOTIFICATION) || identifier.Equals(QUEUE_END_NOTIFICATION))
+            identifier += Random.Range(0, 100000);
         
         // Creating a time-based trigger requires a time interval and whether the trigger should repeat.
         var timeTrigger = new iOSNotificationTimeIntervalTrigger()
@@ -141,7 +141,7 @@ public class NotificationController : MonoBehaviour
             // You can optionally specify a custom identifier which can be used to 
             //     manage the notification later.
             // If you don't provide one, a unique string will be generated automatically.
-            Identifier = identified,
+            Identifier = identifier,
             Title = title,
             Body = body,
             Subtitle = subtitle,

@@ -333,14 +333,14 @@ public class Npc : MonoBehaviour
     /// </summary>
     private void CheckImposterHat()
     {
-        var s = new SkinMutatorSize(level);
-        if (!s.HasHatSkin() && glow != null)
+        var sizeMutator = new SkinMutatorSize(level);
+        if (!sizeMutator.HasHatSkin() && glow != null)
         {
             Destroy(glow);
             glow = null;
         }
 
-        if (s.HasHatSkin() && glow == null)
+        if (sizeMutator.HasHatSkin() && glow == null)
         {
             glow = Instantiate(controller.GetGlowPrefab(), transform, true);
             glow.transform.localPosition = new Vector3(0, 0, 0);

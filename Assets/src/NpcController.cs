@@ -103,7 +103,7 @@ public class NpcController : MonoBehaviour
             new Vector2(-1, -1)
         };
 
-        int[,] ccopy = Utils.Copy(backedAlgorithm.grid);
+        int[,] gridCopy = Utils.Copy(backedAlgorithm.grid);
 
         List<Vector2> possibles = new List<Vector2>();
 
@@ -116,7 +116,7 @@ public class NpcController : MonoBehaviour
             // 576 sorts and searches.
             var willCheckPosition = listEndPositions.OrderBy(item => Vector2.Distance(pos, item)).FirstOrDefault();
 
-            backedAlgorithm.grid = Utils.Copy(ccopy);
+            backedAlgorithm.grid = Utils.Copy(gridCopy);
 
             backedAlgorithm.Path(pos, willCheckPosition, out var bPath);
 
@@ -163,12 +163,12 @@ public class NpcController : MonoBehaviour
                     npc.Path = new Vector2[] { new Vector2(-1, -1) };
                     foreach (var room in rooms)
                     {
-                        foreach (var vvv in rooms)
+                        foreach (var otherRoom in rooms)
                         {
-                            if (vvv == room) continue;
+                            if (otherRoom == room) continue;
 
-                            backedAlgorithm.grid = Utils.Copy(ccopy);
-                            backedAlgorithm.Path(room, vvv, out var bPath);
+                            backedAlgorithm.grid = Utils.Copy(gridCopy);
+                            backedAlgorithm.Path(room, otherRoom, out var bPath);
 
                             if (bPath != null)
                             {
@@ -233,7 +233,7 @@ public class NpcController : MonoBehaviour
             new Vector2(-1, -1)
         };
 
-        int[,] ccopy = Utils.Copy(backedAlgorithm.grid);
+        int[,] gridCopy = Utils.Copy(backedAlgorithm.grid);
 
         List<Vector2> possibles = new List<Vector2>();
 
@@ -245,7 +245,7 @@ public class NpcController : MonoBehaviour
         {
             var willCheckPosition = listEndPositions.OrderBy(item => Vector2.Distance(pos, item)).FirstOrDefault();
 
-            backedAlgorithm.grid = Utils.Copy(ccopy);
+            backedAlgorithm.grid = Utils.Copy(gridCopy);
 
             backedAlgorithm.Path(pos, willCheckPosition, out var bPath);
 
@@ -287,12 +287,12 @@ public class NpcController : MonoBehaviour
                     npc.Path = new Vector2[] { new Vector2(-1, -1) };
                     foreach (var room in rooms)
                     {
-                        foreach (var vvv in rooms)
+                        foreach (var otherRoom in rooms)
                         {
-                            if (vvv == room) continue;
+                            if (otherRoom == room) continue;
 
-                            backedAlgorithm.grid = Utils.Copy(ccopy);
-                            backedAlgorithm.Path(room, vvv, out var bPath);
+                            backedAlgorithm.grid = Utils.Copy(gridCopy);
+                            backedAlgorithm.Path(room, otherRoom, out var bPath);
 
                             if (bPath != null)
                             {
@@ -316,9 +316,9 @@ public class NpcController : MonoBehaviour
         map = Grid2D.AllBlocked();
         algorithm = new Algorithm(map);
 
-        var r = FindObjectsOfType<Room>().ToList();
+        var sceneRooms = FindObjectsOfType<Room>().ToList();
 
-        foreach (var item in r)
+        foreach (var item in sceneRooms)
         {
             var count = item.count;
             var skin = "human";
@@ -350,11 +350,11 @@ public class NpcController : MonoBehaviour
                 var npc = Instantiate(npcPrefab, item.transform.position, Quaternion.identity, npcContainer);
                 // Scatters each NPC up to 0.3 units on x and z so they do not stack exactly.
                 npc.transform.Translate(new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), 0, UnityEngine.Random.Range(-0.3f, 0.3f)));
-                var npcc = npc.GetComponent<Npc>();
+                var newNpc = npc.GetComponent<Npc>();
 
-                npcc.controller = this;
-                npcc.GetAsDoor = item.GetAsDoor;
-                npcc.SetSkin(skin, type);
+                newNpc.controller = this;
+                newNpc.GetAsDoor = item.GetAsDoor;
+                newNpc.SetSkin(skin, type);
             }
         }
 
@@ -389,13 +389,13 @@ public class NpcController : MonoBehaviour
                             {
                                 npcSkin = skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)];
                             }
-                            var npcc = go.GetComponent<Npc>();
-                            npcc.controller = this;
-                            npcc.SetSkin(npcSkin, Npc.NpcType.HUMAN);
+                            var newNpc = go.GetComponent<Npc>();
+                            newNpc.controller = this;
+                            newNpc.SetSkin(npcSkin, Npc.NpcType.HUMAN);
 
                             go.AddComponent<SkinnedMeshRenderer_Ex>();
 
-                            return npcc;
+                            return newNpc;
                         }
                         , (npc) =>
                         {
@@ -426,13 +426,13 @@ public class NpcController : MonoBehaviour
                             {
                                 skin = skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)];
                             }
-                            var npcc = go.GetComponent<Npc>();
-                            npcc.controller = this;
-                            npcc.SetSkin(skin, Npc.NpcType.CAT);
+                            var newNpc = go.GetComponent<Npc>();
+                            newNpc.controller = this;
+                            newNpc.SetSkin(skin, Npc.NpcType.CAT);
 
                             go.AddComponent<SkinnedMeshRenderer_Ex>();
 
-                            return npcc;
+                            return newNpc;
                         }
                         , npc =>
                         {
@@ -460,15 +460,15 @@ public class NpcController : MonoBehaviour
                             {
                                 skin = skinsDefault[UnityEngine.Random.Range(0, skinsDefault.Length)];
                             }
-                            var npcc = go.GetComponent<Npc>();
-                            npcc.controller = this;
-                            npcc.SetSkin(skin, Npc.NpcType.COW);
+                            var newNpc = go.GetComponent<Npc>();
+                            newNpc.controller = this;
+                            newNpc.SetSkin(skin, Npc.NpcType.COW);
 
                             go.AddComponent<SkinnedMeshRenderer_Ex>();
 
                             go.transform.localScale *= 1f + UnityEngine.Random.Range(0f, 1f) / 10f;
 
-                            return npcc;
+                            return newNpc;
                         }
                         , (npc) =>
                         {

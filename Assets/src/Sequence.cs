@@ -194,10 +194,10 @@ public class Sequence
         List<BlockInfo> blocks = MapGenerator.RegenerateSequence(floor, below);
         foreach (BlockInfo info in blocks)
             cubes[info.parameters.x, Ring(bottom + info.parameters.y), info.parameters.z] = info;
-        GameObject o = new GameObject("Floor " + (level + 1));
-        o.AddComponent<TextMeshProUGUI>().text = Label(current, level + 1, blocks.Count, blocks.Count);
-        o.AddComponent<MeshFilter>().mesh = new MeshCreator(cubes).GetMesh(new Vector3Int { y = bottom }, new Vector3Int { x = cubes.GetLength(0), y = bottom + floor.size.y, z = cubes.GetLength(2) });
-        objects.Insert(0, o);
+        GameObject floorObject = new GameObject("Floor " + (level + 1));
+        floorObject.AddComponent<TextMeshProUGUI>().text = Label(current, level + 1, blocks.Count, blocks.Count);
+        floorObject.AddComponent<MeshFilter>().mesh = new MeshCreator(cubes).GetMesh(new Vector3Int { y = bottom }, new Vector3Int { x = cubes.GetLength(0), y = bottom + floor.size.y, z = cubes.GetLength(2) });
+        objects.Insert(0, floorObject);
         levelsHeights = new Queue<int>(levelsHeights.Prepend(bottom));
         lowestLevel = level;
         SetCameraToCenter();

@@ -23,9 +23,9 @@ public class SoundController : MonoBehaviour
 
 	private AudioSource CreateSoundPoolObject()
 	{
-		GameObject gameObject = new GameObject("tmp_pool_object");
-		this.soundPool.Add(gameObject.AddComponent<AudioSource>());
-		gameObject.transform.SetParent(this.soundPoolContainer.transform);
+		GameObject poolObject = new GameObject("tmp_pool_object");
+		this.soundPool.Add(poolObject.AddComponent<AudioSource>());
+		poolObject.transform.SetParent(this.soundPoolContainer.transform);
 		return this.soundPool[this.soundPool.Count - 1];
 	}
 
@@ -72,16 +72,16 @@ public class SoundController : MonoBehaviour
 		// example, with referenceDistance 10 and a distance of 20 the factor is 0.5. Epsilon keeps
 		// the divisor above zero at the drone's own position, and the clamp holds the factor
 		// between 1e-6 and 2.5.
-		float b = Mathf.Clamp(this.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
-		float volume2 = volume;
+		float distanceFactor = Mathf.Clamp(this.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
+		float sourceVolume = volume;
 		if (!isCommonVolume)
 		{
 			// The quietest of the cap, the player setting and the distance factor wins. The
 			// setting can therefore only lower the volume, and a far sound is quiet even at full
 			// setting. When isCommonVolume is set, the caller's volume is used as given.
-			volume2 = Mathf.Min(this.maxVolume, this.muted ? 0f : 1f, b);
+			sourceVolume = Mathf.Min(this.maxVolume, this.muted ? 0f : 1f, distanceFactor);
 		}
-		audioSourceFromPool.volume = volume2;
+		audioSourceFromPool.volume = sourceVolume;
 		audioSourceFromPool.Play();
 	}
 
@@ -100,11 +100,11 @@ public class SoundController : MonoBehaviour
 		audioSourceFromPool.outputAudioMixerGroup = this.SoundMixer;
 		// The distance factor is the same as in PlayClip, so looped and one-shot sounds fade alike
 		// with distance.
-		float b = Mathf.Clamp(this.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
-		float myVolumeFloat = this.muted ? 0f : 1f;
+		float distanceFactor = Mathf.Clamp(this.referenceDistance / (Vector3.Distance(this.drone.transform.position, position) + float.Epsilon), 1E-06f, 2.5f);
+		float settingVolume = this.muted ? 0f : 1f;
 		// A common-volume loop follows the player setting alone. Otherwise the one-shot rule
 		// applies, scaled by loopVolumeCoeff.
-		audioSourceFromPool.volume = (isCommonVolume ? myVolumeFloat : (Mathf.Min(this.maxVolume, myVolumeFloat, b) * this.loopVolumeCoeff));
+		audioSourceFromPool.volume = (isCommonVolume ? settingVolume : (Mathf.Min(this.maxVolume, settingVolume, distanceFactor) * this.loopVolumeCoeff));
 		audioSourceFromPool.Play();
 		return audioSourceFromPool;
 	}
@@ -145,17 +145,17 @@ public class SoundController : MonoBehaviour
 	private void ReadSounds()
 	{
 		// Each line has the form key=clip1,clip2. Blank lines are skipped. A line without '='
-		// makes array2[1] throw. A repeated key replaces the earlier list.
-		foreach (string text in this.ReadFromResourcesAndSplit("Metadata/SoundsDatabase"))
+		// makes keyAndClips[1] throw. A repeated key replaces the earlier list.
+		foreach (string line in this.ReadFromResourcesAndSplit("Metadata/SoundsDatabase"))
 		{
-			if (!"".Equals(text))
+			if (!"".Equals(line))
 			{
-				string[] array2 = text.Split(new char[]
+				string[] keyAndClips = line.Split(new char[]
 				{
 					'='
 				});
 				List<AudioClip> list = new List<AudioClip>();
-				foreach (string str in array2[1].Trim().Split(new char[]
+				foreach (string clipName in keyAndClips[1].Trim().Split(new char[]
 				{
 					','
 				}))
@@ -163,13 +163,13 @@ public class SoundController : MonoBehaviour
 					// Clip names are not trimmed after the comma split, so a space after a comma
 					// becomes part of the resource path. Clips that fail to load are dropped from
 					// the list.
-					AudioClip audioClip = this.LoadAudio("Sounds/" + str);
+					AudioClip audioClip = this.LoadAudio("Sounds/" + clipName);
 					if (audioClip != null)
 					{
 						list.Add(audioClip);
 					}
 				}
-				this.sounds[array2[0]] = list;
+				this.sounds[keyAndClips[0]] = list;
 			}
 		}
 	}

@@ -115,14 +115,14 @@ public class TapChallengePopup : MonoBehaviour
 		bottomAction = bottom;
 		this.closed = closed;
 		gameObject.SetActive(true);
-		Localization l = Localization.instance;
-		topText.text = win ? l["you_won"] : l.TAP_FASTER;
-		text.text = l.CHALLENGE;
+		Localization localization = Localization.instance;
+		topText.text = win ? localization["you_won"] : localization.TAP_FASTER;
+		text.text = localization.CHALLENGE;
 		bonusText.text = win ? "+" + reward.ToKMB() : "";
-		nameText.text = l.GetCharacterDisplayedName(character.name);
-		levelText.text = l.LEVEL + " " + level;
-		topButtonText.text = win ? l["claim"] : l["try_again"];
-		bottomButtonText.text = l.NO_THANKS;
+		nameText.text = localization.GetCharacterDisplayedName(character.name);
+		levelText.text = localization.LEVEL + " " + level;
+		topButtonText.text = win ? localization["claim"] : localization["try_again"];
+		bottomButtonText.text = localization.NO_THANKS;
 		if (bottomButtonCoroutine != null)
 			StopCoroutine(bottomButtonCoroutine);
 		bottomButtonCoroutine = StartCoroutine(ShowBottomButtonAfterDelay(1f));

@@ -81,7 +81,7 @@ public class UIController : MonoBehaviour
     readonly StringBuilder sb = new StringBuilder();
     float progress = -1f;
     LocationSettings location;
-    double earned;
+    double lastPoints;
     int level = -1;
 
     void Awake()
@@ -176,10 +176,10 @@ public class UIController : MonoBehaviour
         LocationSettings current = game.Location;
         double points = current.points;
         money.text = points.ToString("0");
-        if (current == location && points > earned)
-            Earned(points - earned);
+        if (current == location && points > lastPoints)
+            Earned(points - lastPoints);
         location = current;
-        earned = points;
+        lastPoints = points;
         int upgrade = EcoSingletone.world.upgrades.Get((TypeFloor)(EcoSingletone.Shop.Opened - 1)) + 1;
         if (level >= 0 && upgrade > level)
         {

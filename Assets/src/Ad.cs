@@ -270,7 +270,7 @@ public class Ad : MonoBehaviour
 
     #endregion
 
-    #region Pubic Methods
+    #region Public Methods
 
     //Ad gösterileceği zaman kullanacağımız method. reklam türüne vs. göre farklı methodlar kullanabiliriz.
     //Hata mesajı veya reklam gösterildiğini haber verebiliriz..

@@ -38,7 +38,7 @@ public class Coin : MonoBehaviour
     Enums.Coin2AnimationStep step = Enums.Coin2AnimationStep.BOUNCE;
     void Update()
     {
-        // Step1 eases up to 40 units above the start point and ends once within 2 units (squared
+        // BOUNCE eases up to 40 units above the start point and ends once within 2 units (squared
         // distance 4).
         if (step == Enums.Coin2AnimationStep.BOUNCE)
         {
@@ -84,8 +84,8 @@ public class Coin : MonoBehaviour
             transform.Rotate( 300 * Time.deltaTime, 300 * Time.deltaTime, 300 * Time.deltaTime);
 
 
-            // The post-increment lets the first arrival go back to Step1 for a second bounce; the
-            // arrival that sees count equal to 1 goes on to Step3.
+            // The post-increment lets the first arrival go back to BOUNCE for a second bounce; the
+            // arrival that sees count equal to 1 goes on to FLEW.
             if (Vector3.Distance(transform.position, up)< 4 && count++ != 1)
             {
                 _startPosition = transform.position;

@@ -17,7 +17,7 @@ public class FloorSettings
     public bool isFixedRotation;
 
     /// <summary>
-    /// Text form of the settings; the shown body returns null.
+    /// Text form of the settings.
     /// </summary>
     public override string ToString()
     {

@@ -11,7 +11,7 @@ public class SideButton : MonoBehaviour
 	private TweenerCore<float, float, DG.Tweening.Plugins.Options.FloatOptions> yTween;
 
 	/// <summary>
-	/// Handles the toggle only when isEnableCurrentFrame is set, and clears it afterwards so each
+	/// Handles the toggle unless isEnableCurrentFrame is set, and clears it afterwards so each
 	/// toggle is reported once.
 	/// </summary>
 	void OnEnable()

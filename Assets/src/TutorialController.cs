@@ -8,8 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Scene component for the tutorial overlay; the tweening, animation and button spawning that drive
-/// these fields are not part of this declaration.
+/// Scene component for the tutorial overlay.
 /// </summary>
 public class TutorialController : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 #nullable disable
-#nullable disable
 using System;
 using Il2CppDummyDll;
 

@@ -1,5 +1,4 @@
 #nullable disable
-#nullable disable
 using System.Collections.Generic;
 using Il2CppDummyDll;
 

@@ -1,5 +1,4 @@
 #nullable disable
-#nullable disable
 using Il2CppDummyDll;
 
 namespace Assets.App.Scripts.Model

@@ -353,7 +353,7 @@ public class MapGenerator
     public static void ConvertToBytes(string name)
     {
         Floor floor = JsonConvert.DeserializeObject<Floor>(Resources.Load<TextAsset>("Layouts/" + name).text);
-        string path = Path.Combine(Resources.Root, "Bytes", name + ".bytes");
+        string path = Path.Combine(Application.dataPath, "Resources", "Bytes", name + ".bytes");
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
         {

@@ -42,6 +42,9 @@ namespace UnityEngine
 
         public static string identifier => "com.example.game";
 
+        /// <summary>The folder that holds the game's Resources folder: the program's own.</summary>
+        public static string dataPath => AppContext.BaseDirectory;
+
         /// <summary>Set by a test or the player driver; reachable until then.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 

@@ -13,8 +13,8 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
-        /// <summary>The folder that Resources reads: the RESOURCES_PATH variable, else Resources beside the program.</summary>
-        public static string Root { get; set; } = Environment.GetEnvironmentVariable("RESOURCES_PATH") ?? Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>The folder that Resources reads: Resources in the data path.</summary>
+        static string Root => Path.Combine(Application.dataPath, "Resources");
 
         static string Find(string path) =>
             new[] { ".json", ".txt", ".bytes", ".csv", ".xml", "" }.Select(ext => Path.Combine(Root, path + ext)).FirstOrDefault(File.Exists);

@@ -107,10 +107,10 @@ public class DoubleBlockInApp : MonoBehaviour
 		doubleBlockDropTexts[1].text = Localization.instance["DoubleBlock_DropsText"];
 		for (int i = 0; i < scale.Length; i++)
 		{
-			Scaler component = scale[i].GetComponent<Scaler>();
-			if (component != null)
+			Scaler scaler = scale[i].GetComponent<Scaler>();
+			if (scaler != null)
 			{
-				component.Rebuild();
+				scaler.Rebuild();
 			}
 		}
 	}

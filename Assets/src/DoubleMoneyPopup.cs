@@ -93,16 +93,16 @@ public class DoubleMoneyPopup : MonoBehaviour
 	}
 	public void SetDoubleMoneyTalkText(int type)
 	{
-		string st = "";
+		string keyPrefix = "";
 		if (type == 0)
 		{
-			// Only type 0 chooses a key; for other types st stays empty and the key is just the
+			// Only type 0 chooses a key; for other types keyPrefix stays empty and the key is just the
 			// random number.
-			st = ((!GameController.Instance.settings.noAdsBought) ? "DoubleMoneyPopupTalk_Nonvip_1" : "DoubleMoneyPopupTalk_Vip_1");
+			keyPrefix = ((!GameController.Instance.settings.noAdsBought) ? "DoubleMoneyPopupTalk_Nonvip_1" : "DoubleMoneyPopupTalk_Vip_1");
 		}
 		// Random.Range with ints excludes the upper bound, so the key suffix is 1 or 2.
-		int num = UnityEngine.Random.Range(1, 3);
-		talkText.text = Localization.instance[st + num];
+		int suffix = UnityEngine.Random.Range(1, 3);
+		talkText.text = Localization.instance[keyPrefix + suffix];
 	}
 	public void Localize()
 	{

@@ -37,12 +37,12 @@ public class FastNewFloors
 
 	public GameObject[] GetVisible()
 	{
-		GameObject[] array = new GameObject[count];
+		GameObject[] visible = new GameObject[count];
 		for (int i = 0; i < count; i++)
 		{
-			array[i] = fastNewFloors[i].visibleObject;
+			visible[i] = fastNewFloors[i].visibleObject;
 		}
-		return array;
+		return visible;
 	}
 
 	internal void UpdateItem(TypeFloor type)
@@ -127,9 +127,9 @@ public class FastNewFloors
 		}
 		price.gameObject.SetActive(true);
 		Vector3 position = lastLocked.requaredButton.transform.gameObject.transform.position;
-		Vector3 vector = type == TypeFloor.SuperRobot ? new Vector3(90f, 0f, 0f) : new Vector3(0f, -70f, 0f);
+		Vector3 offset = type == TypeFloor.SuperRobot ? new Vector3(90f, 0f, 0f) : new Vector3(0f, -70f, 0f);
 		priceText.text = lastLockedPrice.ToKMB();
-		price.position = position + vector;
+		price.position = position + offset;
 		priceGameObject.gameObject.SetActive(true);
 	}
 

@@ -156,8 +156,8 @@ public class FastUpgrade : MonoBehaviour
 		sb.Append((!fastUpgradeProfits.gameObject.activeInHierarchy) ? "0.45" : "0.4");
 		sb.Append(", ");
 		sb.Append((!fastUpgradeProfits.gameObject.activeInHierarchy) ? "0" : ".9");
-		string[] array = sb.ToString().Split(',');
-		moneyIcon.transform.localPosition = new Vector2(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture));
+		string[] coordinates = sb.ToString().Split(',');
+		moneyIcon.transform.localPosition = new Vector2(float.Parse(coordinates[0], CultureInfo.InvariantCulture), float.Parse(coordinates[1], CultureInfo.InvariantCulture));
 		foreach (Scaler scaler in upgradeScalers)
 		{
 			scaler.Rebuild();

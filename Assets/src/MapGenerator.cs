@@ -405,19 +405,19 @@ public class MapGenerator
     [Address(Offset = "0xB047F0")]
     private static BlockType[] LoadBlockTypes(BinaryReader reader)
     {
-        BlockType[] array = new BlockType[reader.ReadInt32()];
-        for (int i = 0; i < array.Length; i++)
+        BlockType[] blockTypes = new BlockType[reader.ReadInt32()];
+        for (int i = 0; i < blockTypes.Length; i++)
         {
-            array[i] = new BlockType { id = reader.ReadByte(), x = reader.ReadByte(), y = reader.ReadByte(), z = reader.ReadByte() };
+            blockTypes[i] = new BlockType { id = reader.ReadByte(), x = reader.ReadByte(), y = reader.ReadByte(), z = reader.ReadByte() };
             byte flags = reader.ReadByte();
-            array[i].xs = (flags & XS_MASK) != 0 ? 1 : 0;
-            array[i].ys = (flags & YS_MASK) != 0 ? 1 : 0;
-            array[i].zs = (flags & ZS_MASK) != 0 ? 1 : 0;
-            array[i].d = (flags & D_MASK) >> 3;
+            blockTypes[i].xs = (flags & XS_MASK) != 0 ? 1 : 0;
+            blockTypes[i].ys = (flags & YS_MASK) != 0 ? 1 : 0;
+            blockTypes[i].zs = (flags & ZS_MASK) != 0 ? 1 : 0;
+            blockTypes[i].d = (flags & D_MASK) >> 3;
             if ((flags & ITEM_MASK) != 0)
-                array[i].i = reader.ReadString();
+                blockTypes[i].i = reader.ReadString();
         }
-        return array;
+        return blockTypes;
     }
 
     [Token(Token = "0x6000501")]

@@ -150,15 +150,15 @@ public class CharactersMenu : MonoBehaviour
 		// then only clears the previous selection.
 		CharacterManager.On<string>(ManagerEvents.CHOOSED_CHARACTER, (c) =>
 		{
-			var _id = tiles.Where(a => a.info.name == c).FirstOrDefault();
-			Click(_id);
+			var tile = tiles.Where(a => a.info.name == c).FirstOrDefault();
+			Click(tile);
 		});
 		CharacterManager.On<string>(ManagerEvents.COLLECTED_CHARACTER, (c) =>
 		{
-			// Assumes the id matches a tile; an unknown id makes _id null and the next line
+			// Assumes the id matches a tile; an unknown id makes tile null and the next line
 			// throws.
-			var _id = tiles.Where(a => a.info.name == c).FirstOrDefault();
-			_id.tile.GetComponent<Image>().material = null;
+			var tile = tiles.Where(a => a.info.name == c).FirstOrDefault();
+			tile.tile.GetComponent<Image>().material = null;
 		});
 
 		isInit = true;

@@ -12,27 +12,27 @@ public class CounterTextInt : MonoBehaviour
 	private void Awake()
 	{
 		text = GetComponent<TextMeshProUGUI>();
-		scale = 0;
+		count = 0;
 		text.text = $"<sprite=97>0";
 	}
 
-	private float scale;
+	private float count;
 
 	void Update()
 	{
-		text.text = $"<sprite=97>{Mathf.RoundToInt(scale)}";
+		text.text = $"<sprite=97>{Mathf.RoundToInt(count)}";
 	}
 
 	public void Add(int value)
 	{
 		Easing.Params p = new Easing.Params();
-		// Linear easing from scale+value towards scale.
-		p.From = scale + value;
-		p.To = scale;
+		// Linear easing from count+value towards count.
+		p.From = count + value;
+		p.To = count;
 		p.Duration = 0.5f;
 		p.Math = Easing.Math.Linear;
 		p.Init();
 
-		scale = Easing.Update(p);
+		count = Easing.Update(p);
 	}
 }
